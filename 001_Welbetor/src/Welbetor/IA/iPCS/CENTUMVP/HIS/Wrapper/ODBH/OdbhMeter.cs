@@ -1,0 +1,15 @@
+using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
+namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
+{
+    /*!
+       class OdbhMeter 
+    */
+    public class OdbhMeter: IOdbhMeter 
+    { 
+       /*! constructor
+           @return
+               None
+       */ 
+       public OdbhMeter() : base() {} 
+    };
+}

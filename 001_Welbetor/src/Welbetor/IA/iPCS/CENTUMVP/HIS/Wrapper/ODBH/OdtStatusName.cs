@@ -1,0 +1,165 @@
+using System;
+
+namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
+{
+    using System.Runtime.InteropServices;
+    using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
+
+    /// <summary>
+    /// Structure for item Name and Status Char.
+    /// </summary>
+    public struct OdtStatusName
+    {
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+        internal Byte[] itemName;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+        internal Byte[] statusChar;
+
+        public System.String ItemName
+        {
+            get
+            {
+                Byte[] strVal = this.itemName;
+                if (strVal == null)
+                {
+                    return null;
+                }
+                return DataMarshal.ByteArrayToString(strVal);            
+            }
+            set 
+            {
+                // A new zeroed buffer is installed before validation. A rejected value therefore
+                // leaves the item name empty, not at its previous value.
+                Byte[] strVal = new Byte[8];
+                strVal[0] = 0;
+                this.itemName = strVal;
+                if (value == null)
+                {
+                    throw new System.ArgumentException("ItemName is null");
+                }
+                else if (value.Length > 8)
+                {
+                    throw new System.ArgumentException("The length of ItemName is inaccurate.");
+                }
+                DataMarshal.StringToByteArray(value, this.itemName); 
+            }
+        }
+
+        public System.String StatusChar
+        {
+            get
+            {
+                Byte[] strVal = this.statusChar;
+                if (strVal == null)
+                {
+                    return null;
+                }
+                return DataMarshal.ByteArrayToString(strVal);
+            }
+            set
+            {
+                // Validation runs before the buffer is replaced, so a rejected value keeps the
+                // previous status. The messages here mention ItemName even though this setter
+                // handles the status.
+                if (value == null)
+                {
+                    throw new System.ArgumentException("ItemName is null");
+                }
+                else if (value.Length > 8)
+                {
+                    throw new System.ArgumentException("The length of ItemName is inaccurate.");
+                }
+                Byte[] strVal = new Byte[8];
+                this.statusChar = strVal;
+                DataMarshal.StringToByteArray(value, strVal);
+            }
+        }
+
+        /// <summary>
+        /// The hash is the XOR of the decoded name hash and the decoded status hash. A missing
+        /// buffer contributes 0.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            Byte[] strVal = this.itemName;
+
+            String str1;
+            if (strVal == null)
+            {
+                str1 = null;
+            }
+            else 
+            {
+                str1 = DataMarshal.ByteArrayToString(strVal);
+            }
+
+            int hashCode;
+            if (str1 == null)
+            {
+                hashCode = 0;
+            }
+            else 
+            {
+                strVal = this.itemName;
+
+                String str2;
+                if (strVal == null)
+                {
+                    str2 = null;
+                }
+                else
+                {
+                    str2 = DataMarshal.ByteArrayToString(strVal);
+                }
+
+                hashCode = str2.GetHashCode();
+            }    
+        
+            int hashCode1;
+
+            strVal = this.statusChar;
+
+            String str3;
+            if (strVal == null)
+            {
+                str3 = null;
+            }
+            else
+            {
+                str3 = DataMarshal.ByteArrayToString(strVal);
+            }
+
+            if (str3 == null)
+            {
+                hashCode1 = 0;
+            }
+            else 
+            {
+                strVal = this.statusChar;
+
+                String str4;
+                if (strVal == null)
+                {
+                    str4 = null;
+                }
+                else
+                {
+                    str4 = DataMarshal.ByteArrayToString(strVal);
+                }
+                hashCode1 = str4.GetHashCode();
+            }
+
+            return hashCode1 ^ hashCode;
+        }
+
+        public static bool operator ==(OdtStatusName arg1, OdtStatusName arg2)
+        {
+            return arg1.Equals(arg2);
+        }
+
+        public static bool operator !=(OdtStatusName arg1, OdtStatusName arg2)
+        {
+            return !arg1.Equals(arg2);
+        }
+    };
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace msclr
+{
+	namespace interop
+	{
+		/// <summary>
+		/// Holds one native byte buffer and passes it to Module1.sy on Dispose.
+		/// </summary>
+		internal class UnmanagedBuffer : context_node_base, IDisposable
+		{
+			private unsafe sbyte* _ptr;
+
+			private unsafe void FreeBuffer()
+			{
+				sbyte* ptr = this._ptr;
+				Module1.sy((void*)ptr);
+			}
+
+			/// <summary>
+			/// Both dispose paths hand the same pointer to Module1.sy. _ptr is not reset
+			/// afterwards, so the instance must be disposed only once.
+			/// </summary>
+			[HandleProcessCorruptedStateExceptions]
+			protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+			{
+				if (disposing)
+				{
+					sbyte* ptr = this._ptr;
+					Module1.sy((void*)ptr);
+				}
+				else
+				{
+					this.FreeBuffer();
+				}
+			}
+
+			/// <summary>
+			/// Standard dispose pattern; finalization is suppressed after the buffer is handed off.
+			/// </summary>
+			public void Dispose()
+			{
+				this.Dispose(true);
+				GC.SuppressFinalize(this);
+			}
+		}
+	}
+}

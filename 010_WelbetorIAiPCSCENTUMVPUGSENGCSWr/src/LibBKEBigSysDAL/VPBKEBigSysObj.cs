@@ -1,0 +1,101 @@
+#pragma warning disable CS0660
+#pragma warning disable CS0661
+
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Security;
+
+namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEBigSysDAL
+{
+    /// <summary>
+    /// Owns one native object built in the constructor. Every clean-up path only sets the pointer
+    /// field to null, and none of them reads the disposed flag.
+    /// </summary>
+    public class VPBKEBigSysObj : IDisposable
+    {
+        unsafe CBKEBigSysObj* bkeBigSysObj;
+
+        bool disposed;
+
+        public unsafe VPBKEBigSysObj()
+        {
+            if (this.bkeBigSysObj == null)
+            {
+                CBKEBigSysObj* ptr = (CBKEBigSysObj*)Module1.@new(72u);
+                // This stays false only if apm throws. The finally then deletes the 72-byte block
+                // with the size it was allocated with, so no half-built block is left behind.
+                bool flag = false;
+                try
+                {
+                    bool flag2 = ptr != null;
+                    if (flag2)
+                    {
+                        this.bkeBigSysObj = Module1.apm(ptr);
+                        flag = true;
+                    }
+                    else
+                    {
+                        this.bkeBigSysObj = null;
+                        flag = true;
+                    }
+                }
+                finally
+                {
+                    bool flag3 = !flag;
+                    if (flag3)
+                    {
+                        Module1.delete((void*)ptr, 72u);
+                    }
+                }
+            }
+            this.disposed = false;
+        }
+
+        unsafe void ReleaseManaged()
+        {
+            bool flag = this.bkeBigSysObj != null;
+            if (flag)
+            {
+                this.bkeBigSysObj = null;
+            }
+            this.disposed = true;
+        }
+
+        unsafe void ReleaseUnmanaged()
+        {
+            bool flag = this.bkeBigSysObj != null;
+            if (flag)
+            {
+                this.bkeBigSysObj = null;
+            }
+        }
+
+        /// <summary>
+        /// When disposing is false, the pointer is cleared but disposed stays false.
+        /// </summary>
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.ReleaseManaged();
+            }
+            else
+            {
+                bool flag = this.bkeBigSysObj != null;
+                if (flag)
+                {
+                    this.bkeBigSysObj = null;
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,122 @@
+#pragma warning disable CS0660
+#pragma warning disable CS0661
+
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Security;
+using Welbetor.IA.iPCS.CENTUMVP.UGS;
+using Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda;
+
+namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
+{
+    /// <summary>
+    /// Wraps a native editor file map. Every method forwards edaFileMap and returns the native
+    /// status unchanged, with no exception translation.
+    /// </summary>
+    public class VPBKEEdaFileMap : IDisposable
+    {
+        unsafe CBKEEdaFileMap* edaFileMap;
+
+        bool disposed;
+
+        unsafe void ReleaseManaged()
+        {
+            bool flag = this.edaFileMap != null;
+            if (flag)
+            {
+                this.edaFileMap = null;
+            }
+            this.disposed = true;
+        }
+
+        unsafe void ReleaseUnmanaged()
+        {
+            bool flag = this.edaFileMap != null;
+            if (flag)
+            {
+                this.edaFileMap = null;
+            }
+        }
+
+        public unsafe uint CheckInitialized([MarshalAs(UnmanagedType.U1)] bool bInitalized)
+        {
+            return Module1.apz(this.edaFileMap, bInitalized ? 1 : 0);
+        }
+
+        /// <summary>
+        /// Behaves the same as passing true: the native call receives 1.
+        /// </summary>
+        public unsafe uint CheckInitialized()
+        {
+            return Module1.apz(this.edaFileMap, 1);
+        }
+
+        public unsafe IntPtr GetMapAddress()
+        {
+            IntPtr result = new IntPtr((void*)Module1.apy(this.edaFileMap));
+            return result;
+        }
+
+        /// <summary>
+        /// pvMapAddr crosses as a raw pointer. The result is wrapped as an IntPtr with no check for
+        /// zero.
+        /// </summary>
+        public unsafe IntPtr ConvFileAddr(IntPtr pvMapAddr)
+        {
+            IntPtr result = new IntPtr((void*)Module1.apx(this.edaFileMap, (void*)pvMapAddr));
+            return result;
+        }
+
+        /// <summary>
+        /// The offset crosses as a raw pointer value, and nSize is passed unchanged.
+        /// </summary>
+        public unsafe uint AddModifyList(IntPtr nOffset, uint nSize)
+        {
+            return Module1.apw(this.edaFileMap, (void*)nOffset, nSize);
+        }
+
+        public unsafe uint CommitAll()
+        {
+            return Module1.apv(this.edaFileMap);
+        }
+
+        public unsafe uint Rollback()
+        {
+            return Module1.apu(this.edaFileMap);
+        }
+
+        public unsafe void Close()
+        {
+            Module1.apt(this.edaFileMap);
+        }
+
+        /// <summary>
+        /// Only clears the pointer and never calls Close. After this runs, every method passes null
+        /// to the native side.
+        /// </summary>
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.ReleaseManaged();
+            }
+            else
+            {
+                bool flag = this.edaFileMap != null;
+                if (flag)
+                {
+                    this.edaFileMap = null;
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
+{
+	/// <summary>
+	/// ChxBKCKeyCode
+	/// </summary>
+	public class ChxBKCKeyCode
+	{
+	};
+}

@@ -1,0 +1,125 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
+{
+    public partial class ChxBKEEdaFileMap
+        : IDisposable
+    {
+        private unsafe CBKEEdaFileMap* edaFileMap;
+
+        /// <summary>
+        /// Allocates 72 bytes and constructs the native map in place. On a constructor exception
+        /// the block goes to the unwind helper. On allocation failure edaFileMap stays null.
+        /// </summary>
+        public unsafe ChxBKEEdaFileMap()
+        {
+            if (edaFileMap == null)
+            {
+                CBKEEdaFileMap* memory = (CBKEEdaFileMap*)Module1.Allocate(72u);
+                bool constructed = false;
+                CBKEEdaFileMap* instance;
+                try
+                {
+                    if (memory != null)
+                    {
+                        instance = Module1.cvy(memory);
+                    }
+                    else
+                    {
+                        instance = null;
+                    }
+                    constructed = true;
+                }
+                finally
+                {
+                    if (!constructed)
+                    {
+                        Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)&Module1.bmo, (void*)memory);
+                    }
+                }
+                edaFileMap = instance;
+            }
+        }
+
+        public unsafe uint CheckInitialized([MarshalAs(UnmanagedType.U1)]bool bInitalized)
+        {
+            return Module1.cvw(edaFileMap, bInitalized ? 1 : 0);
+        }
+
+        /// <summary>
+        /// Same as CheckInitialized(true).
+        /// </summary>
+        public unsafe uint CheckInitialized()
+        {
+            return Module1.cvw(edaFileMap, 1);
+        }
+
+        /// <summary>
+        /// Reads 4 bytes at offset 16 of the native object, so it holds a full address only in a
+        /// 32-bit process.
+        /// </summary>
+        public unsafe IntPtr GetMapAddress()
+        {
+            IntPtr intPtr = new IntPtr(*(int*)((byte*)edaFileMap + 16));
+            return intPtr;
+        }
+
+        /// <summary>
+        /// Subtracts the 32-bit value at offset 20 from the given address. For example, with
+        /// 0x00510000 stored there, 0x00510040 becomes 0x40. Null is returned as null rather than
+        /// offset.
+        /// </summary>
+        public unsafe IntPtr ConvFileAddr(IntPtr pvMapAddr)
+        {
+            void* value;
+            void* ptr = pvMapAddr.ToPointer();
+            if (ptr != null)
+            {
+                value = (void*)((byte*)ptr - *(int*)((byte*)edaFileMap + 20));
+            }
+            else
+            {
+                value = null;
+            }
+            IntPtr intPtr = new IntPtr(value);
+            return intPtr;
+        }
+
+        /// <summary>
+        /// The offset travels to the native call as a raw pointer value, together with nSize.
+        /// </summary>
+        public unsafe uint AddModifyList(IntPtr nOffset, uint nSize)
+        {
+            return Module1.cvv(edaFileMap, nOffset.ToPointer(), nSize);
+        }
+
+        public unsafe uint CommitAll()
+        {
+            return Module1.cvu(edaFileMap);
+        }
+
+        public unsafe uint Rollback()
+        {
+            return Module1.cvt(edaFileMap);
+        }
+
+        public unsafe void Close()
+        {
+            Module1.cvs(edaFileMap);
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
+        {
+            dda();
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

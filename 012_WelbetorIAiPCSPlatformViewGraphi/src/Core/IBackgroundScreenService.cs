@@ -1,0 +1,12 @@
+using System;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Common;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency;
+
+namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
+{
+    /// <summary>
+    /// Raised when the background screen changes.
+    /// </summary>
+    public delegate void BackgroundScreenChangedEventHandler(Object sender, DesignerEventArgs args);
+}

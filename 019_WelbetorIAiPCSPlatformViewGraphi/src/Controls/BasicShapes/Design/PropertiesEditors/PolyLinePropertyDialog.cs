@@ -1,0 +1,47 @@
+using System;
+
+using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.PropertiesEditors;
+
+namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapes.Design.PropertiesEditors
+{
+	/// <summary>
+	/// Implementation of the dialog for polyline element's properties editing.
+	/// </summary>
+	public class PolyLinePropertyDialog : WpfComponentEditor
+	{
+		/// <summary>
+		/// Initializes a new instance of <see cref="PolyLinePropertyDialog"/> class.
+		/// </summary>
+		public PolyLinePropertyDialog()
+		{
+		}
+
+		/// <summary>
+		/// Return the type of pages used for polyline element's property page.
+		/// </summary>
+		/// <returns></returns>
+		protected override Type[] GetComponentEditorPages()
+		{
+			// Reordering these entries changes which page GetInitialComponentEditorPageIndex opens
+			// first.
+			Type[] editors =
+					{
+						typeof (GeneralPropertyPage),
+						typeof (LinePropertyPage),
+					};
+			return editors;
+		}
+
+		/// <summary>
+		/// Return index of first page used in the multi property page.
+		/// </summary>
+		/// <returns></returns>
+		protected override uint GetInitialComponentEditorPageIndex()
+		{
+			// This must stay within the array's bounds. Counting from zero, 1 selects
+			// LinePropertyPage.
+			return 1;
+		}
+	}
+}
