@@ -183,7 +183,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
 
             // 処理名の生成
             String actionName = null;
-            if (keySource.Mode == RunningMode.INTEGRITY)
+            if (keySource.Mode == ActionMode.Checker)
             {
                 actionName = "Cross check";
             }
@@ -205,7 +205,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             }
             // レシピプロジェクトのロック(Optional)
             Wrapper.CBKERcpLockWrapper rcpLockObj = null;
-            if (String.IsNullOrEmpty(keySource.RecipeProjectName))
+            if (!String.IsNullOrEmpty(keySource.RecipeProjectName))
             {
                 rcpLockObj = new Wrapper.CBKERcpLockWrapper();
                 // The recipe lock is attempted only when the key source reports recipe data. If it

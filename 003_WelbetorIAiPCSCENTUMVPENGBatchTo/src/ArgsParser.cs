@@ -240,7 +240,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                     {
                         // "\Recipe" is appended before the existence test, so the folder given
                         // must contain a Recipe subfolder.
-                        recipeDirectory = args[i + 1] + "\\Recipe";
+                        recipeDirectory = Path.Combine(args[i + 1], "Recipe");
                     }
                     else
                     {

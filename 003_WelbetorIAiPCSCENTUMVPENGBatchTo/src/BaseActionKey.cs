@@ -248,11 +248,11 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             // For a key of category None, rtn stays null before the outcome is asked to adjust it.
             if (this.GetKeyCategory() == KeyCategory.Checker)
             {
-                rtn = new NodeDisplayStatus(isSuccessful ? NodeDisplayStatusType.CheckSucceeded : NodeDisplayStatusType.CheckFailed);
+                rtn = new NodeDisplayStatus(isSuccessful ? NodeDisplayStatusType.CheckSuccess : NodeDisplayStatusType.CheckException);
             }
             else if (this.GetKeyCategory() == KeyCategory.Searcher)
             {
-                rtn = new NodeDisplayStatus(isSuccessful ? NodeDisplayStatusType.SearchSucceeded : NodeDisplayStatusType.SearchFailed);
+                rtn = new NodeDisplayStatus(isSuccessful ? NodeDisplayStatusType.SearchComplete : NodeDisplayStatusType.SearchException);
             }
             this.ActionResult.GetOutcomeStatus(ref rtn);
             return rtn;

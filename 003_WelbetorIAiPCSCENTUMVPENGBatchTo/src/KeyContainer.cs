@@ -439,7 +439,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
 
             // For example, TOP = "C:\X" gives "C:\X\eng\BKSystem\data\ENG\SEBOL\INCLUDE". Only *.h
             // files directly in that folder are listed.
-            String directoryPath = topPath + "\\eng\\BKSystem\\data\\ENG\\SEBOL\\INCLUDE";
+            String directoryPath = Path.Combine(topPath, "eng", "BKSystem", "data", "ENG", "SEBOL", "INCLUDE");
             string[] includeFileNames = null; 
             try
             {
@@ -693,10 +693,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             {
                 // For example, the name "M1" gives EngProjectDirectory + "\Common\MATRIX\M1"
                 // followed by EDF_SUFFIX.
-                string fileName = args.EngProjectDirectory 
-                    + "\\Common\\MATRIX\\" 
-                    + cmkNameExtended 
-                    + Misc.EDF_SUFFIX;
+                string fileName = Path.Combine(args.EngProjectDirectory, "Common", "MATRIX",
+                    cmkNameExtended 
+                    + Misc.EDF_SUFFIX);
 
                 string[] keyArgs = new string[]{
                     args.EngProjectName,
@@ -763,7 +762,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                 // Only *.edf files directly in the OPERATIONS subfolder of RecipeDirectory are
                 // keys.
                 operationNames = Directory.GetFiles(
-                args.RecipeDirectory + "\\OPERATIONS",
+                Path.Combine(args.RecipeDirectory, "OPERATIONS"),
                 "*.edf",
                 SearchOption.TopDirectoryOnly);
             }
@@ -872,10 +871,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                 {
                     // For example, FCS "F1" and the name "U1" give EngProjectDirectory +
                     // "\F1\SEQ_LIBRARY\SEBOL_USER_FUNCTION\U1" followed by EDF_SUFFIX.
-                    string fileName = args.EngProjectDirectory 
-                        + "\\" + fcsName + "\\SEQ_LIBRARY\\SEBOL_USER_FUNCTION\\" 
-                        + sebolUserFunctionName 
-                        + Misc.EDF_SUFFIX;
+                    string fileName = Path.Combine(args.EngProjectDirectory, fcsName, "SEQ_LIBRARY", "SEBOL_USER_FUNCTION",
+                        sebolUserFunctionName 
+                        + Misc.EDF_SUFFIX);
 
                     string[] keyArgs = new string[]{
                         args.EngProjectName,
@@ -913,10 +911,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             {
                 foreach (string sfcSequenceName in sfcSequenceNames)
                 {
-                    string fileName = args.EngProjectDirectory
-                        + "\\" + fcsName + "\\SEQ_LIBRARY\\SFC_SEQUENCE\\" 
-                        + sfcSequenceName 
-                        + Misc.EDF_SUFFIX;
+                    string fileName = Path.Combine(args.EngProjectDirectory, fcsName, "SEQ_LIBRARY", "SFC_SEQUENCE",
+                        sfcSequenceName 
+                        + Misc.EDF_SUFFIX);
 
                     string[] keyArgs = new string[]{
                         args.EngProjectName,
@@ -953,10 +950,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             {
                 foreach (string unitProcedureName in unitProcedureNames)
                 {
-                    string fileName = args.EngProjectDirectory
-                        + "\\" + fcsName + "\\SEQ_LIBRARY\\UNIT_PROCEDURE\\" 
-                        + unitProcedureName 
-                        + Misc.EDF_SUFFIX;
+                    string fileName = Path.Combine(args.EngProjectDirectory, fcsName, "SEQ_LIBRARY", "UNIT_PROCEDURE",
+                        unitProcedureName 
+                        + Misc.EDF_SUFFIX);
 
                     string[] keyArgs = new string[]{
                         args.EngProjectName,
@@ -1026,7 +1022,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                 // Every subfolder of the group is listed, and the regex below decides which ones
                 // are recipes.
                 recipeNames = Directory.GetDirectories(
-                args.RecipeDirectory + "\\" + recipeGroup,
+                Path.Combine(args.RecipeDirectory, recipeGroup),
                 "*",
                 SearchOption.TopDirectoryOnly);
             }

@@ -184,12 +184,12 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                 // A checked key shows as initialized, an unchecked one as unselected; a key that
                 // is neither checker nor searcher keeps its current status.
                 nodeDisplayStatus = new NodeDisplayStatus(key.CheckedStatus ?
-                    NodeDisplayStatusType.CheckInitializeOrDisable : NodeDisplayStatusType.CheckUnselect);
+                    NodeDisplayStatusType.CheckWaiting : NodeDisplayStatusType.CheckReserve);
             }
             else if (key.GetKeyCategory() == KeyCategory.Searcher)
             {
                 nodeDisplayStatus = new NodeDisplayStatus(key.CheckedStatus ?
-                    NodeDisplayStatusType.SearchInitializeOrDisable : NodeDisplayStatusType.SearchUnselect);
+                    NodeDisplayStatusType.SearchWaiting : NodeDisplayStatusType.SearchReserve);
             }
         }
 

@@ -693,6 +693,72 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
         public static readonly string ERR_TYPE_ERROR = "ERROR";
         public static readonly string ERR_TYPE_WARNING = "WARNING";
 
+        public static readonly ulong PRINT_SRC_LINE_ID_AND_GET_FUN_NAME = 0;
+        public static readonly string CONSTRUCTOR_OF_BASE_FILE_CONTENTS = "BaseFileContents()";
+
+        public static readonly string ID_OF_CHECK_ITEM_800C0001 = "0x800C0001";
+        public static readonly string ID_OF_CHECK_ITEM_800C0002 = "0x800C0002";
+        public static readonly string ID_OF_CHECK_ITEM_800C0003 = "0x800C0003";
+        public static readonly string ID_OF_CHECK_ITEM_800C0004 = "0x800C0004";
+        public static readonly string ID_OF_CHECK_ITEM_C00C0001 = "0xC00C0001";
+        public static readonly string ID_OF_CHECK_ITEM_C00C0002 = "0xC00C0002";
+        public static readonly string ID_OF_CHECK_ITEM_C00C0003 = "0xC00C0003";
+        public static readonly string ID_OF_CHECK_ITEM_C00D0001 = "0xC00D0001";
+        public static readonly string ID_OF_CHECK_ITEM_C00D0002 = "0xC00D0002";
+
+        /// <summary>
+        /// SEBOL declarations. The number of words of a declaration is the index of the
+        /// instrument type in the statement, e.g. "global block PID TIC001".
+        /// </summary>
+        public static readonly string DECLARATION_BLOCK = "block";
+        public static readonly string DECLARATION_GLOBAL_BLOCK = "global block";
+        public static readonly string DECLARATION_GENNAME = "genname";
+        public static readonly string DECLARATION_GLOBAL_GENNAME = "global genname";
+        public static readonly string DECLARATION_UNIT_GENNAME = "unit genname";
+        public static readonly string DECLARATION_GLOBAL_UNIT_GENNAME = "global unit genname";
+        public static readonly string DECLARATION_GLOBAL = "global";
+        public static readonly string DECLARATION_UNIT = "unit";
+        public static readonly string DECLARATION_ASSIGN = "assign";
+        public static readonly string DECLARATION_TO = "to";
+        public static readonly string DECLARATION_DEFINE = "#define";
+        public static readonly string DECLARATION_INCLUDE = "#include";
+
+        /// <summary>
+        /// SEBOL keywords.
+        /// </summary>
+        public static readonly string KEYWORD_INTEGER = "integer";
+        public static readonly string KEYWORD_LONG = "long";
+        public static readonly string KEYWORD_FLOAT = "float";
+        public static readonly string KEYWORD_DOUBLE = "double";
+        public static readonly string KEYWORD_FUNCTION = "function";
+        public static readonly string KEYWORD_GLOBAL = "global";
+        public static readonly string KEYWORD_ALIAS = "alias";
+
+        /// <summary>
+        /// Machine IDs written after the instrument type, e.g. "PID:CFCS".
+        /// </summary>
+        public static readonly string MACHINE_ID_OF_CFCS = "CFCS";
+        public static readonly string MACHINE_ID_OF_EFCS = "EFCS";
+        public static readonly char INSTRUMENT_TYPE_MODEL_SEPARATOR = ':';
+
+        /// <summary>
+        /// Statements in a #define or #include are read only in the first step of the first plane.
+        /// </summary>
+        public static readonly string FIRST_PLANE_NO = "1";
+        public static readonly string FIRST_STEP_NO = "1";
+
+        public static readonly char SPLIT_CHARACTER_OF_WHITE_SPACE = ' ';
+        public static readonly char SPLIT_CHARACTER_OF_COMMA = ',';
+        public static readonly string WHILE_SPACE_CHARACTER = " ";
+        public static readonly char COMMENT_CHARACTER = '!';
+        public static readonly string DOUBLE_QUOTE = "\"";
+        public static readonly string START_OF_ARRAY = "[";
+        public static readonly string END_OF_ARRAY = "]";
+        public static readonly char FUNC_PARAMETERS_START_CHARACTER = '(';
+        public static readonly string PREFIX_VARIABLE_FOR_TAG_NAME = "%";
+        public static readonly string PATH_SEPARATER = Path.DirectorySeparatorChar.ToString();
+        public static readonly int NUM_OF_CHARACTER_PATH_SEPARATER = 1;
+
         /// <summary>
         /// These prefixes pick out HISR record lines. The count constants below give how many
         /// comma-separated fields each record kind has.
@@ -743,7 +809,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                 // Builds root + station + "\FUNCTION_BLOCK\" + drawing + "\" + tag + ".edf". For
                 // example, with root "C:\Prj\" and station "FCS0101", drawing "DR0001" and tag
                 // "TIC001", the result is "C:\Prj\FCS0101\FUNCTION_BLOCK\DR0001\TIC001.edf".
-                fullPath = stationRoot + stationName + "\\" + PATH_FUNCTION_BLOCK + "\\" + drawingName + "\\" + tagName + EDF_SUFFIX;
+                fullPath = Path.Combine(stationRoot + stationName, PATH_FUNCTION_BLOCK, drawingName, tagName + EDF_SUFFIX);
             }
             return fullPath;
         }

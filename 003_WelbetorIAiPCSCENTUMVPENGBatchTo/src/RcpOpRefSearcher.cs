@@ -369,7 +369,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             String errStr = String.Empty;
 
             // Create the path of recipe header from path of unit recipe
-            rcpHeaderPath = unitRecipePath.Substring(0, unitRecipePath.LastIndexOf('\\') + 1) + Misc.NAME_RECIPE_HEADER;
+            rcpHeaderPath = unitRecipePath.Substring(0, unitRecipePath.LastIndexOf(Path.DirectorySeparatorChar) + 1) + Misc.NAME_RECIPE_HEADER;
 
             // Get recipe header analyser object
             recipeHeader = (RecipeHeader)AnalyserManager.GetInstatnce().GetObject(AnalyserType.RecipeHeader, (Object)rcpHeaderPath, String.Empty, null);

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Collections.Generic;
 using System.Data;
 using System.Xml;
@@ -37,7 +38,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             ActionResult = new ActionOutcome(KeyType.Recipe);
 
             //Make Recipe Header object.
-            string recipeHeaderPath = fullPath + "\\" + Misc.NAME_RECIPE_HEADER;
+            string recipeHeaderPath = Path.Combine(fullPath, Misc.NAME_RECIPE_HEADER);
 
             // The header file is read from the recipe folder; a null result aborts construction,
             // so every other member may assume recipeHeaderObj is set.
@@ -71,7 +72,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                 // The group is the parent folder of the recipe folder; e.g. "A\\B\\R1" gives
                 // "A\\B". A path with no backslash makes LastIndexOf return -1 and Substring
                 // throw.
-                string folderPath = fullPath.Substring(0, fullPath.LastIndexOf('\\'));
+                string folderPath = fullPath.Substring(0, fullPath.LastIndexOf(Path.DirectorySeparatorChar));
 
                 BKERcpGroupDetail recipeGroupDetail = new BKERcpGroupDetail();
                 uint ret = CBKERcpUtilWrapper.GetRecipeGroupInfo(folderPath, ref recipeGroupDetail);
@@ -156,7 +157,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                         string unitInstTagPath = Misc.MakeTagFullPathByTagName(pair.unitInstName);
                         // The unit recipe file sits inside the recipe folder, named after the unit
                         // recipe with the EDF suffix.
-                        string unitRcpComFilePath = fullPath + "\\" + pair.unitRcpName + Misc.EDF_SUFFIX;
+                        string unitRcpComFilePath = Path.Combine(fullPath, pair.unitRcpName + Misc.EDF_SUFFIX);
 
                         UnitInstTag unitInstTagObj = null;
                         UnitRcpProcedure unitRcpProObj = null;

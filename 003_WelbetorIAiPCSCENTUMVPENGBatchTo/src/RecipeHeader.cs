@@ -261,15 +261,15 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
 
             // The recipe group number is taken from the grandparent directory of the header file;
             // if that name does not match the group pattern, the number is 0.
-            if (recipeHeadPath.LastIndexOf('\\') > 0)
+            if (recipeHeadPath.LastIndexOf(Path.DirectorySeparatorChar) > 0)
             {
-                dirName = recipeHeadPath.Substring(0, recipeHeadPath.LastIndexOf('\\'));
-                if (dirName.LastIndexOf('\\') > 0)
+                dirName = recipeHeadPath.Substring(0, recipeHeadPath.LastIndexOf(Path.DirectorySeparatorChar));
+                if (dirName.LastIndexOf(Path.DirectorySeparatorChar) > 0)
                 {
-                    dirName = dirName.Substring(0, dirName.LastIndexOf('\\'));
-                    if (dirName.LastIndexOf('\\') > 0)
+                    dirName = dirName.Substring(0, dirName.LastIndexOf(Path.DirectorySeparatorChar));
+                    if (dirName.LastIndexOf(Path.DirectorySeparatorChar) > 0)
                     {
-                        dirName = dirName.Substring(dirName.LastIndexOf('\\') + 1);
+                        dirName = dirName.Substring(dirName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                         if (Regex.IsMatch(dirName, Misc.PATTERN_OF_RECIPE_GROUP, RegexOptions.IgnoreCase))
                         {
                             // Assumes the group pattern makes everything after the two-letter
@@ -295,12 +295,12 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
 
             // The recipe number is taken from the directory that directly holds the header file;
             // it is 0 when that name does not match the recipe pattern.
-            if (recipeHeadPath.LastIndexOf('\\') > 0)
+            if (recipeHeadPath.LastIndexOf(Path.DirectorySeparatorChar) > 0)
             {
-                dirName = recipeHeadPath.Substring(0, recipeHeadPath.LastIndexOf('\\'));
-                if (dirName.LastIndexOf('\\') > 0)
+                dirName = recipeHeadPath.Substring(0, recipeHeadPath.LastIndexOf(Path.DirectorySeparatorChar));
+                if (dirName.LastIndexOf(Path.DirectorySeparatorChar) > 0)
                 {
-                    dirName = dirName.Substring(dirName.LastIndexOf('\\') + 1);
+                    dirName = dirName.Substring(dirName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                     if (Regex.IsMatch(dirName, Misc.PATTERN_OF_RECIPE, RegexOptions.IgnoreCase))
                     {
                         rcpNo = Misc.GetRcpNoFromRcpName(dirName);
@@ -862,7 +862,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             string fileName = string.Format(Misc.FORMAT_DISPLAY_UNIT_RECIPE, unitRcpNo);
 
             // The unit recipe file is looked for in the same directory as the header file.
-            filePath = this.filePath.Substring(0, this.filePath.LastIndexOf('\\') + 1);
+            filePath = this.filePath.Substring(0, this.filePath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             filePath = filePath + fileName + Misc.EDF_SUFFIX;
             
             if (!File.Exists(filePath))
@@ -1125,7 +1125,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                 Dim = 2;
             }
             //スカラー項目形式
-            else if (Regex.IsMatch(formulaName, Misc.PATERB_OF_FORMUAL_NO_DEIMENSIONAL, RegexOptions.IgnoreCase))
+            else if (Regex.IsMatch(formulaName, Misc.PATTERB_OF_FORMUAL_NO_DEIMENSIONAL, RegexOptions.IgnoreCase))
             {
                 ComBlkName = formulaName.Substring(0, formulaName.IndexOf('.'));
                 DataItemName = formulaName.Substring(ComBlkName.Length + 1, formulaName.Length - ComBlkName.Length - 1);

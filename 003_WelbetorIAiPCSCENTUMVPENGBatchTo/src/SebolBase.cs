@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO; 
 using System.Linq;
 using System.Text.RegularExpressions; 
-using TransactionDataAccess;
+//using TransactionDataAccess;
 using Welbetor.IA.iPCS.Platform.Infra.Common;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
@@ -1720,7 +1720,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             }
             // The include directory sits at a fixed location under the top directory read from the
             // registry.
-            systemIncludeDir = centumTopPath + "\\eng\\BKSystem\\data\\ENG\\SEBOL\\INCLUDE";
+            systemIncludeDir = Path.Combine(centumTopPath, "eng", "BKSystem", "data", "ENG", "SEBOL", "INCLUDE");
             return true;
         }
 

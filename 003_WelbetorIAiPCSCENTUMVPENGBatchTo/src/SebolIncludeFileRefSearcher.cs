@@ -90,7 +90,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                 return false;
             }
             // fcsNameList is filled here as a side effect; Execute reads it afterwards.
-            result = edaSysObjWrapper.FCSList(out fcsNameList);
+            result = edaSysObjWrapper.FCSList(ref fcsNameList);
             if (result != Misc.SUCCEED)
             {
                 String message = "Can not get the FCSs' name list by edaSysObjWrapper.FCSList().";
@@ -131,7 +131,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             List<SebolIncludeFileSearchResult> resultRecords = new List<SebolIncludeFileSearchResult>();
 
             List<String> SFCNames = null;
-            if ( !EdaWrapperDBIF.GetNameListByEngRefTblList(ProcessDistinguish.FromReferencedSebolIncToSfcSeqList, oneFcsName, keyName, out SFCNames))
+            if ( !EdaWrapperDBIF.GetNameListByEngRefTblList(ProcessDistinguish.FromReferencedSebolIncToSfcSeqList, oneFcsName, keyName, ref SFCNames))
             {
                 excuteStatus = false;
             }
@@ -179,7 +179,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             List<SebolIncludeFileSearchResult> resultRecords = new List<SebolIncludeFileSearchResult>();
 
             List<String> SebolUserFunctionNames = null;
-            if (!EdaWrapperDBIF.GetNameListByEngRefTblList(ProcessDistinguish.FromReferencedSebolIncToSebolFuncList, oneFcsName, keyName, out SebolUserFunctionNames))
+            if (!EdaWrapperDBIF.GetNameListByEngRefTblList(ProcessDistinguish.FromReferencedSebolIncToSebolFuncList, oneFcsName, keyName, ref SebolUserFunctionNames))
             {
                 excuteStatus = false;
             }
@@ -222,7 +222,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             List<SebolIncludeFileSearchResult> resultRecords = new List<SebolIncludeFileSearchResult>();
 
             List<String> TagNames = null;
-            if (!EdaWrapperDBIF.GetNameListByEngRefTblList(ProcessDistinguish.FromReaferencedSebolIncToTagList, oneFcsName, keyName, out TagNames))
+            if (!EdaWrapperDBIF.GetNameListByEngRefTblList(ProcessDistinguish.FromReaferencedSebolIncToTagList, oneFcsName, keyName, ref TagNames))
             {
                 excuteStatus = false;
             }
@@ -284,7 +284,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             // SFC
             if (Misc.RESULT_TYPE_SFC.Equals(distinguish))
             {
-                ret = fpw.GetFCSSeqLibSfcSeqPath(oneFcsName, fileName, out result);
+                ret = fpw.GetFCSSeqLibSfcSeqPath(oneFcsName, fileName, ref result);
                 if (ret != Misc.SUCCEED)
                 {
                     String msg = String.Concat("Can not make the full path of the SFC Sequence file(", fileName,
@@ -299,7 +299,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             // Sebol
             if (Misc.RESULT_TYPE_SEBOL.Equals(distinguish))
             {
-                ret = fpw.GetFCSSeqLibSebolFncPath(oneFcsName, fileName, out result);
+                ret = fpw.GetFCSSeqLibSebolFncPath(oneFcsName, fileName, ref result);
                 if (ret != Misc.SUCCEED)
                 {
                     String msg = String.Concat("Can not make the full path of the Sebol user function file(", fileName,

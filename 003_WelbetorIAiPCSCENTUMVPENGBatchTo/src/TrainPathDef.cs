@@ -170,7 +170,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                 string recipeGroupName = string.Empty;
 
                 // Remove the file name and get the directory name. Example: C:\NS\EFTSDATA\RG1
-                int indexOfBlackSlash = trainPathFilePath.LastIndexOf('\\');
+                int indexOfBlackSlash = trainPathFilePath.LastIndexOf(Path.DirectorySeparatorChar);
                 // A separator at index 0 is not accepted, so a path like "\TrainName.edf" gives no
                 // recipe group.
                 if (indexOfBlackSlash > 0)
@@ -178,7 +178,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                     recipeGroupName = trainPathFilePath.Substring(0, indexOfBlackSlash);
 
                     // Gets the Last Level of directory name, Example: RG1
-                    indexOfBlackSlash = recipeGroupName.LastIndexOf('\\');
+                    indexOfBlackSlash = recipeGroupName.LastIndexOf(Path.DirectorySeparatorChar);
 
                     if (indexOfBlackSlash > 0)
                     {

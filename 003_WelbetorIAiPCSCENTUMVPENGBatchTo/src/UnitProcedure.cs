@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Collections.Generic;
 
 using Welbetor.IA.iPCS.Platform.Infra.Common;
@@ -226,7 +227,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             string fullPath = procedureFilePath.Substring(0, procedureFilePath.IndexOf(projectName));
             // Example: a procedure at "D:\X\PJT\..." with file "OP1" gives "D:\X\PJT\" +
             // RECIPE_PATH_RECIPE + "\" + RECIPE_PATH_OPERATIONS + "\OP1" + EDF_SUFFIX.
-            fullPath = fullPath + projectName + "\\" + Misc.RECIPE_PATH_RECIPE + "\\" + Misc.RECIPE_PATH_OPERATIONS + "\\" + fileName + Misc.EDF_SUFFIX;
+            fullPath = Path.Combine(fullPath + projectName, Misc.RECIPE_PATH_RECIPE, Misc.RECIPE_PATH_OPERATIONS, fileName + Misc.EDF_SUFFIX);
             return fullPath;
         }
 

@@ -6,8 +6,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer
     using Component;
     using Core;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Exception;
-    using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.DictionaryFile;
-    using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.HistoryFile;
 
     /// <summary>
     /// Represents a default MouseEvent strategy.

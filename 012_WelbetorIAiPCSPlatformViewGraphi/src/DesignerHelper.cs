@@ -666,7 +666,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer
         {
             // Every invalid file-name character becomes a space, one for one, so the name keeps
             // its length. Names that differ only in invalid characters can end up the same.
-            char[] invalidChars = Path.GetInvalidFileNameChars();
+            char[] invalidChars = System.IO.Path.GetInvalidFileNameChars();
             foreach (var charactor in invalidChars)
             {
                 description = description.Replace(charactor, ' ');

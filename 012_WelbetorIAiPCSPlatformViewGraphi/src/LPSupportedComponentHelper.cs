@@ -30,7 +30,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer
 			Type type = DesignerHelper.GetControlType(element);
 			// The list is loaded once in the static constructor, so configuration changes need a
 			// restart to take effect.
-			foreach (var item in lpUnsupportedComponentsList)
+			foreach (LPUnsupportedComponent item in lpUnsupportedComponentsList)
 			{
 				if (type.AssemblyQualifiedName.Contains(item.PartialType))
 				{

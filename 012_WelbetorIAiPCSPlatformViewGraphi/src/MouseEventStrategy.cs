@@ -1,5 +1,4 @@
 using System;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Common;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer
 {

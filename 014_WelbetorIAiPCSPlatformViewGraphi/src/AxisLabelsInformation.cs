@@ -6,6 +6,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common
     using System.Windows;
     using System.Windows.Markup;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters;
+    using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
 
     /// <summary>
     /// AxisLabelsInformation class.

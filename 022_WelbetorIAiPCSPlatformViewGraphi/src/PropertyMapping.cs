@@ -25,7 +25,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
         /// <summary>
         /// The flag value
         /// </summary>
-        private uint _flag = (uint)(FlagTypes.PRIMITIVE); // default value Primitive
+        private uint _flag = (uint)(FlagTypes.ISPRIMITIVE); // default value Primitive
 
         /// <summary>
         /// This property indicates that the value the represenst is non a number.
@@ -465,9 +465,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
                 (IsNull ? FlagTypes.ISNULL : FlagTypes.NONE),
                 (IsNan ? FlagTypes.ISNAN : FlagTypes.NONE),
                 (IsSurrogate ? FlagTypes.ISSURROGATE : FlagTypes.NONE),
-                (IsPrimitive ? FlagTypes.PRIMITIVE : FlagTypes.NONE),
-                (IsPositiveInfinity ? FlagTypes.PLUSINF : FlagTypes.NONE),
-                (IsNegativeInfinity ? FlagTypes.MINUSINF : FlagTypes.NONE)
+                (IsPrimitive ? FlagTypes.ISPRIMITIVE : FlagTypes.NONE),
+                (IsPositiveInfinity ? FlagTypes.ISPOSITIVE_INFINITY : FlagTypes.NONE),
+                (IsNegativeInfinity ? FlagTypes.ISNEGATIVE_INFINITY : FlagTypes.NONE)
             );
             _flag = (uint)flag;
         }
@@ -482,12 +482,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             _isKey = (_flag & (uint)FlagTypes.ISKEY) == (uint)FlagTypes.ISKEY;
             _isValue = (_flag & (uint)FlagTypes.ISVALUE) == (uint)FlagTypes.ISVALUE;
             _isSurrogate = (_flag & (uint)FlagTypes.ISSURROGATE) == (uint)FlagTypes.ISSURROGATE;
-            _isPrimitive = (_flag & (uint)FlagTypes.PRIMITIVE) == (uint)FlagTypes.PRIMITIVE;
+            _isPrimitive = (_flag & (uint)FlagTypes.ISPRIMITIVE) == (uint)FlagTypes.ISPRIMITIVE;
             _isNan = (_flag & (uint)FlagTypes.ISNAN) == (uint)FlagTypes.ISNAN;
             _isNull = (_flag & (uint)FlagTypes.ISNULL) == (uint)FlagTypes.ISNULL;
             // Inf flags
-            _isNegativeInfinity = (_flag & (uint)FlagTypes.MINUSINF) == (uint)FlagTypes.MINUSINF;
-            _isPositiveInfinity = (_flag & (uint)FlagTypes.PLUSINF) == (uint)FlagTypes.PLUSINF;
+            _isNegativeInfinity = (_flag & (uint)FlagTypes.ISNEGATIVE_INFINITY) == (uint)FlagTypes.ISNEGATIVE_INFINITY;
+            _isPositiveInfinity = (_flag & (uint)FlagTypes.ISPOSITIVE_INFINITY) == (uint)FlagTypes.ISPOSITIVE_INFINITY;
         }
 
         /// <summary>

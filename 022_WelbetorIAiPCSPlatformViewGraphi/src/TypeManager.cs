@@ -68,7 +68,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
                 tblTypes[(ushort)KnownType.WELBETOR_BUILDER_LAYER] = typeof(Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Module.Layer.Layer);
                 tblTypes[(ushort)KnownType.WELBETOR_BUILDER_LAYERCOLLECTION] = typeof(Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Module.Layer.LayerCollection);
                 tblTypes[(ushort)KnownType.WELBETOR_BUILDER_WINDOWSFORMSHOSTEX] = typeof(Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.WindowsFormsHostEx);
-                tblTypes[(ushort)KnownType.WELBETOR_COMPONENT_AXISLABELS_INFORMATION] = typeof(Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data.AxisLabelsInformation);
+                tblTypes[(ushort)KnownType.WELBETOR_COMPONENT_AXISLABELS_INFORMATION] = typeof(Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.AxisLabelsInformation);
                 tblTypes[(ushort)KnownType.WELBETOR_COMPONENT_BARGRAPH] = typeof(Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls.BarGraph);
                 tblTypes[(ushort)KnownType.WELBETOR_COMPONENT_DATADEFINITION] = typeof(Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data.DataDefinition);
                 tblTypes[(ushort)KnownType.WELBETOR_COMPONENT_IPCSARC] = typeof(Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeControls.IPCSArc);
@@ -445,7 +445,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
                     return new Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.WindowsFormsHostEx();
 
                 case KnownType.WELBETOR_COMPONENT_AXISLABELS_INFORMATION:
-                    return new Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data.AxisLabelsInformation();
+                    return new Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.AxisLabelsInformation();
 
                 case KnownType.WELBETOR_COMPONENT_BARGRAPH:
                     return new Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls.BarGraph();

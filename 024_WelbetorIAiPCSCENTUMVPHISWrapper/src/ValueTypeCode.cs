@@ -6,5 +6,11 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon
     public enum ValueTypeCode : byte
     {
         None = 0,
+        Int16 = 1,
+        UInt16 = 2,
+        Int32 = 3,
+        UInt32 = 4,
+        Float = 5,
+        Double = 6,
     }
 }

@@ -14,6 +14,11 @@ namespace msclr
         internal class OdtTagHierNodeInfoNativeHandle : context_node_base, IDisposable
         {
             private unsafe _OdtTagHierNodeInfo* toPtr;
+
+            internal unsafe OdtTagHierNodeInfoNativeHandle(_OdtTagHierNodeInfo* toPtr)
+            {
+                this.toPtr = toPtr;
+            }
             private void Destroy()
             {
                 ReleaseNative();

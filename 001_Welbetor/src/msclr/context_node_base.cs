@@ -6,7 +6,7 @@ namespace msclr
         /// Base for the native-memory holders below, which own a buffer or structure and release it
         /// on Dispose.
         /// </summary>
-        internal class context_node_base
+        internal partial class context_node_base
         {
             /// <summary>
             /// Static flag shared by every node type; nothing here reads it.

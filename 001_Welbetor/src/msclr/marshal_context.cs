@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using _OdtTagPlant = Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH._OdtTagPlant._OdtTagPlant;
+using _OdtStnArea = Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH._OdtStnArea._OdtStnArea;
+using _OdtElemInf = Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH._OdtElemInf._OdtElemInf;
 
 namespace msclr
 {

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.IO;
 using System.Windows.Markup;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.Exception;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Common.GrDataStructure;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileLoader;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat;
 using System.Security;
@@ -84,7 +83,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
                 // A file that fails the version check throws before any stream of the returned
                 // entry is opened.
                 CheckVersion(path, fileShare);
-                FileOpenerHelper.OpenHeader(path, fileMode, fileAccess, fileShare, out fileStreamSingleFile);
+                FileOpenerHelper.OpenHeader(path, fileMode, fileAccess, fileShare, ref fileStreamSingleFile);
                 LockBinaryStreams lockBinaryStreams = CustomIOController.Open(path, fileMode, fileAccess, fileShare);
 
                 // The entry owns both the header stream and the locked binary streams; Close

@@ -32,7 +32,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileLoader
             xamlFilename = filename;
             if (string.IsNullOrEmpty(filename))
             {
-                string msg = Properties.Resources.FILENAME_CANNOT_NULL;
+                string msg = Resources.FILENAME_CANNOT_NULL;
                 throw new ArgumentException(msg);
             }
 

@@ -25,7 +25,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileSystem
 
             if (string.IsNullOrEmpty(srcDir) || string.IsNullOrEmpty(destDir))
             {
-                msg = Properties.Resources.NULL_EMPTY_PARAMETER;
+                msg = Resources.NULL_EMPTY_PARAMETER;
                 throw new ArgumentException(msg);
             }
 
@@ -77,7 +77,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileSystem
             string msg;
             if (string.IsNullOrEmpty(folderName))
             {
-                msg = Properties.Resources.NULL_EMPTY_PARAMETER;
+                msg = Resources.NULL_EMPTY_PARAMETER;
                 throw new System.ArgumentNullException(msg);
             }
 
@@ -107,7 +107,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileSystem
             string msg;
             if (string.IsNullOrEmpty(fileName))
             {
-                msg = Properties.Resources.NULL_EMPTY_PARAMETER;
+                msg = Resources.NULL_EMPTY_PARAMETER;
                 throw new System.ArgumentNullException(msg);
             }
 
@@ -127,7 +127,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileSystem
         {
             if (string.IsNullOrEmpty(folder))
             {
-                string msg = Properties.Resources.NULL_EMPTY_PARAMETER;
+                string msg = Resources.NULL_EMPTY_PARAMETER;
                 throw new System.ArgumentNullException(msg);
             }
 
@@ -154,7 +154,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileSystem
 
             if (string.IsNullOrEmpty(path))
             {
-                msg = Properties.Resources.NULL_EMPTY_PATH;
+                msg = Resources.NULL_EMPTY_PATH;
                 throw new ArgumentNullException(msg);
             }
 

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using static Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB.Module1;
+using static Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.Module1;
 
 
 namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.ExceptionServices;
-using static Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDALogin.Module1;
+using static Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.Module1;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDALogin
 {

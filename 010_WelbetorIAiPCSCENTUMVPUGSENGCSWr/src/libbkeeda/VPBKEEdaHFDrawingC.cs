@@ -12,6 +12,7 @@ using System.Windows.Documents;
 using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Shapes;
+using NativeModule = Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.Module1;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Properties;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Transaction;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Commands
 {

@@ -54,7 +54,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Commands
 
            // Equal centres return 0, so the relative order of ties depends on the sort algorithm
            // used.
-           if (order == SortingOrder.Ascending)
+           if (order == SortingOrder.Asc)
             {
                 if (left1 < left2) { return -1; }
                 if (left1 > left2) { return 1; }

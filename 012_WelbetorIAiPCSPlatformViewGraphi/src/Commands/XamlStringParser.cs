@@ -9,7 +9,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Commands
   using System.Collections.Generic;
 
   using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Resource;
-  using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency;
   using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileSystem;
 
   public class XamlStringParser

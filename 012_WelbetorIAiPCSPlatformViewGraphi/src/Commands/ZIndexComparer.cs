@@ -66,7 +66,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Commands
                 }
             }
 
-            if (this.order == SortingOrder.ASC)
+            if (this.order == SortingOrder.Asc)
             {
                 if (zIndexA < zIndexB)
                 {

@@ -1,9 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Resource;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Resource.Setting;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component

@@ -1,9 +1,5 @@
 using System.Windows;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Common.Component;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Editors.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.GraphicContentUpdate;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Resource.View;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Resource.View.Setting;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Editors.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.GraphicContentUpdate;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Resource.View;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Resource.View.Setting;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component

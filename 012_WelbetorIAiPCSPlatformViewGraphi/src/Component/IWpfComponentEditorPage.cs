@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Editors.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.GraphicContentUpdate;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Resource.View;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Resource.View.Setting;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component

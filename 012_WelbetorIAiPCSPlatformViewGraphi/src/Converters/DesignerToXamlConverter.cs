@@ -5,7 +5,6 @@ using System.Text;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileSystem;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core;
 using System.Windows.Controls;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Common.Persistency;
 using System.IO;
 using System.Xml;
 using System.Windows.Markup;

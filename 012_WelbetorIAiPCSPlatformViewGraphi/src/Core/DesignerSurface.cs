@@ -16,10 +16,8 @@ using System.Windows.Media.Effects;
 
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Transaction;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Commands;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileSystem;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Exception;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Adorner;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
 {

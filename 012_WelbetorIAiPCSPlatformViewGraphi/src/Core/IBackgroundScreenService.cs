@@ -1,7 +1,6 @@
 using System;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
 {

@@ -672,6 +672,18 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
       }
     }
 
+    /// <summary>
+    /// Drops the entries from validCount on: they are left over from before the list was
+    /// refilled, so they repeat components already listed.
+    /// </summary>
+    private static void RemoveDuplicateItems<T>(List<T> list, int validCount)
+    {
+      if (validCount < list.Count)
+      {
+        list.RemoveRange(validCount, list.Count - validCount);
+      }
+    }
+
     private bool IsInTracingLayer(UIElement component)
     {
       // Get zIndexHandler if it is null

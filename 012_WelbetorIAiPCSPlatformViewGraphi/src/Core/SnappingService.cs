@@ -6,9 +6,6 @@ using System.Windows.Media;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Exception;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Properties;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.ContentFile;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.ComponentFile;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Common.GraphicContentUpdate.UpdateObject;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
 {

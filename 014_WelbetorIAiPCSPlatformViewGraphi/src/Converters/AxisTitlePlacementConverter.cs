@@ -155,10 +155,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters
                 xMax = heightTextOffset;
             }
 
-            // Near puts the title beside the (X1,Y1) end, so (X2,Y2) becomes the reference tick
-            // and (X1,Y1) the far end; otherwise the roles swap. The title is then placed beyond
-            // the tick, away from the far end.
-            if ((TitlePlacement)values[IndexPlacement] == TitlePlacement.Near)
+            // HighLimit puts the title beside the (X2,Y2) end, so (X2,Y2) becomes the reference
+            // tick and (X1,Y1) the far end; otherwise the roles swap. The title is then placed
+            // beyond the tick, away from the far end.
+            if ((TitlePlacement)values[IndexPlacement] == TitlePlacement.HighLimit)
             {
                 tickMarkX = (double)values[IndexX2];
                 tickMarkY = (double)values[IndexY2];

@@ -45,7 +45,17 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
             ///<summary>
             /// for some point on line
             ///</summary>
-            In
+            In,
+
+            // The names the shape and connector callers use for the same positions.
+            Outside = Out,
+            Begin = Start,
+            StartOfSegment = Start,
+            EndOfSegment = End,
+            Middle = In,
+            MiddleOfSegment = In,
+            OnLine = In,
+            Yes = In
         }
 
         #endregion Fields
@@ -57,7 +67,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
         /// </summary>
         /// <param name="pathGeometry">the path date.</param>
         /// <returns>the approximated length.</returns>
-        public static double GetApproximatedLength(PathGeometry pathGeometry)
+        public static double GetApproximatedLength(this PathGeometry pathGeometry)
         {
             double result = defaultLength;
             if (pathGeometry != null)
@@ -186,7 +196,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
         /// <param name="pathSegment">The path segment.</param>
         /// <param name="startPoint">The start point.</param>
         /// <returns>the length of the segment.</returns>
-        public static double GetSegmentLength(PathSegment pathSegment, Point startPoint)
+        public static double GetSegmentLength(this PathSegment pathSegment, Point startPoint)
         {
             double result = defaultLength;
             if (pathSegment == null)
@@ -1060,7 +1070,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
         /// </summary>
         /// <param name="segment">The segment.</param>
         /// <returns> point</returns>
-        public static Point GetLastPointOfSegment(PathSegment segment)
+        public static Point GetLastPointOfSegment(this PathSegment segment)
         {
             if (segment == null)
             {
@@ -1478,9 +1488,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
         /// </summary>
         /// <param name="point">The point.</param>
         /// <param name="scale">The scale.</param>
-        /// <param name="original">The original point.</param>
+        /// <param name="original">The original point; without it the point is scaled about (0, 0).</param>
         /// <returns> point</returns>
-        public static Point GetScalePoint(Point point, Size scale, Point original)
+        public static Point GetScalePoint(Point point, Size scale, Point original = default(Point))
         {
             return new Point(original.X + (point.X - original.X) * scale.Width, original.Y + (point.Y - original.Y) * scale.Height);
         }
@@ -1987,7 +1997,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
             double arcSizeRoot = GetArcSizeRoot(point, rotateAngle, size);
             // Values within 1e-7 of zero are snapped to zero so that rounding noise does not turn
             // a chord that exactly spans the diameter into a rejected arc.
-            if (PrecisionHelper.IsFirstNumEqualToSecondNum(arcSizeRoot, 0, 0.0000001) == PrecisionHelper.NumberCompareResult.Equal)
+            if (PrecisionHelper.IsFirstNumEqualToSecondNum(arcSizeRoot, 0, 0.0000001) == EqualityResult.Equal)
             {
                 arcSizeRoot = 0;
             }

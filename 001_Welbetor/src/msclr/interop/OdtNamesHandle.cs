@@ -16,6 +16,11 @@ namespace msclr.interop
         /// Pointer to OdtNames value.
         /// </summary>
         private _OdtNames* toPtr;
+
+        internal unsafe OdtNamesHandle(_OdtNames* toPtr)
+        {
+            this.toPtr = toPtr;
+        }
 #pragma warning restore 169
 
         /// <summary>

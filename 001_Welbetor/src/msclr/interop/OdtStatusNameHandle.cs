@@ -16,6 +16,11 @@ namespace msclr.interop
         /// Pointer to OdtStatusName value.
         /// </summary>
         private _OdtStatusName* toPtr;
+
+        internal unsafe OdtStatusNameHandle(_OdtStatusName* toPtr)
+        {
+            this.toPtr = toPtr;
+        }
 #pragma warning restore 169
 
         /// <summary>

@@ -97,7 +97,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Conn
         {
 			if (component == null)
             {
-                throw new ArgumentException(Resources.InvalidObjectReferenceFormat("FrameworkElement"));
+                throw new ArgumentException(Properties.Resources.InvalidObjectReferenceFormat("FrameworkElement"));
             }
 
             // The change handlers do not run for default values, so both pens are built here.

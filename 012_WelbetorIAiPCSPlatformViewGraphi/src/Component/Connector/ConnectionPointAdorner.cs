@@ -140,7 +140,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Conn
             ConnectionPoint connectionPoint = GetConnectionPoint(guid);
             if (connectionPoint == null)
             {
-                throw new ArgumentException(Resources.InvalidParameterFormat("Guid", guid));
+                throw new ArgumentException(Properties.Resources.InvalidParameterFormat("Guid", guid));
             }
             return connectionPoint.GetCenterPosition();
         }
@@ -156,7 +156,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Conn
             ConnectionPoint connectionPoint = GetConnectionPoint(guid);
             if (connectionPoint == null)
             {
-                throw new ArgumentException(Resources.InvalidParameterFormat("Guid", guid));
+                throw new ArgumentException(Properties.Resources.InvalidParameterFormat("Guid", guid));
             }
             return connectionPoint.GetCenterPosition(referencePanel);
         }
@@ -172,7 +172,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Conn
             ConnectionPoint connectionPoint = GetConnectionPoint(guid);
             if (connectionPoint == null)
             {
-                throw new ArgumentException(Resources.InvalidParameterFormat("Guid", guid));
+                throw new ArgumentException(Properties.Resources.InvalidParameterFormat("Guid", guid));
             }
             return connectionPoint.GetRenderDirection(referencePanel);
         }

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Adorner;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Connector;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Properties;
 

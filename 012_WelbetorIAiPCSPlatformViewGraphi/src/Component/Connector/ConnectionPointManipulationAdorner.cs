@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Data;
 using System.Windows.Media;
 using System.Windows.Controls.Primitives;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Common;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Connector
 {

@@ -6,7 +6,6 @@ using System.Windows.Shapes;
 using System.Collections.Generic;
 using System.Windows.Documents;
 using System.Collections;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Common;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Connector
 {

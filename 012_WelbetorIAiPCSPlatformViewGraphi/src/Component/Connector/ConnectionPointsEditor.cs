@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.ComponentModel;
 using System.Collections.Generic;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Common;
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Connector
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Common;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Connector
 {

@@ -274,7 +274,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
     /// OdbhOpecon
     /// </overview>
     /// </summary>
-    public partial class OdbhOpecon : IOdbhOpecon
+    public partial class OdbhOpecon
     {
         public OdbhOpecon()
         {

@@ -3,7 +3,6 @@ using System;
 namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
 {
     using Welbetor.IA.iPCS.Platform.Infra.Common;
-    using Welbetor.IA.iPCS.Platform.Infra.Common.Logger;
     using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
     using System.Runtime.InteropServices;
 
@@ -31,7 +30,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                     ptr0 = Marshal.StringToHGlobalAnsi(this.GetType().Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
                     ptr1 = Marshal.StringToHGlobalAnsi(exs1.Message);
 
-                    LogicalLogger.OutputLog(LogType.ERROR, MessageCode.Build(SeverityCode.ERROR, 0x10001u, 0x20100007u), (SByte*)ptr0.ToPointer(), (SByte*)ptr1.ToPointer());
+                    Module1.WriteLog(LogType.ERROR, Module1.MakeErrorCode(SeverityCode.ERROR, 0x10001u, 0x20100007u), (SByte*)ptr0.ToPointer(), (SByte*)ptr1.ToPointer());
 
                     Marshal.FreeHGlobal(ptr0);
                     Marshal.FreeHGlobal(ptr1);
@@ -44,7 +43,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                     ptr1 = Marshal.StringToHGlobalAnsi(this.GetType().Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
                     System.IntPtr ptr0 = Marshal.StringToHGlobalAnsi(exs1.Message);
 
-                    LogicalLogger.OutputLog(LogType.ERROR, MessageCode.Build(SeverityCode.ERROR, 0x10001u, 0x20100007u), (SByte*)ptr1.ToPointer(), (SByte*)ptr0.ToPointer());
+                    Module1.WriteLog(LogType.ERROR, Module1.MakeErrorCode(SeverityCode.ERROR, 0x10001u, 0x20100007u), (SByte*)ptr1.ToPointer(), (SByte*)ptr0.ToPointer());
 
                     Marshal.FreeHGlobal(ptr1);
                     Marshal.FreeHGlobal(ptr0);

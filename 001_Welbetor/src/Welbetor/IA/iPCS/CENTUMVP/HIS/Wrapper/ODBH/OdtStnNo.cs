@@ -58,6 +58,11 @@ namespace msclr.interop
     {
         private unsafe _OdtStnNo* toPtr;
 
+        internal unsafe StnNoHandle(_OdtStnNo* toPtr)
+        {
+            this.toPtr = toPtr;
+        }
+
         private unsafe void ResetOdtStnNo()
         {
             _OdtStnNo* ptr = toPtr;

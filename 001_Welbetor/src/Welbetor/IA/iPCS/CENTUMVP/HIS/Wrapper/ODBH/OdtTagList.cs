@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
 using Welbetor.IA.iPCS.Platform.Infra.Common;
-using Welbetor.IA.iPCS.Platform.Infra.Common.Logger;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
     /// <summary>

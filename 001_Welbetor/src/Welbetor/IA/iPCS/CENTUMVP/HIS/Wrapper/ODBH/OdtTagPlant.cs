@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Reflection;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
 using Welbetor.IA.iPCS.Platform.Infra.Common;
-using Welbetor.IA.iPCS.Platform.Infra.Common.Logger;
 
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH._OdtTagPlant; // Add-on
 

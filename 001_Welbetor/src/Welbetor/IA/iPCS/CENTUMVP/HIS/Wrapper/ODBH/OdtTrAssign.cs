@@ -176,6 +176,11 @@ namespace msclr.interop
     {
         private unsafe _OdtTrAssign* toPtr;
 
+        internal unsafe TrAssignHandle(_OdtTrAssign* toPtr)
+        {
+            this.toPtr = toPtr;
+        }
+
         private unsafe void ResetOdtTrAssign()
         {
             _OdtTrAssign* ptr = toPtr;

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Reflection;
 using Welbetor.IA.iPCS.Platform.Infra.Common;
-using Welbetor.IA.iPCS.Platform.Infra.Common.Logger;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.PDBH;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH;
@@ -10,7 +9,7 @@ using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
 {
-    public partial class MessageRead : IMessageRead
+    public partial class MessageRead
     {
         public MessageRead()
             : base()

@@ -10,7 +10,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
     /// Execution of the notice message request and the close request can be performed with the timing 
     /// of the construction and the destruction of the class. 
     /// </summary>    
-    public class MessageReceive : IMessageReceive
+    public partial class MessageReceive : IDisposable
     {
         //should be closed the 'Message Notice request' at the Dispose timing
         private int regId;

@@ -39,6 +39,11 @@ namespace msclr.interop {
     class OdtElemInfPtr : context_node_base, IDisposable {
         private unsafe _OdtElemInf* toPtr;
 
+        internal unsafe OdtElemInfPtr(_OdtElemInf* toPtr)
+        {
+            this.toPtr = toPtr;
+        }
+
         unsafe void destructor() {
             nodeclean();
         }

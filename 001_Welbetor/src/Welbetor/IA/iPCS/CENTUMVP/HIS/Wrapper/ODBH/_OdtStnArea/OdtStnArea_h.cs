@@ -35,6 +35,11 @@ namespace msclr.interop {
     class OdtStnAreaPtr : context_node_base, IDisposable {
         private unsafe _OdtStnArea* toPtr;
 
+        internal unsafe OdtStnAreaPtr(_OdtStnArea* toPtr)
+        {
+            this.toPtr = toPtr;
+        }
+
         unsafe void destructor() {
             nodeclean();
         }

@@ -8,7 +8,12 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH._OdtTagPlant {
     /// Be sure to use it after comparing it with the file "OdtTagPlant.h". 
     /// </summary>
     [StructLayout(LayoutKind.Sequential, CharSet=CharSet.Ansi)]
-    struct _OdtTagPlant {
+    unsafe struct _OdtTagPlant {
+        /// <summary>
+        /// Plant name, then tag name: 8 + 16 = 24 bytes, the size OdtTagPlantPtr frees.
+        /// </summary>
+        public fixed byte plantName[8];
+        public fixed byte tagName[16];
     }
 
 }
@@ -27,6 +32,11 @@ namespace msclr.interop {
     /// </summary>
     class OdtTagPlantPtr : context_node_base, IDisposable {
         private unsafe _OdtTagPlant* toPtr;
+
+        internal unsafe OdtTagPlantPtr(_OdtTagPlant* toPtr)
+        {
+            this.toPtr = toPtr;
+        }
 
         unsafe void destructor() {
             nodeclean();

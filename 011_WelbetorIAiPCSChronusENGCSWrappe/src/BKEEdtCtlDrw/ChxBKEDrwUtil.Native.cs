@@ -1,0 +1,20 @@
+namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.BKEEdtCtlDrw
+{
+    public partial class ChxBKEDrwUtil
+    {
+        /// <summary>
+        /// Runs the native destructor and frees the block, if one is held; clearing the field
+        /// makes a second call do nothing.
+        /// </summary>
+        private unsafe void dcy()
+        {
+            CBKEDrwUtil* ptr = this.drwUtil;
+            if (ptr != null)
+            {
+                Module1.CBKEDrwUtil_Destructor(ptr);
+                Module1.bmo(ptr);
+                this.drwUtil = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
+{
+    public partial class ChxBKEEdaPlantClass
+    {
+        /// <summary>
+        /// Runs the native destructor and frees the block, if one is held; clearing the field
+        /// makes a second call do nothing.
+        /// </summary>
+        private unsafe void ddc()
+        {
+            CBKEEdaPlantClass* ptr = this.edaPlantClass;
+            if (ptr != null)
+            {
+                Module1.CBKEEdaPlantClass_Destructor(ptr);
+                Module1.bmo(ptr);
+                this.edaPlantClass = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer
+{
+    /// <summary>
+    /// Gives each component added to the designer a unique name.
+    /// </summary>
+    public interface INamingService : IDesignerExtensionService
+    {
+    }
+}

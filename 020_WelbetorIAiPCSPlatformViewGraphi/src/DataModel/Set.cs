@@ -1,0 +1,12 @@
+namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel
+{
+    /// <summary>
+    /// Sets a property (AttributeName) to a value (To).
+    /// </summary>
+    public class Set : ActionType
+    {
+        public string AttributeName { get; set; }
+
+        public object To { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel
+{
+    /// <summary>
+    /// Gives a property the value of an expression (Value).
+    /// </summary>
+    public class SimpleDataLink : DataLink
+    {
+        public string Value { get; set; }
+    }
+}

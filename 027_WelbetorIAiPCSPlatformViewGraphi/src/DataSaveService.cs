@@ -1,0 +1,35 @@
+using System.Linq;
+using System.Windows;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat.Common;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat.Interfaces;
+using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.File;
+using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName;
+using Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBinary;
+
+namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.Services
+{
+    /// <summary>
+    /// Saves the data kept beside the main tree: the data-link file data of the canvas's
+    /// elements (keyed by component ID) into the data-link stream, and the canvas's generic-name
+    /// component into the generic-name stream (left empty when the canvas has none).
+    /// </summary>
+    public class DataSaveService : PreParsingService<IWriteContext>
+    {
+        public override object Execute(IWriteContext param)
+        {
+            UIElement[] elements = param.Root.Children.Cast<UIElement>().ToArray();
+
+            DataLinkFileDataCollection dataLinkFileData = new DataLinkFileDataCollection();
+            new DesignFileDataAccessor(dataLinkFileData).PopulateFileData(elements);
+            CustomBinaryHelper.Save(dataLinkFileData, param.DatalinkStream);
+
+            IGenericName genericName = elements.OfType<IGenericName>().FirstOrDefault();
+            if (genericName != null)
+            {
+                CustomBinaryHelper.Save(genericName, param.GenericNameStream);
+            }
+
+            return ExecuteNext(param);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat.Common;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat.Interfaces;
+using Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBinary;
+
+namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.Services
+{
+    /// <summary>
+    /// Last action of the save chain: writes the persistent tree into the main stream
+    /// (Main.bin).
+    /// </summary>
+    public class PersistentTreeWriter : Action<IWriteContext>
+    {
+        public override object Execute(IWriteContext param)
+        {
+            CustomBinaryHelper.Save((PersistentObject)param.Persistent, param.Main);
+            param.Main.Flush();
+            return param.Persistent;
+        }
+    }
+}

@@ -1,0 +1,59 @@
+// Stand-in for the native plant hierarchy object (CBKEEdaPlantClass): Open reads the project's
+// <PJT>/PLANT.tsv (plant number, parent number (0 = top), plant name, plant type); every parent
+// must be a plant of the file. Close releases it.
+using System.Collections.Generic;
+using System.IO;
+
+namespace EngineeringDatabase
+{
+    internal sealed class PlantHierarchy
+    {
+        private List<string[]> plants;
+
+        public uint Mode { get; private set; }
+
+        public int Count
+        {
+            get { return plants == null ? 0 : plants.Count; }
+        }
+
+        public uint Open(string project, uint mode)
+        {
+            if (plants != null)
+            {
+                return EdaStatus.AlreadyOpen;
+            }
+            EngProject pjt = EngProject.Open(project);
+            if (pjt == null || !File.Exists(pjt.PathOf("PLANT.tsv")))
+            {
+                return EdaStatus.NotFound;
+            }
+            List<string[]> rows = TsvFile.Read(pjt.PathOf("PLANT.tsv"));
+            HashSet<string> numbers = new HashSet<string>();
+            foreach (string[] row in rows)
+            {
+                numbers.Add(row[0]);
+            }
+            foreach (string[] row in rows)
+            {
+                if (row.Length < 3 || (row[1] != "0" && !numbers.Contains(row[1])))
+                {
+                    return EdaStatus.NoInfo;
+                }
+            }
+            plants = rows;
+            Mode = mode;
+            return EdaStatus.OK;
+        }
+
+        public uint Close()
+        {
+            if (plants == null)
+            {
+                return EdaStatus.NotOpen;
+            }
+            plants = null;
+            return EdaStatus.OK;
+        }
+    }
+}

@@ -1,0 +1,1 @@
+#define PJTMAX 10

@@ -1,0 +1,1 @@
+#define SYSMAX 100

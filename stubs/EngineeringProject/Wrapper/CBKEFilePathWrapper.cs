@@ -1,0 +1,100 @@
+// Stand-in for the native engineering database libraries: the file paths of an engineering
+// project (layout in stubs/EngineeringProject/LAYOUT.md).
+namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
+{
+    /// <summary>
+    /// Makes the paths of the files of one engineering project.
+    /// </summary>
+    public class CBKEFilePathWrapper
+    {
+        private string projectPath;
+
+        public uint InitProject(string projectName)
+        {
+            projectPath = EngineeringProjectFolder.ProjectPath(projectName);
+            return projectPath == null ? EngineeringProjectFolder.FAILED : EngineeringProjectFolder.SUCCEED;
+        }
+
+        /// <summary>
+        /// The tag database of the project: the project folder, whose function block files make the tag table.
+        /// </summary>
+        public uint GetSystemTagRefPath(ref string path)
+        {
+            if (projectPath == null)
+            {
+                return EngineeringProjectFolder.FAILED;
+            }
+            path = projectPath;
+            return EngineeringProjectFolder.SUCCEED;
+        }
+
+        public uint GetFCSEngRefPath(string stationName, ref string path)
+        {
+            return Make(ref path, stationName, "ENGREF.tsv");
+        }
+
+        public uint GetFCSBlockPathByName(string stationName, string drawingName, string tagName, ref string path)
+        {
+            if (string.IsNullOrEmpty(drawingName) || string.IsNullOrEmpty(tagName))
+            {
+                return EngineeringProjectFolder.FAILED;
+            }
+            return Make(ref path, stationName, "FUNCTION_BLOCK", System.IO.Path.GetFileNameWithoutExtension(drawingName), tagName + ".edf");
+        }
+
+        public uint GetFCSSeqLibSebolFncPath(string stationName, string name, ref string path)
+        {
+            return SeqLibPath(stationName, "SEBOL_USER_FUNCTION", name, ref path);
+        }
+
+        public uint GetFCSSeqLibSfcSeqPath(string stationName, string name, ref string path)
+        {
+            return SeqLibPath(stationName, "SFC_SEQUENCE", name, ref path);
+        }
+
+        public uint GetFCSSeqLibUnitProcPath(string stationName, string name, ref string path)
+        {
+            return SeqLibPath(stationName, "UNIT_PROCEDURE", name, ref path);
+        }
+
+        /// <summary>
+        /// The project's SEBOL include folder, or a file in it when a name is given.
+        /// </summary>
+        public uint GetSebolIncludePath(string name, ref string path)
+        {
+            return string.IsNullOrEmpty(name)
+                ? Make(ref path, "Common", "SEBOL", "INCLUDE")
+                : Make(ref path, "Common", "SEBOL", "INCLUDE", name);
+        }
+
+        public uint GetSystemBatchCommonPath(uint fileNumber, ref string path)
+        {
+            return Make(ref path, "Batch", "COMMON", fileNumber + ".edf");
+        }
+
+        public uint GetSystemBatchRGPath(uint recipeGroupNo, string fileName, ref string path)
+        {
+            return Make(ref path, "Batch", "RG" + recipeGroupNo, fileName);
+        }
+
+        private uint SeqLibPath(string stationName, string kind, string name, ref string path)
+        {
+            return string.IsNullOrEmpty(name)
+                ? Make(ref path, stationName, "SEQ_LIBRARY", kind)
+                : Make(ref path, stationName, "SEQ_LIBRARY", kind, name + ".edf");
+        }
+
+        private uint Make(ref string path, params string[] parts)
+        {
+            if (projectPath == null || parts.Length == 0 || string.IsNullOrEmpty(parts[0]))
+            {
+                return EngineeringProjectFolder.FAILED;
+            }
+            string[] all = new string[parts.Length + 1];
+            all[0] = projectPath;
+            parts.CopyTo(all, 1);
+            path = EngineeringProjectFolder.Join(all);
+            return EngineeringProjectFolder.SUCCEED;
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Diagnostics;
+using System.Text;
+using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH;
+using Xunit;
+
+namespace Welbetor.Tests.StationRuntime
+{
+    public class OdtRecordTests
+    {
+        [Fact]
+        public void TagPlantKeepsNamesAndEqualRecordsCompareAndHashAlike()
+        {
+            OdtTagPlant a = new OdtTagPlant();
+            a.PlantName = "FCS0101";
+            a.TagName = "FIC100";
+            OdtTagPlant b = new OdtTagPlant();
+            b.PlantName = "FCS0101";
+            b.TagName = "FIC100";
+
+            Assert.Equal("FIC100", a.TagName);
+            Assert.True(a == b);
+            Assert.Equal(a.GetHashCode(), b.GetHashCode());
+            b.TagName = "FIC200";
+            Assert.True(a != b);
+        }
+
+        [Fact]
+        public void NameSettersAcceptTheLimitAndRejectLongerOrNullKeepingTheOldValue()
+        {
+            OdtTagPlant tagPlant = new OdtTagPlant();
+            tagPlant.TagName = new string('T', 16);
+            tagPlant.PlantName = new string('P', 8);
+            Assert.Throws<ArgumentException>(() => tagPlant.TagName = new string('T', 17));
+            Assert.Throws<ArgumentException>(() => tagPlant.TagName = null);
+            Assert.Throws<ArgumentException>(() => tagPlant.PlantName = new string('P', 9));
+            Assert.Equal(new string('T', 16), tagPlant.TagName);
+            Assert.Equal(new string('P', 8), tagPlant.PlantName);
+
+            OdtNames names = new OdtNames();
+            names.Name = "ABCDEFGH";
+            Assert.Throws<ArgumentException>(() => names.Name = "ABCDEFGHI");
+            Assert.Throws<ArgumentException>(() => names.Name = null);
+            Assert.Equal("ABCDEFGH", names.Name);
+        }
+
+        [Fact]
+        public void RejectedNameIsLoggedWithSourceAndMessage()
+        {
+            StringBuilder log = new StringBuilder();
+            TextWriterTraceListener listener = new TextWriterTraceListener(new System.IO.StringWriter(log));
+            Trace.Listeners.Add(listener);
+            try
+            {
+                OdtNames names = new OdtNames();
+                Assert.Throws<ArgumentException>(() => names.Name = "TOO-LONG-NAME");
+                listener.Flush();
+            }
+            finally
+            {
+                Trace.Listeners.Remove(listener);
+            }
+            Assert.Contains("OdtNames.set_Name: The length of ItemName is inaccurate.", log.ToString());
+        }
+
+        [Fact]
+        public void TrendTagDefinitionsOfATagWithoutAnyAreEmpty()
+        {
+            OdtTagPlant tagPlant = new OdtTagPlant();
+            tagPlant.PlantName = "FCS0101";
+            tagPlant.TagName = "NO-TREND";
+            OdtTrTagDef[] definitions;
+
+            Assert.Equal(0UL, new OdbhOpecon().OdTrTagDef(tagPlant, out definitions));
+            Assert.Empty(definitions);
+        }
+    }
+}
