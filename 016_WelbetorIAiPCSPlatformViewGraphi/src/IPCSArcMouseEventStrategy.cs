@@ -205,7 +205,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
 
             ISelectionService selectionService = designer.ServiceManager.LookUpService<ISelectionService>();
             // The current selection is reapplied in Additive mode when this strategy starts.
-            selectionService.SetSelectedComponent(selectionService.GetSelectedComponent(), SelectionModes.Additive);
+            selectionService.SetSelectedComponent(selectionService.GetSelectedComponent(), SelectionModes.ADD);
         }
 
         /// <summary>

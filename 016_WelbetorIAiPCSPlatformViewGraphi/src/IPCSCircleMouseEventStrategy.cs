@@ -73,7 +73,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             // Base.Initialize already reapplies the selection additively, so this runs a second
             // time.
             ISelectionService selectionService = designer.ServiceManager.LookUpService<ISelectionService>();
-            selectionService.SetSelectedComponent(selectionService.GetSelectedComponent(), SelectionModes.Additive);
+            selectionService.SetSelectedComponent(selectionService.GetSelectedComponent(), SelectionModes.ADD);
         }
 
         public override void MouseEnter(object sender, MouseEventArgsWrapper args)

@@ -97,7 +97,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
 
             ISelectionService selectionService = designer.ServiceManager.LookUpService<ISelectionService>();
             // The selection is reapplied additively, as in the other shape tools.
-            selectionService.SetSelectedComponent(selectionService.GetSelectedComponent(), SelectionModes.Additive);
+            selectionService.SetSelectedComponent(selectionService.GetSelectedComponent(), SelectionModes.ADD);
         }
 
 		protected override void CanExecuteEscCommand(object sender, CanExecuteRoutedEventArgs e)

@@ -83,7 +83,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             IPCSFillArea fillArea = elementAdorned as IPCSFillArea;
             // The press position and the hit edge are only remembered here; the point itself is
             // inserted on mouse up, and only if the mouse has not moved away.
-            if (fillArea.EditMode == BasicShapeEditMode.AddPoint)
+            if (fillArea.EditMode == BasicShapeEditMode.Add)
             {
                 previousePoint = e.GetPosition(tentativeElement);
                 addPointIndex = FindHitSegmentIndex(previousePoint, elementPointCollection);
@@ -195,7 +195,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
         protected override void EditPointDragStarted(object sender, DragStartedEventArgs e)
         {
             IPCSFillArea fillArea = elementAdorned as IPCSFillArea;
-            if (fillArea.EditMode == BasicShapeEditMode.Default)
+            if (fillArea.EditMode == BasicShapeEditMode.Move)
             {
                 base.EditPointDragStarted(sender, e);
 
@@ -222,7 +222,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
         protected override void EditPointDragDelta(object sender, DragDeltaEventArgs e)
         {
             IPCSFillArea fillArea = elementAdorned as IPCSFillArea;
-            if (fillArea.EditMode == BasicShapeEditMode.Default)
+            if (fillArea.EditMode == BasicShapeEditMode.Move)
             {
                 base.EditPointDragDelta(sender, e);
             }
@@ -231,13 +231,13 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
         protected override void EditPointDragCompleted(object sender, DragCompletedEventArgs e)
         {
             IPCSFillArea fillArea = elementAdorned as IPCSFillArea;
-            if (fillArea.EditMode == BasicShapeEditMode.Default)
+            if (fillArea.EditMode == BasicShapeEditMode.Move)
             {
                 base.EditPointDragCompleted(sender, e);
                 return;
             }
 
-            if (fillArea.EditMode == BasicShapeEditMode.RemovePoint)
+            if (fillArea.EditMode == BasicShapeEditMode.Delete)
             {
                 UIElement removingEditPoint = sender as UIElement;
                 int removingEditPointIndex = visualCollection.IndexOf(removingEditPoint) - Constants.BasicShapeThumbStartingIndex;

@@ -123,7 +123,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
         {
             base.Initialize(designer);
             ISelectionService selectionService = designer.ServiceManager.LookUpService<ISelectionService>();
-            selectionService.SetSelectedComponent(selectionService.GetSelectedComponent(), SelectionModes.Replace);
+            selectionService.SetSelectedComponent(selectionService.GetSelectedComponent(), SelectionModes.SELECT);
         }
 
         public override void MouseEnter(object sender, MouseEventArgsWrapper args)

@@ -162,7 +162,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             // Re-selecting the current component in Replace mode, which runs when the tool becomes
             // active.
             selectionService.SetSelectedComponent(selectionService.GetSelectedComponent(),
-                SelectionModes.Replac);
+                SelectionModes.SELECT);
         }
 
         /// <summary>Not closes the frame.</summary>

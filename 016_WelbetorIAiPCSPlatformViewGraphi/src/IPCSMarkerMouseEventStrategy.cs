@@ -111,7 +111,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             ISelectionService selectionService =
                 designer.ServiceManager.LookUpService<ISelectionService>();
             selectionService.SetSelectedComponent(selectionService.GetSelectedComponent(),
-                SelectionModes.Replac);
+                SelectionModes.SELECT);
         }
 
         /// <summary>Not closes the frame.</summary>

@@ -563,7 +563,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             }
             else
             {
-                string message = Resources.ArgumentOutOfRangeException_ExceedRangeFormat(propertyName, lowLimit, highLimit);
+                string message = Common.Properties.Resources.ArgumentOutOfRangeException_ExceedRangeFormat(propertyName, lowLimit, highLimit);
                 throw new ArgumentOutOfRangeException(propertyName, message);
             }
         }

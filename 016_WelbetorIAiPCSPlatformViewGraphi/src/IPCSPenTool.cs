@@ -15,7 +15,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
 {
     [MouseEventStrategy(typeof(IPCSPenToolMouseEventStrategy))]
     [EditPoint(typeof(IPCSPenToolAddPointMouseEventStrategy))]
-    [ComponentInfo(typeof(IPCSPenTool), constName: "IPCSPenTool", descriptionResourcekey: "IPCSPenToolDesc", iconPath: @"Icons\PenToolNormalImage.xaml")]
+    [ComponentInfo(typeof(IPCSPenTool), "IPCSPenTool", "IPCSPenToolDesc", @"Icons\PenToolNormalImage.xaml")]
     [Editor(typeof(PenToolPropertyDialog), typeof(ComponentEditor))]
     public class IPCSPenTool : IPCSPathShape, ISupportEditPoints, IQueryableComponent
     {
@@ -496,7 +496,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
                     default:
                         {
                             string message;
-                            message = Resources.ArgumentOutOfRangeException_ErrorPenToolContainFormat(Resources.PenToolSegmentTypes, d.DependencyObjectType.Name);
+                            message = Common.Properties.Resources.ArgumentOutOfRangeException_ErrorPenToolContainFormat(Common.Properties.Resources.PenToolSegmentTypes, d.DependencyObjectType.Name);
                             throw new ArgumentOutOfRangeException(className, message);
                         }
                 }

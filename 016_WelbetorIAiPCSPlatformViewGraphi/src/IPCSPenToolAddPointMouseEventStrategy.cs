@@ -57,7 +57,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
 
                 base.InitializeEditPointAdorner(elementAdorned, typeof(IPCSPenToolEditPointsAdorner), true);
 
-                elementAdorned.EditMode = BasicShapeEditMode.AddPoint;
+                elementAdorned.EditMode = BasicShapeEditMode.Move;
 
                 //When selection changes, we need to set designer strategy back to selection, to avoid strategy without adorners
                 selectionService.SelectionChanging += new SelectionChangeEventHandler(selectionService_SelectionChanging);
@@ -181,7 +181,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
 
             // Points are added only while the element is in EditPoint mode; in any other mode the
             // click only invalidates the arrange.
-            if (elementAdorned != null && elementAdorned.EditMode == BasicShapeEditMode.EditPoint)
+            if (elementAdorned != null && elementAdorned.EditMode == BasicShapeEditMode.Add)
             {
                 // Caculate newPoint hit point
                 Point hitPoint = args.GetPosition(elementAdorned);
@@ -400,7 +400,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             // Reselecting the element raises SelectionChanging; the flag keeps that handler from
             // leaving this strategy for a change it caused itself.
             AddPointGoingOnFlag = true;
-            this.designerSurface.ServiceManager.LookUpService<ISelectionService>().SetSelectedComponent(this.elementAdorned, SelectionModes.Single);
+            this.designerSurface.ServiceManager.LookUpService<ISelectionService>().SetSelectedComponent(this.elementAdorned, SelectionModes.SELECT);
             AddPointGoingOnFlag = false;
         }
 

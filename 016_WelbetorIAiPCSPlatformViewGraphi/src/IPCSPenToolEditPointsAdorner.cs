@@ -212,7 +212,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
 
             ////2.5.3. IPCS bezier shape edit controls.
             ////This is called only when the edit mode is point edit mode.
-            if (penShape.EditMode == BasicShapeEditMode.PointsEditMode)
+            if (penShape.EditMode == BasicShapeEditMode.Move)
             {
                 // The handle index is the thumb's position in the visual collection minus the
                 // number of visuals placed before the first thumb. It indexes both point lists
@@ -293,7 +293,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             IPCSPenTool penShape = elementAdorned as IPCSPenTool;
 
             ////This is called only when the edit mode is point edit mode.
-            if (penShape.EditMode == BasicShapeEditMode.PointsEditMode)
+            if (penShape.EditMode == BasicShapeEditMode.Move)
             {
                 // The drag offset is measured from the handle's position when the drag began, not
                 // from the last delta, so small rounding errors do not build up.
@@ -376,7 +376,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             IPCSPenTool penShape = elementAdorned as IPCSPenTool;
 
             ////This is called only when the edit mode is point edit mode.
-            if (penShape.EditMode == BasicShapeEditMode.PointsEditMode)
+            if (penShape.EditMode == BasicShapeEditMode.Move)
             {
                 Thumb thumb = sender as Thumb;
                 thumb.Opacity = Constants.BasicShapeThumbDefaultOpacity;
@@ -419,7 +419,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
                 }
                 catch (Exception x)
                 {
-                    MessageBox.Show(x.Message, Resources.ErrorMessageTitle);
+                    MessageBox.Show(x.Message, Common.Properties.Resources.ErrorMessageTitle);
                 }
 
                 // The preview segments are cleared so the next drag starts from an empty figure.
@@ -429,7 +429,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
                 ////This is called to ensure that the new update is propagated.
                 this.InvalidateArrange();
             }
-            else if (penShape.EditMode == BasicShapeEditMode.DeleteMode)
+            else if (penShape.EditMode == BasicShapeEditMode.Delete)
             {
                 UIElement thumb = sender as UIElement;
                 int adderNumber = visualCollection.IndexOf(thumb) - Constants.BasicShapeThumbStartingIndex;

@@ -335,7 +335,7 @@ public class IPCSPenToolMouseEventStrategy : ControlMultiMouseEventStrategyBase 
         ISelectionService selSvc = designer.ServiceManager.LookUpService<ISelectionService>();
         // Setting the current selection again with Refresh makes the selection display refresh
         // when this tool is attached.
-        selSvc.SetSelectedComponent(selSvc.GetSelectedComponent(), SelectionModes.Refresh);
+        selSvc.SetSelectedComponent(selSvc.GetSelectedComponent(), SelectionModes.SELECT);
     }
 
     /// <summary>

@@ -213,7 +213,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
                     // undone; on failure the transaction is cancelled and the exception is
                     // rethrown.
                     ITransaction tran = designerSurface.TransactionManager.CreateTransaction("@IPCSFillAreaAddPoints transaction");
-                    using (tran)
                     {
                         try
                         {
@@ -232,7 +231,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
                 // selectionService_SelectionChanging does not clear the event handler during this
                 // call.
                 AddPointGoingOnFlag = true; // true: AddPoint function is going on
-                designerSurface.ServiceManager.LookUpService<ISelectionService>().SetSelectedComponent(elementAdorned, SelectionModes.Single);
+                designerSurface.ServiceManager.LookUpService<ISelectionService>().SetSelectedComponent(elementAdorned, SelectionModes.SELECT);
                 AddPointGoingOnFlag = false; // false: AddPoint function is not going on
             }
         }

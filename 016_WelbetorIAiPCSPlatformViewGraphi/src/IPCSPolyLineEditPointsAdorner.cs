@@ -72,7 +72,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             // Every points update is one undoable transaction; on failure it is cancelled and the
             // exception is rethrown.
             ITransaction tran = CreateDesignerTransaction("@IPCSPolyLineEditPoints transaction");
-            using (tran)
             {
                 try
                 {

@@ -142,7 +142,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             ISelectionService selectionService = designer.ServiceManager.LookUpService<ISelectionService>();
             // Re-applying the current selection with Replace makes sure the selection state is in
             // a known condition when the tool becomes active.
-            selectionService.SetSelectedComponent(selectionService.GetSelectedComponent(), SelectionModes.Replace);
+            selectionService.SetSelectedComponent(selectionService.GetSelectedComponent(), SelectionModes.SELECT);
         }
 
         protected override void CanExecuteEscCommand(object sender, CanExecuteRoutedEventArgs e)

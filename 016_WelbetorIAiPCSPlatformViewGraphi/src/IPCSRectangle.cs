@@ -154,7 +154,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
 
             if (value == null)
             {
-                string message = Resources.ArgumentNullException_NullPropertyFormat(propName);
+                string message = Common.Properties.Resources.ArgumentNullException_NullPropertyFormat(propName);
                 throw new ArgumentNullException(propName, message);
             }
 

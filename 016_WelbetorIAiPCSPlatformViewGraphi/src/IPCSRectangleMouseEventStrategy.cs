@@ -131,7 +131,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
 
             ISelectionService selectionService = designer.ServiceManager.LookUpService<ISelectionService>();
             // Starting to draw clears the existing selection.
-            selectionService.SetSelectedComponent(selectionService.GetSelectedComponent(), SelectionModes.Remove);
+            selectionService.SetSelectedComponent(selectionService.GetSelectedComponent(), SelectionModes.REMOVE);
         }
 
         /// <summary>

@@ -162,7 +162,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
 
             // The point update runs in one designer transaction so that it is one undo step. On
             // any exception it is cancelled and the exception is rethrown.
-            using (ITransaction updateElelmentPointsTransaction = CreateDesignerTransaction("@IPCSSectorEditPoints transaction"))
+            ITransaction updateElelmentPointsTransaction = CreateDesignerTransaction("@IPCSSectorEditPoints transaction");
             {
                 try
                 {
@@ -417,8 +417,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             ISelectionService selectionService = designer.ServiceManager.LookUpService<ISelectionService>();
 
             // Set selection.
-            IDesignerComponent dComponent = selectionService.GetSelectedComponent();
-            selectionService.SetSelectedComponent(dComponent, SelectionModes.Normal);
+            System.Collections.Generic.IList<UIElement> dComponent = selectionService.GetSelectedComponent();
+            selectionService.SetSelectedComponent(dComponent, SelectionModes.SELECT);
         }
 
         /// <summary>

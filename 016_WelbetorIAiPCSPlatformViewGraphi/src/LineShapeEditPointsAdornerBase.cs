@@ -190,7 +190,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
       }
       catch (Exception ex)
       {
-        MessageBox.Show(ex.Message, Resources.ErrorMessageTitle);
+        MessageBox.Show(ex.Message, Common.Properties.Resources.ErrorMessageTitle);
       }
 
       parentPanel.Children.Remove(tentativeCanvas);

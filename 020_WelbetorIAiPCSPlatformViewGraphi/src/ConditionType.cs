@@ -3,10 +3,8 @@ using System.Windows.Controls;
 using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component;
-using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.SourceProvider;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common;
 using System.Windows.Threading;
-using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkGroup;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
 {

@@ -6,8 +6,8 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBinary;
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.Services
 {
     /// <summary>
-    /// Load service of the generic-name stream (GenericName.bin): puts the generic-name
-    /// component saved there into the context's GenericName; an empty stream gives null.
+    /// Load service of the generic-name stream (GenericName.bin): puts the generic-name table
+    /// saved there into the context's GenericName; an empty stream gives null.
     /// </summary>
     public class GNLoadService : LoadService<IReadContext>
     {

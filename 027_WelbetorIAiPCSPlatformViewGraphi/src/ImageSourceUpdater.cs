@@ -20,7 +20,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.Services
 
         public override object Execute(IWriteContext param)
         {
-            UpdateObject(((PersistentObject)param.Persistent).Root, param);
+            // Without a graphic folder (saving into already opened streams) there is nothing to
+            // point the images at.
+            if (param.BaseUri != null)
+            {
+                UpdateObject(((PersistentObject)param.Persistent).Root, param);
+            }
             return ExecuteNext(param);
         }
 

@@ -12,6 +12,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.Services
     {
         public override object Execute(IWriteContext param)
         {
+            // The stream may hold an earlier save, or have been read to its end: it is rewritten
+            // from the start.
+            param.Main.SetLength(0);
             CustomBinaryHelper.Save((PersistentObject)param.Persistent, param.Main);
             param.Main.Flush();
             return param.Persistent;

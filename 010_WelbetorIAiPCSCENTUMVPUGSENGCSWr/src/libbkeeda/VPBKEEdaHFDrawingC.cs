@@ -12,7 +12,6 @@ using System.Windows.Documents;
 using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Shapes;
-using NativeModule = Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.Module1;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
 {
@@ -39,7 +38,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             {
                 // Allocates 824 bytes of native memory; the same size must be passed to delete in
                 // both the finally block and ReleaseNative.
-                CBKEEdaHFDrawing* ptr = (CBKEEdaHFDrawing*)NativeModule.@new(824U);
+                CBKEEdaHFDrawing* ptr = (CBKEEdaHFDrawing*)Module1.@new(824U);
                 bool flag2 = false;
                 CBKEEdaHFDrawing* ptr2;
                 try
@@ -63,7 +62,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                     // block is freed here and the exception carries on.
                     if (!flag2)
                     {
-                        NativeModule.delete((void*)ptr, 824U);
+                        Module1.delete((void*)ptr, 824U);
                     }
                 }
                 this.edaHFDrawing = ptr2;
@@ -94,7 +93,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             {
                 CBKEEdaHFDrawing* ptr2 = ptr;
                 CBKEEdaHFDrawing.__dtor((CBKEEdaHFDrawing*)ptr2);
-                NativeModule.delete((void*)ptr2, 824U);
+                Module1.delete((void*)ptr2, 824U);
                 this.edaHFDrawing = null;
             }
         }

@@ -57,19 +57,18 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
         }
 
         /// <summary>
-        /// Reads 4 bytes at offset 16 of the native object, so it holds a full address only in a
-        /// 32-bit process.
+        /// Reads the map address, a pointer-sized value at offset 16 of the native object.
         /// </summary>
         public unsafe IntPtr GetMapAddress()
         {
-            IntPtr intPtr = new IntPtr(*(int*)((byte*)edaFileMap + 16));
+            IntPtr intPtr = new IntPtr(*(void**)((byte*)edaFileMap + 16));
             return intPtr;
         }
 
         /// <summary>
-        /// Subtracts the 32-bit value at offset 20 from the given address. For example, with
-        /// 0x00510000 stored there, 0x00510040 becomes 0x40. Null is returned as null rather than
-        /// offset.
+        /// Subtracts the map base, the pointer stored after the map address (offset 20 in a 32-bit
+        /// process), from the given address. For example, with 0x00510000 stored there, 0x00510040
+        /// becomes 0x40. Null is returned as null rather than offset.
         /// </summary>
         public unsafe IntPtr ConvFileAddr(IntPtr pvMapAddr)
         {
@@ -77,7 +76,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
             void* ptr = pvMapAddr.ToPointer();
             if (ptr != null)
             {
-                value = (void*)((byte*)ptr - *(int*)((byte*)edaFileMap + 20));
+                value = (void*)((byte*)ptr - *(byte**)((byte*)edaFileMap + 16 + sizeof(void*)));
             }
             else
             {

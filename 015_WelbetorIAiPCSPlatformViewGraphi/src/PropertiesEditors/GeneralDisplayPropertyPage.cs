@@ -11,16 +11,16 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
     using System.Windows.Media;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Common;
-    using Welbetor.IA.iPCS.Platform.View.Graphic.Common.CommandManager;
+    //TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Common.CommandManager;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration;
-    using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Interface;
-    using Welbetor.IA.iPCS.Platform.View.Graphic.Common.iPCSBrushExtension;
-    using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Resources;
+    //TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Interface;
+    //TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Common.iPCSBrushExtension;
+    //TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Resources;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Properties;
-    using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Util;
-    using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Util.Converters;
+    //TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Util;
+    //TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Util.Converters;
 
     /// <summary>
     /// Interaction logic for GeneralDisplayPropertyPage.xaml.

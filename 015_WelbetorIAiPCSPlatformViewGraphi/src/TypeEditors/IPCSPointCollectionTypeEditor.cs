@@ -1,9 +1,9 @@
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Services;
+//TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Services;
 
 using System.Drawing.Design;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Editor;
+//TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Editor;
 using System.Windows;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.TypeEditors

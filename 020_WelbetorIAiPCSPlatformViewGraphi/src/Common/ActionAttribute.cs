@@ -1,19 +1,15 @@
-using System;
-
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common
 {
     /// <summary>
     /// Actions a property takes (ActionTargetAttribute.ActionType), as the property pages name
     /// them.
     /// </summary>
-    [Flags]
-    public enum ActionAttribute
+    public static class ActionAttribute
     {
-        None = ActionTargetTypes.None,
-        Blink = ActionTargetTypes.Blinking,
-        ChangeColor = ActionTargetTypes.ColorChange,
-        InvertColor = ActionTargetTypes.InvertColor,
-        ReplaceFile = ActionTargetTypes.ReplaceFile,
-        ReplaceText = ActionTargetTypes.ReplaceText
+        public const ActionTargetTypes Blink = ActionTargetTypes.Blinking;
+        public const ActionTargetTypes ChangeColor = ActionTargetTypes.ColorChange;
+        public const ActionTargetTypes InvertColor = ActionTargetTypes.InvertColor;
+        public const ActionTargetTypes ReplaceFile = ActionTargetTypes.ReplaceFile;
+        public const ActionTargetTypes ReplaceText = ActionTargetTypes.ReplaceText;
     }
 }

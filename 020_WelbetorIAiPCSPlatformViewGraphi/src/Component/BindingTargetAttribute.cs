@@ -3,13 +3,28 @@ using System;
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component
 {
     /// <summary>
-    /// Marks a property that data links may target.
+    /// Marks a property that simple data links may target, under DisplayName; a sub item
+    /// (SubItem) of the target TargetName is linked through "TargetName.SubItem".
     /// </summary>
-    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+    [AttributeUsage(AttributeTargets.Property, AllowMultiple = true, Inherited = true)]
     public sealed class BindingTargetAttribute : Attribute
     {
-        public BindingTargetAttribute()
+        public BindingTargetAttribute(string targetName, string displayName)
+            : this(targetName, displayName, null)
         {
         }
+
+        public BindingTargetAttribute(string targetName, string displayName, string subItem)
+        {
+            this.TargetName = targetName;
+            this.DisplayName = displayName;
+            this.SubItem = subItem;
+        }
+
+        public string TargetName { get; private set; }
+
+        public string DisplayName { get; private set; }
+
+        public string SubItem { get; private set; }
     }
 }

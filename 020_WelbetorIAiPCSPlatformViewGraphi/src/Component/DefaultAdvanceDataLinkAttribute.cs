@@ -3,13 +3,10 @@ using System;
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component
 {
     /// <summary>
-    /// Marks the property an advance data link targets by default.
+    /// Marks the Point property that advance data links move by default (both axes).
     /// </summary>
-    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+    [AttributeUsage(AttributeTargets.Property, Inherited = true)]
     public sealed class DefaultAdvanceDataLinkAttribute : Attribute
     {
-        public DefaultAdvanceDataLinkAttribute()
-        {
-        }
     }
 }

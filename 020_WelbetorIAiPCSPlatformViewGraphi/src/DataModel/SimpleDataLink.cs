@@ -5,6 +5,5 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel
     /// </summary>
     public class SimpleDataLink : DataLink
     {
-        public string Value { get; set; }
     }
 }

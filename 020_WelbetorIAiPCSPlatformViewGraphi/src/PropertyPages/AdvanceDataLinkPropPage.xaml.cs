@@ -7,7 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 
 using _CommonUtility = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common.CommonUtility;
-using _Constants = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common.DataLinkConstants;
+using _Constants = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkConstants;
 using _Prop = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common.Properties.DataLink;
 using _Exception = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Exceptions;
 using System.ComponentModel;

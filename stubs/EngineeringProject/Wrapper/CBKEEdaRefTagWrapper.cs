@@ -119,6 +119,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 
         /// <summary>
         /// Tags matching the condition's station and category (0 = any), in the given order.
+        /// Unlike TagTblList, these rows name the drawing itself (e.g. "DR0001"), not its file.
         /// </summary>
         public uint TagTblListAll(BKETagTblInfo condition, BKETagTblSortInfo sort, ref BKETagTblInfo[] result)
         {
@@ -147,7 +148,15 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
                 if (unitsOnly ? Array.IndexOf(UnitCategories, info.nInstCategory) >= 0
                               : (condition.nInstCategory == 0 || condition.nInstCategory == info.nInstCategory))
                 {
-                    found.Add(info);
+                    BKETagTblInfo drawingRow = new BKETagTblInfo();
+                    drawingRow.strStatinName = info.strStatinName;
+                    drawingRow.strFileName = Path.GetFileNameWithoutExtension(info.strFileName);
+                    drawingRow.strTagName = info.strTagName;
+                    drawingRow.strTagType = info.strTagType;
+                    drawingRow.strInstName = info.strInstName;
+                    drawingRow.nInstCategory = info.nInstCategory;
+                    drawingRow.strTagComment = info.strTagComment;
+                    found.Add(drawingRow);
                 }
             }
             if (sort != null && sort.nTagName == 1)

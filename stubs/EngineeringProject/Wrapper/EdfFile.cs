@@ -18,6 +18,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
         {
             Path = path;
             List<string> current = null;
+            bool isText = false;
             foreach (string raw in File.ReadAllLines(path))
             {
                 string line = raw.TrimEnd('\r');
@@ -26,8 +27,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
                 {
                     current = new List<string>();
                     sections[trimmed.Substring(1, trimmed.Length - 2)] = current;
+                    isText = string.Equals(trimmed, "[HISR]", StringComparison.OrdinalIgnoreCase);
                 }
-                else if (current != null && trimmed.Length > 0 && !trimmed.StartsWith("#"))
+                else if (current != null && trimmed.Length > 0 && (isText || !trimmed.StartsWith("#")))
                 {
                     current.Add(line);
                 }

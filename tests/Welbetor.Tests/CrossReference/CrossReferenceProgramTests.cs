@@ -1,0 +1,149 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReference;
+using Xunit;
+
+namespace Welbetor.Tests.CrossReference
+{
+    [CollectionDefinition("CrossReference", DisableParallelization = true)]
+    public class CrossReferenceCollection : ICollectionFixture<CrossReferenceProject>
+    {
+    }
+
+    /// <summary>
+    /// The batch cross reference program run from its start on a small project.
+    /// </summary>
+    [Collection("CrossReference")]
+    public class CrossReferenceProgramTests
+    {
+        private readonly CrossReferenceProject project;
+
+        public CrossReferenceProgramTests(CrossReferenceProject project)
+        {
+            this.project = project;
+        }
+
+        [Fact]
+        public void ReferenceSearch_FindsEveryKeyKindAndWhatReferencesIt()
+        {
+            string output = project.NewFolder();
+            string console = Run(0, "-SPN", CrossReferenceProject.Name, "-SP", project.ProjectPath,
+                "-RPN", CrossReferenceProject.Name, "-RP", project.ProjectPath, "-S", "-E", output);
+
+            Assert.Contains("Reference search: finished -- 8 complete, and 0 failed.", console);
+            string keys = Csv(output, "Reference Search Key List");
+            foreach (string key in new[] { "\"SEBOL Include File\",\"SYSDEF.h\"", "\"SEBOL Include File\",\"INC01.h\"", "\"Matrix\",\"MX01\"",
+                "\"SEBOL User Function\",\"UF01\"", "\"SEBOL User Function\",\"UF02\"", "\"SFC Sequence\",\"SQ01\"",
+                "\"Unit Procedure\",\"UP01\"", "\"Recipe Operation\",\"ROP01\"" })
+            {
+                Assert.Contains(key, keys);
+            }
+            Assert.Contains("\"INC01.h\",", Csv(output, "Reference Search Result - SEBOL Include"));
+            Assert.Contains("\"SEBOL\",\"UF01\",\"Charge function\"", Csv(output, "Reference Search Result - SEBOL Include"));
+            Assert.Contains("\"MX01\",", Csv(output, "Reference Search Result - Matrix"));
+            Assert.Contains(",\"UNIT01\",\"Reactor unit\",\"_UTSW\",\"OPE01\"", Csv(output, "Reference Search Result - Matrix"));
+            Assert.Contains("\"SEBOL\",\"UF02\",\"SEBOL\",\"UF01\",\"SFC\",\"SQ01\",\"TAG\",\"SFC01\"", Csv(output, "Reference Search Result - SEBOL User Function"));
+            Assert.Contains(",\"SFC01\",\"Charge block\",\"_SFCSW\",\"SQ01\",\"FCS0101\",\"DR0001\"", Csv(output, "Reference Search Result - SFC Sequence"));
+            Assert.Contains(",\"UNIT01\",\"Reactor unit\",\"_UTSW\",\"UP01\",\"OPE01\"", Csv(output, "Reference Search Result - Unit Procedure"));
+            Assert.Contains(",\"UNIT01\",\"FCS0101\",\"DR0001\",\"OPE01\",\"FCS0101\",\"DR0001\",\"CHARGE\"", Csv(output, "Reference Search Result - Recipe Operation"));
+        }
+
+        [Fact]
+        public void CrossCheck_ChecksSfcBlocksResidentUnitsAndRecipes()
+        {
+            string output = project.NewFolder();
+            string console = Run(0, "-SPN", CrossReferenceProject.Name, "-SP", project.ProjectPath,
+                "-RPN", CrossReferenceProject.Name, "-RP", project.ProjectPath, "-C", "-E", output);
+
+            Assert.Contains("Cross check: finished -- 3 complete, and 0 failed.", console);
+            string keys = Csv(output, "Cross Check Key List");
+            Assert.Contains("\"SFC Block\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"SFC01\"", keys);
+            Assert.Contains("\"Resident Unit Instrument\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"UNIT01\"", keys);
+            Assert.Contains("\"Recipe\",\"RG01\",\"Sample recipe group\",\"1\",\"CHARGE\",\"Sample recipe\"", keys);
+
+            string result = Csv(output, "Cross Check Result");
+            Assert.Contains("\"0xC0020002\",\"compare transition condition and resident instrument (CommonBlockName: CMB01, ItemName: NOSUCH)\"", result);
+            Assert.Contains("\"0xC0020004\",", result);
+            Assert.Contains("(Value: 5000, dataItemNameOfFormula: QTY[0,0], CommonBlockName: CMB01)", result);
+            Assert.Contains("\"0xC00A0002\",\"unit procedure and sequence table output (matrixName: MX01, stationName: FCS0101)\"", result);
+
+            string formulas = Csv(output, "Formula Common Block List");
+            Assert.Contains("\"CMB01\",\"QTY\",\"0\",\"0\",\"500\",\"Charge quantity\",\"OK\",\"dword\"", formulas);
+            Assert.Contains("\"CMB01\",\"NOSUCH\",\"0\",\"0\",\"1\",\"Undefined item\",\"NG\"", formulas);
+            Assert.Contains("\"RG01\",\"1\",\"CHARGE\",\"1\",\"Charge unit recipe\",\"Yes\",\"TRAIN1\",\"PATH1\",\"UNIT01\"", Csv(output, "Equipment List"));
+        }
+
+        [Fact]
+        public void Export_WithT_WritesOneCsvPerTableIntoADatedFolder()
+        {
+            string output = project.NewFolder();
+            Run(0, "-SPN", CrossReferenceProject.Name, "-SP", project.ProjectPath, "-S", "-E", output, "-T");
+
+            string dated = Directory.GetDirectories(output).Single();
+            Assert.Matches(new Regex("^\\d{14}$"), Path.GetFileName(dated));
+            string[] tables = Directory.GetFiles(dated, "*.csv").Select(Path.GetFileNameWithoutExtension).OrderBy(n => n).ToArray();
+            Assert.Equal(new[] { "Reference Search Key List", "Reference Search Result - Matrix", "Reference Search Result - SEBOL Include",
+                "Reference Search Result - SEBOL User Function", "Reference Search Result - SFC Sequence", "Reference Search Result - Unit Procedure" }, tables);
+        }
+
+        [Theory]
+        [InlineData("No project name in start args !", "-SP", "{dir}", "-S")]
+        [InlineData("SystemView project name error!", "-SPN", "TOOLONGNM", "-SP", "{dir}", "-S")]
+        [InlineData("No SystemView data folder in start args !", "-SPN", "TPJ", "-S")]
+        [InlineData("SystemView data folder error!", "-SPN", "TPJ", "-SP", "{dir}/missing", "-S")]
+        [InlineData("Field of args[5] in start args is  reduplicate!", "-SPN", "TPJ", "-SP", "{dir}", "-S", "-C")]
+        [InlineData("No start mode in start args !", "-SPN", "TPJ", "-SP", "{dir}")]
+        [InlineData("No csv file export folder in start args !", "-SPN", "TPJ", "-SP", "{dir}", "-S", "-T")]
+        [InlineData("Export folder error!", "-SPN", "TPJ", "-SP", "{dir}", "-S", "-E", "-T")]
+        [InlineData("No recipe data folder in start args !", "-SPN", "TPJ", "-SP", "{dir}", "-RPN", "TPJ", "-S")]
+        [InlineData("No recipe project name in start args !", "-SPN", "TPJ", "-SP", "{dir}", "-RP", "{dir}", "-S")]
+        [InlineData("RecipeView data folder error!", "-SPN", "TPJ", "-SP", "{dir}", "-RPN", "TPJ", "-RP", "{dir}/Recipe", "-S")]
+        public void WrongArguments_ExitNonZeroWithTheMessage(string message, params string[] args)
+        {
+            string error = Run(1, args.Select(a => a.Replace("{dir}", project.ProjectPath)).ToArray());
+            Assert.Contains(message, error);
+        }
+
+        [Fact]
+        public void CrossCheck_ReadsContinuedStatementsJoinedConditionsAndSkipsNonResidentUnits()
+        {
+            string output = project.NewFolder();
+            Run(0, "-SPN", CrossReferenceProject.Name, "-SP", project.ProjectPath, "-C", "-E", output);
+
+            Assert.Contains("\"SFC Block\",\"\",\"\",\"SFC01\",\"\",\"\",\"\",\"\",\"SQ01\",\"\",\"PID\",\"\",\"\",\"\",\"Optional\",\"block\",\"\",\"TIC001\"",
+                Csv(output, "Compare Generic Name Instrument Type List"));
+            Assert.Contains("\"UP01\",\"\",\"10\",\"40\",\"Wait\",\"TEMP.PV> 50\"", Csv(output, "Unit Procedure Transition List"));
+            Assert.DoesNotContain("UNIT02", Csv(output, "Cross Check Key List"));
+            Assert.Contains("\"Temp, \"\"main\"\"\"", Csv(output, "Tag Generic Name List"));
+        }
+
+        private static string Csv(string folder, string table)
+        {
+            return File.ReadAllText(Path.Combine(folder, table + ".csv"));
+        }
+
+        /// <summary>
+        /// Runs the program's Main and returns what it printed (stdout and stderr).
+        /// </summary>
+        private static string Run(int expectedExitCode, params string[] args)
+        {
+            TextWriter stdout = Console.Out;
+            TextWriter stderr = Console.Error;
+            StringWriter printed = new StringWriter();
+            Console.SetOut(printed);
+            Console.SetError(printed);
+            try
+            {
+                Assert.Equal(expectedExitCode, Program.Main(args));
+            }
+            finally
+            {
+                Console.SetOut(stdout);
+                Console.SetError(stderr);
+            }
+            return printed.ToString();
+        }
+    }
+}
