@@ -42,6 +42,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
         /// <summary>The size asked for a side that had no extent, used by SizeScaleChanged.</summary>
         protected double newSizeOfPathShape;
 
+        /// <summary>
+        /// Whether the outline is drawn on device-pixel guidelines, which keeps straight edges
+        /// crisp; a shape may turn it off from its configuration.
+        /// </summary>
+        protected bool shouldUseGuidelineSet = true;
+
         /// <summary>Set while the shape size follows the geometry, so that no rescale is made.</summary>
         private bool isUpdatingShapeSize;
 
@@ -212,6 +218,28 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             {
                 ZeroSizeShapeUnitScale(false);
             }
+        }
+
+        /// <summary>
+        /// Draws the shape, on guidelines at the edges of its geometry when
+        /// <see cref="shouldUseGuidelineSet"/> is set.
+        /// </summary>
+        protected override void OnRender(DrawingContext drawingContext)
+        {
+            Rect bounds = DefiningGeometry.Bounds;
+            if (!shouldUseGuidelineSet || bounds.IsEmpty)
+            {
+                base.OnRender(drawingContext);
+                return;
+            }
+
+            double halfPen = StrokeThickness / 2;
+            GuidelineSet guidelines = new GuidelineSet(
+                new double[] { bounds.Left - halfPen, bounds.Right + halfPen },
+                new double[] { bounds.Top - halfPen, bounds.Bottom + halfPen });
+            drawingContext.PushGuidelineSet(guidelines);
+            base.OnRender(drawingContext);
+            drawingContext.Pop();
         }
 
         /// <summary>

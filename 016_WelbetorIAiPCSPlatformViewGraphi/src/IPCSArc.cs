@@ -3,14 +3,12 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Attribute;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.GraphicContentUpdate;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapes.Design.PropertiesEditors;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Design.MouseEventStrategy;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Design.MouseEventStrategy.EditPoint.NormalImage;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeControls
 {

@@ -9,7 +9,6 @@ using System.Windows.Shapes;
 
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapes.Design.Converter;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Design.MouseEventStrategy;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeControls

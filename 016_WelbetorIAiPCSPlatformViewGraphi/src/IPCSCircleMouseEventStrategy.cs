@@ -1,8 +1,5 @@
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapes.Design.Converter;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapes.Design.MouseEventStrategy;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
 using System.Windows;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapes.Basic;
 using System.Windows.Input;
 using System.Windows.Media;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Design.MouseEventStrategy;

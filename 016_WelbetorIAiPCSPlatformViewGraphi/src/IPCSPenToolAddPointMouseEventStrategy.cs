@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Common.GraphicContentUpdate.ShapeElements;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Design.MouseEventStrategy;
 

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Shapes;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Resource;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.TypeEditors;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapes.Design.PropertiesEditors;
@@ -56,7 +55,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             DependencyProperty.Register("RoundCorner",
                                         typeof(RoundCorner),
                                         typeof(IPCSPolyLine),
-                                        new FrameworkPropertyMetadata(RoundCorner.Square,
+                                        new FrameworkPropertyMetadata(RoundCorner.None,
                                                                       FrameworkPropertyMetadataOptions.AffectsRender,
                                                                       new PropertyChangedCallback(GeometryChangedCallback)));
 
@@ -536,7 +535,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             }
 
 
-            if (this.RoundCorner == RoundCorner.Square)
+            if (this.RoundCorner == RoundCorner.None)
             {
                 return GetPolyLineGeometry(startPoint, strokePoints);
             }

@@ -361,7 +361,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.Connector
             bool routeFound;
 
             int pathIndex = 0;
-            if (originDirection != RoutingDirection.None)
+            if (originDirection != RoutingDirection.All)
             {
                 actualOrigin = OrthogonalRoutingHelper.GetOrthogonalPoint(pathOrigin, originDirection, this.minimumSegmentLength);
                 this.SetPathPoint(pathIndex, actualOrigin);
@@ -372,7 +372,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.Connector
                 actualOrigin = pathOrigin;
             }
 
-            if (destinationDirection != RoutingDirection.None)
+            if (destinationDirection != RoutingDirection.All)
             {
                 actualDestination = OrthogonalRoutingHelper.GetOrthogonalPoint(pathDestination, destinationDirection, this.minimumSegmentLength);
             }
@@ -474,8 +474,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.Connector
             for (int i = 0; i < vertexCount; ++i)
             {
                 int next = i < vertexCount - 1 ? i + 1 : 0;
-                if (originDirection != RoutingDirection.None && OrthogonalRoutingHelper.ContainsPoint(this.vertices[i], this.vertices[next], pathOrigin)
-                    || destinationDirection != RoutingDirection.None && OrthogonalRoutingHelper.ContainsPoint(this.vertices[i], this.vertices[next], pathDestination))
+                if (originDirection != RoutingDirection.All && OrthogonalRoutingHelper.ContainsPoint(this.vertices[i], this.vertices[next], pathOrigin)
+                    || destinationDirection != RoutingDirection.All && OrthogonalRoutingHelper.ContainsPoint(this.vertices[i], this.vertices[next], pathDestination))
                 {
                     RemoveEdge(i, next, ref pathMask);
                     RemoveEdge(next, i, ref pathMask);

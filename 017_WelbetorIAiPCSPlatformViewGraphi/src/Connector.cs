@@ -151,25 +151,25 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.Connector
 
             if (referenceSurface == null)
             {
-                throw new ArgumentException(Resources.InvalidObjectReferenceFormat("Panel"));
+                throw new ArgumentException(Properties.Resources.InvalidObjectReferenceFormat("Panel"));
             }
 
             // The connector must sit directly in a Canvas because positions are translated into
             // the parent's coordinate space and stored as canvas points.
             if ((this.Parent as Canvas) == null)
             {
-                throw new ArgumentException(Resources.ConnectorMustBeCanvasChild);
+                throw new ArgumentException(Properties.Resources.ConnectorMustBeCanvasChild);
             }
 
             // At least two points are required: the first and last are read as the two ends.
             if (this.Points == null || this.Points.Count < 2)
             {
-                throw new ArgumentException(Resources.InvalidConnectorPoints);
+                throw new ArgumentException(Properties.Resources.InvalidConnectorPoints);
             }
 
             if (this.connectorType == null)
             {
-                throw new ArgumentException(Resources.InvalidObjectReferenceFormat("ConnectorType"));
+                throw new ArgumentException(Properties.Resources.InvalidObjectReferenceFormat("ConnectorType"));
             }
 
             // The incoming position is relative to referenceSurface; it is translated into the
@@ -223,7 +223,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.Connector
                 // connector type without checks.
                 if (value == null)
                 {
-                    throw new ArgumentException(Resources.InvalidObjectReferenceFormat("ConnectorType"));
+                    throw new ArgumentException(Properties.Resources.InvalidObjectReferenceFormat("ConnectorType"));
                 }
 
                 connectorType = value;

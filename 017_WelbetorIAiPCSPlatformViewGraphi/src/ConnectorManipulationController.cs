@@ -498,7 +498,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.Connector
             // The end being dragged takes the new position and the routing direction. The other
             // end keeps the last point of the current preview. The preview is cleared and fully
             // rerouted on every move.
-            if (this.currentEndPointId == ConnectorEndPointId.First)
+            if (this.currentEndPointId == ConnectorEndPointId.FirstEndPoint)
             {
                 startPoint = position;
                 endPoint = this.currentPoints[this.currentPoints.Count - 1];
@@ -537,7 +537,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.Connector
             PropertyDescriptor descriptor;
             switch (endPoint)
             {
-                case ConnectorEndPointId.First:
+                case ConnectorEndPointId.FirstEndPoint:
                     descriptor = this.propertyDescriptors.Find(Connector.FirstConnectionPointGuidProperty.Name, true);
                     descriptor.SetValue(this.connector, guid);
                     
@@ -546,21 +546,21 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.Connector
                     if (direction != this.connector.ConnectorType.StartDirection)
                     {
                         DirectionSettingCommand command = new DirectionSettingCommand(this.connector.ConnectorType, 
-                                                                                      ConnectorEndPointId.First, 
+                                                                                      ConnectorEndPointId.FirstEndPoint, 
                                                                                       this.connector.ConnectorType.StartDirection, 
                                                                                       direction);
                         this.designerSurface.CommandInvoker.Invoke(command);
                     }
                     break;
                 
-                case ConnectorEndPointId.Second:
+                case ConnectorEndPointId.SecondEndPoint:
                     descriptor = this.propertyDescriptors.Find(Connector.SecondConnectionPointGuidProperty.Name, true);
                     descriptor.SetValue(this.connector, guid);
 
                     if (direction != this.connector.ConnectorType.EndDirection)
                     {
                         DirectionSettingCommand command = new DirectionSettingCommand(this.connector.ConnectorType, 
-                                                                                      ConnectorEndPointId.Second, 
+                                                                                      ConnectorEndPointId.SecondEndPoint, 
                                                                                       this.connector.ConnectorType.EndDirection, 
                                                                                       direction);
 

@@ -112,12 +112,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.Connector
         {
             switch (this.endPointId)
             {
-                case ConnectorEndPointId.StartPoint:
+                case ConnectorEndPointId.FirstEndPoint:
 
                     this.connector.StartDirection = this.newDirection;
                     break;
 
-                // Any value other than StartPoint, including an unexpected one, is treated as the
+                // Any value other than FirstEndPoint, including an unexpected one, is treated as the
                 // end side.
                 default:
 
@@ -133,7 +133,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.Connector
         {
             switch (this.endPointId)
             {
-                case ConnectorEndPointId.StartPoint:
+                case ConnectorEndPointId.FirstEndPoint:
 
                     this.connector.StartDirection = this.oldDirection;
                     break;

@@ -7,7 +7,6 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Design;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Design.ContextMenu;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Engine;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.NotificationHelper;
 using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls

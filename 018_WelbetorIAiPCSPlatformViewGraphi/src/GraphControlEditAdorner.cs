@@ -3,7 +3,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Util;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Design;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Design.Adorner;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Engine;
 using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName;
 using WinShape = System.Windows.Shapes;

@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.UPR.Definition;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls
 {

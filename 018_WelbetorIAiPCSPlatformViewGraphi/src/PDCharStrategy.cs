@@ -17,6 +17,7 @@ using System.Reflection;
 using System.Reflection.Emit;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Design;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component;
+using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls
 {

@@ -151,19 +151,19 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             EnableBordersProperty.OverrideMetadata(typeof(ProcessDataBar), enableBordersMetadata);
 
             FrameworkPropertyMetadata barTypeMetadata = new FrameworkPropertyMetadata(
-                                                BarType.Rectangle,
+                                                BarType.RectangleBar,
                                                 FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender,
                                                 new PropertyChangedCallback(BarTypePropertyChangedCallback));
             BarTypeProperty = DependencyProperty.Register("BarType", typeof(BarType), typeof(ProcessDataBar), barTypeMetadata);
 
             FrameworkPropertyMetadata refPointMetadata = new FrameworkPropertyMetadata(
-                                                ReferencePoint.FromLower,
+                                                ReferencePoint.EndPoint,
                                                 FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsRender,
                                                 new PropertyChangedCallback(ReferencePointPropertyChangedCallback));
             ReferencePointProperty = DependencyProperty.Register("ReferencePoint", typeof(ReferencePoint), typeof(ProcessDataBar), refPointMetadata);
 
             FrameworkPropertyMetadata roundCornerMetadata = new FrameworkPropertyMetadata(
-                                                RoundCorner.Sharp,
+                                                RoundCorner.None,
                                                 FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsRender,
                                                 new PropertyChangedCallback(RoundCornerPropertyChangedCallback));
             RoundCornerProperty = DependencyProperty.Register("RoundCorner", typeof(RoundCorner), typeof(ProcessDataBar), roundCornerMetadata);
@@ -176,7 +176,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             ForegroundBorderStyleProperty = DependencyProperty.Register("ForegroundBorderStyle", typeof(LineStyle), typeof(ProcessDataBar), foregroundBorderStyleMetadata);
 
             FrameworkPropertyMetadata growthDirectionMetadata = new FrameworkPropertyMetadata(
-                                                Direction.RightToLeft,
+                                                Direction.Left,
                                                 new PropertyChangedCallback(GrowthDirectionPropertyChangedCallback));
             GrowthDirectionProperty.OverrideMetadata(typeof(ProcessDataBar), growthDirectionMetadata);
 
@@ -730,7 +730,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         }
 
         /// <summary>
-        /// Cylinder info exists only for BarType.Cylinder and is null for every other type. Returns
+        /// Cylinder info exists only for BarType.CylinderBar and is null for every other type. Returns
         /// true when the stored info changed, in which case the bar info has already been
         /// refreshed.
         /// </summary>
@@ -740,7 +740,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             {
                 CylinderInfo cylinder = null;
 
-                if (control.BarType == BarType.Cylinder)
+                if (control.BarType == BarType.CylinderBar)
                 {
                     // The clamped border thickness is passed, not BorderThickness, so the cylinder
                     // geometry matches the stroke that is actually drawn.
@@ -1444,10 +1444,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
 
                 switch (control.BarType)
                 {
-                    case BarType.Rectangle:
+                    case BarType.RectangleBar:
                         CreateRectangleBar(control);
                         break;
-                    case BarType.Cylinder:
+                    case BarType.CylinderBar:
                         CreateCylinderBar(control);
                         break;
                     // Bar types other than Rectangle and Cylinder build no visuals.

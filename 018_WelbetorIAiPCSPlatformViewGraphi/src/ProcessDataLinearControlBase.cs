@@ -30,7 +30,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             // overrides it. The metadata has no property-changed callback or affects-render flag,
             // so a change re-renders only through templates or bindings that read it.
             FrameworkPropertyMetadata growthDirectionPropertyMetadata
-                = new FrameworkPropertyMetadata(Direction.RightTop);
+                = new FrameworkPropertyMetadata(Direction.Up);
 
             // The registered name must stay "GrowthDirection" so XAML setters and bindings resolve
             // to this property.

@@ -906,7 +906,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 if (controlGuardReleaseTimeout > Constants.TimeoutMaximum || controlGuardReleaseTimeout < Constants.TimeoutMinimun)
                 {
                     string paramName = GuardReleaseTimeoutProperty.Name;
-                    throw new ArgumentOutOfRangeException(paramName, Resources.ArgumentOutOfRangeException_ExceedRangeFormat(paramName, Constants.TimeoutMinimun.ToString(), Constants.TimeoutMaximum.ToString()));
+                    throw new ArgumentOutOfRangeException(paramName, Common.Properties.Resources.ArgumentOutOfRangeException_ExceedRangeFormat(paramName, Constants.TimeoutMinimun.ToString(), Constants.TimeoutMaximum.ToString()));
                 }
                 else
                 {
@@ -916,7 +916,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             else
             {
                 // Only PushButton registers this callback, so any other owner type is a misuse.
-                throw new ArgumentException(Resources.InvalidOperationException_InvalidControlType);
+                throw new ArgumentException(Common.Properties.Resources.InvalidOperationException_InvalidControlType);
             }
         }
 
@@ -940,7 +940,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             }
             else
             {
-                throw new ArgumentException(Resources.InvalidOperationException_InvalidControlType);
+                throw new ArgumentException(Common.Properties.Resources.InvalidOperationException_InvalidControlType);
             }
         }
 
@@ -963,7 +963,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             }
             else
             {
-                throw new ArgumentException(Resources.InvalidOperationException_InvalidControlType);
+                throw new ArgumentException(Common.Properties.Resources.InvalidOperationException_InvalidControlType);
             }
         }
         #endregion

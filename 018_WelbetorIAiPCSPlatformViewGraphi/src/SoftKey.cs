@@ -567,7 +567,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             catch
             {
                 // Throw a different ArgumentException for SoftKeyException.
-                throw new ArgumentException(Resources.GraphicPageException);
+                throw new ArgumentException(Common.Properties.Resources.GraphicPageException);
             }
         }
 
@@ -668,7 +668,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 // The exception message, however, shows the property value.
                 if (control.PushButtonCollections.Count > Constants.MaximumNumberOfButtonsInSoftKey)
                 {
-                    throw new ArgumentException(Resources.ArgumentNumberOfButttonExceptionFormat(control.MaximumNumberOfButtons));
+                    throw new ArgumentException(Common.Properties.Resources.ArgumentNumberOfButttonExceptionFormat(control.MaximumNumberOfButtons));
                 }
             }
 
@@ -880,7 +880,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             if (buttonPosition == 0 || buttonPosition > Constants.MaximumNumberOfButtonsInSoftKey)
             {
                 throw new ArgumentOutOfRangeException(
-                    Resources.ArgumentOutOfRangeException_ExceedRangeFormat(
+                    Common.Properties.Resources.ArgumentOutOfRangeException_ExceedRangeFormat(
                         this.GetType().ToString() + PositionNumberProperty.Name,
                         1.ToString(),
                         Constants.MaximumNumberOfButtonsInSoftKey.ToString()));
@@ -889,7 +889,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             // Two buttons may not share a slot.
             if (control.positionOccupied[buttonPosition - 1] != -1)
             {
-                throw new ArgumentException(Resources.SoftKeyDuplicatePositionException);
+                throw new ArgumentException(Common.Properties.Resources.SoftKeyDuplicatePositionException);
             }
 
             control.positionOccupied[buttonPosition - 1] = index;

@@ -22,6 +22,7 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls.Design.PropertiesEditors;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Engine;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls
 {
@@ -1178,7 +1179,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         /// </summary>
         private bool AreEqual(double num1, double num2)
         {
-            return (PrecisionHelper.IsFirstNumEqualToSecondNum(num1, num2) == EqualityResult.EqualTo);
+            return (PrecisionHelper.IsFirstNumEqualToSecondNum(num1, num2) == EqualityResult.Equal);
         }
 
         /// <summary>

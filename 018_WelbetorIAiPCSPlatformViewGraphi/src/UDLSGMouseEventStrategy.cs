@@ -3,9 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls.Adorners;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.UserControls.Adorner;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.UserControls;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common;
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls
 {
@@ -14,6 +11,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
     /// </summary>
     internal class UDLSGMouseEventStrategy : GraphControlMouseEventStrategyBase
     {
+        private double elementAdornedOpacity;
+
         /// <inheritdoc />
         public override void Initialize(IDesignerSurface designer)
         {
@@ -37,11 +36,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 // by drawing lines.
                 if (control.AxisInformationCollection.Count > 0)
                 {
-                    control.EditMode = BasicShapeEditMode.FillPoint;
+                    control.EditMode = BasicShapeEditMode.DragEdit;
                 }
                 else
                 {
-                    control.EditMode = BasicShapeEditMode.Line;
+                    control.EditMode = BasicShapeEditMode.ManualEdit;
                 }
 
                 ISelectionService selectionService = designer.ServiceManager.LookUpService<ISelectionService>();

@@ -8,7 +8,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Components;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Elements;
 

@@ -9,6 +9,7 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common.Properties;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
+using Condition = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel.Condition;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
 {

@@ -20,7 +20,6 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages;
 using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Common.iPCSBrushExtension;
 using Condition = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel.Condition;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink

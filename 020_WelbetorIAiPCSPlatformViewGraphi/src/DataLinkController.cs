@@ -6,6 +6,7 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Exceptions;
 using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName;
+using Condition = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel.Condition;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
 {

@@ -20,7 +20,6 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Interfaces;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component;
-using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component.Converter;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkConfiguration;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkSourceProvider;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkSourceProvider.Common;
@@ -33,7 +32,6 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber;
 using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName;
 using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName.Common.Exceptions;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Common.iPCSBrushExtension;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
 {

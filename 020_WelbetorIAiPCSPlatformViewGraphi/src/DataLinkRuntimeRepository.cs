@@ -8,6 +8,7 @@ using System.ComponentModel;
 
 using Antlr.Runtime.Tree;
 
+using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime;
 using DataLinkCommon = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink;
 using DataLinkSourceCommon = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkSourceProvider.Common;
 using IGD =  Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime;

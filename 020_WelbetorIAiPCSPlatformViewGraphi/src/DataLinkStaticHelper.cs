@@ -7,6 +7,7 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel;
 using DataLinkConfigurationManager = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkConfiguration.DataLinkConfigurationManager;
 
+using Condition = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel.Condition;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
 {

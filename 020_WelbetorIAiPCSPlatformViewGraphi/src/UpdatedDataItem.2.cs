@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkSettingManagement;
-using GN;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime;

@@ -14,5 +14,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
         /// Tag of the canvas an adorner draws its tentative (preview) shapes on.
         /// </summary>
         public const string TentativeCanvasTagValue = "TentativeCanvas";
+
+        /// <summary>
+        /// The colour dialog all colour pickers share, so the custom colours chosen in one are
+        /// offered in the others.
+        /// </summary>
+        public static readonly System.Windows.Forms.ColorDialog ColorPickerDialog = new System.Windows.Forms.ColorDialog();
     }
 }

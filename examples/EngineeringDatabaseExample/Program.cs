@@ -142,12 +142,15 @@ namespace EngineeringDatabaseExample
             string png = Path.Combine(pjt, "hf.png");
             using (Bitmap bitmap = new Bitmap(800, 560))
             using (Graphics graphics = Graphics.FromImage(bitmap))
-            using (Font font = new Font(FontFamily.GenericSansSerif, 12f, GraphicsUnit.Pixel))
+            using (Font font = new Font(FontFamily.GenericSansSerif, 8f, GraphicsUnit.Point))
             {
+                // Page units in points, as on a printed page (libgdiplus does not transform points
+                // between page units, which the border drawing does when the unit is not points).
+                graphics.PageUnit = GraphicsUnit.Point;
                 graphics.Clear(Color.White);
-                Console.WriteLine("010 HFDrawing.DrawGraphicsHeaderArea: {0}", hf.DrawGraphicsHeaderArea(graphics, font, 20, 20, 760, 80, false));
-                Console.WriteLine("010 HFDrawing.DrawGraphicsDataAreaBorder: {0}", hf.DrawGraphicsDataAreaBorder(graphics, 20, 110, 760, 340));
-                Console.WriteLine("010 HFDrawing.DrawGraphicsFooterArea: {0}", hf.DrawGraphicsFooterArea(graphics, font, 20, 460, 760, 80, false));
+                Console.WriteLine("010 HFDrawing.DrawGraphicsHeaderArea: {0}", hf.DrawGraphicsHeaderArea(graphics, font, 15, 15, 570, 60, false));
+                Console.WriteLine("010 HFDrawing.DrawGraphicsDataAreaBorder: {0}", hf.DrawGraphicsDataAreaBorder(graphics, 15, 82, 570, 255));
+                Console.WriteLine("010 HFDrawing.DrawGraphicsFooterArea: {0}", hf.DrawGraphicsFooterArea(graphics, font, 15, 345, 570, 60, false));
                 bitmap.Save(png, ImageFormat.Png);
             }
             Console.WriteLine("010   saved {0}", png);
@@ -265,8 +268,8 @@ namespace EngineeringDatabaseExample
                 "LINE\t0\t0.5\t1\t0\tL\t1\t\n" +
                 "TEXT\t0.02\t0.55\t0.96\t0.4\tC\t1.2\t$(SECTION): $(COMMENT)\n" +
                 "[FOOTER]\nTEXT\t0.02\t0.1\t0.5\t0.8\tL\t1\t$(FILE) saved $(LASTSAVE)\n" +
-                "BOX\t0.7\t0.15\t0.28\t0.7\tL\t1\t\n" +
-                "TEXT\t0.7\t0.15\t0.28\t0.7\tC\t1\tPrinted $(PRINTDATE)  Page $(FRONTPAGE)$(PAGE)\n");
+                "BOX\t0.6\t0.15\t0.38\t0.7\tL\t1\t\n" +
+                "TEXT\t0.6\t0.15\t0.38\t0.7\tC\t1\tPrinted $(PRINTDATE)  Page $(FRONTPAGE)$(PAGE)\n");
             File.WriteAllText(Path.Combine(fcs, "ELEMENT.tsv"), "%%FIC100\tPID\n%%FIC200\tPID\n");
             File.WriteAllText(Path.Combine(fcs, "MATRIX.txt"), "MX01\n");
             File.WriteAllText(Path.Combine(fcs, "MATRIX", "MX01.edf"), "[FIELDS]\nBLKSTS_TABLE=7\nSTSCHG_TABLE=8\n");

@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
 
-// Part 008 builds its native-buffer holders on this part's msclr.interop.context_node_base.
+// Parts 008 and 010 build their native-buffer holders on this part's msclr.interop.context_node_base.
 [assembly: InternalsVisibleTo("Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement")]
+[assembly: InternalsVisibleTo("Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper")]

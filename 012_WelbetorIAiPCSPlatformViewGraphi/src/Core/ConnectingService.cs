@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Documents;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Connector;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
@@ -463,21 +464,17 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
         /// </summary>
         private void TransactionManager_TransactionClosing(object sender, TransactionCloseEventArgs args)
         {
-            try
-            {
-                transactingState.Close();
-            }
-            finally
-            {
-                currentState = idleState;
-            }
+            // Changes made while applying them (connector ends moved or detached) are handled
+            // by the idle state, so the collected lists are not changed while being read.
+            currentState = idleState;
+            transactingState.Close();
         }
 
         private void Surface_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs args)
         {
             // The adorner layer exists once the surface is shown; the adorners made before that
             // join it then.
-            if ((bool)args.NewValue && !adornersAttached)
+            if ((bool)args.NewValue && !adornersAttached && AdornerLayer.GetAdornerLayer(designer.Surface) != null)
             {
                 adornersAttached = true;
                 adornerManager.AddAllAdorners();

@@ -61,7 +61,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elemen
                 // Create a Tab and add it to tab control
                 TabItem tabItem = new TabItem();
                 tabItem.Content = frame;
-                tabItem.Header = Resources.PropertyPageLabel_FillEffects;
+                tabItem.Header = Properties.Resources.PropertyPageLabel_FillEffects;
                 this.tabcontrol.Items.Add(tabItem);
                 this.tabcontrol.SelectedIndex = 0;
 

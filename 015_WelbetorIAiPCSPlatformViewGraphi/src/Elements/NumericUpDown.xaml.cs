@@ -475,7 +475,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elemen
             // MaxValue as format arguments.
             if (MaxValue != null && MinValue != null && (Value > MaxValue || Value < MinValue))
             {
-                String errorMessage = Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Properties.Resources.ArgumentOutOfRangeException_ExceedRangeGenericFormat(new object[] { MinValue, MaxValue });
+                String errorMessage = Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Properties.Resources.ArgumentOutOfRangeException_ExceedRangeGenericFormat(MinValue, MaxValue);
                 throw new ArgumentException(errorMessage);
             }
         }

@@ -6,7 +6,6 @@ using System.Windows.Media.Effects;
 using System.Windows.Input;
 
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
-//TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Resources;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Properties;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.PropertiesEditors

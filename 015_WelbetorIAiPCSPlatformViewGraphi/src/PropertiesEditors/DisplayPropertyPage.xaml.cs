@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Navigation;
 using System.Windows.Media;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
-//TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.ExceptionHandler;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Properties;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.PropertiesEditors

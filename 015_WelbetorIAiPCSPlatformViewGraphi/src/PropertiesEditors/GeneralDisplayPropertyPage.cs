@@ -11,16 +11,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
     using System.Windows.Media;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Common;
-    //TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Common.CommandManager;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration;
-    //TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Interface;
-    //TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Common.iPCSBrushExtension;
-    //TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Resources;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Properties;
-    //TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Util;
-    //TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Util.Converters;
 
     /// <summary>
     /// Interaction logic for GeneralDisplayPropertyPage.xaml.
@@ -154,17 +148,17 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
             this.Loaded += new RoutedEventHandler(this.GeneralDisplayPropertyPage_Loaded);
             this.Unloaded += new RoutedEventHandler(this.GeneralDisplayPropertyPage_Unloaded);
             this.radTransparent.Margin = new Thickness(9, 3, 0, 7);
-            this.radTransparent.Content = Resources.PropertyPageLabel_Transparent;
+            this.radTransparent.Content = Properties.Resources.PropertyPageLabel_Transparent;
             this.radSolidColor.Margin = new Thickness(9, 0, 0, 7);
-            this.radSolidColor.Content = Resources.PropertyPageLabel_Solid;
+            this.radSolidColor.Content = Properties.Resources.PropertyPageLabel_Solid;
             this.radGradient.Margin = new Thickness(9, 0, 0, 7);
-            this.radGradient.Content = Resources.PropertyPageLabel_Gradient;
+            this.radGradient.Content = Properties.Resources.PropertyPageLabel_Gradient;
             this.radPattern.Margin = new Thickness(9, 0, 0, 7);
-            this.radPattern.Content = Resources.PropertyPageLabel_Pattern;
+            this.radPattern.Content = Properties.Resources.PropertyPageLabel_Pattern;
             this.radTexture.Margin = new Thickness(9, 0, 0, 7);
-            this.radTexture.Content = Resources.PropertyPageLabel_Texture;
+            this.radTexture.Content = Properties.Resources.PropertyPageLabel_Texture;
             this.radPicture.Margin = new Thickness(9, 0, 0, 11);
-            this.radPicture.Content = Resources.PropertyPageLabel_Picture;
+            this.radPicture.Content = Properties.Resources.PropertyPageLabel_Picture;
 
             this.radTransparent.Checked += new RoutedEventHandler(this.LoadDisplayPage);
             this.radSolidColor.Checked += new RoutedEventHandler(this.LoadDisplayPage);

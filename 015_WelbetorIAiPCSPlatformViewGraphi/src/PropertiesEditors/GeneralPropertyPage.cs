@@ -151,7 +151,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
             // sets up the component list this method reads.
             base.InitializeProperty();
 
-            this.categoryName = Resources.PropertyPageLabel_General;
+            this.categoryName = Properties.Resources.PropertyPageLabel_General;
 
             // The tab stop box is always collapsed on this page.
             chkTabStop.Visibility = Visibility.Collapsed;

@@ -92,7 +92,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
         {
             base.InitializeProperty();
 
-            categoryName = Components.Common.Properties.Resources.PropertyPageLabel_Line;
+            categoryName = Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Properties.Resources.PropertyPageLabel_Line;
 
             // While this flag is true, the SelectionChanged, Click and colour handlers skip
             // writing back, so loading values into the controls does not push them to the

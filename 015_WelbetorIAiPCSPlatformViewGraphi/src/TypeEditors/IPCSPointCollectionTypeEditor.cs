@@ -1,9 +1,7 @@
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
-//TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Services;
 
 using System.Drawing.Design;
-//TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Editor;
 using System.Windows;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.TypeEditors

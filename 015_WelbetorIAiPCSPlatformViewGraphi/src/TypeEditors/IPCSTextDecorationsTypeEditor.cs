@@ -6,11 +6,9 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows.Forms.Design;
 using System.Windows.Forms;
-//TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Services;
 
 using System.Drawing.Drawing2D;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
-//TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Editor;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.PropertiesEditors;
 
 

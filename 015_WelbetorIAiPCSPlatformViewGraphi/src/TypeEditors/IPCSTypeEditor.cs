@@ -8,11 +8,9 @@ using System.ComponentModel;
 using System.Windows.Forms.Design;
 using System.Windows.Forms;
 using System.Resources;
-//TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Services;
 
 using System.Drawing.Drawing2D;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
-//TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Editor;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.PropertiesEditors;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.TypeEditors

@@ -8,7 +8,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.TypeEd
     
     using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Common;  
-    //TMP using Welbetor.IA.iPCS.Platform.View.Graphic.Common.DesignerHostProvider;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elements;
 
     /// <summary>

@@ -22,8 +22,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel
         SCREEN = 5,
         SCREENBLINKING = SCREEN,
         SCREEN_BLINKING = SCREEN,
-        SlowBlink = 6,
-        RapidBlink = 7,
+        SlowBlink = ON,
+        RapidBlink = Overview,
         OUTLINECOLOR = 8,
         ReplaceFile = 9,
         ACK = 10

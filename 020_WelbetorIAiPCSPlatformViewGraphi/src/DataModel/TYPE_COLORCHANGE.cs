@@ -29,7 +29,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel
         FORE_COLOR = 10,
         TEXTCOLOR = 11,
         STROKECOLOR = 12,
-        Background = 13,
-        Frame = 14
+        Background = ALARMSPECIFIC,
+        Frame = OVERVIEW
     }
 }

@@ -6,7 +6,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 
-using _CommonUtility = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common.CommonUtility;
 using _Constants = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkConstants;
 using _Prop = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common.Properties.DataLink;
 using _Exception = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Exceptions;

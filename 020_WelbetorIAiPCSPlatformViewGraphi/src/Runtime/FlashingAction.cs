@@ -7,7 +7,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime
     using System.Windows.Threading;
     using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel;    
     using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkConfiguration;
-    using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkSolutionProviders;
     using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkSourceProvider;
     using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Exceptions;
     using Welbetor.IA.iPCS.Platform.View.Graphic.Common;

@@ -9,6 +9,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime
     using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkSourceProvider.Common;
     using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common;
     using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkConfiguration;
+    using Condition = Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel.Condition;
 
     /// <summary>
     /// RuntimeAckManager class handle ack in runtime.

@@ -10,11 +10,6 @@ namespace EngineeringDatabase
     {
         private readonly Dictionary<string, List<string[]>> items = new Dictionary<string, List<string[]>>();
 
-        public int InstrumentCount
-        {
-            get { return items.Count; }
-        }
-
         public uint ReadFile(string project, string station)
         {
             EngProject pjt = EngProject.FindOrCurrent(project);

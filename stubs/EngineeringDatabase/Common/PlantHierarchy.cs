@@ -12,11 +12,6 @@ namespace EngineeringDatabase
 
         public uint Mode { get; private set; }
 
-        public int Count
-        {
-            get { return plants == null ? 0 : plants.Count; }
-        }
-
         public uint Open(string project, uint mode)
         {
             if (plants != null)

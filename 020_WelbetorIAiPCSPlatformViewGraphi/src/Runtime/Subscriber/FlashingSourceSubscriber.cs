@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Common.iPCSBrushExtension;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common;
 using System.Windows;

@@ -1,0 +1,12 @@
+using System.Windows.Input;
+
+namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Interfaces
+{
+    /// <summary>
+    /// Binds the command sources of a component to the function link command.
+    /// </summary>
+    public interface IFunctionLinkBindingStrategy
+    {
+        void Bind(ICommandSource commandSource);
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Input;
+
+namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Interfaces
+{
+    /// <summary>
+    /// Saves the function link of a command source.
+    /// </summary>
+    public interface IFunctionLinkSaveStrategy
+    {
+        void Save(ICommandSource commandSource, FunctionLinkCommandParameter parameter);
+    }
+}
