@@ -1693,12 +1693,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             {
                 if (EngineeringInfolist.ContainsKey(DataConstants.PROPERTY_HIGH_LIMIT))
                 {
-                    PDCharConverterHelper.GetDoubleValue(EngineeringInfolist[DataConstants.PROPERTY_HIGH_LIMIT], ref highLimitValue);
+                    PDCharConverterHelper.GetDoubleValue(EngineeringInfolist[DataConstants.PROPERTY_HIGH_LIMIT], out highLimitValue);
                 }
 
                 if (EngineeringInfolist.ContainsKey(DataConstants.PROPERTY_LOW_LIMIT))
                 {
-                    PDCharConverterHelper.GetDoubleValue(EngineeringInfolist[DataConstants.PROPERTY_LOW_LIMIT], ref lowLimitValue);
+                    PDCharConverterHelper.GetDoubleValue(EngineeringInfolist[DataConstants.PROPERTY_LOW_LIMIT], out lowLimitValue);
                 }
             }
 

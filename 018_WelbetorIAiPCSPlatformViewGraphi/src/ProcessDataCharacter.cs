@@ -123,8 +123,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 new FrameworkPropertyMetadata(Brushes.White, new PropertyChangedCallback(PDCharStrategy.EngineerUnitColorPropertyChangedCallback), null));
             ShowEngineerUnitProperty = DependencyProperty.Register("ShowEngineerUnit", typeof(Visibility), typeof(ProcessDataCharacter),
                 new FrameworkPropertyMetadata(Visibility.Visible, new PropertyChangedCallback(PDCharStrategy.ControlShowEngineerUnitChangedCallback), new CoerceValueCallback(PDCharStrategy.CoerceShowEngineerUnitPropertyCallback)));
-            IsShowEngineerUnitInDesignTimeProperty = DependencyProperty.Register("IsShowEngineerUnitInDesignTime", typeof(bool), typeof(ProcessDataCharacter),
-                new FrameworkPropertyMetadata(true, null, null));
+            IsShowEngineerUnitInDesignTimeProperty = DependencyProperty.Register("IsShowEngineerUnitInDesignTime", typeof(Visibility), typeof(ProcessDataCharacter),
+                new FrameworkPropertyMetadata(Visibility.Visible, null, null));
             IsUpdateEngineerUnitFromDataLinkProperty = DependencyProperty.Register("IsUpdateEngineerUnitFromDataLink", typeof(bool), typeof(ProcessDataCharacter),
                 new FrameworkPropertyMetadata(false, null, null));
             IsUpdateHighLowLimitFromDataLinkProperty = DependencyProperty.Register("IsUpdateHighLowLimitFromDataLink", typeof(bool), typeof(ProcessDataCharacter),
@@ -310,9 +310,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         /// <summary>
         /// Whether the unit is shown in the designer.
         /// </summary>
-        public bool IsShowEngineerUnitInDesignTime
+        public Visibility IsShowEngineerUnitInDesignTime
         {
-            get { return (bool)this.GetValue(IsShowEngineerUnitInDesignTimeProperty); }
+            get { return (Visibility)this.GetValue(IsShowEngineerUnitInDesignTimeProperty); }
             set { this.SetValue(IsShowEngineerUnitInDesignTimeProperty, value); }
         }
 
@@ -565,7 +565,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
 
             if (this.Alignment == null)
             {
-                this.Alignment = this.context.configValueSet.DefaultAlignment;
+                this.Alignment = advancedAlignment ? Constants.DefaultIPCSAlignment : Constants.DefaultCS3000Alignment;
             }
         }
 

@@ -22,7 +22,6 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.TypeEditor
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Properties;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls.Design.PropertiesEditors;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component;
-using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Data;
 using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName;
 using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName.Common.Exceptions;
 

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Windows;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat.Interfaces;
-using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.Services
 {

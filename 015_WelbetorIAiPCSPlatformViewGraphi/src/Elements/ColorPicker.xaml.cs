@@ -51,6 +51,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elemen
         public ColorPicker()
         {
             InitializeComponent();
+            favoriteColorList.ItemsSource = new FavoriteColorsList();
             colorDialog = ComponentConstants.ColorPickerDialog;
             // The starting names match DefaultColor, which is white.
             colorName = colorNameWhite;

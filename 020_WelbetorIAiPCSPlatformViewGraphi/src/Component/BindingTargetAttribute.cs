@@ -23,7 +23,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component
 
         public string TargetName { get; private set; }
 
-        public string DisplayName { get; private set; }
+        public string DisplayName { get; set; }
 
         public string SubItem { get; private set; }
     }

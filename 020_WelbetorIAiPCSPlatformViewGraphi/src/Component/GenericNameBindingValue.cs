@@ -11,5 +11,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component
         }
 
         public object BindingValue { get; set; }
+
+        public bool IsSystemPredefined { get; set; }
+
+        public bool TreatAsText { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using System.Windows.Media;
+
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel
 {
     /// <summary>
@@ -8,7 +10,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel
     {
         public TYPE_COLORCHANGE ColorChangeType { get; set; }
 
-        public object Color { get; set; }
+        public Brush Color { get; set; }
+
+        /// <summary>
+        /// The two colours of the picker the brush was made from.
+        /// </summary>
+        public Color RawColor1 { get; set; }
+
+        public Color RawColor2 { get; set; }
 
         public string BrushStyle { get; set; }
     }

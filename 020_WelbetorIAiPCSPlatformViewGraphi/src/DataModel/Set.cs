@@ -8,5 +8,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel
         public string AttributeName { get; set; }
 
         public object To { get; set; }
+
+        /// <summary>
+        /// Assembly-qualified name of the type of the property, to convert To back.
+        /// </summary>
+        public string AttributeType { get; set; }
     }
 }

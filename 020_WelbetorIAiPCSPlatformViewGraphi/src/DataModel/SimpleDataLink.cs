@@ -5,5 +5,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel
     /// </summary>
     public class SimpleDataLink : DataLink
     {
+        /// <summary>
+        /// Expression shown when Value has no value.
+        /// </summary>
+        public object AlternateValue { get; set; }
     }
 }

@@ -10,6 +10,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
         /// as integers.
         /// </summary>
         Valid=0,
+        None=Valid,
         Overflow=1,
         Format=2
     }

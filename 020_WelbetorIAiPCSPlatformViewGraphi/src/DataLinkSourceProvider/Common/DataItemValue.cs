@@ -19,7 +19,18 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkSourceProvider
             this.DataType = dataType;
             this.Quality = quality;
             this.Error = error;
+            this.OrigError = error;
         }
+
+        /// <summary>
+        /// Identifier the provider gives the item.
+        /// </summary>
+        public object ItemID { get; set; }
+
+        /// <summary>
+        /// The error code as the provider first gave it.
+        /// </summary>
+        public ulong OrigError { get; set; }
 
         public object DataItem { get; set; }
 

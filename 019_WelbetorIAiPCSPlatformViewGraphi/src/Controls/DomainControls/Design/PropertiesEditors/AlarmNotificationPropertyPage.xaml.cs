@@ -7,7 +7,6 @@ using System.Windows.Media.Animation;
 using Microsoft.Win32;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.PropertiesEditors;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elements;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.VisualElements;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
 using System.ComponentModel;
 
@@ -271,7 +270,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     // adjusted. Nothing is written to the component.
                     if (!this.isPageInitialized)
                     {
-                        Update(propertyWarningSignType, WarningSignType.Message);
+                        Update(propertyWarningSignType, WarningSignType.Text);
                     }
 
                     // Reload the text from the component so the box shows the stored value after
@@ -287,7 +286,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 {
                     if (!this.isPageInitialized)
                     {
-                        Update(propertyWarningSignType, WarningSignType.Symbol);
+                        Update(propertyWarningSignType, WarningSignType.Picture);
                     }
 
                     // Refreshing the picture box also resets oldUri, so the restored value does

@@ -4,13 +4,8 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Properties
 using System.Windows;
 using System.Windows.Controls;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Common;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Designer.Design;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elements;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DataLinkGraphInstanceControls;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.VisualElements;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.GraphInstanceControls;
 
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls.Design.PropertiesEditors

@@ -91,7 +91,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         public void SetCustomArrowImage(object arrowType)
         {
             SWM.ImageBrush customImage = (SWM.ImageBrush)GetProperty(propertyCustomArrowImage);
-            if (arrowType.Equals(ArrowElementType.Custom))
+            if (arrowType.Equals(ArrowElementType.UserDefine))
             {
                 if (customImage != null)
                 {

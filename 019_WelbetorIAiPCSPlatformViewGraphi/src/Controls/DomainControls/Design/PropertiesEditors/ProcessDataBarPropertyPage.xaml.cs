@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.PropertiesEditors;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Controls;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Properties;
 

@@ -11,7 +11,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Data;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elements;

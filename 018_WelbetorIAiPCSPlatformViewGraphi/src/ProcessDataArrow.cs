@@ -1,0 +1,137 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls.Design.PropertiesEditors;
+
+namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls
+{
+    /// <summary>
+    /// Domain Control <br/>
+    /// Process data arrow: an arrow moving along a line from (X1, Y1), Length long in the growth
+    /// direction, to the place of the value. Its ends are dragged with ProcessArrowResizingAdorner.
+    /// </summary>
+    [ComponentInfo(typeof(ProcessDataArrow), "DataArrow", "DataArrowDesc", "Icons\\DataArrowNormalImage.xaml")]
+    [Editor(typeof(ProcessDataArrowPropertyDialog), typeof(ComponentEditor))]
+    [ExtentionAdorner(typeof(ProcessArrowResizingAdorner))]
+    public class ProcessDataArrow : ProcessDataLinearControlBase
+    {
+        private const double DefaultLength = 100d;
+        private const double DefaultThickness = 20d;
+
+        public static readonly DependencyProperty X1Property = DependencyProperty.Register(
+            "X1", typeof(double), typeof(ProcessDataArrow), new FrameworkPropertyMetadata(0d, new PropertyChangedCallback(GeometryChangedCallback)));
+
+        public static readonly DependencyProperty Y1Property = DependencyProperty.Register(
+            "Y1", typeof(double), typeof(ProcessDataArrow), new FrameworkPropertyMetadata(0d, new PropertyChangedCallback(GeometryChangedCallback)));
+
+        public static readonly DependencyProperty LengthProperty = DependencyProperty.Register(
+            "Length", typeof(double), typeof(ProcessDataArrow), new FrameworkPropertyMetadata(DefaultLength, new PropertyChangedCallback(GeometryChangedCallback)));
+
+        public static readonly DependencyProperty ArrowTypeProperty = DependencyProperty.Register(
+            "ArrowType", typeof(ArrowElementType), typeof(ProcessDataArrow), new FrameworkPropertyMetadata(default(ArrowElementType), FrameworkPropertyMetadataOptions.AffectsRender));
+
+        public static readonly DependencyProperty CustomArrowImageProperty = DependencyProperty.Register(
+            "CustomArrowImage", typeof(ImageBrush), typeof(ProcessDataArrow), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
+
+        public static readonly DependencyProperty MirroredArrowPositionProperty = DependencyProperty.Register(
+            "MirroredArrowPosition", typeof(bool), typeof(ProcessDataArrow), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsRender));
+
+        static ProcessDataArrow()
+        {
+            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(ProcessDataArrow), new FrameworkPropertyMetadata(typeof(ProcessDataArrow)));
+            GrowthDirectionProperty.OverrideMetadata(typeof(ProcessDataArrow), new FrameworkPropertyMetadata(new PropertyChangedCallback(GeometryChangedCallback)));
+        }
+
+        public ProcessDataArrow()
+        {
+            this.UpdateGeometry();
+        }
+
+        /// <summary>
+        /// X of the start of the arrow's line, on the canvas.
+        /// </summary>
+        public double X1
+        {
+            get { return (double)this.GetValue(X1Property); }
+            set { this.SetValue(X1Property, value); }
+        }
+
+        /// <summary>
+        /// Y of the start of the arrow's line, on the canvas.
+        /// </summary>
+        public double Y1
+        {
+            get { return (double)this.GetValue(Y1Property); }
+            set { this.SetValue(Y1Property, value); }
+        }
+
+        /// <summary>
+        /// Length of the arrow's line in the growth direction.
+        /// </summary>
+        public double Length
+        {
+            get { return (double)this.GetValue(LengthProperty); }
+            set { this.SetValue(LengthProperty, value); }
+        }
+
+        /// <summary>
+        /// Shape of the arrow head.
+        /// </summary>
+        public ArrowElementType ArrowType
+        {
+            get { return (ArrowElementType)this.GetValue(ArrowTypeProperty); }
+            set { this.SetValue(ArrowTypeProperty, value); }
+        }
+
+        /// <summary>
+        /// Image drawn as the arrow when the arrow type is custom.
+        /// </summary>
+        public ImageBrush CustomArrowImage
+        {
+            get { return (ImageBrush)this.GetValue(CustomArrowImageProperty); }
+            set { this.SetValue(CustomArrowImageProperty, value); }
+        }
+
+        /// <summary>
+        /// Whether the arrow sits on the other side of its line.
+        /// </summary>
+        public bool MirroredArrowPosition
+        {
+            get { return (bool)this.GetValue(MirroredArrowPositionProperty); }
+            set { this.SetValue(MirroredArrowPositionProperty, value); }
+        }
+
+        private static void GeometryChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((ProcessDataArrow)d).UpdateGeometry();
+        }
+
+        /// <summary>
+        /// The control starts at (X1, Y1) and spans Length along the growth direction.
+        /// </summary>
+        private void UpdateGeometry()
+        {
+            Canvas.SetLeft(this, this.X1);
+            Canvas.SetTop(this, this.Y1);
+            if (this.GrowthDirection == Direction.Left || this.GrowthDirection == Direction.Right)
+            {
+                this.Width = this.Length;
+                if (double.IsNaN(this.Height))
+                {
+                    this.Height = DefaultThickness;
+                }
+            }
+            else
+            {
+                this.Height = this.Length;
+                if (double.IsNaN(this.Width))
+                {
+                    this.Width = DefaultThickness;
+                }
+            }
+        }
+    }
+}

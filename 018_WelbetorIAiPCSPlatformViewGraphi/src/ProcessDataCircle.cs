@@ -1,0 +1,21 @@
+using System.ComponentModel;
+using System.Windows;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls.Design.PropertiesEditors;
+
+namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls
+{
+    /// <summary>
+    /// Domain Control <br/>
+    /// Process data circle: a circle filled as a pie up to the normalized value.
+    /// </summary>
+    [ComponentInfo(typeof(ProcessDataCircle), "DataCircle", "DataCircleDesc", "Icons\\DataCircleNormalImage.xaml")]
+    [Editor(typeof(ProcessDataCirclePropertyDialog), typeof(ComponentEditor))]
+    public class ProcessDataCircle : ProcessDataNumericControlBase
+    {
+        static ProcessDataCircle()
+        {
+            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(ProcessDataCircle), new FrameworkPropertyMetadata(typeof(ProcessDataCircle)));
+        }
+    }
+}
