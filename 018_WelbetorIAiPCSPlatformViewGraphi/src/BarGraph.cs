@@ -1,4 +1,7 @@
 using System.ComponentModel;
+using System.Windows;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls.Design.PropertiesEditors;
 
@@ -13,9 +16,127 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
     [Editor(typeof(BarGraphPropertyDialog), typeof(ComponentEditor))]
     public class BarGraph : MultiDataSetGraphControlBase
     {
+        public static readonly DependencyProperty CategoryLabelProperty = DependencyProperty.Register(
+            "CategoryLabel", typeof(AxisLabelsInformation), typeof(BarGraph), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
+        public static readonly DependencyProperty CategoryTitleVisibilityProperty = DependencyProperty.Register(
+            "CategoryTitleVisibility", typeof(bool), typeof(BarGraph), new FrameworkPropertyMetadata(true, FrameworkPropertyMetadataOptions.AffectsRender));
+        public static readonly DependencyProperty CategoryTitleTextProperty = DependencyProperty.Register(
+            "CategoryTitleText", typeof(string), typeof(BarGraph), new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.AffectsRender));
+        public static readonly DependencyProperty CategoryTitleOrientationProperty = DependencyProperty.Register(
+            "CategoryTitleOrientation", typeof(LabelOrientation), typeof(BarGraph), new FrameworkPropertyMetadata(LabelOrientation.Horizontal, FrameworkPropertyMetadataOptions.AffectsRender));
+        public static readonly DependencyProperty CategoryLineMarkerVisibilityProperty = DependencyProperty.Register(
+            "CategoryLineMarkerVisibility", typeof(bool), typeof(BarGraph), new FrameworkPropertyMetadata(true, FrameworkPropertyMetadataOptions.AffectsRender));
+        public static readonly DependencyProperty ValueLabelProperty = DependencyProperty.Register(
+            "ValueLabel", typeof(AxisLabelsInformation), typeof(BarGraph), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
+        public static readonly DependencyProperty ValueTitleVisibilityProperty = DependencyProperty.Register(
+            "ValueTitleVisibility", typeof(bool), typeof(BarGraph), new FrameworkPropertyMetadata(true, FrameworkPropertyMetadataOptions.AffectsRender));
+        public static readonly DependencyProperty ValueTitleTextProperty = DependencyProperty.Register(
+            "ValueTitleText", typeof(string), typeof(BarGraph), new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.AffectsRender));
+        public static readonly DependencyProperty ValueTitleOrientationProperty = DependencyProperty.Register(
+            "ValueTitleOrientation", typeof(LabelOrientation), typeof(BarGraph), new FrameworkPropertyMetadata(LabelOrientation.Horizontal, FrameworkPropertyMetadataOptions.AffectsRender));
+        public static readonly DependencyProperty ValueLineMarkerVisibilityProperty = DependencyProperty.Register(
+            "ValueLineMarkerVisibility", typeof(bool), typeof(BarGraph), new FrameworkPropertyMetadata(true, FrameworkPropertyMetadataOptions.AffectsRender));
+
         static BarGraph()
         {
-            System.Windows.FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(BarGraph), new System.Windows.FrameworkPropertyMetadata(typeof(BarGraph)));
+            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(BarGraph), new FrameworkPropertyMetadata(typeof(BarGraph)));
+        }
+
+        public BarGraph()
+        {
+            // Each instance gets its own labels; a metadata default would be shared.
+            this.SetValue(CategoryLabelProperty, new AxisLabelsInformation());
+            this.SetValue(ValueLabelProperty, new AxisLabelsInformation());
+        }
+
+        /// <summary>
+        /// Labels of the category axis.
+        /// </summary>
+        public AxisLabelsInformation CategoryLabel
+        {
+            get { return (AxisLabelsInformation)this.GetValue(CategoryLabelProperty); }
+            set { this.SetValue(CategoryLabelProperty, value); }
+        }
+
+        /// <summary>
+        /// Whether the category axis title is shown.
+        /// </summary>
+        public bool CategoryTitleVisibility
+        {
+            get { return (bool)this.GetValue(CategoryTitleVisibilityProperty); }
+            set { this.SetValue(CategoryTitleVisibilityProperty, value); }
+        }
+
+        /// <summary>
+        /// Title of the category axis.
+        /// </summary>
+        public string CategoryTitleText
+        {
+            get { return (string)this.GetValue(CategoryTitleTextProperty); }
+            set { this.SetValue(CategoryTitleTextProperty, value); }
+        }
+
+        /// <summary>
+        /// Orientation of the category axis title.
+        /// </summary>
+        public LabelOrientation CategoryTitleOrientation
+        {
+            get { return (LabelOrientation)this.GetValue(CategoryTitleOrientationProperty); }
+            set { this.SetValue(CategoryTitleOrientationProperty, value); }
+        }
+
+        /// <summary>
+        /// Whether the category axis line marker is shown.
+        /// </summary>
+        public bool CategoryLineMarkerVisibility
+        {
+            get { return (bool)this.GetValue(CategoryLineMarkerVisibilityProperty); }
+            set { this.SetValue(CategoryLineMarkerVisibilityProperty, value); }
+        }
+
+        /// <summary>
+        /// Labels of the value axis.
+        /// </summary>
+        public AxisLabelsInformation ValueLabel
+        {
+            get { return (AxisLabelsInformation)this.GetValue(ValueLabelProperty); }
+            set { this.SetValue(ValueLabelProperty, value); }
+        }
+
+        /// <summary>
+        /// Whether the value axis title is shown.
+        /// </summary>
+        public bool ValueTitleVisibility
+        {
+            get { return (bool)this.GetValue(ValueTitleVisibilityProperty); }
+            set { this.SetValue(ValueTitleVisibilityProperty, value); }
+        }
+
+        /// <summary>
+        /// Title of the value axis.
+        /// </summary>
+        public string ValueTitleText
+        {
+            get { return (string)this.GetValue(ValueTitleTextProperty); }
+            set { this.SetValue(ValueTitleTextProperty, value); }
+        }
+
+        /// <summary>
+        /// Orientation of the value axis title.
+        /// </summary>
+        public LabelOrientation ValueTitleOrientation
+        {
+            get { return (LabelOrientation)this.GetValue(ValueTitleOrientationProperty); }
+            set { this.SetValue(ValueTitleOrientationProperty, value); }
+        }
+
+        /// <summary>
+        /// Whether the value axis line marker is shown.
+        /// </summary>
+        public bool ValueLineMarkerVisibility
+        {
+            get { return (bool)this.GetValue(ValueLineMarkerVisibilityProperty); }
+            set { this.SetValue(ValueLineMarkerVisibilityProperty, value); }
         }
 
         /// <summary>
@@ -48,6 +169,38 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         public void DeleteSeries(int index)
         {
             DeleteSeriesFromBase(index, null, this.SeriesCollectionChanged);
+        }
+
+        /// <summary>
+        /// Add a label to the axis (CategoryLabel or ValueLabel)
+        /// </summary>
+        public void AddAxisLabel(string axisProperty, string text)
+        {
+            AxisLabelsEditHelper.AddLabel(this, axisProperty, text);
+        }
+
+        /// <summary>
+        /// Change the text of a label of the axis
+        /// </summary>
+        public void UpdateAxisLabelText(int index, string axisProperty, string text)
+        {
+            AxisLabelsEditHelper.UpdateLabelText(this, axisProperty, index, text);
+        }
+
+        /// <summary>
+        /// Remove a label from the axis
+        /// </summary>
+        public void RemoveAxisLabel(int index, string axisProperty)
+        {
+            AxisLabelsEditHelper.RemoveLabel(this, axisProperty, index);
+        }
+
+        /// <summary>
+        /// Set a property (Visibility, Orientation) of the labels of the axis
+        /// </summary>
+        public void UpdateAxisLabel(string axisProperty, string propertyName, object value)
+        {
+            AxisLabelsEditHelper.UpdateLabelsProperty(this, axisProperty, propertyName, value);
         }
     }
 }

@@ -154,14 +154,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
       if (OwnerObject.FormatInfo == null) {
         return;
       }
-      // Picks the text used to measure the unit column. UnitDisplay measures the percentage unit
-      // and ItemDisplay measures the actual unit text. All other display types measure
+      // Picks the text used to measure the unit column. Percentage measures the percentage unit
+      // and TagList measures the actual unit text. All other display types measure
       // EngineerUnitLength copies of 'W', a wide glyph, so the column fits any unit of that
       // length.
       string engineerUnitString = string.Empty;
-      if (OwnerObject.DisplayType == DisplayType.UnitDisplay) {
+      if (OwnerObject.DisplayType == DisplayType.Percentage) {
         engineerUnitString = DC.PercentageEngineerUnit;
-      } else if (OwnerObject.DisplayType == DisplayType.ItemDisplay) {
+      } else if (OwnerObject.DisplayType == DisplayType.TagList) {
         engineerUnitString = OwnerObject.UnitDisplayText;
       } else {
         engineerUnitString = new string('W', OwnerObject.EngineerUnitLength);
@@ -263,22 +263,22 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
     }
 
     internal override string[]  GetEngineerInfoRequestList() {
-      // Only the entries this display type consumes are requested. ItemDisplay always asks for its
+      // Only the entries this display type consumes are requested. TagList always asks for its
       // item names, while the other types ask only when their data-link update flag is set. Any
       // other combination requests nothing.
       switch (OwnerObject.DisplayType) {
-        case DisplayType.ProcessValue:
-        case DisplayType.Compiled:
+        case DisplayType.Numeric:
+        case DisplayType.Hexadecimal:
           if (OwnerObject.IsUpdateEngineerUnitFromDataLink) {
             return EngineerUnitNameList;
           }
           break;
-        case DisplayType.UnitDisplay:
+        case DisplayType.Percentage:
           if (OwnerObject.IsUpdateHighLowLimitFromDataLink) {
             return LimitNameList;
           }
           break;
-        case DisplayType.ItemDisplay:
+        case DisplayType.TagList:
           return ItemNameList;
       }
       return new string[] { };  

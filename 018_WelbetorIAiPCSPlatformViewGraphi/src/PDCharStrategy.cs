@@ -669,9 +669,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         {
             ProcessDataCharacter control = d as ProcessDataCharacter;
             DisplayType newValue = (DisplayType)args.NewValue;
-            // Tag, and any DisplayType value with no ActualDisplayType of the same number, gives
-            // Unset. The concrete type for Tag comes later from the tag's engineering info.
-            if (newValue == DisplayType.Tag || !Enum.IsDefined(typeof(ActualDisplayType), (int)newValue))
+            // TagList, and any DisplayType value with no ActualDisplayType of the same number, gives
+            // Unset. The concrete type for TagList comes later from the tag's engineering info.
+            if (newValue == DisplayType.TagList || !Enum.IsDefined(typeof(ActualDisplayType), (int)newValue))
             {
                 control.ActualDisplayType = ActualDisplayType.Unset;
                 return;
@@ -1406,7 +1406,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     tagType = ActualDisplayType.Percentage;
                     break;
 
-                case DisplayType.Tag:
+                case DisplayType.TagList:
 
                     // byte.MaxValue acts as the fallback display-type code. It matches no Flag
                     // constant, so a missing or non-byte entry maps to Unset.

@@ -94,7 +94,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         {
             FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(ProcessDataCharacter), new FrameworkPropertyMetadata(typeof(ProcessDataCharacter)));
             ValueProperty = DependencyProperty.Register("Value", typeof(object), typeof(ProcessDataCharacter),
-                new FrameworkPropertyMetadata(null, null, null));
+                new FrameworkPropertyMetadata(null, new PropertyChangedCallback(ValueChangedCallback), null));
             DisplayTypeProperty = DependencyProperty.Register("DisplayType", typeof(DisplayType), typeof(ProcessDataCharacter),
                 new FrameworkPropertyMetadata(DisplayType.Numeric, new PropertyChangedCallback(PDCharStrategy.ControlDisplayTypeChangedCallback), null));
             ActualDisplayTypeProperty = DependencyProperty.Register("ActualDisplayType", typeof(ActualDisplayType), typeof(ProcessDataCharacter),
@@ -507,6 +507,17 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             this.context.ControlAppearenceChangedCallback();
         }
 
+        /// <summary>
+        /// A value received means there is data to show.
+        /// </summary>
+        private static void ValueChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            if (e.NewValue != null)
+            {
+                ((ProcessDataCharacter)d).HasData = true;
+            }
+        }
+
         private static object CoerceIsCountAsByte(DependencyObject d, object value)
         {
             ProcessDataCharacter control = (ProcessDataCharacter)d;
@@ -525,7 +536,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         }
 
         /// <summary>
-        /// Attaches the strategy and binds the computed properties through its converters.
+        /// Attaches the strategy (which gives the alignment its default) and binds the computed
+        /// properties through its converters.
         /// </summary>
         private void SetContext(bool advancedAlignment)
         {
@@ -533,6 +545,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             if (advancedAlignment)
             {
                 this.context = new PDCharIPCSStrategy(this);
+                this.CoerceValue(AlignmentProperty);
                 this.SetMultiBinding(FormatInfoProperty, new PDCharIPCSFormatInfoConverter(),
                     ActualDisplayTypeProperty, DateFormatStringProperty, TimeFormatStringProperty, NumberOfDigitProperty, DecimalPlacesProperty, LeadingZerosProperty, TrailingZerosProperty);
                 this.SetMultiBinding(ValueDisplayTextProperty, new PDCharIPCSValueConverter(),
@@ -547,6 +560,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             else
             {
                 this.context = new PDCharCS3000Strategy(this);
+                this.CoerceValue(AlignmentProperty);
                 this.SetMultiBinding(FormatInfoProperty, new PDCharCS3000FormatInfoConverter(),
                     ActualDisplayTypeProperty, DateFormatStringProperty, TimeFormatStringProperty, NumberOfDigitProperty, DecimalPlacesProperty, LeadingZerosProperty, AlignmentProperty, IsSpecifiedAlignmentProperty);
                 this.SetMultiBinding(ValueDisplayTextProperty, new PDCharCS3000ValueConverter(),
@@ -562,11 +576,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             compiled.Bindings.Add(new Binding(ValueDisplayTextProperty.Name) { Source = this });
             compiled.Bindings.Add(new Binding(UnitDisplayTextProperty.Name) { Source = this });
             BindingOperations.SetBinding(this, CompiledDisplayTextProperty, compiled);
-
-            if (this.Alignment == null)
-            {
-                this.Alignment = advancedAlignment ? Constants.DefaultIPCSAlignment : Constants.DefaultCS3000Alignment;
-            }
         }
 
         private void SetMultiBinding(DependencyProperty target, IMultiValueConverter converter, params DependencyProperty[] sources)

@@ -1,4 +1,7 @@
 using System.ComponentModel;
+using System.Windows;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls.Design.PropertiesEditors;
 
@@ -13,9 +16,38 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
     [Editor(typeof(RadarGraphPropertyDialog), typeof(ComponentEditor))]
     public class RadarGraph : MultiDataSetGraphControlBase
     {
+        public static readonly DependencyProperty CategoryLabelProperty = DependencyProperty.Register(
+            "CategoryLabel", typeof(AxisLabelsInformation), typeof(RadarGraph), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
+        public static readonly DependencyProperty MainAxisAngleProperty = DependencyProperty.Register(
+            "MainAxisAngle", typeof(double), typeof(RadarGraph), new FrameworkPropertyMetadata(0d, FrameworkPropertyMetadataOptions.AffectsRender));
+
         static RadarGraph()
         {
-            System.Windows.FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(RadarGraph), new System.Windows.FrameworkPropertyMetadata(typeof(RadarGraph)));
+            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(RadarGraph), new FrameworkPropertyMetadata(typeof(RadarGraph)));
+        }
+
+        public RadarGraph()
+        {
+            // Each instance gets its own labels; a metadata default would be shared.
+            this.SetValue(CategoryLabelProperty, new AxisLabelsInformation());
+        }
+
+        /// <summary>
+        /// Labels of the spokes.
+        /// </summary>
+        public AxisLabelsInformation CategoryLabel
+        {
+            get { return (AxisLabelsInformation)this.GetValue(CategoryLabelProperty); }
+            set { this.SetValue(CategoryLabelProperty, value); }
+        }
+
+        /// <summary>
+        /// Angle of the first spoke, in degrees.
+        /// </summary>
+        public double MainAxisAngle
+        {
+            get { return (double)this.GetValue(MainAxisAngleProperty); }
+            set { this.SetValue(MainAxisAngleProperty, value); }
         }
 
         /// <summary>
@@ -48,6 +80,38 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         public void DeleteSeries(int index)
         {
             DeleteSeriesFromBase(index, null, this.SeriesCollectionChanged);
+        }
+
+        /// <summary>
+        /// Add a label to the spokes
+        /// </summary>
+        public void AddAxisLabel(string text)
+        {
+            AxisLabelsEditHelper.AddLabel(this, CategoryLabelProperty.Name, text);
+        }
+
+        /// <summary>
+        /// Change the text of a label of the spokes
+        /// </summary>
+        public void UpdateAxisLabelText(int index, string text)
+        {
+            AxisLabelsEditHelper.UpdateLabelText(this, CategoryLabelProperty.Name, index, text);
+        }
+
+        /// <summary>
+        /// Remove a label from the spokes
+        /// </summary>
+        public void RemoveAxisLabel(int index)
+        {
+            AxisLabelsEditHelper.RemoveLabel(this, CategoryLabelProperty.Name, index);
+        }
+
+        /// <summary>
+        /// Set a property (Visibility, Orientation) of the labels of the spokes
+        /// </summary>
+        public void UpdateAxisLabel(string axisProperty, string propertyName, object value)
+        {
+            AxisLabelsEditHelper.UpdateLabelsProperty(this, axisProperty, propertyName, value);
         }
     }
 }

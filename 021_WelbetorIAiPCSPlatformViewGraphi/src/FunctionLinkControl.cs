@@ -12,15 +12,12 @@ using UIControls = System.Windows.Controls;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Attributes;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Events;
-using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Exceptions;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Interfaces;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Services;
-using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Converters.FrameworkElements;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.SearchEngine;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Services;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.WindowLink;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Common.Util;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component;
@@ -1022,7 +1019,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control
         /// </summary>
         private void UpdateCommandConditionExpression(DependencyObject element, string condition)
         {
-            PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(element);
+            PropertyDescriptorCollection properties = System.ComponentModel.TypeDescriptor.GetProperties(element);
             PropertyDescriptor property = properties.Find(CommandConditionExpressionPropertyName, false);
             if (property != null)
             {
@@ -1271,7 +1268,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control
                     {
                         GraphicFileCommandSourceCollection propotypeWindowLinks = GraphicFileCommandSourceCollection.GetSource(canvas).Clone() as GraphicFileCommandSourceCollection;  
                         GraphicFileCommandSourceCollection.SetSource(canvas, cmdList);
-                        PropertyDescriptorCollection cans = TypeDescriptor.GetProperties(canvas);
+                        PropertyDescriptorCollection cans = System.ComponentModel.TypeDescriptor.GetProperties(canvas);
                         PropertyDescriptor wcs = cans.Find("GraphicFileCommandSourceCollection.Source", false);
                         if (!wcs.IsReadOnly)
                         {                            
@@ -1350,7 +1347,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control
         private void UpdateAttachedCollection(DependencyObject container, ICollection newCollection)
         {
             CommandSourcePathAttribute containAttribute = FunctionLinkHelper.GetCommandSourcePathAttribute(container);
-            PropertyDescriptorCollection propertyPool = TypeDescriptor.GetProperties(container);
+            PropertyDescriptorCollection propertyPool = System.ComponentModel.TypeDescriptor.GetProperties(container);
             PropertyDescriptor cmdSrcProperties = propertyPool.Find(containAttribute.CommandSourcePropertyPath, false);
             if (!cmdSrcProperties.IsReadOnly)
             {

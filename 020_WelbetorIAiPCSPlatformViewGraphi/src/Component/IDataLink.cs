@@ -10,5 +10,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component
         void RegisterGenericNames(object element);
 
         void UnregisterCollectionItemSimpleDataLink(object element, string propertyName, int index, bool reorder);
+
+        void RegisterSetAction(object element, string conditionExpression, string propertyName, object value, bool mandatory);
+
+        void UnregisterSetAction(object element, string conditionExpression, string propertyName, bool mandatory, bool removeEmptyCondition);
+
+        void UnregisterAllConditions(object element, bool mandatory);
     }
 }

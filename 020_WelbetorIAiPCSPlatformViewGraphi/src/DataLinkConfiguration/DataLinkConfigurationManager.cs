@@ -63,7 +63,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkConfiguration
                 {
                     if (sections == null)
                     {
-                        sections = Load(Path.Combine(Path.GetDirectoryName(typeof(DataLinkConfigurationManager).Assembly.Location), FileName));
+                        sections = Load(Path.Combine(Path.GetDirectoryName(new Uri(typeof(DataLinkConfigurationManager).Assembly.CodeBase).LocalPath), FileName));
                     }
 
                     return sections;

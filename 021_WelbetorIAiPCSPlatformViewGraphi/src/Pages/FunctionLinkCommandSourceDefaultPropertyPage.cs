@@ -8,7 +8,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Markup;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Common;
-using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Common.PropertyPage;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.TypeEditors;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Exceptions;
@@ -20,7 +19,6 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Events;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.WindowLink;
 using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName.Common.Exceptions;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.DebuggerProperties;
-using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Factory;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
 {

@@ -216,7 +216,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
         /// </summary>
         private void UpdateAttachedCollection(GraphicFileCommandSourceCollection newCollection)
         {
-            PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(this.canvas);
+            PropertyDescriptorCollection properties = System.ComponentModel.TypeDescriptor.GetProperties(this.canvas);
             PropertyDescriptor descriptor = properties.Find("GraphicFileCommandSourceCollection.Source", false);
             if (!descriptor.IsReadOnly)
             {

@@ -7,7 +7,6 @@ using System.Windows.Input;
 
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Interfaces;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Services;
-using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Services;
 
 #endregion
 

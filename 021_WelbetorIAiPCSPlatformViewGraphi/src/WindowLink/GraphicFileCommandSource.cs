@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Input;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
+using ICommand = System.Windows.Input.ICommand;
 
 #endregion
 

@@ -1,22 +1,18 @@
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common
 {
     /// <summary>
-    /// A function provider as configured: its name and the types of its run-time part and of its
-    /// design-time part.
+    /// A function provider as configured: its name and whether it is the default one.
     /// </summary>
-    public class Provider
+    public struct Provider
     {
-        public Provider(string name, string runtimeType, string designType)
+        public Provider(string name, bool isDefault)
         {
             this.Name = name;
-            this.RuntimeType = runtimeType;
-            this.DesignType = designType;
+            this.IsDefault = isDefault;
         }
 
         public string Name { get; private set; }
 
-        public string RuntimeType { get; private set; }
-
-        public string DesignType { get; private set; }
+        public bool IsDefault { get; private set; }
     }
 }

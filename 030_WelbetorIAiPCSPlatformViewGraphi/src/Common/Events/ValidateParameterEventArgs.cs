@@ -4,7 +4,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Events
 {
     /// <summary>
     /// A function and its parameters (FunctionAndParameter) of a provider are being validated;
-    /// a handler that finds them wrong clears IsValid.
+    /// a handler that finds them wrong clears IsValid and tells why (ErrorMessage).
     /// </summary>
     public class ValidateParameterEventArgs : EventArgs
     {
@@ -20,5 +20,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Events
         public string FunctionAndParameter { get; private set; }
 
         public bool IsValid { get; set; }
+
+        public string ErrorMessage { get; set; }
     }
 }

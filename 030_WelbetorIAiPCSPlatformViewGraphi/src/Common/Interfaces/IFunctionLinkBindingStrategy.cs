@@ -1,5 +1,3 @@
-using System.Windows.Input;
-
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Interfaces
 {
     /// <summary>
@@ -7,6 +5,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Interfaces
     /// </summary>
     public interface IFunctionLinkBindingStrategy
     {
-        void Bind(ICommandSource commandSource);
+        void CreateFunctionLinkCommandBindings();
     }
 }

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Reflection;
 using System.Windows.Controls;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common;
 using CommonResources = Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Properties.Resources;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.PropertiesEditors;
 

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elements;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.PropertiesEditors;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Properties;
@@ -26,7 +27,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         /// <summary>
         /// A trailing space separates the resource text from the label number.
         /// </summary>
-        private static string axisLabelDisplay = Resources.ResourceManager.GetString("AxisLabel", Resources.Culture) + " ";
+        private static string axisLabelDisplay = Common.Properties.Resources.ResourceManager.GetString("AxisLabel", Common.Properties.Resources.Culture) + " ";
 
         private Type graphType;
         private int currentIndex;
@@ -68,7 +69,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             base.InitializeProperty();
 
             isPageInitialized = true;
-            categoryName = Resources.PropertyPageLabel_FormatGraph;
+            categoryName = Common.Properties.Resources.PropertyPageLabel_FormatGraph;
 
             tbxGraphTitle.Text = GetProperty(propertyTextContent).ToString();
             oldGraphTitle = tbxGraphTitle.Text;

@@ -55,7 +55,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         {
             base.InitializeProperty();
 
-            categoryName = Resources.ResourceManager.GetString(nameDataBar, Resources.Culture);
+            categoryName = Common.Properties.Resources.ResourceManager.GetString(nameDataBar, Common.Properties.Resources.Culture);
 
             // The flag is raised while the combo boxes are filled and selected so the
             // SelectionChanged handlers skip Update and do not write the stored values back to the

@@ -351,14 +351,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
 
             switch (displayType)
             {
-                case DisplayType.BYTES:
+                case DisplayType.String:
                     this.tbxEngineeringUnit.IsEnabled = false;
                     this.engineeringUnitLengthValue.IsEnabled = false;
                     this.cboxDateFormat.IsEnabled = false;
                     this.cboxTimeFormat.IsEnabled = false;
                     this.chkCountAsByte.IsEnabled = false;
                     break;
-                case DisplayType.DATE:
+                case DisplayType.Date:
                     this.grpEngineerUnit.IsEnabled = false;
                     this.tbxEngineeringUnit.IsEnabled = false;
                     this.engineeringUnitLengthValue.IsEnabled = false;
@@ -369,7 +369,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     this.chkTrailingZeros.IsEnabled = false;
                     this.chkCountAsByte.IsEnabled = false;
                     break;
-                case DisplayType.TIME:
+                case DisplayType.Time:
                     this.grpEngineerUnit.IsEnabled = false;
                     this.tbxEngineeringUnit.IsEnabled = false;
                     this.engineeringUnitLengthValue.IsEnabled = false;
@@ -380,7 +380,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     this.chkTrailingZeros.IsEnabled = false;
                     this.chkCountAsByte.IsEnabled = false;
                     break;
-                case DisplayType.DATETIME:
+                case DisplayType.TagList:
                     this.grpEngineerUnit.IsEnabled = false;
                     this.tbxEngineeringUnit.IsEnabled = false;
                     this.engineeringUnitLengthValue.IsEnabled = false;
@@ -390,11 +390,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     this.decimalPlacesValue.IsEnabled = false;
                     this.chkLeadingZeros.IsEnabled = false;
                     this.chkTrailingZeros.IsEnabled = false;
-                    // For DATETIME and HEX, count-as-byte stays available only when advanced
+                    // For TagList and Hexadecimal, count-as-byte stays available only when advanced
                     // alignment is off; this throws if the check box state is null.
                     this.chkCountAsByte.IsEnabled = !this.chkAdvancedAlignment.IsChecked.Value;
                     break;
-                case DisplayType.FLOATPOINT:
+                case DisplayType.Numeric:
                     // With advanced alignment, the unit fields follow the Show engineering unit
                     // check box; without it, they follow the flags from SetFlags.
                     this.tbxEngineeringUnit.IsEnabled = this.IsAdvancedAlignment ? this.EngineeringUnitChecked : this.EngineeringUnitEnable;
@@ -405,7 +405,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     this.chkTrailingZeros.IsEnabled = false;
                     this.chkCountAsByte.IsEnabled = false;
                     break;
-                case DisplayType.HEX:
+                case DisplayType.Hexadecimal:
                     this.numberofDigitsValue.IsEnabled = false;
                     this.cboxDateFormat.IsEnabled = false;
                     this.cboxTimeFormat.IsEnabled = false;
@@ -416,7 +416,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     this.engineeringUnitLengthValue.IsEnabled = false;
                     this.chkCountAsByte.IsEnabled = !this.chkAdvancedAlignment.IsChecked.Value;
                     break;
-                case DisplayType.SCALED:
+                case DisplayType.Percentage:
                     this.tbxEngineeringUnit.IsEnabled = this.IsAdvancedAlignment ? this.EngineeringUnitChecked : this.EngineeringUnitEnable;
                     this.engineeringUnitLengthValue.IsEnabled = this.IsAdvancedAlignment ? this.EngineeringUnitChecked : this.EngineeringUnitLengthEnable;
                     this.cboxDateFormat.IsEnabled = false;
@@ -494,10 +494,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         }
 
         /// <summary>
-        /// Changing the type resets or clamps the digit count before it is stored. SCALED and any
-        /// unlisted type are reset to the default; BYTES and FLOATPOINT keep counts up to 16; the
-        /// date, time and HEX types keep counts up to 128. For example, 20 digits under FLOATPOINT
-        /// becomes the default, and 200 under HEX becomes 128.
+        /// Changing the type resets or clamps the digit count before it is stored. Percentage and any
+        /// unlisted type are reset to the default; String and Numeric keep counts up to 16; the
+        /// date, time and Hexadecimal types keep counts up to 128. For example, 20 digits under Numeric
+        /// becomes the default, and 200 under Hexadecimal becomes 128.
         /// </summary>
         private void DisplayTypeChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -510,14 +510,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 DisplayType selectedDisplayType = (DisplayType)((SelectionItem)comboBox.SelectedItem).ItemValue;
                 switch (selectedDisplayType)
                 {
-                    case DisplayType.SCALED:
+                    case DisplayType.Percentage:
                         {
                             this.numberofDigitsValue.Value = Constants.NumberOfDigitDefault;
                             break;
                         }
 
-                    case DisplayType.BYTES:
-                    case DisplayType.FLOATPOINT:
+                    case DisplayType.String:
+                    case DisplayType.Numeric:
                         {
                             if (this.numberofDigitsValue.Value > 16)
                             {
@@ -527,10 +527,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                             break;
                         }
 
-                    case DisplayType.DATETIME:
-                    case DisplayType.TIME:
-                    case DisplayType.DATE:
-                    case DisplayType.HEX:
+                    case DisplayType.TagList:
+                    case DisplayType.Time:
+                    case DisplayType.Date:
+                    case DisplayType.Hexadecimal:
                         {
                             if (this.numberofDigitsValue.Value > 128)
                             {
@@ -649,7 +649,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
 
         /// <summary>
         /// Stored as Visible or Hidden rather than Collapsed, and only the unit fields for
-        /// FLOATPOINT and SCALED are re-enabled based on the new state.
+        /// Numeric and Percentage are re-enabled based on the new state.
         /// </summary>
         private void IsShowEngineerUnitClicked(object sender, RoutedEventArgs e)
         {
@@ -680,11 +680,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             DisplayType selectedDisplayType = (DisplayType)((SelectionItem)this.cboxDisplayTypes.SelectedItem).ItemValue;
             switch (selectedDisplayType)
             {
-                case DisplayType.HEX:
+                case DisplayType.Hexadecimal:
                     this.engineeringUnitLengthValue.IsEnabled = false;
                     break;
-                case DisplayType.FLOATPOINT:
-                case DisplayType.SCALED:
+                case DisplayType.Numeric:
+                case DisplayType.Percentage:
                     this.tbxEngineeringUnit.IsEnabled = this.IsAdvancedAlignment ? value : this.EngineeringUnitEnable;
                     this.engineeringUnitLengthValue.IsEnabled = this.IsAdvancedAlignment ? value : this.EngineeringUnitLengthEnable;
                     break;

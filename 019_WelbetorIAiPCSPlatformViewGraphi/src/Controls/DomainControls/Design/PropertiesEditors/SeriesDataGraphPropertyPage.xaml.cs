@@ -133,7 +133,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         public override void InitializeProperty()
         {
             base.InitializeProperty();
-            this.categoryName = Resources.ResourceManager.GetString(this.Component.GetType().Name, Resources.Culture);
+            this.categoryName = Common.Properties.Resources.ResourceManager.GetString(this.Component.GetType().Name, Common.Properties.Resources.Culture);
             // Every component call below is looked up by name on this runtime type.
             this.graphType = this.Component.GetType();
             this.btnEditSeriesName.IsEnabled = false;
@@ -383,7 +383,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
 
                     // Repopulating reloads the stored name into the box, so the empty text is
                     // never written to the component.
-                    MessageBox.Show(Resources.EmptySeriesNameMessage);
+                    MessageBox.Show(Common.Properties.Resources.EmptySeriesNameMessage);
                     this.PopulateGraphSeries();
                     // Focus is put back and the text selected so the user can type a replacement
                     // name at once.
