@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat.Common;
@@ -17,8 +16,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.Services
     /// </summary>
     public class DataSaveService : PreParsingService<IWriteContext>
     {
-        private const string GenericNameProperty = "GenericName";
-
         public override object Execute(IWriteContext param)
         {
             UIElement[] elements = param.Root.Children.Cast<UIElement>().ToArray();
@@ -32,17 +29,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.Services
             new DesignFileDataAccessor(dataLinkFileData).PopulateFileData(elements);
             CustomBinaryHelper.Save(dataLinkFileData, param.DatalinkStream);
 
-            // The generic-name component keeps its table in its GenericName property; the
-            // table, plain data, is what the generic-name stream holds.
-            IGenericName genericNameComponent = elements.OfType<IGenericName>().FirstOrDefault();
-            if (genericNameComponent != null)
+            // The generic-name component keeps its table, plain data, in its GenericName
+            // property; the table is what the generic-name stream holds.
+            GenericNameComponent genericNameComponent = elements.OfType<GenericNameComponent>().FirstOrDefault();
+            if (genericNameComponent != null && genericNameComponent.GenericName != null)
             {
-                PropertyDescriptor genericNameProperty = TypeDescriptor.GetProperties(genericNameComponent)[GenericNameProperty];
-                object genericName = genericNameProperty != null ? genericNameProperty.GetValue(genericNameComponent) : null;
-                if (genericName != null)
-                {
-                    CustomBinaryHelper.Save(genericName, param.GenericNameStream);
-                }
+                CustomBinaryHelper.Save(genericNameComponent.GenericName, param.GenericNameStream);
             }
 
             return ExecuteNext(param);

@@ -5,6 +5,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component
     /// </summary>
     public enum ZIndexValues
     {
-        TopMost
+        TopMost,
+        Background
     }
 }

@@ -78,6 +78,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
         public int MinimumCount
         {
             get { return this.minimumCount; }
+            set { this.minimumCount = value; }
         }
 
         /// <summary>
@@ -86,6 +87,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
         public int MaximumCount
         {
             get { return this.maximumCount; }
+            set { this.maximumCount = value; }
         }
 
         /// <summary>

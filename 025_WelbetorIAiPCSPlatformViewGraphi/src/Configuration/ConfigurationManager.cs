@@ -27,6 +27,18 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Configuration
             return config.GetSection(sectionName);
         }
 
+        public static object GetvalueByKey(string key, object defaultValue)
+        {
+            System.Configuration.Configuration config = GetConfiguration();
+            if (config == null || config.AppSettings.Settings[key] == null)
+            {
+                return defaultValue;
+            }
+            string text = config.AppSettings.Settings[key].Value;
+            System.Type type = defaultValue.GetType();
+            return type.IsEnum ? System.Enum.Parse(type, text) : System.Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
         private static System.Configuration.Configuration GetConfiguration()
         {
             lock (syncRoot)
