@@ -11,7 +11,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
-            new MainWindow().Show();
+            if (e.Args.Length == 1)
+            {
+                new ViewerWindow(e.Args[0]).Show();
+            }
+            else
+            {
+                new MainWindow().Show();
+            }
         }
     }
 }

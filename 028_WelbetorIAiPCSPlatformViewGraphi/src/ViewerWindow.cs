@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor;
+using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink;
+using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.File;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Engine;
+using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName;
+
+namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
+{
+    /// <summary>
+    /// Run time of a saved graphic file: the file is read through the binary (GE) accessor, its
+    /// components are given this view, and its data link runs them against the configured data
+    /// provider at the file's refresh rate until the window closes.
+    /// </summary>
+    public class ViewerWindow : Window, IGraphicView, IGraphicViewEx
+    {
+        private readonly IFileAccessor accessor = new FileAccessorCreatorFactory().GetFileAccessor(FileAccessorType.GE);
+
+        private readonly ScrollViewer scrollViewer = new ScrollViewer
+        {
+            HorizontalScrollBarVisibility = ScrollBarVisibility.Auto,
+            VerticalScrollBarVisibility = ScrollBarVisibility.Auto
+        };
+
+        private IFileObject fileObject;
+
+        private Canvas canvas;
+
+        private DataLinkComponent dataLink;
+
+        public ViewerWindow(string path)
+        {
+            Title = Path.GetFileName(path);
+            Content = scrollViewer;
+
+            fileObject = accessor.Open(path, FileAccess.Read, FileShare.Read);
+            accessor.Read(ref fileObject);
+            canvas = fileObject.MainCanvas;
+            scrollViewer.Content = canvas;
+
+            // The generic-name table is kept beside the tree (as the save chain writes it) and goes
+            // back into the graphic's generic-name component.
+            IGenericName genericName = canvas.Children.OfType<IGenericName>().FirstOrDefault();
+            if (genericName != null && fileObject.GenericName != null)
+            {
+                TypeDescriptor.GetProperties(genericName)["GenericName"].SetValue(genericName, fileObject.GenericName);
+            }
+
+            dataLink = NonVisualComponentHost.Join(canvas, canvas.Children.Cast<UIElement>());
+            foreach (UIElement element in canvas.Children)
+            {
+                IRequireGraphicView requireView = element as IRequireGraphicView;
+                if (requireView != null)
+                {
+                    requireView.CurrentView = this;
+                }
+                IRequireGraphicViewEx requireViewEx = element as IRequireGraphicViewEx;
+                if (requireViewEx != null)
+                {
+                    requireViewEx.GraphicViewEx = this;
+                }
+            }
+
+            // The file's refresh rate is in seconds, the data link polls in milliseconds.
+            if (dataLink != null)
+            {
+                dataLink.Run((uint)(GraphicFileProperties.GetRefreshRate(canvas) * 1000),
+                    canvas.Children.OfType<FrameworkElement>().ToList(), new RuntimeFileDataAccessor(fileObject.DataLink));
+            }
+            Loaded += (sender, e) => GraphicFileLoaded?.Invoke(this, new ContainerEventArgs(canvas));
+            Closed += ViewerWindow_Closed;
+        }
+
+        private void ViewerWindow_Closed(object sender, EventArgs e)
+        {
+            if (dataLink != null)
+            {
+                dataLink.Stop();
+            }
+            GraphicFileUnloaded?.Invoke(this, EventArgs.Empty);
+            accessor.Close(fileObject);
+        }
+
+        #region IGraphicView
+
+        public event EventHandler<ContainerEventArgs> GraphicFileLoaded;
+
+        public event EventHandler GraphicFileUnloaded;
+
+        public void ResizeCanvas(double width, double height)
+        {
+            canvas.Width = width;
+            canvas.Height = height;
+        }
+
+        #endregion
+
+        #region IGraphicViewEx
+
+        public event ScrollChangedEventHandler ScrollChanged
+        {
+            add { scrollViewer.ScrollChanged += value; }
+            remove { scrollViewer.ScrollChanged -= value; }
+        }
+
+        public Size ScrollViewExtentSize
+        {
+            get { return new Size(scrollViewer.ExtentWidth, scrollViewer.ExtentHeight); }
+        }
+
+        public Size ScrollViewerViewPortSize
+        {
+            get { return new Size(scrollViewer.ViewportWidth, scrollViewer.ViewportHeight); }
+        }
+
+        public Point ScrollViewerScrollOffsets
+        {
+            get { return new Point(scrollViewer.HorizontalOffset, scrollViewer.VerticalOffset); }
+        }
+
+        /// <summary>The viewer shows the graphic unscaled.</summary>
+        public double HorizontalZoomScale
+        {
+            get { return 1.0; }
+        }
+
+        public double VerticalZoomScale
+        {
+            get { return 1.0; }
+        }
+
+        public void OnViewActivateRequest()
+        {
+            Activate();
+        }
+
+        /// <summary>
+        /// The element's ancestors up to the root canvas that clip their content, innermost first.
+        /// </summary>
+        public IEnumerable<FrameworkElement> GetClipToBoundsParents(FrameworkElement element)
+        {
+            List<FrameworkElement> parents = new List<FrameworkElement>();
+            DependencyObject parent = VisualTreeHelper.GetParent(element);
+            while (parent != null && parent != canvas)
+            {
+                FrameworkElement frameworkElement = parent as FrameworkElement;
+                if (frameworkElement != null && frameworkElement.ClipToBounds)
+                {
+                    parents.Add(frameworkElement);
+                }
+                parent = VisualTreeHelper.GetParent(parent);
+            }
+            return parents;
+        }
+
+        public Point TranslatePointToRootCanvas(Point point, UIElement relativeTo)
+        {
+            return relativeTo.TranslatePoint(point, canvas);
+        }
+
+        #endregion
+    }
+}
