@@ -4,14 +4,15 @@ using System.Windows;
 using System.Windows.Controls;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component;
+using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control;
 using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
 {
     /// <summary>
     /// Joins components to the non-visual components of their graphic, as their code expects of a
-    /// host: the data link gets its container and the graphic's generic names; components that call
-    /// the data link or resolve generic names are given them.
+    /// host: the data link and the function link get the graphic's generic names (the data link also
+    /// its container); components that call the data link or resolve generic names are given them.
     /// </summary>
     public static class NonVisualComponentHost
     {
@@ -28,6 +29,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
                 {
                     dataLink.SetControlContainer(canvas);
                     dataLink.SetGenericName(genericName);
+                }
+                FunctionLinkControl functionLink = component as FunctionLinkControl;
+                if (functionLink != null)
+                {
+                    functionLink.SetGenericNameComponent(genericName);
                 }
                 IRequireDataLinkAPI requireDataLink = component as IRequireDataLinkAPI;
                 if (requireDataLink != null && dataLink != null)

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using System.Windows.Threading;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink;
@@ -35,6 +36,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
         private Canvas canvas;
 
         private DataLinkComponent dataLink;
+
+        private DispatcherTimer flashTimer;
+
+        private bool flashOn;
 
         public ViewerWindow(string path)
         {
@@ -69,11 +74,21 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
                 }
             }
 
-            // The file's refresh rate is in seconds, the data link polls in milliseconds.
+            // The file's refresh rate is in seconds, the data link polls in milliseconds. Blinking
+            // items are switched on and off by the view, once per refresh; an acknowledge stops them.
             if (dataLink != null)
             {
-                dataLink.Run((uint)(GraphicFileProperties.GetRefreshRate(canvas) * 1000),
-                    canvas.Children.OfType<FrameworkElement>().ToList(), new RuntimeFileDataAccessor(fileObject.DataLink));
+                uint refreshRate = (uint)(GraphicFileProperties.GetRefreshRate(canvas) * 1000);
+                dataLink.Run(refreshRate, canvas.Children.OfType<FrameworkElement>().ToList(), new RuntimeFileDataAccessor(fileObject.DataLink));
+
+                flashTimer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(refreshRate) };
+                flashTimer.Tick += (sender, e) => dataLink.Flash(flashOn = !flashOn);
+                flashTimer.Start();
+
+                MenuItem acknowledge = new MenuItem { Header = "Acknowledge" };
+                acknowledge.Click += (sender, e) => dataLink.AcknowledgeBlinking();
+                ContextMenu = new ContextMenu();
+                ContextMenu.Items.Add(acknowledge);
             }
             Loaded += (sender, e) => GraphicFileLoaded?.Invoke(this, new ContainerEventArgs(canvas));
             Closed += ViewerWindow_Closed;
@@ -83,6 +98,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
         {
             if (dataLink != null)
             {
+                flashTimer.Stop();
                 dataLink.Stop();
             }
             GraphicFileUnloaded?.Invoke(this, EventArgs.Empty);
