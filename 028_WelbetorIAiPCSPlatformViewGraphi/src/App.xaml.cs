@@ -1,4 +1,9 @@
+using System.ComponentModel;
+using System.Drawing.Design;
 using System.Windows;
+using System.Windows.Media;
+using System.Windows.Media.Effects;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.TypeEditors;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
 {
@@ -11,6 +16,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
+            // The property grid of the property dialog edits brushes, colours and effects through
+            // the display and shadow pages.
+            foreach (System.Type type in new[] { typeof(Brush), typeof(Color), typeof(BitmapEffect) })
+            {
+                TypeDescriptor.AddAttributes(type, new EditorAttribute(typeof(IPCSTypeEditor), typeof(UITypeEditor)));
+            }
             if (e.Args.Length == 1)
             {
                 new ViewerWindow(e.Args[0]).Show();

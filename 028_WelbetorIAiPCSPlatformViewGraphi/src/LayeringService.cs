@@ -1,34 +1,29 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Commands;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Module.Layer;
+using ModuleLayer = Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Module.Layer.Layer;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
 {
     /// <summary>
-    /// The layers of one surface. A component belongs to the layer its ComponentProperties.LayerID
-    /// names; the empty ID is the default layer (a pasted component lands there). New components go
-    /// into the active layer, components of a hidden layer are hidden and can't be selected.
+    /// The layers of one surface, as the graphic keeps them on its root canvas
+    /// (CanvasLayerProperty.Layers). A component is on the layer its ComponentProperties.LayerID
+    /// names; a component without one (new, or pasted) joins the non-visual layer or the active
+    /// layer. Components of a hidden layer are hidden and can't be selected; a hidden layer takes no
+    /// component.
     /// </summary>
     public class LayeringService : ILayeringService
     {
-        private class Layer
-        {
-            public string Name;
-            public bool IsVisible = true;
-        }
+        private const string LayerIDFormat = "Normal Drawing Layer {0}";
 
         private IDesignerSurface designer;
 
-        private readonly Dictionary<string, Layer> layers = new Dictionary<string, Layer>();
-
-        private string activeLayerID = string.Empty;
-
-        public LayeringService()
-        {
-            layers.Add(string.Empty, new Layer { Name = Resource.Layer.DefaultLayerName });
-        }
+        private readonly HashSet<string> hiddenLayerIDs = new HashSet<string>();
 
         public IDesignerSurface Designer
         {
@@ -52,86 +47,122 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
             get { return typeof(ILayeringService); }
         }
 
+        /// <summary>The layers of the graphic; null for a graphic that keeps none.</summary>
+        private CanvasLayers Layers
+        {
+            get { return CanvasLayerProperty.GetLayers(designer.RootCanvas); }
+        }
+
         public bool ActivateLayer(string layerID)
         {
-            Layer layer;
-            if (!layers.TryGetValue(layerID, out layer) || !layer.IsVisible)
+            if (FindLayer(layerID) == null || hiddenLayerIDs.Contains(layerID))
             {
                 return false;
             }
-            activeLayerID = layerID;
+            Layers.ActiveLayerID = layerID;
             return true;
         }
 
         public void ShowLayer(string layerID)
         {
-            SetVisible(layerID, true);
+            hiddenLayerIDs.Remove(layerID);
+            SetVisibility(ComponentsOf(layerID), Visibility.Visible);
         }
 
         public void HideLayer(string layerID)
         {
-            SetVisible(layerID, false);
-        }
-
-        public void CreateLayer(string layerName)
-        {
-            layers.Add(Guid.NewGuid().ToString(), new Layer { Name = layerName });
+            hiddenLayerIDs.Add(layerID);
+            List<UIElement> components = ComponentsOf(layerID);
+            SetVisibility(components, Visibility.Hidden);
+            designer.ServiceManager.LookUpService<ISelectionService>().SetSelectedComponent(components, SelectionModes.REMOVE);
         }
 
         /// <summary>
-        /// The layer's components go back to the default layer, which itself can't be deleted.
+        /// A new drawing layer, with the next free ID of the form the default canvas uses.
+        /// </summary>
+        public void CreateLayer(string layerName)
+        {
+            int number = 1;
+            while (FindLayer(string.Format(LayerIDFormat, number)) != null)
+            {
+                number++;
+            }
+            Layers.NormalDrawingLayers.Add(new ModuleLayer
+            {
+                ID = string.Format(LayerIDFormat, number),
+                Name = layerName,
+                LayerType = LayerType.NormalDrawingLayer
+            });
+        }
+
+        /// <summary>
+        /// A drawing layer goes with the components on it (one undo step for them); the last drawing
+        /// layer stays. When it was the active layer, the first drawing layer becomes active.
         /// </summary>
         public void DeleteLayer(string layerID)
         {
-            if (layerID.Length == 0 || !layers.ContainsKey(layerID))
+            ModuleLayer layer = FindLayer(layerID);
+            if (layer == null || layer.LayerType != LayerType.NormalDrawingLayer || Layers.NormalDrawingLayers.Count == 1)
             {
                 return;
             }
-            MoveComponentsToLayer(ComponentsOf(layerID), layerID, string.Empty);
-            layers.Remove(layerID);
-            if (activeLayerID == layerID)
+            List<UIElement> components = ComponentsOf(layerID);
+            if (components.Count > 0)
             {
-                activeLayerID = string.Empty;
+                ITransaction transaction = designer.TransactionManager.CreateTransaction("Delete the layer's components.");
+                try
+                {
+                    designer.CommandInvoker.Invoke(new RemoveComponentCommand(designer, components));
+                    transaction.Commit();
+                }
+                catch
+                {
+                    transaction.Cancel();
+                    throw;
+                }
+            }
+            Layers.NormalDrawingLayers.Remove(layer);
+            hiddenLayerIDs.Remove(layerID);
+            if (Layers.ActiveLayerID == layerID)
+            {
+                Layers.ActiveLayerID = Layers.NormalDrawingLayers[0].ID;
             }
         }
 
         public void MoveComponentsToLayer(ICollection<UIElement> components, string sourceLayerID, string targetLayerID)
         {
-            Layer target = layers[targetLayerID];
+            List<UIElement> moved = new List<UIElement>();
             foreach (UIElement component in components)
             {
                 if (ComponentProperties.GetLayerID(component) == sourceLayerID)
                 {
                     ComponentProperties.SetLayerID(component, targetLayerID);
-                    component.Visibility = target.IsVisible ? Visibility.Visible : Visibility.Hidden;
+                    moved.Add(component);
                 }
             }
+            SetVisibility(moved, hiddenLayerIDs.Contains(targetLayerID) ? Visibility.Hidden : Visibility.Visible);
         }
 
         public bool CanAdd(UIElement component)
         {
-            Layer layer;
-            return layers.TryGetValue(ComponentProperties.GetLayerID(component), out layer) && layer.IsVisible;
+            string layerID = ComponentProperties.GetLayerID(component);
+            return Layers == null || (FindLayer(layerID) != null && !hiddenLayerIDs.Contains(layerID));
         }
 
         public bool CanSelect(UIElement component)
         {
-            Layer layer;
-            return !layers.TryGetValue(ComponentProperties.GetLayerID(component), out layer) || layer.IsVisible;
+            return !hiddenLayerIDs.Contains(ComponentProperties.GetLayerID(component));
         }
 
-        private void SetVisible(string layerID, bool isVisible)
+        private ModuleLayer FindLayer(string layerID)
         {
-            layers[layerID].IsVisible = isVisible;
-            List<UIElement> components = ComponentsOf(layerID);
-            foreach (UIElement component in components)
+            CanvasLayers layers = Layers;
+            if (layers == null)
             {
-                component.Visibility = isVisible ? Visibility.Visible : Visibility.Hidden;
+                return null;
             }
-            if (!isVisible)
-            {
-                designer.ServiceManager.LookUpService<ISelectionService>().SetSelectedComponent(components, SelectionModes.REMOVE);
-            }
+            return new[] { layers.NonVisualLayer, layers.TracingLayer }.Concat(layers.NormalDrawingLayers)
+                .FirstOrDefault(layer => layer != null && layer.ID == layerID);
         }
 
         private List<UIElement> ComponentsOf(string layerID)
@@ -149,21 +180,38 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
         }
 
         /// <summary>
-        /// A newly made component joins the active layer; a layer that is hidden takes none.
+        /// Non-visual components stay hidden whatever their layer shows.
+        /// </summary>
+        private static void SetVisibility(IEnumerable<UIElement> components, Visibility visibility)
+        {
+            foreach (UIElement component in components)
+            {
+                if (!DesignerHelper.IsNonVisual(component))
+                {
+                    component.Visibility = visibility;
+                }
+            }
+        }
+
+        /// <summary>
+        /// A component that comes without a layer (new or pasted) joins the non-visual layer or the
+        /// active one; a hidden layer refuses it.
         /// </summary>
         private void Designer_ComponentAddingEx(object sender, ComponentEventArgsEx args)
         {
-            if (!args.IsNewlyCreated)
+            CanvasLayers layers = Layers;
+            if (layers == null)
             {
                 return;
             }
             foreach (UIElement component in args.Components)
             {
-                if (DesignerHelper.IsRoot(component))
+                if (DesignerHelper.IsRoot(component) || ComponentProperties.GetLayerID(component).Length > 0)
                 {
                     continue;
                 }
-                ComponentProperties.SetLayerID(component, activeLayerID);
+                ComponentProperties.SetLayerID(component,
+                    DesignerHelper.IsNonVisual(component) ? layers.NonVisualLayer.ID : layers.ActiveLayerID);
                 if (!CanAdd(component))
                 {
                     throw new AbortedProcedureException(Resource.Common.ExceptionMessage_InstantiationCancelled);
