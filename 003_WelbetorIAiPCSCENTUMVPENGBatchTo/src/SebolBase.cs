@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO; 
 using System.Linq;
 using System.Text.RegularExpressions; 
-//using TransactionDataAccess;
 using Welbetor.IA.iPCS.Platform.Infra.Common;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary

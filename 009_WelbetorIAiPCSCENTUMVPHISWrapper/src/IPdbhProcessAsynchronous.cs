@@ -7,9 +7,5 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.PDBH
     /// </summary>
     public interface IPdbhProcessAsynchronous : IDisposable
     {
-        /// <summary>
-        /// Cancels the asynchronous request running on this connection.
-        /// </summary>
-        UInt64 PdProCancel();
     }
 }

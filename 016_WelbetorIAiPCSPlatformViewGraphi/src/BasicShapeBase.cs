@@ -107,13 +107,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             get { return isCanBeDeleted; }
         }
 
-        [Browsable(false)]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public bool CanBeEditPoint
-        {
-            get { return isCanBeEditPoint; }
-        }
-
         /// <summary>The smallest shape size a user may give.</summary>
         protected abstract double MinShapeSize { get; }
 

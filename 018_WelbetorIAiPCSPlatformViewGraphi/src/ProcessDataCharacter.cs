@@ -541,7 +541,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         /// </summary>
         private void SetContext(bool advancedAlignment)
         {
-            bool isInDesignMode = DesignerProperties.GetIsInDesignMode(this);
             if (advancedAlignment)
             {
                 this.context = new PDCharIPCSStrategy(this);

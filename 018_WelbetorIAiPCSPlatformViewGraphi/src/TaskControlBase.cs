@@ -7,7 +7,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
     /// <summary>
     /// Domain Control <br/>
     /// Base class of the controls that carry out a task when clicked (push button, touch target).
-    /// A click raises Click and executes Command (the function link binds it) with CommandParameter.
+    /// A click executes Command (the function link binds it) with CommandParameter.
     /// </summary>
     public class TaskControlBase : DomainControlBase, ICommandSource
     {
@@ -22,9 +22,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
 
         public static readonly DependencyProperty CommandTargetProperty = DependencyProperty.Register(
             "CommandTarget", typeof(IInputElement), typeof(TaskControlBase), new FrameworkPropertyMetadata(null));
-
-        public static readonly RoutedEvent ClickEvent = EventManager.RegisterRoutedEvent(
-            "Click", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(TaskControlBase));
 
         static TaskControlBase()
         {
@@ -58,19 +55,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             set { this.SetValue(CommandTargetProperty, value); }
         }
 
-        public event RoutedEventHandler Click
-        {
-            add { this.AddHandler(ClickEvent, value); }
-            remove { this.RemoveHandler(ClickEvent, value); }
-        }
-
         /// <summary>
-        /// Raises Click, then executes the command if it can execute.
+        /// Executes the command if it can execute.
         /// </summary>
         protected virtual void OnClick()
         {
-            this.RaiseEvent(new RoutedEventArgs(ClickEvent, this));
-
             ICommand command = this.Command;
             if (command == null)
             {

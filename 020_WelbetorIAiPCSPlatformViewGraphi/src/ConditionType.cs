@@ -15,7 +15,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
     {
         /// <summary>
         /// Values after Normal are single bits, so several conditions can be combined into one byte
-        /// as flags, for example 1 | 8 = 9. The callers name each flag in several ways.
+        /// as flags, for example 1 | 8 = 9.
         /// </summary>
         Normal = 0,
         AlarmSpecificBlinking = 1,
@@ -23,17 +23,5 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
         OverviewBlink = 4,
         OverviewColorChange = 8,
         Continuous = 16,
-        NORMAL = Normal,
-        CONTINUOUS = Continuous,
-        ALARM_BLINKING = AlarmSpecificBlinking,
-        SlowBlink = AlarmSpecificBlinking,
-        AlarmItemsExist = AlarmSpecificBlinking,
-        ALARM_COLORCHANGE = AlarmColorChange,
-        ChangeBackgroundColor = AlarmColorChange,
-        OVERVIEW_BLINKING = OverviewBlink,
-        RapidBlink = OverviewBlink,
-        OverviewItemsExist = OverviewBlink,
-        OVERVIEW_COLORCHANGE = OverviewColorChange,
-        ChangeFrameColor = OverviewColorChange,
     }
 }

@@ -1409,11 +1409,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
                         // value assigned above.
                         if ((Boolean)value)
                         {
-                            set.To = TYPE_BOOLEANCHANGE.YES;
+                            set.To = TYPE_BOOLEANCHANGE.TRUE;
                         }
                         else
                         {
-                            set.To = TYPE_BOOLEANCHANGE.NO;
+                            set.To = TYPE_BOOLEANCHANGE.FALSE;
                         }
                     }                    
                     component.SetData(graphicComponent, dataModifier);

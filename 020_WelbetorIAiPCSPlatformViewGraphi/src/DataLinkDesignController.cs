@@ -259,9 +259,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
                     //or color-change type is ConstantColor with a non solid brush on a property of type color.
                     if (string.IsNullOrEmpty(defaultElementProperties[DataLinkConstants.ColorChangeProperty]))
                     {
-                        colorChange.ColorChangeType = TYPE_COLORCHANGE.CONSTANT;
+                        colorChange.ColorChangeType = TYPE_COLORCHANGE.SET_COLOR_CHANGE;
                     }
-                    else if (colorChange.ColorChangeType == TYPE_COLORCHANGE.CONSTANTCOLOR && colorChange.Color != null && !(colorChange.Color is SolidColorBrush))
+                    else if (colorChange.ColorChangeType == TYPE_COLORCHANGE.SET_COLOR_CHANGE && colorChange.Color != null && !(colorChange.Color is SolidColorBrush))
                     {
                         PropertyDescriptorCollection elementProperties = TypeDescriptor.GetProperties(element);
                         PropertyDescriptor propToBeApplied = elementProperties.Find(colorChange.PropertyName, true);
@@ -269,7 +269,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
                         //Change the Type as CONSTANT, if the propertyType is Color else Keep ConstantColor Type.
                         if (propToBeApplied != null && propToBeApplied.PropertyType == typeof(System.Windows.Media.Color))
                         {
-                            colorChange.ColorChangeType = TYPE_COLORCHANGE.CONSTANT;
+                            colorChange.ColorChangeType = TYPE_COLORCHANGE.SET_COLOR_CHANGE;
                         }
                     }
                 }

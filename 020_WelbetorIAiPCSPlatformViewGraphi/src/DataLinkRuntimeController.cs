@@ -1505,10 +1505,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink {
                 {
                     ConditionType cType = DataLinkStaticHelper.GetConditionType(condition);
 
-                    bool isOverview = (ConditionType.OVERVIEW_BLINKING == (cType & ConditionType.OVERVIEW_BLINKING))
-                    || (ConditionType.OVERVIEW_COLORCHANGE == (cType & ConditionType.OVERVIEW_COLORCHANGE));
+                    bool isOverview = (ConditionType.OverviewBlink == (cType & ConditionType.OverviewBlink))
+                    || (ConditionType.OverviewColorChange == (cType & ConditionType.OverviewColorChange));
 
-                    bool isAlarm = (ConditionType.ALARM_COLORCHANGE == (cType & ConditionType.ALARM_COLORCHANGE));
+                    bool isAlarm = (ConditionType.AlarmColorChange == (cType & ConditionType.AlarmColorChange));
 
                     // A mandatory condition whose actions are all overview blinking is handled
                     // like an alarm tag.
@@ -1577,7 +1577,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink {
                         this.repository.AddConditionExpression(element, conditionExpKey);
                     }
 
-                    if (ConditionType.ALARM_COLORCHANGE == (cType & ConditionType.ALARM_COLORCHANGE))
+                    if (ConditionType.AlarmColorChange == (cType & ConditionType.AlarmColorChange))
                     {
                         lock (this.repository.AlarmColorChangeConditionExpression)
                         {
@@ -1585,7 +1585,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink {
                         }
                     }
 
-                    if (ConditionType.ALARM_BLINKING == (cType & ConditionType.ALARM_BLINKING))
+                    if (ConditionType.AlarmSpecificBlinking == (cType & ConditionType.AlarmSpecificBlinking))
                     {
                         lock (this.repository.AlarmBlinkingConditionExpression)
                         {
@@ -1593,7 +1593,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink {
                         }
                     }
 
-                    if (ConditionType.OVERVIEW_BLINKING == (cType & ConditionType.OVERVIEW_BLINKING))
+                    if (ConditionType.OverviewBlink == (cType & ConditionType.OverviewBlink))
                     {
                         lock (repository.OverviewBlinkConditionExpression)
                         {
@@ -1601,7 +1601,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink {
                         }
                     }
 
-                    if(ConditionType.OVERVIEW_COLORCHANGE == (cType & ConditionType.OVERVIEW_COLORCHANGE))
+                    if(ConditionType.OverviewColorChange == (cType & ConditionType.OverviewColorChange))
                     {
                         lock (repository.OverviewColorChangeConditionExpression)
                         {
@@ -1629,7 +1629,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink {
             }
 
             // Autorun modifiers with surviving conditions mark the element to fetch initial data.
-            if (conditionModifier.Conditions.Count > 0 && conditionModifier.ExecutionMode == TYPE_EXECUTIONMODE.autorun)
+            if (conditionModifier.Conditions.Count > 0 && conditionModifier.ExecutionMode == TYPE_EXECUTIONMODE.ALLOFWHICHEVERISTRUE)
             {
                 lock (this.repository.GraphicComponentsWithInitData)
                 {
@@ -1656,7 +1656,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink {
                 {                  
                     Blinking blinking;
 
-                    if (!((blinking = action as Blinking) != null && blinking.TypeBlinking == TYPE_BLINKING.Overview))
+                    if (!((blinking = action as Blinking) != null && blinking.TypeBlinking == TYPE_BLINKING.ALARM_OVERVIEW_BLINKING))
                     {
                         break;
                     }
@@ -1703,12 +1703,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink {
                         actionExp = (action as Set).To + "";
                     }
                     else if (action is ColorChange
-                        && (action as ColorChange).ColorChangeType == TYPE_COLORCHANGE.LogicTrue)
+                        && (action as ColorChange).ColorChangeType == TYPE_COLORCHANGE.SET_COLOR_CHANGE)
                     {
                         preCreatedAction = true;                        
                     }
                     else if (action is Blinking
-                        && (action as Blinking).TypeBlinking == TYPE_BLINKING.LogicTrue)
+                        && (action as Blinking).TypeBlinking == TYPE_BLINKING.COMPONENT_BLINKING)
                     {
                         preCreatedAction = true;
                     }

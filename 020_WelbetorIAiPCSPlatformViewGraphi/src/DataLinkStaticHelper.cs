@@ -274,25 +274,25 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
                 {
                     var blink = action as Blinking;
                     // Blink types other than slow or rapid add no flag.
-                    if (blink.TypeBlinking == TYPE_BLINKING.SlowBlink)
+                    if (blink.TypeBlinking == TYPE_BLINKING.ALARM_SPECIFIC_BLINKING)
                     {
-                        condType |= ConditionType.SlowBlink;
+                        condType |= ConditionType.AlarmSpecificBlinking;
                     }
-                    else if (blink.TypeBlinking == TYPE_BLINKING.RapidBlink)
+                    else if (blink.TypeBlinking == TYPE_BLINKING.ALARM_OVERVIEW_BLINKING)
                     {
-                        condType |= ConditionType.RapidBlink;
+                        condType |= ConditionType.OverviewBlink;
                     }
                 }
                 else if (action is ColorChange)
                 {
                     var color = action as ColorChange;
-                    if (color.ColorChangeType == TYPE_COLORCHANGE.Background)
+                    if (color.ColorChangeType == TYPE_COLORCHANGE.ALARM_SPECIFIC_COLOR_CHANGE)
                     {
-                        condType |= ConditionType.ChangeBackgroundColor;
+                        condType |= ConditionType.AlarmColorChange;
                     }
-                    else if (color.ColorChangeType == TYPE_COLORCHANGE.Frame)
+                    else if (color.ColorChangeType == TYPE_COLORCHANGE.OVERVIEW_COLOR_CHANGE)
                     {
-                        condType |= ConditionType.ChangeFrameColor;
+                        condType |= ConditionType.OverviewColorChange;
                     }
                 }
             }

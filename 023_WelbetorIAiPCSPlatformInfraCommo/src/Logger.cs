@@ -24,7 +24,7 @@ namespace Welbetor.IA.iPCS.Platform.Infra.Common
         /// </summary>
         public static void SetExceptionLog(LogType type, ulong messageNo, string source, Exception exception)
         {
-            SetLog(type, messageNo, source, exception == null ? string.Empty : exception.ToString());
+            SetLog(type, messageNo, source, exception.ToString());
         }
     }
 }

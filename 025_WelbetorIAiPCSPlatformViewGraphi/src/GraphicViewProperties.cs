@@ -18,10 +18,5 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common
         {
             return (bool)element.GetValue(IsSingleClickProperty);
         }
-
-        public static void SetIsSingleClick(DependencyObject element, bool value)
-        {
-            element.SetValue(IsSingleClickProperty, value);
-        }
     }
 }

@@ -51,10 +51,5 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
         {
             return (UIElement)Activator.CreateInstance(type);
         }
-
-        public override string ToString()
-        {
-            return DisplayName;
-        }
     }
 }

@@ -12,6 +12,7 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.File;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Engine;
+using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control;
 using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
@@ -72,6 +73,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
                 {
                     requireViewEx.GraphicViewEx = this;
                 }
+            }
+            // The push buttons, soft keys and other command sources carry out their functions
+            // through the function link command.
+            foreach (FunctionLinkControl functionLink in canvas.Children.OfType<FunctionLinkControl>())
+            {
+                functionLink.CreateFunctionLinkBindings(canvas);
             }
 
             // The file's refresh rate is in seconds, the data link polls in milliseconds. Blinking

@@ -140,17 +140,21 @@ namespace EngineeringDatabaseExample
             hf.SetFrontingPageNo("A-");
             hf.SetPageNo(3);
             string png = Path.Combine(pjt, "hf.png");
-            using (Bitmap bitmap = new Bitmap(800, 560))
-            using (Graphics graphics = Graphics.FromImage(bitmap))
-            using (Font font = new Font(FontFamily.GenericSansSerif, 8f, GraphicsUnit.Point))
+            using (Bitmap bitmap = new Bitmap(600, 420))
             {
-                // Page units in points, as on a printed page (libgdiplus does not transform points
-                // between page units, which the border drawing does when the unit is not points).
-                graphics.PageUnit = GraphicsUnit.Point;
-                graphics.Clear(Color.White);
-                Console.WriteLine("010 HFDrawing.DrawGraphicsHeaderArea: {0}", hf.DrawGraphicsHeaderArea(graphics, font, 15, 15, 570, 60, false));
-                Console.WriteLine("010 HFDrawing.DrawGraphicsDataAreaBorder: {0}", hf.DrawGraphicsDataAreaBorder(graphics, 15, 82, 570, 255));
-                Console.WriteLine("010 HFDrawing.DrawGraphicsFooterArea: {0}", hf.DrawGraphicsFooterArea(graphics, font, 15, 345, 570, 60, false));
+                // Page units in points, as on a printed page, on a 72-dpi bitmap so that a point is
+                // a pixel: libgdiplus neither transforms points between page units (the border
+                // drawing does) nor applies the page unit to where a text is laid out.
+                bitmap.SetResolution(72f, 72f);
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                using (Font font = new Font(FontFamily.GenericSansSerif, 8f, GraphicsUnit.Point))
+                {
+                    graphics.PageUnit = GraphicsUnit.Point;
+                    graphics.Clear(Color.White);
+                    Console.WriteLine("010 HFDrawing.DrawGraphicsHeaderArea: {0}", hf.DrawGraphicsHeaderArea(graphics, font, 15, 15, 570, 60, false));
+                    Console.WriteLine("010 HFDrawing.DrawGraphicsDataAreaBorder: {0}", hf.DrawGraphicsDataAreaBorder(graphics, 15, 82, 570, 255));
+                    Console.WriteLine("010 HFDrawing.DrawGraphicsFooterArea: {0}", hf.DrawGraphicsFooterArea(graphics, font, 15, 345, 570, 60, false));
+                }
                 bitmap.Save(png, ImageFormat.Png);
             }
             Console.WriteLine("010   saved {0}", png);

@@ -1,7 +1,6 @@
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileWriter
 {
     using System;
-    using System.Collections.Generic;
     using System.IO;
     using System.Reflection;
     using System.Windows.Markup;
@@ -15,32 +14,20 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileWriter
     /// </summary>
     public class BAMLBuildEngine
     {
-        private static readonly Dictionary<BuildEngineType, BAMLBuildEngine> engines = new Dictionary<BuildEngineType, BAMLBuildEngine>();
+        private static readonly BAMLBuildEngine instance = new BAMLBuildEngine();
 
         private static readonly Assembly presentationFramework = typeof(XamlReader).Assembly;
 
-        private readonly BuildEngineType buildEngineType;
-
-        private BAMLBuildEngine(BuildEngineType buildEngineType)
+        private BAMLBuildEngine()
         {
-            this.buildEngineType = buildEngineType;
         }
 
         /// <summary>
-        /// The engine of a type; one instance per type.
+        /// The engine; every build engine type compiles the same way.
         /// </summary>
         public static BAMLBuildEngine Instance(BuildEngineType buildEngineType)
         {
-            lock (engines)
-            {
-                BAMLBuildEngine engine;
-                if (!engines.TryGetValue(buildEngineType, out engine))
-                {
-                    engine = new BAMLBuildEngine(buildEngineType);
-                    engines.Add(buildEngineType, engine);
-                }
-                return engine;
-            }
+            return instance;
         }
 
         /// <summary>

@@ -80,11 +80,5 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
             }
             return new List<IConnector>();
         }
-
-        public void Clear()
-        {
-            owners.Clear();
-            connections.Clear();
-        }
     }
 }

@@ -11,7 +11,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
         String,
         Date,
         Time,
-        DateTime,
         Unknown,
         Unset
     }

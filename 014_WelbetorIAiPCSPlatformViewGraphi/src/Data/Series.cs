@@ -21,7 +21,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
         public static readonly DependencyProperty SeriesLineStrokeProperty;
         public static readonly DependencyProperty SeriesLineStyleProperty;
         public static readonly DependencyProperty SeriesLineThicknessProperty;
-        public static readonly DependencyProperty SeriesLineOpacityProperty;
         public static readonly DependencyProperty DimMarkerVisibilityProperty;
         public static readonly DependencyProperty DimMarkerShapeProperty;
         public static readonly DependencyProperty DimMarkerSizeProperty;
@@ -68,14 +67,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
                 "SeriesLineStyle", typeof(LineStyle), typeof(Series), new PropertyMetadata(Constants.DefaultLineStyle, changed));
             SeriesLineThicknessProperty = DependencyProperty.Register(
                 "SeriesLineThickness", typeof(double), typeof(Series), new PropertyMetadata(Constants.DefaultSeriesLineThickness, changed));
-            SeriesLineOpacityProperty = DependencyProperty.Register(
-                "SeriesLineOpacity", typeof(double), typeof(Series), new PropertyMetadata(Constants.DefaultSeriesLineOpacity, changed));
             DimMarkerVisibilityProperty = DependencyProperty.Register(
                 "DimMarkerVisibility", typeof(bool), typeof(Series), new PropertyMetadata(Constants.DefaultDimMarkerVisibility, changed));
             DimMarkerShapeProperty = DependencyProperty.Register(
                 "DimMarkerShape", typeof(DimMarkerShape), typeof(Series), new PropertyMetadata(Constants.DefaultDimMarkerShape, changed));
             DimMarkerSizeProperty = DependencyProperty.Register(
-                "DimMarkerSize", typeof(int), typeof(Series), new PropertyMetadata(Constants.DefaultDimMarkerSize, changed), IsDimMarkerSizeValid);
+                "DimMarkerSize", typeof(int), typeof(Series), new PropertyMetadata(Constants.DefaultDimMarkerSize, changed), TwoDimensionData.IsDimMarkerSizeValidCallback);
             DimMarkerForegroundProperty = DependencyProperty.Register(
                 "DimMarkerForeground", typeof(Color), typeof(Series), new PropertyMetadata(Constants.DefaultDimMarkerForeground, changed));
             DimMarkerBackgroundProperty = DependencyProperty.Register(
@@ -133,12 +130,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
         {
             get { return (double)GetValue(SeriesLineThicknessProperty); }
             set { SetValue(SeriesLineThicknessProperty, value); }
-        }
-
-        public double SeriesLineOpacity
-        {
-            get { return (double)GetValue(SeriesLineOpacityProperty); }
-            set { SetValue(SeriesLineOpacityProperty, value); }
         }
 
         public bool DimMarkerVisibility
@@ -269,12 +260,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
 
             target.isSettingDefault = false;
             target.modifiedProperties.UnionWith(this.modifiedProperties);
-        }
-
-        private static bool IsDimMarkerSizeValid(object value)
-        {
-            int markerSize = (int)value;
-            return markerSize >= Constants.MinDimMarkerSize && markerSize <= Constants.MaxDimMarkerSize;
         }
 
         private static void OnSeriesPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

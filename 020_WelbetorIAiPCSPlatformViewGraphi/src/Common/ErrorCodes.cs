@@ -7,6 +7,5 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common
     {
         public const ulong Succeeded = 0;
         public const ulong ItemNotFound = 1;
-        public const ulong Failed = 2;
     }
 }

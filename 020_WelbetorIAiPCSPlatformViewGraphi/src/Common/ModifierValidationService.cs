@@ -89,23 +89,17 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common
                 return;
             }
 
-            string replaced = expression;
-            if (parsedGN != null)
+            Dictionary<string, string> values = new Dictionary<string, string>();
+            foreach (string name in parsedGN ?? new string[0])
             {
-                List<string> names = new List<string>(parsedGN);
-                names.Sort();
-                names.Reverse();
-                foreach (string name in names)
+                string value;
+                if (resolvedGN == null || !resolvedGN.TryGetValue(name, out value) || string.IsNullOrEmpty(value))
                 {
-                    string value;
-                    if (resolvedGN == null || !resolvedGN.TryGetValue(name, out value) || string.IsNullOrEmpty(value))
-                    {
-                        value = SampleDataItem;
-                    }
-
-                    replaced = replaced.Replace(name, value);
+                    value = SampleDataItem;
                 }
+                values[name] = value;
             }
+            string replaced = new OverviewTagHelper().ReplaceGNView(expression, values);
 
             try
             {

@@ -1,10 +1,12 @@
+using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common
 {
     /// <summary>
-    /// The tag of an overview condition: its generic names are replaced by their resolved values,
-    /// longest name first.
+    /// The tag of an overview condition (or a function string): its generic names are replaced by
+    /// their resolved values, a whole name at a time, longest name first.
     /// </summary>
     public class OverviewTagHelper
     {
@@ -16,12 +18,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common
             }
 
             List<string> names = new List<string>(resolvedGN.Keys);
-            names.Sort();
+            names.Sort(StringComparer.Ordinal);
             names.Reverse();
             string result = expression;
             foreach (string name in names)
             {
-                result = result.Replace(name, resolvedGN[name] ?? string.Empty);
+                result = Regex.Replace(result, Regex.Escape(name) + "(?![A-Za-z0-9_])", (resolvedGN[name] ?? string.Empty).Replace("$", "$$"));
             }
 
             return result;

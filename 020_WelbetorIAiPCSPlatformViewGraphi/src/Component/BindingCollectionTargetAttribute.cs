@@ -9,11 +9,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component
     [AttributeUsage(AttributeTargets.Property, Inherited = true)]
     public sealed class BindingCollectionTargetAttribute : Attribute
     {
-        public BindingCollectionTargetAttribute(Type contentType)
-            : this(contentType, null)
-        {
-        }
-
         public BindingCollectionTargetAttribute(Type contentType, string uid)
         {
             this.ContentType = contentType;

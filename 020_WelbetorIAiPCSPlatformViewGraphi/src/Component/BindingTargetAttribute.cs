@@ -9,11 +9,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component
     [AttributeUsage(AttributeTargets.Property, AllowMultiple = true, Inherited = true)]
     public sealed class BindingTargetAttribute : Attribute
     {
-        public BindingTargetAttribute(string targetName, string displayName)
-            : this(targetName, displayName, null)
-        {
-        }
-
         public BindingTargetAttribute(string targetName, string displayName, string subItem)
         {
             this.TargetName = targetName;

@@ -1,25 +1,14 @@
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel
 {
     /// <summary>
-    /// Colour change of a condition's action: where the colour comes from. Several names the callers use stand for one value.
+    /// Colour change of a condition's action: where the colour comes from.
     /// </summary>
     public enum TYPE_COLORCHANGE
     {
-        NONE = 0,
-        NOCHANGE = NONE,
-        NO_COLOR_CHANGE = NONE,
-        USECOLOR = 1,
-        CONSTANT = USECOLOR,
-        CONSTANTCOLOR = USECOLOR,
-        SET_COLOR_CHANGE = USECOLOR,
-        COMPONENT_COLOR = USECOLOR,
-        LogicTrue = USECOLOR,
-        ALARMSPECIFIC = 2,
-        ALARM_SPECIFIC_COLOR_CHANGE = ALARMSPECIFIC,
-        ALARM_COLOR = ALARMSPECIFIC,
-        OVERVIEW = 3,
-        OVERVIEW_COLOR_CHANGE = OVERVIEW,
-        ALARM_OVERVIEW = OVERVIEW,
+        NO_COLOR_CHANGE = 0,
+        SET_COLOR_CHANGE = 1,
+        ALARM_SPECIFIC_COLOR_CHANGE = 2,
+        OVERVIEW_COLOR_CHANGE = 3,
         DEFINE_INSIDE = 4,
         ORDER_NUMBER = 5,
         DEFAULT_COLOR = 6,
@@ -28,8 +17,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel
         ReplaceFile = 9,
         FORE_COLOR = 10,
         TEXTCOLOR = 11,
-        STROKECOLOR = 12,
-        Background = ALARMSPECIFIC,
-        Frame = OVERVIEW
+        STROKECOLOR = 12
     }
 }

@@ -8,10 +8,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Exceptions
     [Serializable]
     public class DataLinkValidationException : Exception
     {
-        public DataLinkValidationException()
-        {
-        }
-
         public DataLinkValidationException(string message)
             : base(message)
         {
@@ -19,11 +15,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Exceptions
 
         public DataLinkValidationException(string message, Exception innerException)
             : base(message, innerException)
-        {
-        }
-
-        protected DataLinkValidationException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
-            : base(info, context)
         {
         }
     }

@@ -1887,7 +1887,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
             if (!string.IsNullOrEmpty(value))
             {
                 NumericErrorCode isValid = PropertyPageCommon.IsValidDouble(value);
-                if (isValid != NumericErrorCode.None)
+                if (isValid != NumericErrorCode.Valid)
                 {
                     string errorMessage = "";
                     bool isMsgBox = false;

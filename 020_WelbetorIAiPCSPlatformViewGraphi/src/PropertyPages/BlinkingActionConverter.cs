@@ -49,7 +49,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
             // A value outside the listed cases returns an empty string, not UnsetValue.
             switch (type)
             {
-                case TYPE_BLINKING.NONE:
+                case TYPE_BLINKING.NOBLINKING:
                     blinking = Common.Properties.DataLink.NO_LABEL;
                     break;
 

@@ -52,7 +52,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
 
                  switch (colorChange.ColorChangeType)
                  {
-                     case TYPE_COLORCHANGE.NONE:
+                     case TYPE_COLORCHANGE.NO_COLOR_CHANGE:
                          {
                              // This compares references, so only the shared Transparent brush
                              // matches; a separately built transparent brush does not.
@@ -69,7 +69,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                              break;
                          }
 
-                     case TYPE_COLORCHANGE.COMPONENT_COLOR:
+                     case TYPE_COLORCHANGE.SET_COLOR_CHANGE:
                          {
                              if (colorChange.Color == Brushes.Transparent)
                              {
@@ -101,13 +101,13 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                              break;
                          }
 
-                     case TYPE_COLORCHANGE.ALARM_COLOR:
+                     case TYPE_COLORCHANGE.ALARM_SPECIFIC_COLOR_CHANGE:
                          {
                              colorName = Common.Properties.DataLink.ALARM_SPECIFIC_COLOR_CHANGE;
                              break;
                          }
 
-                     case TYPE_COLORCHANGE.ALARM_OVERVIEW:
+                     case TYPE_COLORCHANGE.OVERVIEW_COLOR_CHANGE:
                          {
                              colorName = Common.Properties.DataLink.OVERVIEW_COLOR_CHANGE;
                              break;

@@ -785,17 +785,17 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                 // execute-first-time-only.
                 if (this.executionModeOption.SelectedIndex == AlwaysExecuteChangeIndex)
                 {
-                    return TYPE_EXECUTIONMODE.EXECUTE;
+                    return TYPE_EXECUTIONMODE.ALLOFWHICHEVERISTRUE;
                 }
                 else
                 {
-                    return TYPE_EXECUTIONMODE.EXECUTETIME;
+                    return TYPE_EXECUTIONMODE.REACTIVATION;
                 }
             }
 
             set
             {
-                if (value == TYPE_EXECUTIONMODE.EXECUTE)
+                if (value == TYPE_EXECUTIONMODE.ALLOFWHICHEVERISTRUE)
                 {
                     this.executionModeOption.SelectedIndex = AlwaysExecuteChangeIndex;
                 }
@@ -946,10 +946,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                 // An unknown index, including -1, reads as no blinking.
                 switch (this.blinkTypeOption.SelectedIndex)
                 {
-                    case YesBlinkingIndex: return TYPE_BLINKING.YESBLINKING;
-                    case AlarmSpecificBlinkingIndex: return TYPE_BLINKING.ALARMSPECIFICBLINKING;
-                    case ScreenBlinkingIndex: return TYPE_BLINKING.SCREENBLINKING;
-                    case OverviewBlinkIndex: return TYPE_BLINKING.OVERVIEWBLINKING;
+                    case YesBlinkingIndex: return TYPE_BLINKING.COMPONENT_BLINKING;
+                    case AlarmSpecificBlinkingIndex: return TYPE_BLINKING.ALARM_SPECIFIC_BLINKING;
+                    case ScreenBlinkingIndex: return TYPE_BLINKING.SCREEN_BLINKING;
+                    case OverviewBlinkIndex: return TYPE_BLINKING.ALARM_OVERVIEW_BLINKING;
                     default: return TYPE_BLINKING.NOBLINKING;
                 }
             }
@@ -958,10 +958,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
             {
                 switch (value)
                 {
-                    case TYPE_BLINKING.YESBLINKING: this.blinkTypeOption.SelectedIndex = YesBlinkingIndex; break;
-                    case TYPE_BLINKING.ALARMSPECIFICBLINKING: this.blinkTypeOption.SelectedIndex = AlarmSpecificBlinkingIndex; break;
-                    case TYPE_BLINKING.SCREENBLINKING: this.blinkTypeOption.SelectedIndex = ScreenBlinkingIndex; break;
-                    case TYPE_BLINKING.OVERVIEWBLINKING: this.blinkTypeOption.SelectedIndex = OverviewBlinkIndex; break;
+                    case TYPE_BLINKING.COMPONENT_BLINKING: this.blinkTypeOption.SelectedIndex = YesBlinkingIndex; break;
+                    case TYPE_BLINKING.ALARM_SPECIFIC_BLINKING: this.blinkTypeOption.SelectedIndex = AlarmSpecificBlinkingIndex; break;
+                    case TYPE_BLINKING.SCREEN_BLINKING: this.blinkTypeOption.SelectedIndex = ScreenBlinkingIndex; break;
+                    case TYPE_BLINKING.ALARM_OVERVIEW_BLINKING: this.blinkTypeOption.SelectedIndex = OverviewBlinkIndex; break;
                     default: this.blinkTypeOption.SelectedIndex = NoBlinkingIndex; break;
                 }
             }
@@ -2242,7 +2242,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                 if (this.CurrentUISetAction.Action is ColorChange)
                 {
                     ColorChange currentAdvanceColor = this.CurrentUISetAction.Action as ColorChange;
-                    if (currentAdvanceColor.ColorChangeType == TYPE_COLORCHANGE.USECOLOR)
+                    if (currentAdvanceColor.ColorChangeType == TYPE_COLORCHANGE.SET_COLOR_CHANGE)
                     {
                         currentAdvanceColor.Color = advanceColorBrush;
                     }
@@ -2266,7 +2266,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                 ColorChange currentModifyColor = CurrentUICondition.ColorChange;
                 if (normalColorChangeBrush != null)
                 {
-                    if (currentModifyColor.ColorChangeType == TYPE_COLORCHANGE.USECOLOR)
+                    if (currentModifyColor.ColorChangeType == TYPE_COLORCHANGE.SET_COLOR_CHANGE)
                     {
                         this.CurrentUIChangeColor = normalColorChangeBrush;
                         SetSelectedColorChange(colorPicker, this.transparentOption, normalColorChangeBrush);
@@ -2739,7 +2739,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                     // earlier edits to the shared template do not show through.
                     if (CurrentUISetAction.Action is ColorChange)
                     {
-                        CurrentUISetAction.PropertyValue = TYPE_COLORCHANGE.NOCHANGE;
+                        CurrentUISetAction.PropertyValue = TYPE_COLORCHANGE.NO_COLOR_CHANGE;
                         (CurrentUISetAction.Action as ColorChange).Color = null;
                     }
                     else
@@ -2798,7 +2798,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                 if ((actionType == typeof(System.Windows.Media.Color)) || (actionType == typeof(System.Windows.Media.Brush)))
                 {
                     TYPE_COLORCHANGE newColorChangeType = this.GetSelectedColorChangeOption(this.advanceColorChangeOption);
-                    if (newColorChangeType == TYPE_COLORCHANGE.USECOLOR)
+                    if (newColorChangeType == TYPE_COLORCHANGE.SET_COLOR_CHANGE)
                     {
                         // Transparent overrides both the picker and its fill style. The raw
                         // gradient colors are reset to transparent black.
@@ -2894,7 +2894,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                         if (CurrentUISetAction.Action is ColorChange)
                         {
                             ColorChange currentAdvanceColor = CurrentUISetAction.Action as ColorChange;
-                            if (currentAdvanceColor.ColorChangeType == TYPE_COLORCHANGE.USECOLOR)
+                            if (currentAdvanceColor.ColorChangeType == TYPE_COLORCHANGE.SET_COLOR_CHANGE)
                             {
                                 // Only a Normal color change gets its brush back from
                                 // advanceColorBrush, the brush remembered before the type was
@@ -2991,7 +2991,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                     }
                     else
                     {
-                        selectedPropertyItem.PropertyValue = TYPE_COLORCHANGE.NOCHANGE;
+                        selectedPropertyItem.PropertyValue = TYPE_COLORCHANGE.NO_COLOR_CHANGE;
                     }
                 }
                 catch (DataLinkValidationException ex)
@@ -3116,7 +3116,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                             if (CurrentUICondition != null && normalColorChangeBrush != null)
                             {
                                 ColorChange currentModifyColor = CurrentUICondition.ColorChange;
-                                if (currentModifyColor.ColorChangeType == TYPE_COLORCHANGE.USECOLOR)
+                                if (currentModifyColor.ColorChangeType == TYPE_COLORCHANGE.SET_COLOR_CHANGE)
                                 {
                                     this.CurrentUIChangeColor = normalColorChangeBrush;
                                 }
@@ -3326,25 +3326,25 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
             {
                 case NormalColorChangeIndex:
                     {
-                        type = TYPE_COLORCHANGE.USECOLOR;
+                        type = TYPE_COLORCHANGE.SET_COLOR_CHANGE;
                         break;
                     }
 
                 case AlarmSpecificColorIndex:
                     {
-                        type = TYPE_COLORCHANGE.ALARMSPECIFIC;
+                        type = TYPE_COLORCHANGE.ALARM_SPECIFIC_COLOR_CHANGE;
                         break;
                     }
 
                 case OverviewColorIndex:
                     {
-                        type = TYPE_COLORCHANGE.OVERVIEW;
+                        type = TYPE_COLORCHANGE.OVERVIEW_COLOR_CHANGE;
                         break;
                     }
 
                 default:
                     {
-                        type = TYPE_COLORCHANGE.NOCHANGE;
+                        type = TYPE_COLORCHANGE.NO_COLOR_CHANGE;
                         break;
                     }
             }
@@ -3361,19 +3361,19 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
             Common.Logger.WriteDebugBuildOnly("ConditionalModifyPropPage::SetSelectedColorChangeType - Entry");
             switch (changeType)
             {
-                case TYPE_COLORCHANGE.USECOLOR:
+                case TYPE_COLORCHANGE.SET_COLOR_CHANGE:
                     {
                         colorChangeCombo.SelectedIndex = NormalColorChangeIndex;
                         break;
                     }
 
-                case TYPE_COLORCHANGE.ALARMSPECIFIC:
+                case TYPE_COLORCHANGE.ALARM_SPECIFIC_COLOR_CHANGE:
                     {
                         colorChangeCombo.SelectedIndex = AlarmSpecificColorIndex;
                         break;
                     }
 
-                case TYPE_COLORCHANGE.OVERVIEW:
+                case TYPE_COLORCHANGE.OVERVIEW_COLOR_CHANGE:
                     {
                         colorChangeCombo.SelectedIndex = OverviewColorIndex;
                         break;
@@ -3396,7 +3396,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
         {
             Common.Logger.WriteDebugBuildOnly("ConditionalModifyPropPage::GetSelectedColorChange - Entry");
             System.Windows.Media.Brush color;
-            if ((colorChangeType == TYPE_COLORCHANGE.USECOLOR) && (transparentCheckBox.IsChecked == false))
+            if ((colorChangeType == TYPE_COLORCHANGE.SET_COLOR_CHANGE) && (transparentCheckBox.IsChecked == false))
             {
                 color = colorPicker.ColorBrush;
             }

@@ -501,7 +501,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                     {
                         bool skipComponent = false;
                         suppressedPage = GetSuppressedAttribute(child);
-                        if ((suppressedPage & SupressDataLinkPropertyPage.Modifier) == SupressDataLinkPropertyPage.Modifier)
+                        if ((suppressedPage & SupressDataLinkPropertyPage.ConditionalTab) == SupressDataLinkPropertyPage.ConditionalTab)
                         {
                             skipComponent = true;
                         }
@@ -545,7 +545,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                     foreach (FrameworkElement child in this.propertyPageOwner)
                     {
                         suppressedPage = GetSuppressedAttribute(child);
-                        if ((suppressedPage & SupressDataLinkPropertyPage.Modifier) != SupressDataLinkPropertyPage.Modifier)
+                        if ((suppressedPage & SupressDataLinkPropertyPage.ConditionalTab) != SupressDataLinkPropertyPage.ConditionalTab)
                         {
                             // Checking that a children exists for which Modify Conditional Tab has not been suppressed
                             list.Add(child);
@@ -1131,7 +1131,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
             defaultColorChangeAction.ColorChangeType = TYPE_COLORCHANGE.FORE_COLOR;
 
             defaultBlinkingAction = new Blinking();
-            defaultBlinkingAction.TypeBlinking = TYPE_BLINKING.FLASH;
+            defaultBlinkingAction.TypeBlinking = TYPE_BLINKING.COMPONENT_BLINKING;
 
             defaultReplaceFileAction = null;
             defaultReplaceTextAction = null;
@@ -1169,8 +1169,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                         ActionTargetAttribute actionTarget = attribute as ActionTargetAttribute;
                         if (actionTarget != null)
                         {
-                            if ((actionTarget.ActionType & ActionAttribute.ReplaceFile)
-                                        == ActionAttribute.ReplaceFile)
+                            if ((actionTarget.ActionType & ActionTargetTypes.ReplaceFile)
+                                        == ActionTargetTypes.ReplaceFile)
                             {
                                 if (propertyDescriptor.PropertyType == typeof(System.Windows.Media.ImageSource))
                                 {
@@ -1180,8 +1180,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                                 }
                             }
 
-                            if ((actionTarget.ActionType & ActionAttribute.ReplaceText)
-                                        == ActionAttribute.ReplaceText)
+                            if ((actionTarget.ActionType & ActionTargetTypes.ReplaceText)
+                                        == ActionTargetTypes.ReplaceText)
                             {
                                 if (propertyDescriptor.PropertyType == typeof(string))
                                 {
@@ -1191,8 +1191,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                                 }
                             }
 
-                            if ((actionTarget.ActionType & ActionAttribute.InvertColor)
-                                        == ActionAttribute.InvertColor)
+                            if ((actionTarget.ActionType & ActionTargetTypes.InvertColor)
+                                        == ActionTargetTypes.InvertColor)
                             {
                                 if (propertyDescriptor.PropertyType == typeof(Color) ||
                                     propertyDescriptor.PropertyType == typeof(Brush))
@@ -1216,14 +1216,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                             // If several properties are marked as targets, the last one marked
                             // wins for Blink and ChangeColor. That depends on the order in which
                             // the descriptors are listed.
-                            if ((actionTarget.ActionType & ActionAttribute.Blink)
-                                        == ActionAttribute.Blink)
+                            if ((actionTarget.ActionType & ActionTargetTypes.Blinking)
+                                        == ActionTargetTypes.Blinking)
                             {
                                 defaultBlinkingAction.PropertyName = propertyDescriptor.Name;
                             }
 
-                            if ((actionTarget.ActionType & ActionAttribute.ChangeColor)
-                                        == ActionAttribute.ChangeColor)
+                            if ((actionTarget.ActionType & ActionTargetTypes.ColorChange)
+                                        == ActionTargetTypes.ColorChange)
                             {
                                 defaultColorChangeAction.PropertyName = propertyDescriptor.Name;
                                 // Fill effects are disabled as soon as any colour target is not a

@@ -10,7 +10,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
         /// as integers.
         /// </summary>
         Valid=0,
-        None=Valid,
         Overflow=1,
         Format=2
     }

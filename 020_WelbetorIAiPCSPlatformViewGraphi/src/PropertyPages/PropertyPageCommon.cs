@@ -136,13 +136,13 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                 {
                     add = true;
                 }
-                else if ((isAdvanceDataLink) && ((suppressed & SupressDataLinkPropertyPage.Advance)
-                         == SupressDataLinkPropertyPage.Advance))
+                else if ((isAdvanceDataLink) && ((suppressed & SupressDataLinkPropertyPage.CommandTab)
+                         == SupressDataLinkPropertyPage.CommandTab))
                 {
                     add = true;
                 }
-                else if ((!isAdvanceDataLink) && ((suppressed & SupressDataLinkPropertyPage.Simple)
-                         == SupressDataLinkPropertyPage.Simple))
+                else if ((!isAdvanceDataLink) && ((suppressed & SupressDataLinkPropertyPage.GeneralTab)
+                         == SupressDataLinkPropertyPage.GeneralTab))
                 {
                     add = true;
                 }

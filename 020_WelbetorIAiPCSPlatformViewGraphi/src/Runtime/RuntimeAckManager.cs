@@ -141,7 +141,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime
                             ConditionType conditionType = DataLinkStaticHelper.GetConditionType(condition);
                             // The alarm flag is checked first, so a condition that has both flags
                             // is handled only as alarm items.
-                            if ((conditionType & ConditionType.AlarmItemsExist) == ConditionType.AlarmItemsExist)
+                            if ((conditionType & ConditionType.AlarmSpecificBlinking) == ConditionType.AlarmSpecificBlinking)
                             {
                                 controller.GenerateAlarmItems(tree, itemsAcknowledged);
                                 // The action is also registered with the query manager, which
@@ -149,7 +149,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime
                                 // FilterActiveViewTags below and is then dropped by Clear.
                                 repository.QueryManager.AddToModel(new QueryManagerAction(controller.GenerateAlarmItems), tree, controlEntry.Key);
                             }
-                            else if ((conditionType & ConditionType.OverviewItemsExist) == ConditionType.OverviewItemsExist)
+                            else if ((conditionType & ConditionType.OverviewBlink) == ConditionType.OverviewBlink)
                             {
                                 GenerateOverviewItems(tree, itemsAcknowledged);
                                 repository.QueryManager.AddToModel(new QueryManagerAction(GenerateOverviewItems), tree, controlEntry.Key);

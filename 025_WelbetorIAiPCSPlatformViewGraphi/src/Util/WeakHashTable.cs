@@ -22,11 +22,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Util
             }
         }
 
-        public int Count
-        {
-            get { return table.Count; }
-        }
-
         public void Add(object key, object value)
         {
             PurgeIfDue();
@@ -41,11 +36,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Util
         public bool ContainsKey(object key)
         {
             return table.ContainsKey(new WeakKey(key));
-        }
-
-        public void Remove(object key)
-        {
-            table.Remove(new WeakKey(key));
         }
 
         private void PurgeIfDue()

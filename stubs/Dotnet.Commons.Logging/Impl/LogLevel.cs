@@ -6,7 +6,6 @@ namespace Dotnet.Commons.Logging.Impl
     /// </summary>
     public enum LogLevel
     {
-        All = 0,
         Trace = 1,
         TRACE = Trace,
         Debug = 2,

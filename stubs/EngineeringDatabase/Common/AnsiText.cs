@@ -27,11 +27,5 @@ namespace EngineeringDatabase
             }
             buffer[n] = 0;
         }
-
-        /// <summary>A new NUL-terminated ANSI copy on the native heap (freed by the caller).</summary>
-        public static sbyte* Copy(string text)
-        {
-            return (sbyte*)Marshal.StringToHGlobalAnsi(text ?? string.Empty);
-        }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the native FCS (control custom) database object (CBKEEdaFcsDatabase): Open(file)
 // opens an existing control custom file; Open(project, station) opens the station folder of a
 // project (the station must be listed in STATIONS.txt) and makes that project and station the
-// current ones. Each open replaces the previous one.
+// current ones. The open mode is not used.
 using System.IO;
 
 namespace EngineeringDatabase
@@ -11,11 +11,7 @@ namespace EngineeringDatabase
         /// <summary>The station last opened with Open(project, station), or null.</summary>
         public static string CurrentStation { get; private set; }
 
-        public string OpenedPath { get; private set; }
-
-        public uint OpenMode { get; private set; }
-
-        public uint Open(string file, uint mode)
+        public uint Open(string file)
         {
             if (file == null)
             {
@@ -25,12 +21,10 @@ namespace EngineeringDatabase
             {
                 return EdaStatus.NotFound;
             }
-            OpenedPath = Path.GetFullPath(file);
-            OpenMode = mode;
             return EdaStatus.OK;
         }
 
-        public uint Open(string project, string station, uint mode)
+        public uint Open(string project, string station)
         {
             if (project == null || station == null)
             {
@@ -43,8 +37,6 @@ namespace EngineeringDatabase
             }
             EngProject.Current = pjt;
             CurrentStation = station;
-            OpenedPath = pjt.PathOf(station);
-            OpenMode = mode;
             return EdaStatus.OK;
         }
     }

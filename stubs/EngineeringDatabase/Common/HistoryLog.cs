@@ -1,7 +1,7 @@
 // Stand-in for the native audit-trail and change-history database (history server): records are
 // appended to <PJT>/LOG/FDAHIST.log and <PJT>/LOG/CHGHIST.log (TAB rows); the change history also
 // keeps a copy of the changed file under <PJT>/HISTORY/<station or COMMON>/. The message-output
-// flag is accepted and not used (no message window here).
+// flag is accepted and not used (no message window here); no connection is kept between writes.
 using System;
 using System.IO;
 
@@ -9,9 +9,6 @@ namespace EngineeringDatabase
 {
     internal static class HistoryLog
     {
-        /// <summary>True between a write and DisConnect.</summary>
-        public static bool Connected { get; private set; }
-
         public static uint PutAudit(uint functionType, string project, string station, HistRecord record, string path)
         {
             EngProject pjt;
@@ -48,11 +45,6 @@ namespace EngineeringDatabase
             return EdaStatus.OK;
         }
 
-        public static void DisConnect()
-        {
-            Connected = false;
-        }
-
         private static uint Target(string project, string station, HistRecord record, out EngProject pjt)
         {
             pjt = EngProject.Find(project);
@@ -68,7 +60,6 @@ namespace EngineeringDatabase
             {
                 return EdaStatus.NoInfo;
             }
-            Connected = true;
             return EdaStatus.OK;
         }
     }

@@ -1,6 +1,6 @@
 // Stand-in for the native plant hierarchy object (CBKEEdaPlantClass): Open reads the project's
 // <PJT>/PLANT.tsv (plant number, parent number (0 = top), plant name, plant type); every parent
-// must be a plant of the file. Close releases it.
+// must be a plant of the file. Close releases it. The open mode is not used.
 using System.Collections.Generic;
 using System.IO;
 
@@ -10,9 +10,7 @@ namespace EngineeringDatabase
     {
         private List<string[]> plants;
 
-        public uint Mode { get; private set; }
-
-        public uint Open(string project, uint mode)
+        public uint Open(string project)
         {
             if (plants != null)
             {
@@ -37,7 +35,6 @@ namespace EngineeringDatabase
                 }
             }
             plants = rows;
-            Mode = mode;
             return EdaStatus.OK;
         }
 

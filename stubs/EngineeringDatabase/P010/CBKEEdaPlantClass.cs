@@ -8,7 +8,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper
     {
         public static uint Open(CBKEEdaPlantClass* self, sbyte* project, uint nMode)
         {
-            return NativeObjects.State<PlantHierarchy>(self).Open(AnsiText.Read(project), nMode);
+            return NativeObjects.State<PlantHierarchy>(self).Open(AnsiText.Read(project));
         }
 
         public static uint Close(CBKEEdaPlantClass* self)

@@ -244,9 +244,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper
             return AccessControl.CheckAccessPermission(programID, u32OperationID, AnsiText.Read(project));
         }
 
+        /// <summary>Disconnects from the history server; the stand-in keeps no connection.</summary>
         public static void asw()
         {
-            HistoryLog.DisConnect();
         }
 
         // Resource libraries.

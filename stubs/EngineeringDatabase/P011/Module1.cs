@@ -135,7 +135,7 @@ internal unsafe partial class Module1
 
     public static uint cwh(CBKEEdaPlantClass* self, sbyte* pcszProject, uint nMode)
     {
-        return NativeObjects.State<PlantHierarchy>(self).Open(AnsiText.Read(pcszProject), nMode);
+        return NativeObjects.State<PlantHierarchy>(self).Open(AnsiText.Read(pcszProject));
     }
 
     public static uint cwg(CBKEEdaPlantClass* self)
@@ -225,9 +225,9 @@ internal unsafe partial class Module1
     }
 
     // Change history.
+    /// <summary>Disconnects from the history server; the stand-in keeps no connection.</summary>
     public static void cuw()
     {
-        HistoryLog.DisConnect();
     }
 
     public static void CBKECHGHistLog_Destructor(CBKECHGHistLog* self)
@@ -298,12 +298,12 @@ internal unsafe partial class Module1
     // FCS database.
     public static uint OpenFcsDatabase(CBKEEdaFcsDatabase* self, sbyte* pcszFile, uint nMode)
     {
-        return NativeObjects.State<FcsDatabase>(self).Open(AnsiText.Read(pcszFile), nMode);
+        return NativeObjects.State<FcsDatabase>(self).Open(AnsiText.Read(pcszFile));
     }
 
     public static uint OpenFcsDatabase(CBKEEdaFcsDatabase* self, sbyte* pcszProject, sbyte* pcszStnName, uint nMode)
     {
-        return NativeObjects.State<FcsDatabase>(self).Open(AnsiText.Read(pcszProject), AnsiText.Read(pcszStnName), nMode);
+        return NativeObjects.State<FcsDatabase>(self).Open(AnsiText.Read(pcszProject), AnsiText.Read(pcszStnName));
     }
 
     public static void CBKEEdaFcsDatabase_Destructor(CBKEEdaFcsDatabase* self)

@@ -90,10 +90,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
             {
                 return EngineeringProjectFolder.FAILED;
             }
-            string[] all = new string[parts.Length + 1];
-            all[0] = projectPath;
-            parts.CopyTo(all, 1);
-            path = EngineeringProjectFolder.Join(all);
+            path = System.IO.Path.Combine(projectPath, System.IO.Path.Combine(parts));
             return EngineeringProjectFolder.SUCCEED;
         }
     }

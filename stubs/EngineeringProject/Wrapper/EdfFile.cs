@@ -19,9 +19,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
             Path = path;
             List<string> current = null;
             bool isText = false;
-            foreach (string raw in File.ReadAllLines(path))
+            foreach (string line in File.ReadAllLines(path))
             {
-                string line = raw.TrimEnd('\r');
                 string trimmed = line.Trim();
                 if (trimmed.Length > 2 && trimmed.StartsWith("[") && trimmed.EndsWith("]"))
                 {

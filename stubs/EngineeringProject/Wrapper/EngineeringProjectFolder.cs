@@ -40,11 +40,6 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
             return Directory.Exists(path) ? path : null;
         }
 
-        public static string Join(params string[] parts)
-        {
-            return Path.Combine(parts);
-        }
-
         /// <summary>
         /// The lines of a text file without blank and comment lines; an absent file has none.
         /// </summary>
@@ -58,7 +53,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
                     string trimmed = line.Trim();
                     if (trimmed.Length > 0 && !trimmed.StartsWith("#"))
                     {
-                        lines.Add(line.TrimEnd('\r'));
+                        lines.Add(line);
                     }
                 }
             }

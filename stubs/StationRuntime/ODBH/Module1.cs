@@ -1,11 +1,10 @@
 // Stand-in for the operator station's native runtime as part 001 (ODBH wrapper) calls it through
-// Module1: the native heap (sized new/delete, the unsized free "sy"), the error log and the
-// error-code maker. The real runtime can't be had here. The heap keeps every live block with its
-// size, so a free of a block it never gave out, or with another size, is caught.
+// Module1: the native heap (sized new/delete, the unsized free "sy"); the station log and error
+// codes are in ../StationLog.cs. The real runtime can't be had here. The heap keeps every live
+// block with its size, so a free of a block it never gave out, or with another size, is caught.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Welbetor.IA.iPCS.Platform.Infra.Common;
 
 internal static unsafe partial class Module1
 {
@@ -65,20 +64,5 @@ internal static unsafe partial class Module1
             }
         }
         Marshal.FreeHGlobal((IntPtr)block);
-    }
-
-    /// <summary>
-    /// Error code: severity in the top 4 bits, the module code in the next 28, the detail code in
-    /// the low 32.
-    /// </summary>
-    internal static ulong MakeErrorCode(SeverityCode severity, uint module, uint detail)
-    {
-        return ((ulong)severity << 60) | ((ulong)(module & 0x0FFFFFFFu) << 32) | detail;
-    }
-
-    /// <summary>Writes one entry of the station log from two ANSI C strings.</summary>
-    internal static void WriteLog(LogType type, ulong code, sbyte* source, sbyte* message)
-    {
-        Logger.SetLog(type, code, source == null ? null : new string(source), message == null ? null : new string(message));
     }
 }

@@ -1,9 +1,8 @@
 // Stand-in for the trend-definition table of the operator station's operation database, which
-// can't be had here. It holds the trend tag definitions the station has loaded (none until a
-// caller adds some) and answers the native OdTrTagDef query from them.
+// can't be had here. It holds the trend tag definitions the station has loaded (through
+// StationRuntime.OperationDatabase) and answers the native OdTrTagDef query from them.
 using System;
 using System.Collections.Generic;
-using System.Text;
 
 internal static unsafe partial class Module1
 {
@@ -22,14 +21,10 @@ internal static unsafe partial class Module1
     /// OdTrTagDef: the definitions whose tag is the given one (the plant name is not stored in a
     /// definition) and, for a group number other than 0, whose group is that one; from the
     /// start-th match on, at most max of them (0: all), into a new block of the native heap the
-    /// caller frees with sy. 0 when the query was made (count may be 0), else an error status.
+    /// caller frees with sy; 0 (count may be 0).
     /// </summary>
     internal static uint OdTrTagDef(byte* tagName, int start, int max, int groupNo, _OdtTrTagDef** definitions, int* count)
     {
-        if (tagName == null || definitions == null || count == null || start < 0 || max < 0)
-        {
-            return 0x20100001u;
-        }
         List<_OdtTrTagDef> found = new List<_OdtTrTagDef>();
         lock (trendTagDefinitions)
         {

@@ -1,8 +1,8 @@
 // Stand-in for the operator station's process-database runtime (PDBH) as part 009 calls it
 // through Module1: opening and closing a connection and cancelling its asynchronous request.
 // The real runtime can't be had here. Each open connection is a live native block kept with its
-// project, record count and completion event; cancel works only on an open connection and sets
-// its event, so a caller waiting for the request wakes up.
+// completion event; cancel works only on an open connection and sets its event, so a caller
+// waiting for the request wakes up.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -13,26 +13,16 @@ internal static unsafe class Module1
     /// <summary>Status of a request on a handle that is not an open connection.</summary>
     internal const uint PDBH_E_HANDLE = 0x20200001u;
 
-    private sealed class Connection
-    {
-        public string ProjectName;
-        public int ReadMax;
-        public EventWaitHandle Event;
-    }
+    /// <summary>The open connections, each with its completion event (may be null).</summary>
+    private static readonly Dictionary<IntPtr, EventWaitHandle> connections = new Dictionary<IntPtr, EventWaitHandle>();
 
-    private static readonly Dictionary<IntPtr, Connection> connections = new Dictionary<IntPtr, Connection>();
-
-    /// <summary>Opens a connection; IntPtr.Zero for a negative record count.</summary>
+    /// <summary>Opens a connection.</summary>
     internal static IntPtr PdbhOpen(string projectName, int readMax, EventWaitHandle completion)
     {
-        if (readMax < 0)
-        {
-            return IntPtr.Zero;
-        }
         IntPtr handle = Marshal.AllocHGlobal(IntPtr.Size);
         lock (connections)
         {
-            connections.Add(handle, new Connection { ProjectName = projectName, ReadMax = readMax, Event = completion });
+            connections.Add(handle, completion);
         }
         return handle;
     }
@@ -57,17 +47,17 @@ internal static unsafe class Module1
     /// </summary>
     internal static uint PdProCancel(void* handle)
     {
-        Connection connection;
+        EventWaitHandle completion;
         lock (connections)
         {
-            if (!connections.TryGetValue((IntPtr)handle, out connection))
+            if (!connections.TryGetValue((IntPtr)handle, out completion))
             {
                 return PDBH_E_HANDLE;
             }
         }
-        if (connection.Event != null)
+        if (completion != null)
         {
-            connection.Event.Set();
+            completion.Set();
         }
         return 0;
     }

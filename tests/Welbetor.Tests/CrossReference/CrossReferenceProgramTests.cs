@@ -73,6 +73,13 @@ namespace Welbetor.Tests.CrossReference
             Assert.Contains("\"CMB01\",\"QTY\",\"0\",\"0\",\"500\",\"Charge quantity\",\"OK\",\"dword\"", formulas);
             Assert.Contains("\"CMB01\",\"NOSUCH\",\"0\",\"0\",\"1\",\"Undefined item\",\"NG\"", formulas);
             Assert.Contains("\"RG01\",\"1\",\"CHARGE\",\"1\",\"Charge unit recipe\",\"Yes\",\"TRAIN1\",\"PATH1\",\"UNIT01\"", Csv(output, "Equipment List"));
+
+            // Continued statements, joined transition conditions, non-resident units, CSV quoting.
+            Assert.Contains("\"SFC Block\",\"\",\"\",\"SFC01\",\"\",\"\",\"\",\"\",\"SQ01\",\"\",\"PID\",\"\",\"\",\"\",\"Optional\",\"block\",\"\",\"TIC001\"",
+                Csv(output, "Compare Generic Name Instrument Type List"));
+            Assert.Contains("\"UP01\",\"\",\"10\",\"40\",\"Wait\",\"TEMP.PV> 50\"", Csv(output, "Unit Procedure Transition List"));
+            Assert.DoesNotContain("UNIT02", keys);
+            Assert.Contains("\"Temp, \"\"main\"\"\"", Csv(output, "Tag Generic Name List"));
         }
 
         [Fact]
@@ -104,19 +111,6 @@ namespace Welbetor.Tests.CrossReference
         {
             string error = Run(1, args.Select(a => a.Replace("{dir}", project.ProjectPath)).ToArray());
             Assert.Contains(message, error);
-        }
-
-        [Fact]
-        public void CrossCheck_ReadsContinuedStatementsJoinedConditionsAndSkipsNonResidentUnits()
-        {
-            string output = project.NewFolder();
-            Run(0, "-SPN", CrossReferenceProject.Name, "-SP", project.ProjectPath, "-C", "-E", output);
-
-            Assert.Contains("\"SFC Block\",\"\",\"\",\"SFC01\",\"\",\"\",\"\",\"\",\"SQ01\",\"\",\"PID\",\"\",\"\",\"\",\"Optional\",\"block\",\"\",\"TIC001\"",
-                Csv(output, "Compare Generic Name Instrument Type List"));
-            Assert.Contains("\"UP01\",\"\",\"10\",\"40\",\"Wait\",\"TEMP.PV> 50\"", Csv(output, "Unit Procedure Transition List"));
-            Assert.DoesNotContain("UNIT02", Csv(output, "Cross Check Key List"));
-            Assert.Contains("\"Temp, \"\"main\"\"\"", Csv(output, "Tag Generic Name List"));
         }
 
         private static string Csv(string folder, string table)

@@ -8,14 +8,16 @@ namespace Welbetor.Tests.EngineeringDatabase
     public class HFDrawingTests
     {
         /// <summary>
-        /// Draws the header of a template into (15, 15, 120, 30) pt of a 96-dpi bitmap, i.e. pixels
-        /// 20..180 x 20..60, with the page unit in points.
+        /// Draws the header of a template into (15, 15, 120, 30) pt with the page unit in points, on a
+        /// 72-dpi bitmap, i.e. pixels 15..135 x 15..45 (libgdiplus lays texts out without the page
+        /// unit, so only there do they land where the lines do).
         /// </summary>
         private static bool DrawHeader(Bitmap bitmap, string hfinfo, EngineeringProject project)
         {
             project.Write("PRINT/HFINFO.edf", hfinfo);
             VPBKEEdaHFDrawing hf = VPBKEEdaHFDrawing.GetInstance();
             Assert.True(hf.LoadHFInfo(project.Folder));
+            bitmap.SetResolution(72f, 72f);
             using (Graphics graphics = Graphics.FromImage(bitmap))
             using (Font font = new Font(FontFamily.GenericSansSerif, 8f, GraphicsUnit.Point))
             {
@@ -37,11 +39,11 @@ namespace Welbetor.Tests.EngineeringDatabase
             using (Bitmap bitmap = new Bitmap(200, 100))
             {
                 Assert.True(DrawHeader(bitmap, "[FIELDS]\nHEADER_HEIGHT=20\nHEADER_BORDER=1\n[HEADER]\nLINE\t0\t0.5\t1\t0\tL\t1\t\nTEXT\t0\t0\t1\t0.5\tL\t1\t$(PROJECT)\n", project));
-                Assert.True(Dark(bitmap, 100, 40));
-                Assert.True(Dark(bitmap, 20, 50));
-                Assert.True(Dark(bitmap, 180, 50));
-                Assert.False(Dark(bitmap, 100, 55));
-                Assert.False(Dark(bitmap, 190, 40));
+                Assert.True(Dark(bitmap, 75, 30));
+                Assert.True(Dark(bitmap, 15, 38));
+                Assert.True(Dark(bitmap, 135, 38));
+                Assert.False(Dark(bitmap, 75, 40));
+                Assert.False(Dark(bitmap, 145, 30));
             }
         }
 
@@ -52,8 +54,8 @@ namespace Welbetor.Tests.EngineeringDatabase
             using (Bitmap bitmap = new Bitmap(200, 100))
             {
                 Assert.True(DrawHeader(bitmap, "[FIELDS]\nHEADER_HEIGHT=0\nHEADER_BORDER=1\n[HEADER]\nLINE\t0\t0.5\t1\t0\tL\t1\t\n", project));
-                Assert.False(Dark(bitmap, 100, 40));
-                Assert.False(Dark(bitmap, 20, 50));
+                Assert.False(Dark(bitmap, 75, 30));
+                Assert.False(Dark(bitmap, 15, 38));
             }
         }
 
@@ -64,7 +66,7 @@ namespace Welbetor.Tests.EngineeringDatabase
             using (Bitmap bitmap = new Bitmap(200, 100))
             {
                 Assert.False(DrawHeader(bitmap, "[FIELDS]\nHEADER_HEIGHT=20\n[HEADER]\nCIRCLE\t0\t0\t1\t1\tL\t1\t\nLINE\t0\t0.5\t1\t0\tL\t1\t\n", project));
-                Assert.True(Dark(bitmap, 100, 40));
+                Assert.True(Dark(bitmap, 75, 30));
             }
         }
 
@@ -77,10 +79,10 @@ namespace Welbetor.Tests.EngineeringDatabase
                 string hfinfo = "[FIELDS]\nHEADER_HEIGHT=20\n[HEADER]\nTEXT\t0\t0\t1\t1\tL\t2\t$(SHEET)\n";
                 VPBKEEdaHFDrawing.GetInstance().SetSheetName("");
                 Assert.True(DrawHeader(bitmap, hfinfo, project));
-                Assert.DoesNotContain(true, Row(bitmap, 40));
-                VPBKEEdaHFDrawing.GetInstance().SetSheetName("HHHHHHHH");
+                Assert.DoesNotContain(true, Row(bitmap, 30));
+                VPBKEEdaHFDrawing.GetInstance().SetSheetName("HHHH");
                 Assert.True(DrawHeader(bitmap, hfinfo, project));
-                Assert.Contains(true, Row(bitmap, 40));
+                Assert.Contains(true, Row(bitmap, 30));
             }
         }
 

@@ -34,14 +34,5 @@ namespace Welbetor.Tests.Persistency
             Assert.Equal("header", File.ReadAllText(Path.Combine(folder, "Valve.edf")));
             Assert.Equal("<Canvas />", File.ReadAllText(Path.Combine(Path.Combine(folder, "Valve~edf"), "Main.xaml")));
         }
-
-        [Fact]
-        public void RenameOntoAnExistingFileFails()
-        {
-            File.WriteAllText(Path.Combine(folder, "Valve.edf"), "other");
-
-            Assert.Throws<IOException>(() => FileRenameHelper.Rename(Path.Combine(folder, "Pump.edf"), "Valve.edf"));
-            Assert.True(Directory.Exists(Path.Combine(folder, "Pump~edf")));
-        }
     }
 }

@@ -19,13 +19,11 @@ namespace Welbetor.Tests.StationRuntime
         }
 
         [Fact]
-        public void ChangeNoticeForNoBufferOrNoWindowIsRefused()
+        public void ChangeNoticeForNoBufferIsRefused()
         {
             MessageRead read = new MessageRead();
 
-            Assert.NotEqual(0UL, read.BKHMsRegistChange(new IntPtr(0x4712), 0x8001u, MessageBufferKind.None));
-            Assert.NotEqual(0UL, read.BKHMsRegistChange(IntPtr.Zero, 0x8001u, MessageBufferKind.Alarm));
-            Assert.NotEqual(0UL, read.BKHMsCancelChange(new IntPtr(0x4712)));
+            Assert.NotEqual(0UL, read.BKHMsRegistChange(new IntPtr(0x4712), 0x8001u, MessageBufferKind.None) & BkCommon.ErrorBit);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Text;
+using StationRuntime;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH;
 using Xunit;
 
@@ -64,15 +65,27 @@ namespace Welbetor.Tests.StationRuntime
         }
 
         [Fact]
-        public void TrendTagDefinitionsOfATagWithoutAnyAreEmpty()
+        public void TrendTagDefinitionsOfATagAreReadFromTheStation()
         {
+            OdtTrTagDef loaded = new OdtTrTagDef();
+            loaded.RefStnName = "FCS0101";
+            loaded.GroupNo = 2;
+            loaded.TagName = "TREND-TAG";
+            loaded.ItemName = "PV";
+            loaded.GatherPeriod = 10;
+            OperationDatabase.AddTrendTagDefinition(loaded);
             OdtTagPlant tagPlant = new OdtTagPlant();
             tagPlant.PlantName = "FCS0101";
-            tagPlant.TagName = "NO-TREND";
+            tagPlant.TagName = "TREND-TAG";
             OdtTrTagDef[] definitions;
 
             Assert.Equal(0UL, new OdbhOpecon().OdTrTagDef(tagPlant, out definitions));
-            Assert.Empty(definitions);
+            OdtTrTagDef read = Assert.Single(definitions);
+            Assert.Equal("FCS0101", read.RefStnName);
+            Assert.Equal(2, read.GroupNo);
+            Assert.Equal("TREND-TAG", read.TagName);
+            Assert.Equal("PV", read.ItemName);
+            Assert.Equal(10u, read.GatherPeriod);
         }
     }
 }

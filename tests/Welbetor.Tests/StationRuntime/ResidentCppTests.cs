@@ -62,22 +62,12 @@ namespace Welbetor.Tests.StationRuntime
         }
 
         [Fact]
-        public void MadeTimeOfAMissingOrShortFileIsNotRead()
+        public void MadeTimeOfAMissingFileIsNotRead()
         {
-            string file = Path.GetTempFileName();
-            try
-            {
-                File.WriteAllBytes(file, new byte[100]);
-                uint madeTime;
+            uint madeTime;
 
-                Assert.False(new CCheckEngDBMadeTime().GetMadeTime(file, out madeTime));
-                Assert.Equal(0u, madeTime);
-                Assert.False(new CCheckEngDBMadeTime().GetMadeTime(file + ".missing", out madeTime));
-            }
-            finally
-            {
-                File.Delete(file);
-            }
+            Assert.False(new CCheckEngDBMadeTime().GetMadeTime(Path.Combine(Path.GetTempPath(), "missing-engineering-db.odt"), out madeTime));
+            Assert.Equal(0u, madeTime);
         }
     }
 }

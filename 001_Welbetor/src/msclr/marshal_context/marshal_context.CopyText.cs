@@ -19,14 +19,6 @@ namespace msclr
                     field[i] = buffer[i];
                 }
             }
-
-            /// <summary>
-            /// Gives out a zeroed native block of the given size from the station runtime's heap.
-            /// </summary>
-            internal static unsafe void* NewNative(int size)
-            {
-                return Module1.@new((uint)size);
-            }
         }
     }
 }

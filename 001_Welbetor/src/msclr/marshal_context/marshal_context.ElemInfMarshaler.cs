@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using _OdtElemInf = Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH._OdtElemInf._OdtElemInf;
 namespace msclr
 {
@@ -14,14 +16,10 @@ namespace msclr
                 /// </summary>
                 public static unsafe _OdtElemInf* marshal_as(Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH.OdtElemInf* _from, LinkedList<object> _clean_up_list)
                 {
-                    _OdtElemInf* _to = (_OdtElemInf*)NewNative(sizeof(_OdtElemInf));
+                    _OdtElemInf* _to = (_OdtElemInf*)Module1.@new((uint)sizeof(_OdtElemInf));
                     _clean_up_list.AddLast(new OdtElemInfPtr(_to));
-                    CopyText(_from->ElemID, _to->elemID, _OdtElemInf.ID_LENGTH);
-                    _to->shiftNo = _from->ShiftNo;
-                    _to->startNo = _from->StartNo;
-                    _to->elemType1 = _from->ElemType1;
-                    _to->elemType2 = _from->ElemType2;
-                    _to->elemMaxNo = _from->ElemMaxNo;
+                    // OdtElemInf is laid out as the native record.
+                    Marshal.StructureToPtr(*_from, (IntPtr)_to, false);
                     return _to;
                 }
             }

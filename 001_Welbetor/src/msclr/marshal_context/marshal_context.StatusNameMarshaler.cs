@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 
 namespace msclr
 {
@@ -14,10 +16,10 @@ namespace msclr
                 /// </summary>
                 public static unsafe _OdtStatusName* marshal_as(Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH.OdtStatusName* _from, LinkedList<object> _clean_up_list)
                 {
-                    _OdtStatusName* _to = (_OdtStatusName*)NewNative(sizeof(_OdtStatusName));
+                    _OdtStatusName* _to = (_OdtStatusName*)Module1.@new((uint)sizeof(_OdtStatusName));
                     _clean_up_list.AddLast(new OdtStatusNameHandle(_to));
-                    CopyText(_from->ItemName, _to->itemName, 8);
-                    CopyText(_from->StatusChar, _to->statusChar, 8);
+                    // OdtStatusName is laid out as the native record.
+                    Marshal.StructureToPtr(*_from, (IntPtr)_to, false);
                     return _to;
                 }
             }

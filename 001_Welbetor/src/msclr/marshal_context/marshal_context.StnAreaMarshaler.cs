@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using _OdtStnArea = Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH._OdtStnArea._OdtStnArea;
 namespace msclr
 {
@@ -14,11 +16,10 @@ namespace msclr
                 /// </summary>
                 public static unsafe _OdtStnArea* marshal_as(Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH.OdtStnArea* _from, LinkedList<object> _clean_up_list)
                 {
-                    _OdtStnArea* _to = (_OdtStnArea*)NewNative(sizeof(_OdtStnArea));
+                    _OdtStnArea* _to = (_OdtStnArea*)Module1.@new((uint)sizeof(_OdtStnArea));
                     _clean_up_list.AddLast(new OdtStnAreaPtr(_to));
-                    _to->stnNo = _from->StnNo;
-                    _to->areaNo = _from->AreaNo;
-                    _to->unitNo = _from->UnitNo;
+                    // OdtStnArea is laid out as the native record.
+                    Marshal.StructureToPtr(*_from, (IntPtr)_to, false);
                     return _to;
                 }
             }

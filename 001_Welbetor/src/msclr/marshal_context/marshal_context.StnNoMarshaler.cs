@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 
 namespace msclr
 {
@@ -14,9 +16,10 @@ namespace msclr
                 /// </summary>
                 public static unsafe _OdtStnNo* marshal_as(Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH.OdtStnNo* _from, LinkedList<object> _clean_up_list)
                 {
-                    _OdtStnNo* _to = (_OdtStnNo*)NewNative(sizeof(_OdtStnNo));
+                    _OdtStnNo* _to = (_OdtStnNo*)Module1.@new((uint)sizeof(_OdtStnNo));
                     _clean_up_list.AddLast(new StnNoHandle(_to));
-                    _to->stnNo = _from->StnNo;
+                    // OdtStnNo is laid out as the native record.
+                    Marshal.StructureToPtr(*_from, (IntPtr)_to, false);
                     return _to;
                 }
             }

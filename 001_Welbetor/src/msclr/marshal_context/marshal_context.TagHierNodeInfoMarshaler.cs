@@ -14,7 +14,7 @@ namespace msclr
                 /// </summary>
                 public static unsafe _OdtTagHierNodeInfo* marshal_as(Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH.OdtTagHierNodeInfo* _from, LinkedList<object> _clean_up_list)
                 {
-                    _OdtTagHierNodeInfo* _to = (_OdtTagHierNodeInfo*)NewNative(sizeof(_OdtTagHierNodeInfo));
+                    _OdtTagHierNodeInfo* _to = (_OdtTagHierNodeInfo*)Module1.@new((uint)sizeof(_OdtTagHierNodeInfo));
                     _clean_up_list.AddLast(new OdtTagHierNodeInfoNativeHandle(_to));
                     _to->tagHierID = _from->TagHierID;
                     CopyText(_from->TagHierName, _to->tagHierName, 16);

@@ -14,7 +14,7 @@ namespace msclr
                 /// </summary>
                 public static unsafe _OdtTagPlant* marshal_as(Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH.OdtTagPlant* _from, LinkedList<object> _clean_up_list)
                 {
-                    _OdtTagPlant* _to = (_OdtTagPlant*)NewNative(sizeof(_OdtTagPlant));
+                    _OdtTagPlant* _to = (_OdtTagPlant*)Module1.@new((uint)sizeof(_OdtTagPlant));
                     _clean_up_list.AddLast(new OdtTagPlantPtr(_to));
                     CopyText(_from->PlantName, _to->plantName, 8);
                     CopyText(_from->TagName, _to->tagName, 16);

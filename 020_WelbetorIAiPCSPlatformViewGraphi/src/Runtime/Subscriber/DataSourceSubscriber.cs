@@ -2306,7 +2306,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
                 modifierBlinkingActions = null;
 
                 // Process Non Mandatory Modifier Actions
-                if (modifier.Modifier.ExecutionMode == TYPE_EXECUTIONMODE.ONESHOT || 
+                if (modifier.Modifier.ExecutionMode == TYPE_EXECUTIONMODE.SINGLEEXECUTION || 
                     (modifier.Modifier.ExecutionMode == TYPE_EXECUTIONMODE.REACTIVATION && !modifier.Modifier.IsExecuted))
                 {
                     foreach (Condition condition in modifier.Modifier.Conditions)
@@ -2331,7 +2331,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
                     foreach (Condition condition in modifier.MandatoryModifier.Conditions)
                     {
                         //Mandatory Modifier does not execute only once
-                        ProcessDataUpdateOnCondition(condition, element, TYPE_EXECUTIONMODE.ONESHOT);
+                        ProcessDataUpdateOnCondition(condition, element, TYPE_EXECUTIONMODE.SINGLEEXECUTION);
                     }
                 }
 
@@ -2400,7 +2400,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
             bool blinking = false;
             // The blinking state is evaluated only for normal or continuous conditions, so
             // mandatory ones never blink by expression.
-            if ((conditionType & ConditionType.NORMAL) == ConditionType.NORMAL || (conditionType & ConditionType.CONTINUOUS) == ConditionType.CONTINUOUS)
+            if ((conditionType & ConditionType.Normal) == ConditionType.Normal || (conditionType & ConditionType.Continuous) == ConditionType.Continuous)
             {
                 blinking = ExpressionEvaluator.IsBlinking(element, conditionToken, repository, true);
             }
@@ -2557,7 +2557,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
         private void ProcessBlinkingAction(Condition condition, FrameworkElement element, TYPE_EXECUTIONMODE executionMode, bool isSatisfied, bool isBlinking, Blinking blink)
         {
             Logger.WriteTrace("DataSourceSubscriber:ProcessBlinkingAction - Entry");
-            if (blink.TypeBlinking == TYPE_BLINKING.SCREEN)
+            if (blink.TypeBlinking == TYPE_BLINKING.SCREEN_BLINKING)
             {
                 // Screen blinking latches on while it is unacknowledged and is cleared only once
                 // the condition becomes false.
@@ -2568,8 +2568,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
             }
 
             //This happens in Mandatory
-            bool blinkingSatisfied = (blink.TypeBlinking == TYPE_BLINKING.YES && isSatisfied) ? true : false;
-            bool blinkingOn = (blink.TypeBlinking == TYPE_BLINKING.ON && isBlinking) ? true : false;
+            bool blinkingSatisfied = (blink.TypeBlinking == TYPE_BLINKING.COMPONENT_BLINKING && isSatisfied) ? true : false;
+            bool blinkingOn = (blink.TypeBlinking == TYPE_BLINKING.ALARM_SPECIFIC_BLINKING && isBlinking) ? true : false;
             bool blinkingOff = (blink.TypeBlinking == TYPE_BLINKING.OFF && isBlinking) ? true : false;
 
             if (condition.ContinueScreenBlinking || blinkingSatisfied || blinkingOn || blinkingOff)
@@ -2603,7 +2603,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
                     blinkingMap.Add(blink.PropertyName, blink);
                 }
             }
-            else if (blink.TypeBlinking == TYPE_BLINKING.SCREEN)
+            else if (blink.TypeBlinking == TYPE_BLINKING.SCREEN_BLINKING)
             {
                 if (!isSatisfied)
                 {
@@ -3710,7 +3710,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
                             Blinking blinking = action as Blinking;
                             if (blinking != null)
                             {
-                                if (blinking.TypeBlinking == TYPE_BLINKING.ON || blinking.TypeBlinking == TYPE_BLINKING.OFF)
+                                if (blinking.TypeBlinking == TYPE_BLINKING.ALARM_SPECIFIC_BLINKING || blinking.TypeBlinking == TYPE_BLINKING.OFF)
                                 {
                                     TurnOffBlinking(element, condition);
                                     break;

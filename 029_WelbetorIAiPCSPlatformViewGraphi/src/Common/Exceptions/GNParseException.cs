@@ -8,22 +8,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.GenericName.Common.Exceptions
     [Serializable]
     public class GNParseException : Exception
     {
-        public GNParseException()
-        {
-        }
-
         public GNParseException(string message)
             : base(message)
-        {
-        }
-
-        public GNParseException(string message, Exception innerException)
-            : base(message, innerException)
-        {
-        }
-
-        protected GNParseException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
-            : base(info, context)
         {
         }
     }

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
-using System.Text.RegularExpressions;
+using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Attributes;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Services
@@ -102,21 +102,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Common.Services
         /// </summary>
         public static string ResolveGenericNames(string text, Dictionary<string, string> resolvedGenericNames)
         {
-            if (string.IsNullOrEmpty(text) || resolvedGenericNames == null)
-            {
-                return text;
-            }
-
-            List<string> names = new List<string>(resolvedGenericNames.Keys);
-            names.Sort(StringComparer.Ordinal);
-            names.Reverse();
-            string result = text;
-            foreach (string name in names)
-            {
-                result = Regex.Replace(result, Regex.Escape(name) + "(?![A-Za-z0-9_])", (resolvedGenericNames[name] ?? string.Empty).Replace("$", "$$"));
-            }
-
-            return result;
+            return new OverviewTagHelper().ReplaceGNView(text, resolvedGenericNames);
         }
 
         private static PropertyDescriptor Find(object component, string propertyPath)

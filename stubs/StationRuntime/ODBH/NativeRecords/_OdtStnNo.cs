@@ -1,9 +1,9 @@
 // Stand-in for the native record _OdtStnNo of the operator station's operation database
-// (header OdtStnNo.h), which can't be had here: one WORD, the 2 bytes StnNoHandle frees.
+// (header OdtStnNo.h), which can't be had here. Only its size is declared: 2 bytes, the
+// size StnNoHandle frees. No wrapper reads its fields.
 using System.Runtime.InteropServices;
 
-[StructLayout(LayoutKind.Sequential)]
+[StructLayout(LayoutKind.Sequential, Size = 2)]
 internal struct _OdtStnNo
 {
-    public ushort stnNo;
 }

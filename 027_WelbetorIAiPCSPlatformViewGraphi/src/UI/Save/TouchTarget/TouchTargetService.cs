@@ -1,4 +1,3 @@
-using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
@@ -87,22 +86,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.Services.U
             return double.IsNaN(value) ? 0 : value;
         }
 
+        /// <summary>
+        /// A new property mapping is a plain primitive one; only its name and value are set.
+        /// </summary>
         private static void AddRequireHostWindow(ObjectMapping mapping)
         {
             PropertyMapping property = mapping.CreateProperty();
             property.PropertyName = RequireHostWindowProperty;
-            property.IsAttached = false;
-            property.AttachedPropertyTypeString = String.Empty;
             property.Value = bool.TrueString;
-            property.IsComposite = false;
-            property.IsKey = false;
-            property.IsValue = false;
-            property.Classification = Classification.DEFAULT;
-            property.IsPrimitive = true;
-            property.EnumTypeString = string.Empty;
-            property.IsSurrogate = false;
-            property.IsNull = false;
-            property.ConcretePropertyType = string.Empty;
             mapping.Properties.Add(property);
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using msclr.interop;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
 
@@ -30,18 +31,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                     trTagDef = new OdtTrTagDef[count];
                     for (int i = 0; i < count; i++)
                     {
-                        _OdtTrTagDef* d = definitions + i;
-                        trTagDef[i].RefStnName = ToText(d->refStnName, 8);
-                        trTagDef[i].RefBlockNo = d->refBlockNo;
-                        trTagDef[i].OwnBlockNo = d->ownBlockNo;
-                        trTagDef[i].GroupNo = d->groupNo;
-                        trTagDef[i].PenNo = d->penNo;
-                        trTagDef[i].TagName = ToText(d->tagName, 16);
-                        trTagDef[i].ItemName = ToText(d->itemName, 8);
-                        trTagDef[i].Array1 = d->array1;
-                        trTagDef[i].Array2 = d->array2;
-                        trTagDef[i].GatherPeriod = d->gatherPeriod;
-                        trTagDef[i].GatherType = d->gatherType;
+                        // OdtTrTagDef is laid out as the native record, so each is marshalled whole.
+                        trTagDef[i] = (OdtTrTagDef)Marshal.PtrToStructure((IntPtr)(definitions + i), typeof(OdtTrTagDef));
                     }
                 }
                 finally
@@ -50,16 +41,6 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                 }
             }
             return 0;
-        }
-
-        private static unsafe string ToText(byte* field, int length)
-        {
-            byte[] buffer = new byte[length];
-            for (int i = 0; i < length; i++)
-            {
-                buffer[i] = field[i];
-            }
-            return DataMarshal.ByteArrayToString(buffer);
         }
     }
 }
