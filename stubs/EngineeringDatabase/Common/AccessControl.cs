@@ -3,6 +3,7 @@
 // restricts nothing. <PJT>/LOGON.tsv lists the users logged on to the system view.
 using System;
 using System.Collections.Generic;
+using EngineeringProject;
 
 namespace EngineeringDatabase
 {
@@ -15,7 +16,7 @@ namespace EngineeringDatabase
             {
                 return EdaStatus.NotFound;
             }
-            List<string[]> rows = TsvFile.Read(pjt.PathOf("ACCESS.tsv"));
+            List<string[]> rows = ProjectFolder.ReadRows(pjt.PathOf("ACCESS.tsv"));
             if (rows.Count == 0)
             {
                 return EdaStatus.OK;
@@ -37,7 +38,7 @@ namespace EngineeringDatabase
             {
                 return false;
             }
-            foreach (string[] row in TsvFile.Read(pjt.PathOf("LOGON.tsv")))
+            foreach (string[] row in ProjectFolder.ReadRows(pjt.PathOf("LOGON.tsv")))
             {
                 if (row[0] == Environment.UserName)
                 {

@@ -1,12 +1,12 @@
 // Stand-in for the native engineering libraries: the engineering project they work on. A project
 // is a plain folder laid out as stubs/EngineeringProject/LAYOUT.md describes (this stand-in's
 // additions: stubs/EngineeringDatabase/LAYOUT.md). A name that is not an existing folder is looked
-// up as <TOP>/eng/BKProject/<name>, TOP being the registry value HKLM\SOFTWARE\WELBETOR\CS3K\COMMON
-// TOP. The project a call last opened is the current one for calls that name none.
+// up as <TOP>/eng/BKProject/<name> (stubs/EngineeringProject/ProjectFolder.cs). The project a call
+// last opened is the current one for calls that name none.
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Microsoft.Win32;
+using EngineeringProject;
 
 namespace EngineeringDatabase
 {
@@ -46,20 +46,8 @@ namespace EngineeringDatabase
             {
                 return new EngProject(nameOrFolder);
             }
-            string top = null;
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\WELBETOR\CS3K\COMMON"))
-            {
-                if (key != null)
-                {
-                    top = key.GetValue("TOP") as string;
-                }
-            }
-            if (top == null)
-            {
-                return null;
-            }
-            string folder = Path.Combine(top, "eng", "BKProject", nameOrFolder);
-            return Directory.Exists(folder) ? new EngProject(folder) : null;
+            string folder = ProjectFolder.Find(nameOrFolder);
+            return folder == null ? null : new EngProject(folder);
         }
 
         /// <summary>Finds a project and makes it the current one.</summary>
@@ -94,7 +82,7 @@ namespace EngineeringDatabase
         public List<string> Stations()
         {
             List<string> stations = new List<string>();
-            foreach (string[] row in TsvFile.Read(PathOf("STATIONS.txt")))
+            foreach (string[] row in ProjectFolder.ReadRows(PathOf("STATIONS.txt")))
             {
                 stations.Add(row[0]);
             }

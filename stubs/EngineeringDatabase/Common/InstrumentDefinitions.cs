@@ -3,6 +3,7 @@
 // of one station or of every listed station (null station); a null project means the current one.
 using System.Collections.Generic;
 using System.IO;
+using EngineeringProject;
 
 namespace EngineeringDatabase
 {
@@ -36,7 +37,7 @@ namespace EngineeringDatabase
                     continue;
                 }
                 found = true;
-                foreach (string[] row in TsvFile.Read(path))
+                foreach (string[] row in ProjectFolder.ReadRows(path))
                 {
                     List<string[]> list;
                     if (!items.TryGetValue(row[0], out list))

@@ -3,6 +3,8 @@
 // matrix file: <PJT>/Common/MATRIX/<MX>.edf for the project file type, or, for the FCS file type,
 // <PJT>/<FCS>/MATRIX/<MX>.edf of the current station (FcsDatabase), where the matrix must be
 // listed in <FCS>/MATRIX.txt.
+using EngineeringProject;
+
 namespace EngineeringDatabase
 {
     internal static class MatrixTables
@@ -29,7 +31,7 @@ namespace EngineeringDatabase
                     return EdaStatus.NotOpen;
                 }
                 bool assigned = false;
-                foreach (string[] row in TsvFile.Read(pjt.PathOf(station, "MATRIX.txt")))
+                foreach (string[] row in ProjectFolder.ReadRows(pjt.PathOf(station, "MATRIX.txt")))
                 {
                     assigned |= row[0] == matrix;
                 }

@@ -3,6 +3,7 @@
 // must be a plant of the file. Close releases it. The open mode is not used.
 using System.Collections.Generic;
 using System.IO;
+using EngineeringProject;
 
 namespace EngineeringDatabase
 {
@@ -21,7 +22,7 @@ namespace EngineeringDatabase
             {
                 return EdaStatus.NotFound;
             }
-            List<string[]> rows = TsvFile.Read(pjt.PathOf("PLANT.tsv"));
+            List<string[]> rows = ProjectFolder.ReadRows(pjt.PathOf("PLANT.tsv"));
             HashSet<string> numbers = new HashSet<string>();
             foreach (string[] row in rows)
             {

@@ -1,5 +1,7 @@
 // Stand-in for the native project attribute file (CFileProjectAtr): the current project's
 // <PJT>/PJTATTR.edf, field REVISION_UP = 1 while the project is being revised.
+using EngineeringProject;
+
 namespace EngineeringDatabase
 {
     internal static class ProjectAttributes

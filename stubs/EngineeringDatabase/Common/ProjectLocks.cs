@@ -2,6 +2,7 @@
 // project are the lines of <PJT>/LOCKS.txt (lock name TAB holder), as the engineering tools leave
 // them. Unlock releases the lock taken last; with none held it returns NotLocked.
 using System.Collections.Generic;
+using EngineeringProject;
 
 namespace EngineeringDatabase
 {
@@ -15,7 +16,7 @@ namespace EngineeringDatabase
                 return EdaStatus.NoProject;
             }
             string path = project.PathOf("LOCKS.txt");
-            List<string[]> locks = TsvFile.Read(path);
+            List<string[]> locks = ProjectFolder.ReadRows(path);
             if (locks.Count == 0)
             {
                 return EdaStatus.NotLocked;

@@ -4,6 +4,7 @@
 // rows back (a deleted tag row deletes its tag file).
 using System.Collections.Generic;
 using System.IO;
+using EngineeringProject;
 
 namespace EngineeringDatabase
 {
@@ -95,11 +96,11 @@ namespace EngineeringDatabase
             Dirty = false;
             if (!tagTable)
             {
-                rows.AddRange(TsvFile.Read(path));
+                rows.AddRange(ProjectFolder.ReadRows(path));
                 return;
             }
             string project = Path.GetDirectoryName(path);
-            foreach (string[] station in TsvFile.Read(path))
+            foreach (string[] station in ProjectFolder.ReadRows(path))
             {
                 string blocks = Path.Combine(project, station[0], "FUNCTION_BLOCK");
                 if (!Directory.Exists(blocks))

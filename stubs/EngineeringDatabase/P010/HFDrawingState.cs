@@ -12,6 +12,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using EngineeringProject;
 using Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper;
 
 namespace EngineeringDatabase

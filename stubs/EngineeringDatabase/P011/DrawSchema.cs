@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using EngineeringProject;
 using Welbetor.IA.iPCS.ChronusENG.CSWrapper;
 
 namespace EngineeringDatabase

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using EngineeringProject;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 {
@@ -16,7 +17,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 
         public uint Initialize(string projectName, string option)
         {
-            projectPath = EngineeringProjectFolder.ProjectPath(projectName);
+            projectPath = ProjectFolder.Find(projectName);
             return projectPath == null ? EngineeringProjectFolder.FAILED : EngineeringProjectFolder.SUCCEED;
         }
 
@@ -30,7 +31,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
                 return EngineeringProjectFolder.FAILED;
             }
             List<BKENonResidentUnitInfo> found = new List<BKENonResidentUnitInfo>();
-            foreach (string[] row in EngineeringProjectFolder.ReadRows(Path.Combine(projectPath, "NONRESIDENT.tsv")))
+            foreach (string[] row in ProjectFolder.ReadRows(Path.Combine(projectPath, "NONRESIDENT.tsv")))
             {
                 if (EngineeringProjectFolder.IntColumn(row, 0) == mode)
                 {
@@ -53,7 +54,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
                 return EngineeringProjectFolder.FAILED;
             }
             List<BKECommonBlockNameInfo> found = new List<BKECommonBlockNameInfo>();
-            foreach (string[] row in EngineeringProjectFolder.ReadRows(Path.Combine(projectPath, "Batch", "COMMON.tsv")))
+            foreach (string[] row in ProjectFolder.ReadRows(Path.Combine(projectPath, "Batch", "COMMON.tsv")))
             {
                 BKECommonBlockNameInfo info = new BKECommonBlockNameInfo();
                 info.nFileNumber = (uint)EngineeringProjectFolder.IntColumn(row, 0);
@@ -79,7 +80,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
             BKETrainPathUnitInfo current = null;
             List<string> units = new List<string>();
             string pendingTrain = null;
-            foreach (string line in EngineeringProjectFolder.ReadLines(file))
+            foreach (string line in ProjectFolder.ReadLines(file))
             {
                 string text = line.Trim();
                 if (text.StartsWith("[") && text.EndsWith("]"))
@@ -134,7 +135,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
                 {
                     return EngineeringProjectFolder.FAILED;
                 }
-                List<string[]> rows = new EdfFile(unitFile).Rows("OPEGENERIC");
+                List<string[]> rows = EdfFile.Read(unitFile).Rows("OPEGENERIC");
                 BKEOpeTagNameInfo info = new BKEOpeTagNameInfo();
                 info.strUnitName = generic.strUnitName;
                 List<string> names = new List<string>();

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using EngineeringProject;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 {
@@ -16,13 +17,13 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 
         public uint ReadFile(string projectName, string stationName)
         {
-            string projectPath = EngineeringProjectFolder.ProjectPath(projectName);
+            string projectPath = ProjectFolder.Find(projectName);
             if (projectPath == null || string.IsNullOrEmpty(stationName) || !Directory.Exists(Path.Combine(projectPath, stationName)))
             {
                 return EngineeringProjectFolder.FAILED;
             }
             items = new Dictionary<string, List<OdtItemDataInfo>>(StringComparer.Ordinal);
-            foreach (string[] row in EngineeringProjectFolder.ReadRows(Path.Combine(projectPath, stationName, "INSTRUMENT.tsv")))
+            foreach (string[] row in ProjectFolder.ReadRows(Path.Combine(projectPath, stationName, "INSTRUMENT.tsv")))
             {
                 string model = EngineeringProjectFolder.Column(row, 0);
                 if (!items.ContainsKey(model))

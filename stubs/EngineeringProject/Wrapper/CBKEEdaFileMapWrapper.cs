@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using EngineeringProject;
 using System.Threading;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
@@ -30,7 +31,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
             {
                 return EngineeringProjectFolder.FAILED;
             }
-            file = new EdfFile(path);
+            file = EdfFile.Read(path);
             openHeader = new IntPtr(Interlocked.Increment(ref lastHeader));
             header = openHeader;
             return EngineeringProjectFolder.SUCCEED;
@@ -48,9 +49,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
             {
                 return false;
             }
-            time = file.HasField("MODIFIED")
-                ? file.Field("MODIFIED")
-                : File.GetLastWriteTime(file.Path).ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture);
+            time = file.Field("MODIFIED", null)
+                ?? File.GetLastWriteTime(file.Path).ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture);
             return true;
         }
 
@@ -101,8 +101,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
                 return false;
             }
             info = new RecipeBaseInfo();
-            info.RecipeName = file.Field("NAME");
-            info.RecipeComment = file.Field("COMMENT");
+            info.RecipeName = file.Field("NAME", string.Empty);
+            info.RecipeComment = file.Field("COMMENT", string.Empty);
             return true;
         }
 
@@ -113,10 +113,10 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
                 return false;
             }
             info = new BLIFFcBIUnitClistInfo();
-            info.InitOperation = file.Field("INITOPERATION");
-            info.MonOperation1 = file.Field("MONOPERATION1");
-            info.MonOperation2 = file.Field("MONOPERATION2");
-            info.SfcProgName = file.Field("UNITPROCEDURE");
+            info.InitOperation = file.Field("INITOPERATION", string.Empty);
+            info.MonOperation1 = file.Field("MONOPERATION1", string.Empty);
+            info.MonOperation2 = file.Field("MONOPERATION2", string.Empty);
+            info.SfcProgName = file.Field("UNITPROCEDURE", string.Empty);
             return true;
         }
 
@@ -274,7 +274,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
             {
                 return false;
             }
-            value = file.Field(name);
+            value = file.Field(name, string.Empty);
             return true;
         }
 

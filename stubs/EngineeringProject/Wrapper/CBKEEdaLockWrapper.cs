@@ -2,6 +2,7 @@
 // by at most one holder at a time within this process.
 using System;
 using System.Collections.Generic;
+using EngineeringProject;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 {
@@ -19,7 +20,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
         /// </summary>
         public uint LockProject(string projectName, string user, ulong messageNo, ulong detailNo, ref string message)
         {
-            if (EngineeringProjectFolder.ProjectPath(projectName) == null)
+            if (ProjectFolder.Find(projectName) == null)
             {
                 message = "Project " + projectName + " does not exist.";
                 return EngineeringProjectFolder.FAILED;

@@ -3,6 +3,7 @@
 // is made from the station's SEQ_LIBRARY folders (stubs/EngineeringProject/LAYOUT.md).
 using System.Collections.Generic;
 using System.IO;
+using EngineeringProject;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 {
@@ -35,7 +36,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
                 return EngineeringProjectFolder.FAILED;
             }
             refTable = new List<BKEEngRefQueryInfo>();
-            foreach (string[] row in EngineeringProjectFolder.ReadRows(dbPath))
+            foreach (string[] row in ProjectFolder.ReadRows(dbPath))
             {
                 BKEEngRefQueryInfo info = new BKEEngRefQueryInfo();
                 info.strFromID = EngineeringProjectFolder.Column(row, 0);

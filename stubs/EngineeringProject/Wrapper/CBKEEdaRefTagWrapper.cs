@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using EngineeringProject;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 {
@@ -50,17 +51,17 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
                 {
                     foreach (string tagName in EngineeringProjectFolder.ItemNames(drawing))
                     {
-                        EdfFile tagFile = new EdfFile(Path.Combine(drawing, tagName + ".edf"));
+                        EdfFile tagFile = EdfFile.Read(Path.Combine(drawing, tagName + ".edf"));
                         BKETagTblInfo info = new BKETagTblInfo();
                         info.strStatinName = station;
                         info.strFileName = Path.GetFileName(drawing) + ".edf";
                         info.strTagName = tagName;
-                        info.strTagType = tagFile.Field("TYPE");
-                        info.strInstName = tagFile.Field("INSTRUMENT");
+                        info.strTagType = tagFile.Field("TYPE", string.Empty);
+                        info.strInstName = tagFile.Field("INSTRUMENT", string.Empty);
                         uint category;
-                        uint.TryParse(tagFile.Field("CATEGORY"), out category);
+                        uint.TryParse(tagFile.Field("CATEGORY", string.Empty), out category);
                         info.nInstCategory = category;
-                        info.strTagComment = tagFile.Field("COMMENT");
+                        info.strTagComment = tagFile.Field("COMMENT", string.Empty);
                         tagTable.Add(info);
                     }
                 }

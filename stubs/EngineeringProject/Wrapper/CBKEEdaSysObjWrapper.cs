@@ -1,5 +1,7 @@
 // Stand-in for the native engineering database libraries: the system objects (stations) of a
 // project, read from STATIONS.txt (stubs/EngineeringProject/LAYOUT.md).
+using EngineeringProject;
+
 namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 {
     /// <summary>
@@ -11,7 +13,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 
         public uint Init(string projectName)
         {
-            projectPath = EngineeringProjectFolder.ProjectPath(projectName);
+            projectPath = ProjectFolder.Find(projectName);
             return projectPath == null ? EngineeringProjectFolder.FAILED : EngineeringProjectFolder.SUCCEED;
         }
 

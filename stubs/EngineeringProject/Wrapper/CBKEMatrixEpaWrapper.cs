@@ -3,6 +3,7 @@
 // stubs/EngineeringProject/LAYOUT.md).
 using System.Collections.Generic;
 using System.IO;
+using EngineeringProject;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 {
@@ -15,7 +16,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 
         public uint InitProject(string projectName)
         {
-            projectPath = EngineeringProjectFolder.ProjectPath(projectName);
+            projectPath = ProjectFolder.Find(projectName);
             return projectPath == null ? EngineeringProjectFolder.FAILED : EngineeringProjectFolder.SUCCEED;
         }
 
@@ -30,7 +31,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
             foreach (string name in EngineeringProjectFolder.ItemNames(folder))
             {
                 if (mode == MatrixMode.All
-                    || new EdfFile(Path.Combine(folder, name + ".edf")).Field("MODE").ToUpperInvariant() == "SIGNAL")
+                    || EdfFile.Read(Path.Combine(folder, name + ".edf")).Field("MODE", string.Empty).ToUpperInvariant() == "SIGNAL")
                 {
                     found.Add(name);
                 }

@@ -1,6 +1,7 @@
 // Stand-in for the native recipe database libraries: recipe group details, read from the field
 // COMMENT of <recipe group folder>/RcpGroup.edf (stubs/EngineeringProject/LAYOUT.md).
 using System.IO;
+using EngineeringProject;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 {
@@ -17,7 +18,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
                 return EngineeringProjectFolder.FAILED;
             }
             detail = new BKERcpGroupDetail();
-            detail.Comment = new EdfFile(file).Field("COMMENT");
+            detail.Comment = EdfFile.Read(file).Field("COMMENT", string.Empty);
             return EngineeringProjectFolder.SUCCEED;
         }
     }

@@ -3,6 +3,7 @@
 // (stubs/EngineeringProject/LAYOUT.md).
 using System.Collections.Generic;
 using System.IO;
+using EngineeringProject;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 {
@@ -15,7 +16,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 
         public uint Init(string projectName, string stationName, int mode)
         {
-            string projectPath = EngineeringProjectFolder.ProjectPath(projectName);
+            string projectPath = ProjectFolder.Find(projectName);
             if (projectPath == null || string.IsNullOrEmpty(stationName) || !Directory.Exists(Path.Combine(projectPath, stationName)))
             {
                 return EngineeringProjectFolder.FAILED;
@@ -31,7 +32,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
                 return EngineeringProjectFolder.FAILED;
             }
             matrixNames = new List<string>();
-            foreach (string line in EngineeringProjectFolder.ReadLines(Path.Combine(stationPath, "MATRIX.txt")))
+            foreach (string line in ProjectFolder.ReadLines(Path.Combine(stationPath, "MATRIX.txt")))
             {
                 matrixNames.Add(line.Trim());
             }

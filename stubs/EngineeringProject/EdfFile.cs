@@ -1,20 +1,22 @@
-// Stand-in for the native EDA item-file reader: parses the plain `.edf` format of
-// stubs/EngineeringProject/LAYOUT.md ([FIELDS] NAME=VALUE, [HISR] text, other sections TAB rows).
+// Stand-in helper for the native engineering libraries (parts 003, 004, 010, 011): one EDF item file
+// of the engineering project folder (stubs/EngineeringProject/LAYOUT.md: [SECTION] lines; [FIELDS]
+// holds NAME=VALUE lines, [HISR] text as is, other sections TAB rows).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 
-namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
+namespace EngineeringProject
 {
     /// <summary>
     /// One item file read into its sections.
     /// </summary>
-    internal class EdfFile
+    internal sealed class EdfFile
     {
         private readonly Dictionary<string, List<string>> sections = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, string> fields = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
-        public EdfFile(string path)
+        private EdfFile(string path)
         {
             Path = path;
             List<string> current = null;
@@ -45,6 +47,12 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 
         public string Path { get; private set; }
 
+        /// <summary>Reads a file, or returns null if it does not exist.</summary>
+        public static EdfFile Read(string path)
+        {
+            return File.Exists(path) ? new EdfFile(path) : null;
+        }
+
         public bool HasSection(string name)
         {
             return sections.ContainsKey(name);
@@ -56,6 +64,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
             return sections.TryGetValue(name, out lines) ? lines : new List<string>();
         }
 
+        /// <summary>The rows of a section (none when absent).</summary>
         public List<string[]> Rows(string name)
         {
             List<string[]> rows = new List<string[]>();
@@ -66,15 +75,18 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
             return rows;
         }
 
-        public string Field(string name)
+        /// <summary>A field's value, or the given default when the field is absent.</summary>
+        public string Field(string name, string otherwise)
         {
             string value;
-            return fields.TryGetValue(name, out value) ? value : string.Empty;
+            return fields.TryGetValue(name, out value) ? value : otherwise;
         }
 
-        public bool HasField(string name)
+        /// <summary>A field read as a number, or the default when absent or not a number.</summary>
+        public double Number(string name, double otherwise)
         {
-            return fields.ContainsKey(name);
+            double value;
+            return double.TryParse(Field(name, null), NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : otherwise;
         }
     }
 }
