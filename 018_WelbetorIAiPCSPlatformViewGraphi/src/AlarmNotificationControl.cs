@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls.Design.PropertiesEditors;
 
@@ -12,6 +13,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
     /// <summary>
     /// Alarm notification control
     /// </summary>
+    [ComponentInfo(typeof(AlarmNotificationControl))]
     [Editor(typeof (AlarmNotificationPropertyDialog), typeof (ComponentEditor))]
     public class AlarmNotificationControl : NotificationControlBase
     {

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls.Design.PropertiesEditors;
 
@@ -19,7 +20,13 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
     public class ProcessDataArrow : ProcessDataLinearControlBase
     {
         private const double DefaultLength = 100d;
-        private const double DefaultThickness = 20d;
+
+        /// <summary>
+        /// Width and height of the arrow (those of the property page's sample arrow).
+        /// </summary>
+        public const double ArrowSize = 20d;
+
+        private static readonly PDASizeInfoConverter sizeInfoConverter = new PDASizeInfoConverter();
 
         public static readonly DependencyProperty X1Property = DependencyProperty.Register(
             "X1", typeof(double), typeof(ProcessDataArrow), new FrameworkPropertyMetadata(0d, new PropertyChangedCallback(GeometryChangedCallback)));
@@ -43,6 +50,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         {
             FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(ProcessDataArrow), new FrameworkPropertyMetadata(typeof(ProcessDataArrow)));
             GrowthDirectionProperty.OverrideMetadata(typeof(ProcessDataArrow), new FrameworkPropertyMetadata(new PropertyChangedCallback(GeometryChangedCallback)));
+            // The border is the arrow's line.
+            BorderThicknessProperty.OverrideMetadata(typeof(ProcessDataArrow), new FrameworkPropertyMetadata(new Thickness(1), new PropertyChangedCallback(GeometryChangedCallback)));
         }
 
         public ProcessDataArrow()
@@ -110,28 +119,18 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         }
 
         /// <summary>
-        /// The control starts at (X1, Y1) and spans Length along the growth direction.
+        /// The line starts at (X1, Y1) and runs Length in the growth direction, between the two
+        /// arrow bands of the control (sizes from PDASizeInfoConverter): the control starts half an
+        /// arrow before X1/Y1 along the line and one arrow band before it across.
         /// </summary>
         private void UpdateGeometry()
         {
-            Canvas.SetLeft(this, this.X1);
-            Canvas.SetTop(this, this.Y1);
-            if (this.GrowthDirection == Direction.Left || this.GrowthDirection == Direction.Right)
-            {
-                this.Width = this.Length;
-                if (double.IsNaN(this.Height))
-                {
-                    this.Height = DefaultThickness;
-                }
-            }
-            else
-            {
-                this.Height = this.Length;
-                if (double.IsNaN(this.Width))
-                {
-                    this.Width = DefaultThickness;
-                }
-            }
+            PDASizeInfo size = sizeInfoConverter.Convert(this.GrowthDirection, ArrowSize, ArrowSize, this.BorderThickness.Top, this.Length);
+            bool horizontal = this.GrowthDirection == Direction.Left || this.GrowthDirection == Direction.Right;
+            Canvas.SetLeft(this, this.X1 - (horizontal ? size.LineX1 : ArrowSize));
+            Canvas.SetTop(this, this.Y1 - (horizontal ? ArrowSize : size.LineY1));
+            this.Width = size.ControlWidth;
+            this.Height = size.ControlHeight;
         }
     }
 }

@@ -7,7 +7,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
 {
     /// <summary>
     /// Domain Control <br/>
-    /// Process data circle: a circle filled as a pie up to the normalized value.
+    /// Process data circle: a circle with a value circle inside, its diameter following the
+    /// normalized value, and the value line from the centre to its edge.
     /// </summary>
     [ComponentInfo(typeof(ProcessDataCircle), "DataCircle", "DataCircleDesc", "Icons\\DataCircleNormalImage.xaml")]
     [Editor(typeof(ProcessDataCirclePropertyDialog), typeof(ComponentEditor))]

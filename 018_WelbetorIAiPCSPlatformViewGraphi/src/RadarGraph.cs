@@ -19,7 +19,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         public static readonly DependencyProperty CategoryLabelProperty = DependencyProperty.Register(
             "CategoryLabel", typeof(AxisLabelsInformation), typeof(RadarGraph), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
         public static readonly DependencyProperty MainAxisAngleProperty = DependencyProperty.Register(
-            "MainAxisAngle", typeof(double), typeof(RadarGraph), new FrameworkPropertyMetadata(0d, FrameworkPropertyMetadataOptions.AffectsRender));
+            "MainAxisAngle", typeof(double), typeof(RadarGraph), new FrameworkPropertyMetadata(Constants.DefaultMainAxisAngle, FrameworkPropertyMetadataOptions.AffectsRender));
 
         static RadarGraph()
         {

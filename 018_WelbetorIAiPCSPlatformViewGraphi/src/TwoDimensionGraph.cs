@@ -1,7 +1,10 @@
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Elements;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls.Design.PropertiesEditors;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls
@@ -27,10 +30,18 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(TwoDimensionGraph), new FrameworkPropertyMetadata(typeof(TwoDimensionGraph)));
         }
 
+        /// <summary>
+        /// The points plotted for each series at run time.
+        /// </summary>
+        private readonly Dictionary<TwoDimensionData, TwoDimensionSeriesEntryTable> entryTables = new Dictionary<TwoDimensionData, TwoDimensionSeriesEntryTable>();
+
+        private TwoDimensionGraphArea graphArea;
+
         public TwoDimensionGraph()
         {
             // Each instance gets its own collection; a metadata default would be shared.
             this.SetValue(SeriesCollectionProperty, new DataCollectionTwoDimensionData(Constants.MinSeriesCount, Constants.MaxSeriesCount));
+            this.Loaded += this.TwoDimensionGraph_Loaded;
         }
 
         /// <summary>
@@ -94,6 +105,63 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         /// The edited copy replaces the collection through its property descriptor, so the
         /// designer records the change.
         /// </summary>
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            this.graphArea = this.GetTemplateChild("PART_GraphArea") as TwoDimensionGraphArea;
+        }
+
+        private void TwoDimensionGraph_Loaded(object sender, RoutedEventArgs e)
+        {
+            // Points are plotted at run time only, one for each value the data link pushes.
+            if (!DesignerProperties.GetIsInDesignMode(this))
+            {
+                this.SeriesCollection.PropertyChanged -= this.SeriesDataChanged;
+                this.SeriesCollection.PropertyChanged += this.SeriesDataChanged;
+            }
+        }
+
+        private void SeriesDataChanged(object sender, PropertyChangedEventArgs e)
+        {
+            TwoDimensionData series = sender as TwoDimensionData;
+            if (series == null || this.graphArea == null || !e.PropertyName.EndsWith("." + DataDefinition.ValueProperty.Name, StringComparison.Ordinal))
+            {
+                return;
+            }
+
+            TwoDimensionSeriesEntryTable entry;
+            if (!this.entryTables.TryGetValue(series, out entry))
+            {
+                entry = new TwoDimensionSeriesEntryTable
+                {
+                    DataDefinitionX = series.DataDefinitionX,
+                    DataDefinitionY = series.DataDefinitionY,
+                    DimMarkerInfo = new DimMarkerInfo { Shape = series.DimMarkerShape, Size = series.DimMarkerSize, Foreground = series.DimMarkerForeground, Background = series.DimMarkerBackground, Shadow = series.DimMarkerShadow },
+                    GraphDataQueue = new Queue<TwoDimensionGraphData>()
+                };
+                this.entryTables.Add(series, entry);
+            }
+
+            double? x = entry.DataDefinitionX.NormalizedValue;
+            double? y = entry.DataDefinitionY.NormalizedValue;
+            if (x == null || y == null || double.IsNaN(x.Value) || double.IsNaN(y.Value))
+            {
+                return;
+            }
+
+            // Refresh shows the newest point of each series; Retain keeps its latest points up to
+            // the maximum count of tracked data changes.
+            int limit = this.Type == TwoDimensionGraphType.Refresh ? 1 : Constants.MaxDataDefinitionCount;
+            while (entry.GraphDataQueue.Count >= limit)
+            {
+                this.graphArea.Items.Remove(entry.GraphDataQueue.Dequeue());
+            }
+
+            TwoDimensionGraphData point = new TwoDimensionGraphData { NormalizedValueX = x.Value, NormalizedValueY = y.Value, DimMarkerInfo = entry.DimMarkerInfo };
+            entry.GraphDataQueue.Enqueue(point);
+            this.graphArea.Items.Add(point);
+        }
+
         private void SetSeriesCollection(DataCollectionTwoDimensionData series)
         {
             TypeDescriptor.GetProperties(this).Find(SeriesCollectionProperty.Name, false).SetValue(this, series);

@@ -9,7 +9,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
     /// <summary>
     /// Observable collection of graph data (series, data definitions, axes) that keeps its count
     /// between a minimum and a maximum, can be locked against changes, and forwards the
-    /// PropertyChanged events of its items with the item as sender.
+    /// PropertyChanged events of its items with the item as sender; bindings on the collection
+    /// are told that all its properties changed.
     /// </summary>
     /// <typeparam name="T">Item type.</typeparam>
     public class DataCollection<T> : ObservableCollection<T>, ICloneable
@@ -218,6 +219,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
             {
                 handler(sender, e);
             }
+
+            // Bindings through the collection itself (a graph's points bound with its Count) read
+            // the items again.
+            this.OnPropertyChanged(new PropertyChangedEventArgs(string.Empty));
         }
 
         #endregion
