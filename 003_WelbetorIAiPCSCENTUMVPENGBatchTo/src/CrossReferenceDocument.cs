@@ -44,7 +44,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             if (eedaLockWrapper.LockProject(args.EngProjectName, null, 0, 0, ref errorLogPath) != Misc.SUCCEED)
             {
                 Logger.SetLog(LogType.ErrorLog, 0, "ActionController", "SystemView lock failed!");
-                return;
+                throw new System.IO.IOException("SystemView lock failed!");
             }
 
             CBKERcpLockWrapper rcpLockWrapper = null;
@@ -60,7 +60,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                     eedaLockWrapper.Unlock();
 
                     Logger.SetLog(LogType.ErrorLog, 0, "ActionController", "RecipeView lock failed!");
-                    return;
+                    throw new System.IO.IOException("RecipeView lock failed!");
                 }
             }
 

@@ -181,7 +181,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             //initialize
             if (key.GetKeyCategory() == KeyCategory.Checker)
             {
-                // A checked key shows as initialized, an unchecked one as unselected; a key that
+                // A checked key shows as waiting, an unchecked one as reserved; a key that
                 // is neither checker nor searcher keeps its current status.
                 nodeDisplayStatus = new NodeDisplayStatus(key.CheckedStatus ?
                     NodeDisplayStatusType.CheckWaiting : NodeDisplayStatusType.CheckReserve);

@@ -70,7 +70,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             if (!string.IsNullOrEmpty(fullPath))
             {
                 // The group is the parent folder of the recipe folder; e.g. "A\\B\\R1" gives
-                // "A\\B". A path with no backslash makes LastIndexOf return -1 and Substring
+                // "A\\B". A path with no directory separator makes LastIndexOf return -1 and Substring
                 // throw.
                 string folderPath = fullPath.Substring(0, fullPath.LastIndexOf(Path.DirectorySeparatorChar));
 

@@ -185,7 +185,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
         {
             bool ret = false; 
             // Example: "C:\a\func1.sf" gives "func1". The name is cut at the first dot, and a path
-            // with no backslash or no dot gives an empty name and false.
+            // with no directory separator or no dot gives an empty name and false.
             int index = sebolFilePath.LastIndexOf(Path.DirectorySeparatorChar);
             if (index > 0 && index < sebolFilePath.Length)
             {

@@ -32,6 +32,14 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.AlarmSetpoint.FCSReadBeforeWrite.ReadOpe
             }
         }
 
+        private unsafe void DestroyNativeObjects()
+        {
+            // Nothing here creates the native reader or checker, so dropping the pointers is all
+            // there is to release.
+            this.m_pReadOpeMarkPDBH = null;
+            this.m_pCheckOpeMark = null;
+        }
+
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool isDisposing)
         {
             // Native objects are released only when called with true; a call with false frees

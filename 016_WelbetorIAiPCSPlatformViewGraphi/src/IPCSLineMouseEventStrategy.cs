@@ -159,7 +159,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
 
             ISelectionService selectionService =
                 designer.ServiceManager.LookUpService<ISelectionService>();
-            // Re-selecting the current component in Replace mode, which runs when the tool becomes
+            // Re-selecting the current component in SELECT mode, which runs when the tool becomes
             // active.
             selectionService.SetSelectedComponent(selectionService.GetSelectedComponent(),
                 SelectionModes.SELECT);

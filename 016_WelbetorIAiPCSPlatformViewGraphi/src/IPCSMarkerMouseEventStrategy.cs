@@ -106,7 +106,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             // Executes base's code.
             base.Initialize(designer);
 
-            // Re-selecting the current component in Replace mode, which runs when the tool becomes
+            // Re-selecting the current component in SELECT mode, which runs when the tool becomes
             // active.
             ISelectionService selectionService =
                 designer.ServiceManager.LookUpService<ISelectionService>();

@@ -178,7 +178,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
 
             #region Add Point...
 
-            // Points are added only while the element is in EditPoint mode; in any other mode the
+            // Points are added only while the element is in Add mode; in any other mode the
             // click only invalidates the arrange.
             if (elementAdorned != null && elementAdorned.EditMode == BasicShapeEditMode.Add)
             {

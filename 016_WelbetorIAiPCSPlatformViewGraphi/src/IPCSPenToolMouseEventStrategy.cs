@@ -333,7 +333,7 @@ public class IPCSPenToolMouseEventStrategy : ControlMultiMouseEventStrategyBase 
 
         // This is done to refresh the content.
         ISelectionService selSvc = designer.ServiceManager.LookUpService<ISelectionService>();
-        // Setting the current selection again with Refresh makes the selection display refresh
+        // Setting the current selection again with SELECT makes the selection display refresh
         // when this tool is attached.
         selSvc.SetSelectedComponent(selSvc.GetSelectedComponent(), SelectionModes.SELECT);
     }

@@ -140,7 +140,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
         {
             base.Initialize(designer);
             ISelectionService selectionService = designer.ServiceManager.LookUpService<ISelectionService>();
-            // Re-applying the current selection with Replace makes sure the selection state is in
+            // Re-applying the current selection with SELECT makes sure the selection state is in
             // a known condition when the tool becomes active.
             selectionService.SetSelectedComponent(selectionService.GetSelectedComponent(), SelectionModes.SELECT);
         }

@@ -14,6 +14,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
     /// </summary>
     [ComponentInfo(typeof(BarGraph), "BarGraph", "BarGraphDesc", "Icons\\BarGraphNormalImage.xaml")]
     [Editor(typeof(BarGraphPropertyDialog), typeof(ComponentEditor))]
+    [EditPoint(typeof(GraphControlMouseEventStrategy))]
     public class BarGraph : MultiDataSetGraphControlBase
     {
         public static readonly DependencyProperty CategoryLabelProperty = DependencyProperty.Register(

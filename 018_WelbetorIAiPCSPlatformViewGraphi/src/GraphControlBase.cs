@@ -48,37 +48,37 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             "ShowGraphAreaOnly", typeof(bool), typeof(GraphControlBase), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsRender));
 
         public static readonly DependencyProperty GraphAreaLocationXProperty = DependencyProperty.Register(
-            "GraphAreaLocationX", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(0d, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
+            "GraphAreaLocationX", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(Constants.DefaultGraphAreaLocationX, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
 
         public static readonly DependencyProperty GraphAreaLocationYProperty = DependencyProperty.Register(
-            "GraphAreaLocationY", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(0d, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
+            "GraphAreaLocationY", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(Constants.DefaultGraphAreaLocationY, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
 
         public static readonly DependencyProperty GraphAreaWidthProperty = DependencyProperty.Register(
-            "GraphAreaWidth", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(100d, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
+            "GraphAreaWidth", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(Constants.DefaultGraphAreaSize, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
 
         public static readonly DependencyProperty GraphAreaHeightProperty = DependencyProperty.Register(
-            "GraphAreaHeight", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(100d, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
+            "GraphAreaHeight", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(Constants.DefaultGraphAreaSize, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
 
         public static readonly DependencyProperty LegendLocationXProperty = DependencyProperty.Register(
-            "LegendLocationX", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(0d, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
+            "LegendLocationX", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(Constants.DefaultLegendLocationX, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
 
         public static readonly DependencyProperty LegendLocationYProperty = DependencyProperty.Register(
-            "LegendLocationY", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(0d, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
+            "LegendLocationY", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(Constants.DefaultLegendLocationY, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
 
         public static readonly DependencyProperty LegendWidthProperty = DependencyProperty.Register(
-            "LegendWidth", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(60d, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
+            "LegendWidth", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(Constants.DefaultLegendWidth, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
 
         public static readonly DependencyProperty LegendHeightProperty = DependencyProperty.Register(
-            "LegendHeight", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(40d, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
+            "LegendHeight", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(Constants.DefaultLegendHeight, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
 
         public static readonly DependencyProperty LegendVisibilityProperty = DependencyProperty.Register(
             "LegendVisibility", typeof(Visibility), typeof(GraphControlBase), new FrameworkPropertyMetadata(Visibility.Visible, FrameworkPropertyMetadataOptions.AffectsRender));
 
         public static readonly DependencyProperty TextLocationXProperty = DependencyProperty.Register(
-            "TextLocationX", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(0d, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
+            "TextLocationX", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(Constants.DefaultTextLocationX, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
 
         public static readonly DependencyProperty TextLocationYProperty = DependencyProperty.Register(
-            "TextLocationY", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(0d, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
+            "TextLocationY", typeof(double), typeof(GraphControlBase), new FrameworkPropertyMetadata(Constants.DefaultTextLocationY, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
 
         public static readonly DependencyProperty TextContentProperty = DependencyProperty.Register(
             "TextContent", typeof(string), typeof(GraphControlBase), new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.AffectsRender));
@@ -115,6 +115,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         static GraphControlBase()
         {
             FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(GraphControlBase), new FrameworkPropertyMetadata(typeof(GraphControlBase)));
+            WidthProperty.OverrideMetadata(typeof(GraphControlBase), new FrameworkPropertyMetadata(Constants.DefaultGraphControlSize));
+            HeightProperty.OverrideMetadata(typeof(GraphControlBase), new FrameworkPropertyMetadata(Constants.DefaultGraphControlSize));
         }
 
         /// <summary>

@@ -14,6 +14,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
     /// </summary>
     [ComponentInfo(typeof(LineSegmentGraph), "LineSegmentGraph", "LineSegmentGraphDesc", "Icons\\LineSegmentGraphNormalImage.xaml")]
     [Editor(typeof(LineSegmentGraphPropertyDialog), typeof(ComponentEditor))]
+    [EditPoint(typeof(GraphControlMouseEventStrategy))]
     public class LineSegmentGraph : MultiDataSetGraphControlBase
     {
         public static readonly DependencyProperty CategoryLabelProperty = DependencyProperty.Register(

@@ -140,7 +140,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             }
 
             // 右寄せ以外の場合の空白数量算出
-            if (this.OwnerObject.ActualDisplayType == ActualDisplayType.Hexadecimal)
+            if (this.OwnerObject.ActualDisplayType == ActualDisplayType.DateTime)
             {
                 // When counting by bytes, the value may be truncated in place and the padding is
                 // measured in ANSI bytes rather than in characters.
@@ -259,7 +259,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         private bool IsUseDefaultRightAlignment()
         {
             return (!this.OwnerObject.IsSpecifiedAlignment)
-                && this.OwnerObject.ActualDisplayType != ActualDisplayType.Hexadecimal;
+                && this.OwnerObject.ActualDisplayType != ActualDisplayType.DateTime;
         }
 
         /// <summary> UnitDisplayText onCoerce</summary>
@@ -467,21 +467,21 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         /// </summary>
         internal override String[] GetEngineerInfoRequestList()
         {
-            // Hexadecimal and Numeric request units only when the unit is shown; any other display type
+            // Design and Normal request units only when the unit is shown; any other display type
             // requests nothing and gets an empty array.
             switch (this.OwnerObject.DisplayType)
             {
-                case DisplayType.Hexadecimal:
-                case DisplayType.Numeric:
+                case DisplayType.Design:
+                case DisplayType.Normal:
                     // UnitオプションがShowの時
                     if (this.OwnerObject.ShowEngineerUnit == PDCharacterEngineer.ON)
                     {
                         return EngineerUnitNameList;
                     }
                     break;
-                case DisplayType.Percentage:
+                case DisplayType.Digital:
                     return EngineerUnitAndLimtNameList;
-                case DisplayType.TagList:
+                case DisplayType.Item:
                     return ItemNameList;
             }
             return new String[0];
@@ -518,10 +518,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         /// <returns>output value</returns>
         public override bool ValidateIsCountAsByte(bool value)
         {
-            // Byte counting is allowed only for the Hexadecimal and TagList display types; any other
+            // Byte counting is allowed only for the DateTime and Item display types; any other
             // type forces it to false.
-            if (this.OwnerObject.DisplayType != DisplayType.Hexadecimal &&
-                this.OwnerObject.DisplayType != DisplayType.TagList)
+            if (this.OwnerObject.DisplayType != DisplayType.DateTime &&
+                this.OwnerObject.DisplayType != DisplayType.Item)
             {
                 return false;
             }

@@ -28,6 +28,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
 
         private static readonly PDASizeInfoConverter sizeInfoConverter = new PDASizeInfoConverter();
 
+        /// <summary>
+        /// Set while UpdateGeometry places the control, so that this placing does not move the line.
+        /// </summary>
+        private bool isUpdatingGeometry;
+
         public static readonly DependencyProperty X1Property = DependencyProperty.Register(
             "X1", typeof(double), typeof(ProcessDataArrow), new FrameworkPropertyMetadata(0d, new PropertyChangedCallback(GeometryChangedCallback)));
 
@@ -52,6 +57,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             GrowthDirectionProperty.OverrideMetadata(typeof(ProcessDataArrow), new FrameworkPropertyMetadata(new PropertyChangedCallback(GeometryChangedCallback)));
             // The border is the arrow's line.
             BorderThicknessProperty.OverrideMetadata(typeof(ProcessDataArrow), new FrameworkPropertyMetadata(new Thickness(1), new PropertyChangedCallback(GeometryChangedCallback)));
+            // A drop or move changes only Canvas.Left/Top: the line's start moves with them.
+            Canvas.LeftProperty.OverrideMetadata(typeof(ProcessDataArrow), new FrameworkPropertyMetadata(new PropertyChangedCallback(PositionChangedCallback)));
+            Canvas.TopProperty.OverrideMetadata(typeof(ProcessDataArrow), new FrameworkPropertyMetadata(new PropertyChangedCallback(PositionChangedCallback)));
         }
 
         public ProcessDataArrow()
@@ -119,6 +127,31 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         }
 
         /// <summary>
+        /// Canvas.Left/Top set from outside (drop, move) give the line's start the same offset
+        /// from the control's corner that UpdateGeometry uses.
+        /// </summary>
+        private static void PositionChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ProcessDataArrow arrow = (ProcessDataArrow)d;
+            double position = (double)e.NewValue;
+            if (arrow.isUpdatingGeometry || double.IsNaN(position))
+            {
+                return;
+            }
+
+            PDASizeInfo size = sizeInfoConverter.Convert(arrow.GrowthDirection, ArrowSize, ArrowSize, arrow.BorderThickness.Top, arrow.Length);
+            bool horizontal = arrow.GrowthDirection == Direction.Left || arrow.GrowthDirection == Direction.Right;
+            if (e.Property == Canvas.LeftProperty)
+            {
+                arrow.X1 = position + (horizontal ? size.LineX1 : ArrowSize);
+            }
+            else
+            {
+                arrow.Y1 = position + (horizontal ? ArrowSize : size.LineY1);
+            }
+        }
+
+        /// <summary>
         /// The line starts at (X1, Y1) and runs Length in the growth direction, between the two
         /// arrow bands of the control (sizes from PDASizeInfoConverter): the control starts half an
         /// arrow before X1/Y1 along the line and one arrow band before it across.
@@ -127,8 +160,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         {
             PDASizeInfo size = sizeInfoConverter.Convert(this.GrowthDirection, ArrowSize, ArrowSize, this.BorderThickness.Top, this.Length);
             bool horizontal = this.GrowthDirection == Direction.Left || this.GrowthDirection == Direction.Right;
+            this.isUpdatingGeometry = true;
             Canvas.SetLeft(this, this.X1 - (horizontal ? size.LineX1 : ArrowSize));
             Canvas.SetTop(this, this.Y1 - (horizontal ? ArrowSize : size.LineY1));
+            this.isUpdatingGeometry = false;
             this.Width = size.ControlWidth;
             this.Height = size.ControlHeight;
         }

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls.Design.PropertiesEditors;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainControls
@@ -17,6 +18,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         static ProcessDataCircle()
         {
             FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(ProcessDataCircle), new FrameworkPropertyMetadata(typeof(ProcessDataCircle)));
+            WidthProperty.OverrideMetadata(typeof(ProcessDataCircle), new FrameworkPropertyMetadata(Constants.DefalutRectangleHeight));
+            HeightProperty.OverrideMetadata(typeof(ProcessDataCircle), new FrameworkPropertyMetadata(Constants.DefalutRectangleHeight));
         }
     }
 }

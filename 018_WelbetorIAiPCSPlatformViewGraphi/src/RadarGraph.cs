@@ -14,6 +14,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
     /// </summary>
     [ComponentInfo(typeof(RadarGraph), "RadarGraph", "RadarGraphDesc", "Icons\\RadarGraphNormalImage.xaml")]
     [Editor(typeof(RadarGraphPropertyDialog), typeof(ComponentEditor))]
+    [EditPoint(typeof(GraphControlMouseEventStrategy))]
     public class RadarGraph : MultiDataSetGraphControlBase
     {
         public static readonly DependencyProperty CategoryLabelProperty = DependencyProperty.Register(
@@ -42,7 +43,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         }
 
         /// <summary>
-        /// Angle of the first spoke, in degrees.
+        /// Angle of the first spoke, in radians.
         /// </summary>
         public double MainAxisAngle
         {

@@ -14,6 +14,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
     /// </summary>
     [ComponentInfo(typeof(StepGraph), "StepGraph", "StepGraphDesc", "Icons\\StepGraphNormalImage.xaml")]
     [Editor(typeof(StepGraphPropertyDialog), typeof(ComponentEditor))]
+    [EditPoint(typeof(GraphControlMouseEventStrategy))]
     public class StepGraph : MultiDataSetGraphControlBase
     {
         public static readonly DependencyProperty CategoryLabelProperty = DependencyProperty.Register(

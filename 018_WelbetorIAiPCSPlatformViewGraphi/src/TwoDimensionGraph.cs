@@ -17,6 +17,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
     /// </summary>
     [ComponentInfo(typeof(TwoDimensionGraph), "TwoDimensionGraph", "TwoDimensionGraphDesc", "Icons\\TwoDimensionGraphNormalImage.xaml")]
     [Editor(typeof(TwoDimensionGraphPropertyDialog), typeof(ComponentEditor))]
+    [EditPoint(typeof(GraphControlMouseEventStrategy))]
     public class TwoDimensionGraph : GraphControlBase
     {
         public static readonly DependencyProperty TypeProperty = DependencyProperty.Register(
@@ -102,8 +103,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         }
 
         /// <summary>
-        /// The edited copy replaces the collection through its property descriptor, so the
-        /// designer records the change.
+        /// The plotted points go into the template's graph area (PART_GraphArea).
         /// </summary>
         public override void OnApplyTemplate()
         {
@@ -162,6 +162,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             this.graphArea.Items.Add(point);
         }
 
+        /// <summary>
+        /// The edited copy replaces the collection through its property descriptor, so the
+        /// designer records the change.
+        /// </summary>
         private void SetSeriesCollection(DataCollectionTwoDimensionData series)
         {
             TypeDescriptor.GetProperties(this).Find(SeriesCollectionProperty.Name, false).SetValue(this, series);

@@ -259,7 +259,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
                     //or color-change type is ConstantColor with a non solid brush on a property of type color.
                     if (string.IsNullOrEmpty(defaultElementProperties[DataLinkConstants.ColorChangeProperty]))
                     {
-                        colorChange.ColorChangeType = TYPE_COLORCHANGE.SET_COLOR_CHANGE;
+                        colorChange.ColorChangeType = TYPE_COLORCHANGE.CONSTANT;
                     }
                     else if (colorChange.ColorChangeType == TYPE_COLORCHANGE.SET_COLOR_CHANGE && colorChange.Color != null && !(colorChange.Color is SolidColorBrush))
                     {
@@ -269,7 +269,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
                         //Change the Type as CONSTANT, if the propertyType is Color else Keep ConstantColor Type.
                         if (propToBeApplied != null && propToBeApplied.PropertyType == typeof(System.Windows.Media.Color))
                         {
-                            colorChange.ColorChangeType = TYPE_COLORCHANGE.SET_COLOR_CHANGE;
+                            colorChange.ColorChangeType = TYPE_COLORCHANGE.CONSTANT;
                         }
                     }
                 }

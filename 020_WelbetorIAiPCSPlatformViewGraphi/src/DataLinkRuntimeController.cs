@@ -1628,8 +1628,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink {
                 conditionModifier.Conditions.Remove(condition);
             }
 
-            // Autorun modifiers with surviving conditions mark the element to fetch initial data.
-            if (conditionModifier.Conditions.Count > 0 && conditionModifier.ExecutionMode == TYPE_EXECUTIONMODE.ALLOFWHICHEVERISTRUE)
+            // Always-executed modifiers with surviving conditions mark the element to fetch initial data.
+            if (conditionModifier.Conditions.Count > 0 && conditionModifier.ExecutionMode == TYPE_EXECUTIONMODE.SINGLEEXECUTION)
             {
                 lock (this.repository.GraphicComponentsWithInitData)
                 {

@@ -273,7 +273,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
                 if (action is Blinking)
                 {
                     var blink = action as Blinking;
-                    // Blink types other than slow or rapid add no flag.
+                    // Blink types other than alarm-specific or overview add no flag.
                     if (blink.TypeBlinking == TYPE_BLINKING.ALARM_SPECIFIC_BLINKING)
                     {
                         condType |= ConditionType.AlarmSpecificBlinking;

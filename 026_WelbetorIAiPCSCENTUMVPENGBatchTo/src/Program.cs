@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 using Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary;
 
@@ -24,8 +25,19 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReference
                 return 1;
             }
 
+            CrossReferenceDocument document;
+            try
+            {
+                document = new CrossReferenceDocument(parser);
+            }
+            catch (IOException e)
+            {
+                Console.Error.WriteLine(e.Message);
+                return 1;
+            }
+
             using (ManualResetEvent ended = new ManualResetEvent(false))
-            using (CrossReferenceDocument document = new CrossReferenceDocument(parser))
+            using (document)
             {
                 document.AttachDisplayUpdateEventHandler(EventType.AppendMessageType, delegate(object sender, EventArgs e)
                 {

@@ -206,7 +206,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
             }
             foreach (UIElement component in args.Components)
             {
-                if (DesignerHelper.IsRoot(component) || ComponentProperties.GetLayerID(component).Length > 0)
+                // The root canvas is tested itself: DesignerHelper.IsRoot is false while it is registered.
+                if (component == designer.RootCanvas || ComponentProperties.GetLayerID(component).Length > 0)
                 {
                     continue;
                 }

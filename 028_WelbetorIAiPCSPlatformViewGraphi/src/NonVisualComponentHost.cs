@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control;
@@ -11,29 +12,33 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
 {
     /// <summary>
     /// Joins components to the non-visual components of their graphic, as their code expects of a
-    /// host: the data link and the function link get the graphic's generic names (the data link also
-    /// its container); components that call the data link or resolve generic names are given them.
+    /// host: each data link and the function link get the graphic's generic names (each data link
+    /// also its container; the function link is set on the root canvas, whose elements inherit
+    /// it); components that call the data link or resolve generic names are given them.
     /// </summary>
     public static class NonVisualComponentHost
     {
         /// <summary>
-        /// Returns the graphic's data link, null when it has none.
+        /// Returns the graphic's data links.
         /// </summary>
-        public static DataLinkComponent Join(Canvas canvas, IEnumerable<UIElement> components)
+        public static List<DataLinkComponent> Join(Canvas canvas, IEnumerable<UIElement> components)
         {
-            DataLinkComponent dataLink = canvas.Children.OfType<DataLinkComponent>().FirstOrDefault();
+            List<DataLinkComponent> dataLinks = canvas.Children.OfType<DataLinkComponent>().ToList();
+            DataLinkComponent dataLink = dataLinks.FirstOrDefault();
             IGenericName genericName = canvas.Children.OfType<IGenericName>().FirstOrDefault();
             foreach (UIElement component in components)
             {
-                if (component == dataLink)
+                DataLinkComponent joinedDataLink = component as DataLinkComponent;
+                if (joinedDataLink != null)
                 {
-                    dataLink.SetControlContainer(canvas);
-                    dataLink.SetGenericName(genericName);
+                    joinedDataLink.SetControlContainer(canvas);
+                    joinedDataLink.SetGenericName(genericName);
                 }
                 FunctionLinkControl functionLink = component as FunctionLinkControl;
                 if (functionLink != null)
                 {
                     functionLink.SetGenericNameComponent(genericName);
+                    FunctionLinkControl.SetFunctionLink(canvas, functionLink);
                 }
                 IRequireDataLinkAPI requireDataLink = component as IRequireDataLinkAPI;
                 if (requireDataLink != null && dataLink != null)
@@ -46,7 +51,26 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
                     requireGenericName.GenericNameComponent = genericName;
                 }
             }
-            return dataLink;
+            return dataLinks;
+        }
+
+        /// <summary>
+        /// The data link's pages list only the elements that already hold a modifier of that data
+        /// link; at design time each visual component and group on the graphic is given an empty one (set
+        /// with no data) of each data link it has none of yet.
+        /// </summary>
+        public static void AddToDataLinks(Canvas canvas)
+        {
+            foreach (DataLinkComponent dataLink in canvas.Children.OfType<DataLinkComponent>())
+            {
+                foreach (UIElement element in canvas.Children)
+                {
+                    if ((DesignerHelper.IsVisual(element) || DesignerHelper.IsGroup(element)) && dataLink.GetData(element) == null)
+                    {
+                        dataLink.SetData(element, null);
+                    }
+                }
+            }
         }
     }
 }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency;
@@ -12,15 +13,18 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.File;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Engine;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control;
+using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.WindowLink;
 using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
 {
     /// <summary>
     /// Run time of a saved graphic file: the file is read through the binary (GE) accessor, its
-    /// components are given this view, and its data link runs them against the configured data
-    /// provider at the file's refresh rate until the window closes.
+    /// components are given this view, and each of its data links runs them against the configured
+    /// data provider at the file's refresh rate until the window closes. The graphic's window
+    /// links are carried out when the window opens (Start) and closes (Exit).
     /// </summary>
     public class ViewerWindow : Window, IGraphicView, IGraphicViewEx
     {
@@ -36,7 +40,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
 
         private Canvas canvas;
 
-        private DataLinkComponent dataLink;
+        private List<DataLinkComponent> dataLinks;
 
         private DispatcherTimer flashTimer;
 
@@ -60,7 +64,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
                 TypeDescriptor.GetProperties(genericName)["GenericName"].SetValue(genericName, fileObject.GenericName);
             }
 
-            dataLink = NonVisualComponentHost.Join(canvas, canvas.Children.Cast<UIElement>());
+            dataLinks = NonVisualComponentHost.Join(canvas, canvas.Children.Cast<UIElement>());
             foreach (UIElement element in canvas.Children)
             {
                 IRequireGraphicView requireView = element as IRequireGraphicView;
@@ -81,35 +85,70 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
                 functionLink.CreateFunctionLinkBindings(canvas);
             }
 
-            // The file's refresh rate is in seconds, the data link polls in milliseconds. Blinking
+            // The file's refresh rate is in seconds, the data links poll in milliseconds. Blinking
             // items are switched on and off by the view, once per refresh; an acknowledge stops them.
-            if (dataLink != null)
+            if (dataLinks.Count > 0)
             {
                 uint refreshRate = (uint)(GraphicFileProperties.GetRefreshRate(canvas) * 1000);
-                dataLink.Run(refreshRate, canvas.Children.OfType<FrameworkElement>().ToList(), new RuntimeFileDataAccessor(fileObject.DataLink));
+                foreach (DataLinkComponent dataLink in dataLinks)
+                {
+                    dataLink.Run(refreshRate, canvas.Children.OfType<FrameworkElement>().ToList(), new RuntimeFileDataAccessor(fileObject.DataLink));
+                }
 
                 flashTimer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(refreshRate) };
-                flashTimer.Tick += (sender, e) => dataLink.Flash(flashOn = !flashOn);
+                flashTimer.Tick += (sender, e) =>
+                {
+                    flashOn = !flashOn;
+                    dataLinks.ForEach(dataLink => dataLink.Flash(flashOn));
+                };
                 flashTimer.Start();
 
                 MenuItem acknowledge = new MenuItem { Header = "Acknowledge" };
-                acknowledge.Click += (sender, e) => dataLink.AcknowledgeBlinking();
+                acknowledge.Click += (sender, e) => dataLinks.ForEach(dataLink => dataLink.AcknowledgeBlinking());
                 ContextMenu = new ContextMenu();
                 ContextMenu.Items.Add(acknowledge);
             }
-            Loaded += (sender, e) => GraphicFileLoaded?.Invoke(this, new ContainerEventArgs(canvas));
+            Loaded += (sender, e) =>
+            {
+                GraphicFileLoaded?.Invoke(this, new ContainerEventArgs(canvas));
+                ExecuteWindowLinks(ExecuteTiming.Start);
+            };
+            // The links that move elements (Canvas.Left/Top, X/Y) wait until the graphic is shown.
+            ContentRendered += (sender, e) => dataLinks.ForEach(dataLink => dataLink.ProcessPostRender());
             Closed += ViewerWindow_Closed;
         }
 
         private void ViewerWindow_Closed(object sender, EventArgs e)
         {
-            if (dataLink != null)
+            ExecuteWindowLinks(ExecuteTiming.Exit);
+            if (dataLinks.Count > 0)
             {
                 flashTimer.Stop();
-                dataLink.Stop();
+                dataLinks.ForEach(dataLink => dataLink.Stop());
             }
             GraphicFileUnloaded?.Invoke(this, EventArgs.Empty);
             accessor.Close(fileObject);
+        }
+
+        /// <summary>
+        /// Carries out the graphic's window links of the given timing, through the function link
+        /// command their binding gave them.
+        /// </summary>
+        private void ExecuteWindowLinks(ExecuteTiming timing)
+        {
+            GraphicFileCommandSourceCollection windowLinks = GraphicFileCommandSourceCollection.GetSource(canvas);
+            if (windowLinks == null)
+            {
+                return;
+            }
+            foreach (GraphicFileCommandSource windowLink in windowLinks.Where(source => source.ExecuteTiming == timing))
+            {
+                RoutedCommand command = windowLink.Command as RoutedCommand;
+                if (command != null && command.CanExecute(windowLink.CommandParameter, windowLink.CommandTarget))
+                {
+                    command.Execute(windowLink.CommandParameter, windowLink.CommandTarget);
+                }
+            }
         }
 
         #region IGraphicView

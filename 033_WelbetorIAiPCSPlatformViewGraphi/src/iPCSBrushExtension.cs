@@ -42,11 +42,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.BrushExtension
         public string Color2 { get; set; }
 
         /// <summary>
-        /// Gives the markup of a brush made by this extension, or null for any other brush.
+        /// Gives the markup of a brush made by this extension, or an empty string for any other brush.
         /// </summary>
         public static string GetMarkupExtension(Brush brush)
         {
-            return brush == null ? null : (string)brush.GetValue(MarkupProperty);
+            return (brush == null ? null : (string)brush.GetValue(MarkupProperty)) ?? string.Empty;
         }
 
         /// <summary>

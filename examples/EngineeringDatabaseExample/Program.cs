@@ -204,6 +204,13 @@ namespace EngineeringDatabaseExample
             using (ChxCBKEDrawingSchemaAccessor schema = new ChxCBKEDrawingSchemaAccessor())
             {
                 Show("011 DrawingSchemaAccessor.ReadDrawSrcSchema", schema.ReadDrawSrcSchema(Path.Combine(pjt, "Common", "DRAWSCHEMA")));
+                ChxCBKEInstData instData;
+                Show("011 DrawingSchemaAccessor.ReadInstData(ID01, SUB01, INST1)", schema.ReadInstData("ID01", "SUB01", "INST1", out instData));
+                Console.WriteLine("011   default {0}, options {1}, {2} column(s)", instData.DefaultInf, string.Join(",", instData.InstAry), instData.ColDataPtrAry.Count);
+                foreach (ChxCBKEColData col in instData.ColDataPtrAry)
+                {
+                    Console.WriteLine("011   column \"{0}\": max length {1}, range {2}..{3}, title IDs {4}", col.Title, col.MaxLen, col.Min, col.Max, string.Join(",", col.TitleIDAry));
+                }
             }
             using (ChxBKEFcsMatrixEpa matrix = new ChxBKEFcsMatrixEpa())
             {

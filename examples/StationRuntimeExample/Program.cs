@@ -41,6 +41,32 @@ namespace StationRuntimeExample
             item.Name = "PV";
             Console.WriteLine("001 OdtNames: {0}", item.Name);
 
+            // 001: trend tag definitions of a tag of the sample project (its TRENDTAG.tsv, found
+            // through the registry value TOP that .ci/setup writes).
+            OdtTagPlant trendTag = new OdtTagPlant();
+            trendTag.PlantName = "MYPJT";
+            trendTag.TagName = "TIC001";
+            OdtTrTagDef[] definitions;
+            ulong trRet = new OdbhOpecon().OdTrTagDef(trendTag, out definitions);
+            Console.WriteLine("001 OdTrTagDef MYPJT TIC001: 0x{0:X}, {1} definitions", trRet, definitions.Length);
+            foreach (OdtTrTagDef d in definitions)
+            {
+                Console.WriteLine("    group {0} pen {1}: {2}.{3} every {4} s from {5} block {6}",
+                    d.GroupNo, d.PenNo, d.TagName, d.ItemName, d.GatherPeriod, d.RefStnName, d.RefBlockNo);
+            }
+
+            // 001: login time kept as time_t, check data kept by its type code.
+            OdtConsInf consInf = new OdtConsInf();
+            consInf.LoginTime = new DateTime(2024, 5, 1, 8, 30, 15, 750);
+            Console.WriteLine("001 OdtConsInf.LoginTime: {0:yyyy/MM/dd HH:mm:ss.fff}", consInf.LoginTime);
+            OdtCheckInf checkInf = new OdtCheckInf();
+            checkInf.Data1 = "SETPOINT-HIGH";
+            Console.WriteLine("001 OdtCheckInf.Data1 text: \"{0}\" (type {1})", checkInf.Data1, checkInf.DType1);
+            checkInf.Data1 = 42.5f;
+            Console.WriteLine("001 OdtCheckInf.Data1 float: {0} (type {1})", checkInf.Data1, checkInf.DType1);
+            checkInf.Data1 = new ushort[] { 7, 8, 9, 10, 11 };
+            Console.WriteLine("001 OdtCheckInf.Data1 bits: {0} (type {1})", string.Join(",", (ushort[])checkInf.Data1), checkInf.DType1);
+
             // 006: ODEQ notification.
             using (COdeqNotificationReceiver receiver = new COdeqNotificationReceiver())
             {
@@ -79,6 +105,14 @@ namespace StationRuntimeExample
                 Console.WriteLine("008 BKHMsRegNotice: 0x{0:X}", receive.BKHMsRegNotice("HIS", "ALARM", "SETPOINT"));
                 Console.WriteLine("008 BKHMsResetNotice: 0x{0:X}", receive.BKHMsResetNotice());
             }
+
+            // 009: write request value kept by its type code.
+            PdWrtReq writeReq = new PdWrtReq();
+            Console.WriteLine("009 PdWrtReq.Pd unset: {0}", writeReq.Pd ?? "null");
+            writeReq.Pd = 75.25;
+            Console.WriteLine("009 PdWrtReq.Pd: {0} (type {1})", writeReq.Pd, writeReq.Type);
+            writeReq.Pd = (ushort)3;
+            Console.WriteLine("009 PdWrtReq.Pd: {0} (type {1})", writeReq.Pd, writeReq.Type);
 
             // 009: PdProCancel.
             using (EventWaitHandle done = new EventWaitHandle(false, EventResetMode.ManualReset))

@@ -1,10 +1,18 @@
 // Stand-in for the live process data behind the data links (a data provider of the station, which
-// cannot be had here): an in-memory table of data items. Values are written with Write (or the
-// provider's SetData); every running provider that subscribed an item gets DataItemChanged.
+// cannot be had here): an in-memory table of data items. Its data items come from a plain text
+// file of "item=value" lines, named by the File attribute of its item in DataLinkConfiguration.xml
+// (a relative path is taken beside that file); the file is read when the first provider starts and
+// again whenever it changes, so writing a line there changes what a running viewer shows. Values
+// are also written with Write (or the provider's SetData); every running provider that subscribed
+// an item gets DataItemChanged.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common;
+using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkConfiguration;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkSourceProvider;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkSourceProvider.Common;
 
@@ -14,6 +22,8 @@ namespace DataLink.StandIns
     {
         private static readonly Dictionary<string, object> table = new Dictionary<string, object>();
         private static readonly List<TagTableDataProvider> running = new List<TagTableDataProvider>();
+
+        private static FileSystemWatcher watcher;
 
         private readonly Dictionary<PROVIDER_DATA_TYPE, List<string>> subscriptions = new Dictionary<PROVIDER_DATA_TYPE, List<string>>();
 
@@ -66,7 +76,89 @@ namespace DataLink.StandIns
                 running.Add(this);
             }
 
+            WatchFile();
             return true;
+        }
+
+        /// <summary>
+        /// The first provider to start reads the tag file and has it read again on every change.
+        /// </summary>
+        private static void WatchFile()
+        {
+            string path = null;
+            lock (table)
+            {
+                if (watcher == null)
+                {
+                    foreach (DataLinkConfigItem item in DataLinkConfigurationManager.GetConfigItems(DataLinkConstants.ConfigsDataProviders))
+                    {
+                        if (!string.IsNullOrEmpty(item.File) && Type.GetType(item.Data, false) == typeof(TagTableDataProvider))
+                        {
+                            path = Path.Combine(Path.GetDirectoryName(new Uri(typeof(DataLinkConfigurationManager).Assembly.CodeBase).LocalPath), item.File);
+                        }
+                    }
+
+                    if (path == null)
+                    {
+                        return;
+                    }
+
+                    watcher = new FileSystemWatcher(Path.GetDirectoryName(path), Path.GetFileName(path));
+                    FileSystemEventHandler changed = (sender, e) => ReadFile(e.FullPath);
+                    watcher.Changed += changed;
+                    watcher.Created += changed;
+                    watcher.Renamed += (sender, e) => ReadFile(e.FullPath);
+                    watcher.EnableRaisingEvents = true;
+                }
+            }
+
+            if (path != null)
+            {
+                ReadFile(path);
+            }
+        }
+
+        /// <summary>
+        /// Writes each "item=value" line of the file whose value differs from the table's; a value
+        /// that reads as a number is written as a number, as a provider of the station gives it.
+        /// </summary>
+        private static void ReadFile(string path)
+        {
+            string content;
+            try
+            {
+                using (StreamReader reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
+                {
+                    content = reader.ReadToEnd();
+                }
+            }
+            catch (IOException)
+            {
+                // Not there yet, or still held by its writer: its next change reads it again.
+                return;
+            }
+
+            foreach (string line in content.Split('\n'))
+            {
+                int equal = line.IndexOf('=');
+                if (equal > 0)
+                {
+                    string item = line.Substring(0, equal).Trim();
+                    string text = line.Substring(equal + 1).Trim();
+                    double number;
+                    object value = double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? (object)number : text;
+                    object old;
+                    lock (table)
+                    {
+                        if (table.TryGetValue(item, out old) && Equals(old, value))
+                        {
+                            continue;
+                        }
+                    }
+
+                    Write(item, value);
+                }
+            }
         }
 
         public ulong[] SubscribeData(IList items, PROVIDER_DATA_TYPE dataType)

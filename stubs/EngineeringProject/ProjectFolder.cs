@@ -1,5 +1,6 @@
-// Stand-in helper for the native engineering libraries (parts 003, 004, 010, 011): finds an engineering
-// project folder through the registry value TOP and reads its table files
+// Stand-in helper for the native engineering libraries (parts 003, 004, 010, 011) and the station
+// runtime's trend definitions (part 001): finds an engineering project folder through the
+// registry value TOP and reads its table files
 // (stubs/EngineeringProject/LAYOUT.md: blank lines and lines starting with '#' skipped, TAB rows).
 using System.Collections.Generic;
 using System.IO;

@@ -15,7 +15,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters
     [CLSCompliant(false)]
     [ClassInterface(ClassInterfaceType.None)]
     [ComVisible(false)]
-    internal class BarGraphBarHeightConverter : IMultiValueConverter
+    public class BarGraphBarHeightConverter : IMultiValueConverter
     {
         /// <summary>
         /// Index for NormalizedValue parameter.

@@ -12,7 +12,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters
     /// <remarks>
     /// The bar region N is offset by ( base_offset * (N-1) ) to draw multiple series side by side.
     /// </remarks>
-    internal class BarGraphSeriesOffsetConverter : IMultiValueConverter
+    public class BarGraphSeriesOffsetConverter : IMultiValueConverter
     {
         #region Fields
 

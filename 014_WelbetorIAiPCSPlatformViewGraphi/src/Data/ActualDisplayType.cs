@@ -12,6 +12,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
         Date,
         Time,
         Unknown,
-        Unset
+        Unset,
+        DateTime
     }
 }

@@ -88,6 +88,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataLinkConfiguration
                         Visibility = item.GetAttribute("Visibility"),
                         BlinkSuffix = item.GetAttribute("BlinkSuffix"),
                         ColorChangeSuffix = item.GetAttribute("ColorChangeSuffix"),
+                        File = item.GetAttribute("File"),
+                        Design = item.GetAttribute("Design"),
                         IsDefault = string.Equals(item.GetAttribute("Default"), bool.TrueString, StringComparison.OrdinalIgnoreCase)
                     });
                 }

@@ -17,6 +17,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel
         ReplaceFile = 9,
         FORE_COLOR = 10,
         TEXTCOLOR = 11,
-        STROKECOLOR = 12
+        STROKECOLOR = 12,
+        CONSTANT = 13
     }
 }

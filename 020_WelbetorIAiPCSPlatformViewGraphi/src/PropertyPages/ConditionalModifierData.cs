@@ -12,7 +12,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
   {
     private string name;
     private IList<object> components;
-    private TYPE_EXECUTIONMODE executionMode;
+    private TYPE_EXECUTIONMODE executionMode = TYPE_EXECUTIONMODE.SINGLEEXECUTION;
     /// <summary>
     /// ObservableCollection lets bound views see conditions added or removed; replacing the whole
     /// list through the setter raises no notification.

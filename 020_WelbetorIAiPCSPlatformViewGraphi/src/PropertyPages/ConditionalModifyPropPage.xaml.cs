@@ -785,7 +785,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                 // execute-first-time-only.
                 if (this.executionModeOption.SelectedIndex == AlwaysExecuteChangeIndex)
                 {
-                    return TYPE_EXECUTIONMODE.ALLOFWHICHEVERISTRUE;
+                    return TYPE_EXECUTIONMODE.SINGLEEXECUTION;
                 }
                 else
                 {
@@ -795,7 +795,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
 
             set
             {
-                if (value == TYPE_EXECUTIONMODE.ALLOFWHICHEVERISTRUE)
+                if (value == TYPE_EXECUTIONMODE.SINGLEEXECUTION)
                 {
                     this.executionModeOption.SelectedIndex = AlwaysExecuteChangeIndex;
                 }

@@ -1,6 +1,7 @@
 // Stand-in for the native function-block database controller (CBKEEdtEpaFBRDBCtrl): OpenFBRDB
 // opens the function blocks of a station, <PJT>/<FCS>/FUNCTION_BLOCK/<DRAWING>/<TAG>.edf; the
-// same project/station pair is closed by CloseFBRDB. A pair is open at most once per process.
+// same project/station pair is closed by CloseFBRDB, and the controller's destructor closes the
+// pairs it opened and left open. A pair is open at most once per process.
 using System.Collections.Generic;
 using System.IO;
 
@@ -8,7 +9,7 @@ namespace EngineeringDatabase
 {
     internal sealed class FunctionBlockDb
     {
-        private static readonly Dictionary<string, string[]> open = new Dictionary<string, string[]>();
+        private static readonly Dictionary<string, FunctionBlockDb> open = new Dictionary<string, FunctionBlockDb>();
 
         public uint Open(string project, string station)
         {
@@ -29,7 +30,7 @@ namespace EngineeringDatabase
                 {
                     return EdaStatus.AlreadyOpen;
                 }
-                open.Add(key, Directory.GetFiles(folder, "*.edf", SearchOption.AllDirectories));
+                open.Add(key, this);
             }
             return EdaStatus.OK;
         }
@@ -45,6 +46,21 @@ namespace EngineeringDatabase
             lock (open)
             {
                 return open.Remove(key) ? EdaStatus.OK : EdaStatus.NotOpen;
+            }
+        }
+
+        /// <summary>Closes the pairs this controller opened (the controller's destructor).</summary>
+        public void CloseAll()
+        {
+            lock (open)
+            {
+                foreach (string key in new List<string>(open.Keys))
+                {
+                    if (open[key] == this)
+                    {
+                        open.Remove(key);
+                    }
+                }
             }
         }
 

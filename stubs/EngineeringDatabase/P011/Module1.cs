@@ -4,6 +4,9 @@
 // certification, function-block, FCS database, project attribute, drawing schema, matrix and
 // instrument objects, forwarding to the state kept in the EngineeringDatabase classes
 // (stubs/EngineeringDatabase/Common). The short names are the ones the wrappers call.
+// CBKEFDACertifyManage_IsLogonSystemView takes four inputs it does not use (function type,
+// program ID, program name, operation): it answers whether the current user is listed in the
+// current project's LOGON.tsv.
 using System;
 using System.Runtime.InteropServices;
 using EngineeringDatabase;
@@ -185,8 +188,16 @@ internal unsafe partial class Module1
     }
 
     // Locks.
+    private static bool backupLockNext;
+
+    /// <summary>
+    /// Constructs a lock. Its one caller, ChxBKECHGLock, constructs its project lock and then its
+    /// backup lock, so the locks are named PROJECT and BACKUP in turn.
+    /// </summary>
     public static CBKEEdaLock* cvl(CBKEEdaLock* self)
     {
+        NativeObjects.State<ProjectLocks>(self).Name = backupLockNext ? "BACKUP" : "PROJECT";
+        backupLockNext = !backupLockNext;
         return self;
     }
 
@@ -273,6 +284,7 @@ internal unsafe partial class Module1
 
     public static void CBKEEdtEpaFBRDBCtrl_Destructor(CBKEEdtEpaFBRDBCtrl* self)
     {
+        NativeObjects.State<FunctionBlockDb>(self).CloseAll();
     }
 
     public static uint CBKEEdtEpaFBRDBCtrl_OpenFBRDB(CBKEEdtEpaFBRDBCtrl* self, sbyte* pszProjectName, sbyte* pszStationName)

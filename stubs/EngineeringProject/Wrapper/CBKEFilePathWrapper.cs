@@ -5,7 +5,8 @@ using EngineeringProject;
 namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 {
     /// <summary>
-    /// Makes the paths of the files of one engineering project.
+    /// Makes the paths of the files of one engineering project from the names given, whether or not
+    /// the file exists; fails only when there is no project.
     /// </summary>
     public class CBKEFilePathWrapper
     {
@@ -37,10 +38,6 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 
         public uint GetFCSBlockPathByName(string stationName, string drawingName, string tagName, ref string path)
         {
-            if (string.IsNullOrEmpty(drawingName) || string.IsNullOrEmpty(tagName))
-            {
-                return EngineeringProjectFolder.FAILED;
-            }
             return Make(ref path, stationName, "FUNCTION_BLOCK", System.IO.Path.GetFileNameWithoutExtension(drawingName), tagName + ".edf");
         }
 
@@ -88,11 +85,11 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper
 
         private uint Make(ref string path, params string[] parts)
         {
-            if (projectPath == null || parts.Length == 0 || string.IsNullOrEmpty(parts[0]))
+            if (projectPath == null)
             {
                 return EngineeringProjectFolder.FAILED;
             }
-            path = System.IO.Path.Combine(projectPath, System.IO.Path.Combine(parts));
+            path = System.IO.Path.Combine(projectPath, System.IO.Path.Combine(System.Array.ConvertAll(parts, part => part ?? string.Empty)));
             return EngineeringProjectFolder.SUCCEED;
         }
     }

@@ -1,13 +1,12 @@
 // Stand-in for the operator station's message runtime as part 008 calls it: the notice
 // registrations behind MessageReceive (open, reset, close) and the buffer-change registrations
 // behind MessageRead (register, cancel); the station log and error codes are in ../StationLog.cs.
-// The real runtime can't be had here. Each notice registration keeps the event the runtime sets
-// when a notice arrives; reset clears that event; close ends the registration. A change
-// registration keeps the window it was made for.
+// The real runtime can't be had here, and no notice ever arrives in it: a notice registration is
+// only its number (no event to wait on), reset checks the registration, close ends it. A change
+// registration keeps the window it was made for; the message number it is given (messageId) is
+// not used, as no change message is ever sent.
 using System;
 using System.Collections.Generic;
-using System.Threading;
-using Microsoft.Win32.SafeHandles;
 
 internal static unsafe partial class Module1
 {
@@ -18,46 +17,37 @@ internal static unsafe partial class Module1
     /// <summary>Every buffer kind a change registration may watch (system, alarm, operator guide).</summary>
     private const uint AllBufferKinds = 1u | 2u | 4u;
 
-    /// <summary>Open notice registrations by number, each with its received event.</summary>
-    private static readonly Dictionary<int, EventWaitHandle> notices = new Dictionary<int, EventWaitHandle>();
+    /// <summary>Open notice registrations by number.</summary>
+    private static readonly HashSet<int> notices = new HashSet<int>();
     /// <summary>Windows with a change registration.</summary>
     private static readonly HashSet<IntPtr> changes = new HashSet<IntPtr>();
     private static int lastRegId;
 
     /// <summary>
     /// Opens a notice registration for the given categories (never null: the wrapper refuses
-    /// that); gives out its number and the handle of the event set when a notice arrives.
+    /// that); gives out its number.
     /// </summary>
-    internal static uint BKHMsOpenNotice(string bigCategory, string mediumCategory, string smallCategory, out int regId, out SafeWaitHandle received)
+    internal static uint BKHMsOpenNotice(string bigCategory, string mediumCategory, string smallCategory, out int regId)
     {
         regId = 0;
-        received = null;
         if (bigCategory.Length == 0)
         {
             return BKC_E_PARAMETER;
         }
-        EventWaitHandle ev = new EventWaitHandle(false, EventResetMode.ManualReset);
         lock (notices)
         {
             regId = ++lastRegId;
-            notices.Add(regId, ev);
+            notices.Add(regId);
         }
-        received = ev.SafeWaitHandle;
         return 0;
     }
 
-    /// <summary>Clears the received state of a registration before its notices are read.</summary>
+    /// <summary>Resets a registration before its notices are read; 0 if it is open.</summary>
     internal static uint BKHMsResetNotice(int regId)
     {
         lock (notices)
         {
-            EventWaitHandle received;
-            if (!notices.TryGetValue(regId, out received))
-            {
-                return BKC_E_CONNECTOR;
-            }
-            received.Reset();
-            return 0;
+            return notices.Contains(regId) ? 0u : BKC_E_CONNECTOR;
         }
     }
 

@@ -2,7 +2,8 @@
 // through Module1: opening and closing a connection and cancelling its asynchronous request.
 // The real runtime can't be had here. Each open connection is a live native block kept with its
 // completion event; cancel works only on an open connection and sets its event, so a caller
-// waiting for the request wakes up.
+// waiting for the request wakes up. PdbhOpen's project name and read count are not used: no
+// process data is read here.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

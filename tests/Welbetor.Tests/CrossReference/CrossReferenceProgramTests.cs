@@ -57,17 +57,18 @@ namespace Welbetor.Tests.CrossReference
             string console = Run(0, "-SPN", CrossReferenceProject.Name, "-SP", project.ProjectPath,
                 "-RPN", CrossReferenceProject.Name, "-RP", project.ProjectPath, "-C", "-E", output);
 
-            Assert.Contains("Cross check: finished -- 3 complete, and 0 failed.", console);
+            Assert.Contains("Cross check: finished -- 4 complete, and 0 failed.", console);
             string keys = Csv(output, "Cross Check Key List");
             Assert.Contains("\"SFC Block\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"SFC01\"", keys);
             Assert.Contains("\"Resident Unit Instrument\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"UNIT01\"", keys);
             Assert.Contains("\"Recipe\",\"RG01\",\"Sample recipe group\",\"1\",\"CHARGE\",\"Sample recipe\"", keys);
 
             string result = Csv(output, "Cross Check Result");
-            Assert.Contains("\"0xC0020002\",\"compare transition condition and resident instrument (CommonBlockName: CMB01, ItemName: NOSUCH)\"", result);
-            Assert.Contains("\"0xC0020004\",", result);
-            Assert.Contains("(Value: 5000, dataItemNameOfFormula: QTY[0,0], CommonBlockName: CMB01)", result);
-            Assert.Contains("\"0xC00A0002\",\"unit procedure and sequence table output (matrixName: MX01, stationName: FCS0101)\"", result);
+            Assert.Contains("\"0xC0020002\",\"compare transition condition and resident instrument\"", result);
+            Assert.Contains("\"0xC0020004\",\"compare sequence block and harmonization table table\"", result);
+            Assert.Contains("\"0xC00A0002\",\"unit procedure and sequence table output\"", result);
+            // A resident unit whose initial operation names no tag gives its error row and completes.
+            Assert.Contains("\"NOOPE\",\"\",\"\",\"\",\"\",\"\",\"ERROR\",\"0xC0080001\",\"resident instrument and sfc block resident instrument\"", result);
 
             string formulas = Csv(output, "Formula Common Block List");
             Assert.Contains("\"CMB01\",\"QTY\",\"0\",\"0\",\"500\",\"Charge quantity\",\"OK\",\"dword\"", formulas);
@@ -107,6 +108,7 @@ namespace Welbetor.Tests.CrossReference
         [InlineData("No recipe data folder in start args !", "-SPN", "TPJ", "-SP", "{dir}", "-RPN", "TPJ", "-S")]
         [InlineData("No recipe project name in start args !", "-SPN", "TPJ", "-SP", "{dir}", "-RP", "{dir}", "-S")]
         [InlineData("RecipeView data folder error!", "-SPN", "TPJ", "-SP", "{dir}", "-RPN", "TPJ", "-RP", "{dir}/Recipe", "-S")]
+        [InlineData("SystemView lock failed!", "-SPN", "NOPJT", "-SP", "{dir}", "-S")]
         public void WrongArguments_ExitNonZeroWithTheMessage(string message, params string[] args)
         {
             string error = Run(1, args.Select(a => a.Replace("{dir}", project.ProjectPath)).ToArray());

@@ -83,6 +83,7 @@ namespace Welbetor.Tests.CrossReference
                 { b + "OPE01.edf", "[FIELDS]\nTYPE=_SFCSW\nINSTRUMENT=_SFCSW\nCATEGORY=9\nCOMMENT=Charge operation\nSFCSEQUENCE=SQ01\n" },
                 { b + "UNIT01.edf", "[FIELDS]\nTYPE=_UTSW\nINSTRUMENT=_UTSW\nCATEGORY=32\nCOMMENT=Reactor unit\nINITOPERATION=OPE01\n"
                     + "UNITPROCEDURE=UP01\nMATRIX=MX01\n[TAGGENERIC]\nTEMP\t0\tTIC001\n[OPEGENERIC]\nCHARGE\tOPE01\n" },
+                { b + "UNIT03.edf", "[FIELDS]\nTYPE=_UTSW\nINSTRUMENT=_UTSW\nCATEGORY=32\nCOMMENT=Unit with an unknown operation\nINITOPERATION=NOOPE\nUNITPROCEDURE=UP01\nMATRIX=MX01\n" },
                 { b + "UNIT02.edf", "[FIELDS]\nTYPE=_UTSW\nINSTRUMENT=_UTSW\nCATEGORY=32\nCOMMENT=Mobile unit\n" },
                 { s + "SEQ_LIBRARY/SFC_SEQUENCE/SQ01.edf", "[FIELDS]\nCOMMENT=Charge sequence\n[HISR]\n:SFC:1\n1,STST,1;\nblock PID \\\nTIC001 ! temperature\n"
                     + "integer UF01()\n1,STFN,1;\n::SFC:1\n" },

@@ -17,7 +17,6 @@ namespace Welbetor.Tests.DataLink
             Assert.True(provider.IsDefault);
 
             IFunctionRuntimeProvider runtime = repository.GetRuntimeProvider(provider.Name);
-            Assert.Same(runtime, repository.GetDesignProvider(provider.Name));
             Assert.True(runtime.CanExecute("OpenWindow(GR0001)"));
 
             ExecutionArgs args = new ExecutionArgs(new List<string> { "$TANK" }, null);

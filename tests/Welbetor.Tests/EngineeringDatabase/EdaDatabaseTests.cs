@@ -61,10 +61,12 @@ namespace Welbetor.Tests.EngineeringDatabase
                 Assert.True(com.IsOpen());
                 Assert.NotEqual(0u, new VPBKEEdaRefCom().DbOpen(project.Folder));
                 Assert.Equal(0u, com.LabelTblOpen());
+                Assert.NotEqual(0u, com.LabelTblOpen());
                 Assert.Equal(0u, com.UnitTblOpen(true, true));
                 Assert.Equal(0u, com.BeginTrans());
                 Assert.Equal(0u, com.CommitTrans());
                 Assert.Equal(0u, com.LabelTblClose());
+                Assert.NotEqual(0u, com.LabelTblClose());
                 Assert.Equal(0u, com.UnitTblClose());
                 com.DbClose();
                 Assert.False(com.IsOpen());
@@ -78,8 +80,10 @@ namespace Welbetor.Tests.EngineeringDatabase
             using (EngineeringProject project = new EngineeringProject())
             using (ChxBKEEdaRefCom com = new ChxBKEEdaRefCom())
             {
-                project.Write("USERGROUP.tsv", "1\tOPERATOR\n");
                 Assert.Equal(0u, com.DbOpen(project.Folder, false, true));
+                Assert.True(com.IsOpen());
+                Assert.NotEqual(0u, com.UserGroupTblOpen());
+                project.Write("USERGROUP.tsv", "1\tOPERATOR\n");
                 Assert.Equal(0u, com.UserGroupTblOpen());
                 Assert.Equal(0u, com.UserGroupTblClose());
                 com.DbClose();
@@ -88,15 +92,19 @@ namespace Welbetor.Tests.EngineeringDatabase
         }
 
         [Fact]
-        public void PlantClassOpensAndClosesTheProjectHierarchy()
+        public void PlantClassOpensAProjectHierarchyWhoseParentsAreAllPlants()
         {
             using (EngineeringProject project = new EngineeringProject())
             using (ChxBKEEdaPlantClass chx = new ChxBKEEdaPlantClass())
             {
-                project.Write("PLANT.tsv", "1\t0\tPLANT1\t1\n2\t1\tAREA1\t2\n");
+                project.Write("PLANT.tsv", "1\t0\tPLANT1\t1\n2\t9\tAREA1\t2\n");
                 VPBKEEdaPlantClass plant = new VPBKEEdaPlantClass();
+                Assert.NotEqual(0u, plant.Open(project.Folder, 0));
+                Assert.NotEqual(0u, chx.Open(project.Folder, 0));
+                project.Write("PLANT.tsv", "1\t0\tPLANT1\t1\n2\t1\tAREA1\t2\n");
                 Assert.Equal(0u, plant.Open(project.Folder, 0));
                 Assert.Equal(0u, plant.Close());
+                Assert.NotEqual(0u, plant.Close());
                 Assert.Equal(0u, chx.Open(project.Folder, 0));
                 Assert.Equal(0u, chx.Close());
             }

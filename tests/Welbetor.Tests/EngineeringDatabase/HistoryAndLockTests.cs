@@ -72,33 +72,23 @@ namespace Welbetor.Tests.EngineeringDatabase
         }
 
         [Fact]
-        public void UnlockReleasesTheLocksLeftOnTheProject()
+        public void UnlockReleasesTheNamedLocksLeftOnTheProject()
         {
             using (EngineeringProject project = new EngineeringProject())
             {
-                project.Write("LOCKS.txt", "PROJECT\tENG1\nBACKUP\tENG1\nPROJECT\tENG2\n");
+                project.Write("LOCKS.txt", "BACKUP\tENG1\nPROJECT\tENG1\nPROJECT\tENG2\nBACKUP\tENG2\n");
                 Assert.Equal(0u, new VPBKEFilePath().InitProject(project.Folder));
                 Assert.Equal(0u, new VPBKEEdaLock().Unlock());
+                Assert.Equal("BACKUP\tENG1\nPROJECT\tENG1\nBACKUP\tENG2\n", project.Read("LOCKS.txt"));
                 using (ChxBKECHGLock chgLock = new ChxBKECHGLock())
                 {
                     Assert.Equal(0u, new ChxBKEFilePath().InitProject(project.Folder));
                     Assert.Equal(0u, chgLock.Unlock());
-                    Assert.Equal("", project.Read("LOCKS.txt"));
+                    Assert.Equal("BACKUP\tENG1\n", project.Read("LOCKS.txt"));
+                    project.Write("LOCKS.txt", "PROJECT\tENG1\n");
                     Assert.NotEqual(0u, chgLock.Unlock());
+                    Assert.Equal("", project.Read("LOCKS.txt"));
                 }
-            }
-        }
-
-        [Fact]
-        public void ChangeLockReturnsTheBackupLocksCode()
-        {
-            using (EngineeringProject project = new EngineeringProject())
-            using (ChxBKECHGLock chgLock = new ChxBKECHGLock())
-            {
-                project.Write("LOCKS.txt", "PROJECT\tENG1\n");
-                Assert.Equal(0u, new ChxBKEFilePath().InitProject(project.Folder));
-                Assert.NotEqual(0u, chgLock.Unlock());
-                Assert.Equal("", project.Read("LOCKS.txt"));
             }
         }
 

@@ -13,7 +13,7 @@ namespace Welbetor.Tests.Persistency
     /// </summary>
     public class CustomSerializerSettingsTests : IDisposable
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "Issue10_" + Guid.NewGuid().ToString("N"));
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "SerializerSettings_" + Guid.NewGuid().ToString("N"));
 
         public CustomSerializerSettingsTests()
         {

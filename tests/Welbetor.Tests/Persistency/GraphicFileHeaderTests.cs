@@ -14,7 +14,7 @@ namespace Welbetor.Tests.Persistency
     /// </summary>
     public class GraphicFileHeaderTests : IDisposable
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "Issue10_" + Guid.NewGuid().ToString("N"));
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "GraphicFileHeaders_" + Guid.NewGuid().ToString("N"));
 
         public GraphicFileHeaderTests()
         {

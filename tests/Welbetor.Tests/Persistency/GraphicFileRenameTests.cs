@@ -10,7 +10,7 @@ namespace Welbetor.Tests.Persistency
     /// </summary>
     public class GraphicFileRenameTests : IDisposable
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "Issue10_" + Guid.NewGuid().ToString("N"));
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "RenamedGraphicFiles_" + Guid.NewGuid().ToString("N"));
 
         public GraphicFileRenameTests()
         {

@@ -14,7 +14,7 @@ namespace Welbetor.Tests.Persistency
     {
         private const string Presentation = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
 
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "Issue10_" + Guid.NewGuid().ToString("N"));
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "GraphicImages_" + Guid.NewGuid().ToString("N"));
 
         public ImageDeepCopierTests()
         {

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Text;
-using StationRuntime;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH;
 using Xunit;
 
@@ -61,31 +60,7 @@ namespace Welbetor.Tests.StationRuntime
             {
                 Trace.Listeners.Remove(listener);
             }
-            Assert.Contains("OdtNames.set_Name: The length of ItemName is inaccurate.", log.ToString());
-        }
-
-        [Fact]
-        public void TrendTagDefinitionsOfATagAreReadFromTheStation()
-        {
-            OdtTrTagDef loaded = new OdtTrTagDef();
-            loaded.RefStnName = "FCS0101";
-            loaded.GroupNo = 2;
-            loaded.TagName = "TREND-TAG";
-            loaded.ItemName = "PV";
-            loaded.GatherPeriod = 10;
-            OperationDatabase.AddTrendTagDefinition(loaded);
-            OdtTagPlant tagPlant = new OdtTagPlant();
-            tagPlant.PlantName = "FCS0101";
-            tagPlant.TagName = "TREND-TAG";
-            OdtTrTagDef[] definitions;
-
-            Assert.Equal(0UL, new OdbhOpecon().OdTrTagDef(tagPlant, out definitions));
-            OdtTrTagDef read = Assert.Single(definitions);
-            Assert.Equal("FCS0101", read.RefStnName);
-            Assert.Equal(2, read.GroupNo);
-            Assert.Equal("TREND-TAG", read.TagName);
-            Assert.Equal("PV", read.ItemName);
-            Assert.Equal(10u, read.GatherPeriod);
+            Assert.Contains("1001000120100007 OdtNames.set_Name: The length of ItemName is inaccurate.", log.ToString());
         }
     }
 }

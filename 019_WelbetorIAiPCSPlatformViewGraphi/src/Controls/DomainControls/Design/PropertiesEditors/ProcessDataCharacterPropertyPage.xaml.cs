@@ -380,7 +380,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     this.chkTrailingZeros.IsEnabled = false;
                     this.chkCountAsByte.IsEnabled = false;
                     break;
-                case DisplayType.TagList:
+                case DisplayType.DateTime:
                     this.grpEngineerUnit.IsEnabled = false;
                     this.tbxEngineeringUnit.IsEnabled = false;
                     this.engineeringUnitLengthValue.IsEnabled = false;
@@ -390,7 +390,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     this.decimalPlacesValue.IsEnabled = false;
                     this.chkLeadingZeros.IsEnabled = false;
                     this.chkTrailingZeros.IsEnabled = false;
-                    // For TagList and Hexadecimal, count-as-byte stays available only when advanced
+                    // For DateTime and Hexadecimal, count-as-byte stays available only when advanced
                     // alignment is off; this throws if the check box state is null.
                     this.chkCountAsByte.IsEnabled = !this.chkAdvancedAlignment.IsChecked.Value;
                     break;
@@ -527,7 +527,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                             break;
                         }
 
-                    case DisplayType.TagList:
+                    case DisplayType.DateTime:
                     case DisplayType.Time:
                     case DisplayType.Date:
                     case DisplayType.Hexadecimal:

@@ -4,7 +4,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
     /*!
        class OdbhMeter 
     */
-    public class OdbhMeter: IOdbhMeter 
+    public class OdbhMeter
     { 
        /*! constructor
            @return

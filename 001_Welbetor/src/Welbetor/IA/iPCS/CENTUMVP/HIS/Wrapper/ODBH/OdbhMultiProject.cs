@@ -9,7 +9,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
     /// Public entry type for the multi-project interface; it holds no state of its own, so the
     /// default constructor does nothing.
     /// </summary>
-    public class OdbhMultiProject : IOdbhMultiProject
+    public class OdbhMultiProject
     {
         #region Public SUbroutines
 

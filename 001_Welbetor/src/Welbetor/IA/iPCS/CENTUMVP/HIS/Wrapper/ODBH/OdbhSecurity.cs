@@ -3,10 +3,10 @@ using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
 namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
 {
     /// <summary>
-    /// Empty wrapper with no state; the constructor does nothing, so all behaviour must come
-    /// through the interface it implements.
+    /// Empty wrapper with no state; the constructor does nothing. The methods of IOdbhSecurity
+    /// have no bodies here, so the class does not declare that interface.
     /// </summary>
-    public class OdbhSecurity : IOdbhSecurity
+    public class OdbhSecurity
     {
         public OdbhSecurity()
         {

@@ -21,7 +21,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                 Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH._OdtTagPlant._OdtTagPlant* tagPlant = context.MarshalTagPlant(&tgName);
                 _OdtTrTagDef* definitions = null;
                 int count = 0;
-                uint ret = Module1.OdTrTagDef(tagPlant->tagName, startNo, maxNumber, groupNo, &definitions, &count);
+                uint ret = Module1.OdTrTagDef(tagPlant->plantName, tagPlant->tagName, startNo, maxNumber, groupNo, &definitions, &count);
                 if (ret != 0)
                 {
                     return (ulong)BkCommon.ToErrorCode(MethodBase.GetCurrentMethod().Name, GetType().Name, ret, true);

@@ -5,7 +5,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
     /// <summary>
     /// このクラスは、C++のODBHVGBのラッパーです。
     /// </summary>
-    public class OdbhVGB : IOdbhVGB
+    public class OdbhVGB
     {
         /// <summary>
         /// コンストラクタ

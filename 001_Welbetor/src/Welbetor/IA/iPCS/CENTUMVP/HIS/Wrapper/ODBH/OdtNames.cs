@@ -30,7 +30,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                     ptr0 = Marshal.StringToHGlobalAnsi(this.GetType().Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
                     ptr1 = Marshal.StringToHGlobalAnsi(exs1.Message);
 
-                    Module1.WriteLog(LogType.ERROR, Module1.MakeErrorCode(SeverityCode.ERROR, 0x10001u, 0x20100007u), (SByte*)ptr0.ToPointer(), (SByte*)ptr1.ToPointer());
+                    LogicalLogger.OutputLog(LogType.ERROR, MessageCode.Build(SeverityCode.ERROR, 0x10001u, 0x20100007u), (SByte*)ptr0.ToPointer(), (SByte*)ptr1.ToPointer());
 
                     Marshal.FreeHGlobal(ptr0);
                     Marshal.FreeHGlobal(ptr1);
@@ -43,7 +43,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                     ptr1 = Marshal.StringToHGlobalAnsi(this.GetType().Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
                     System.IntPtr ptr0 = Marshal.StringToHGlobalAnsi(exs1.Message);
 
-                    Module1.WriteLog(LogType.ERROR, Module1.MakeErrorCode(SeverityCode.ERROR, 0x10001u, 0x20100007u), (SByte*)ptr1.ToPointer(), (SByte*)ptr0.ToPointer());
+                    LogicalLogger.OutputLog(LogType.ERROR, MessageCode.Build(SeverityCode.ERROR, 0x10001u, 0x20100007u), (SByte*)ptr1.ToPointer(), (SByte*)ptr0.ToPointer());
 
                     Marshal.FreeHGlobal(ptr1);
                     Marshal.FreeHGlobal(ptr0);

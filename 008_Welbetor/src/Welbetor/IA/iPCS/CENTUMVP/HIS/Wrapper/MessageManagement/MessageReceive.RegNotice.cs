@@ -22,15 +22,11 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
 
             Int64 retVal = 0;
             int newRegId;
-            Microsoft.Win32.SafeHandles.SafeWaitHandle newWaitHandle;
-            uint ret = Module1.BKHMsOpenNotice(bigCategory, mediumCategory, smallCategory, out newRegId, out newWaitHandle);
+            uint ret = Module1.BKHMsOpenNotice(bigCategory, mediumCategory, smallCategory, out newRegId);
             if (ret != 0)
                 retVal = (long)BkCommon.ToErrorCode(System.Reflection.MethodBase.GetCurrentMethod().Name, this.GetType().Name, 65537u, true);
             else
-            {
                 this.regId = newRegId;
-                this.waitHandle = newWaitHandle;
-            }
 
             return (ulong)retVal;
         }

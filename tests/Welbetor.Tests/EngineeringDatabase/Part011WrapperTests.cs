@@ -8,28 +8,34 @@ using Xunit;
 namespace Welbetor.Tests.EngineeringDatabase
 {
     [Collection("EngineeringDatabase")]
-    public class ChronusWrapperTests
+    public class Part011WrapperTests
     {
         [Fact]
-        public void FcsDatabaseOpensAFileOrAListedStation()
+        public void FcsDatabaseOpensAnExistingFile()
         {
             using (EngineeringProject project = new EngineeringProject())
             using (ChxCBKEEdaFcsDatabase database = new ChxCBKEEdaFcsDatabase())
             {
-                string custom = project.Write("FCS0101/CUSTOM.edf", "[FIELDS]\n");
+                string custom = Path.Combine(project.Station, "CUSTOM.edf");
+                Assert.NotEqual(0u, database.Open(custom));
+                project.Write("FCS0101/CUSTOM.edf", "[FIELDS]\n");
                 Assert.Equal(0u, database.Open(custom));
-                Assert.Equal(0u, database.Open(project.Folder, "FCS0101"));
             }
         }
 
         [Fact]
-        public void FunctionBlockDatabaseOpensAndClosesForAStation()
+        public void FunctionBlockDatabaseIsHeldUntilClosedOrItsControllerDisposed()
         {
             using (EngineeringProject project = new EngineeringProject())
             using (ChxBKEEdtEpaFBRDBCtrl fbr = new ChxBKEEdtEpaFBRDBCtrl())
             {
+                ChxBKEEdtEpaFBRDBCtrl first = new ChxBKEEdtEpaFBRDBCtrl();
+                Assert.Equal(0u, first.OpenFBRDB(project.Folder, "FCS0101"));
+                Assert.NotEqual(0u, fbr.OpenFBRDB(project.Folder, "FCS0101"));
+                first.Dispose();
                 Assert.Equal(0u, fbr.OpenFBRDB(project.Folder, "FCS0101"));
                 Assert.Equal(0u, fbr.CloseFBRDB(project.Folder, "FCS0101"));
+                Assert.NotEqual(0u, fbr.CloseFBRDB(project.Folder, "FCS0101"));
             }
         }
 
@@ -92,6 +98,7 @@ namespace Welbetor.Tests.EngineeringDatabase
             using (EngineeringProject project = new EngineeringProject())
             using (CBKECSEdaInstWrapper instruments = new CBKECSEdaInstWrapper())
             {
+                Assert.NotEqual(0u, instruments.ReadFile(project.Folder, "FCS0101"));
                 project.Write("FCS0101/INSTRUMENT.tsv", "PID\tPV\tF\n");
                 Assert.Equal(0u, instruments.ReadFile(project.Folder, "FCS0101"));
                 Assert.Equal(0u, instruments.ReadFile());
