@@ -1,43 +1,34 @@
-using System;
 using System.IO;
-using Microsoft.Win32;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH;
+using Welbetor.Tests.CrossReference;
 using Xunit;
 
 namespace Welbetor.Tests.StationRuntime
 {
-    /// <summary>The tests that point the registry value TOP at a project of their own.</summary>
-    [CollectionDefinition("TrendProject", DisableParallelization = true)]
-    public class TrendProjectCollection
-    {
-    }
-
-    [Collection("TrendProject")]
+    /// <summary>Runs in the cross-reference collection, whose project is the installation root (TOP).</summary>
+    [Collection("CrossReference")]
     public class TrendTagDefinitionTests
     {
-        private const string CommonKey = "SOFTWARE\\WELBETOR\\CS3K\\COMMON";
+        private readonly CrossReferenceProject project;
+
+        public TrendTagDefinitionTests(CrossReferenceProject project)
+        {
+            this.project = project;
+        }
 
         [Fact]
         public void TrendTagDefinitionsOfATagAreReadFromItsProjectFolder()
         {
-            string top = Path.Combine(Path.GetTempPath(), "trend-project-" + Guid.NewGuid().ToString("N"));
-            string project = Path.Combine(top, "eng", "BKProject", "TRPJT");
-            Directory.CreateDirectory(project);
-            File.WriteAllText(Path.Combine(project, "TRENDTAG.tsv"),
+            string file = Path.Combine(project.ProjectPath, "TRENDTAG.tsv");
+            File.WriteAllText(file,
                 "# refStation refBlock ownBlock group pen tag item array1 array2 period type\r\n"
                 + "FCS0101\t3\t4\t2\t1\tTREND-TAG\tPV\t0\t0\t10\t1\r\n"
                 + "FCS0101\t3\t4\t2\t2\tOTHER-TAG\tPV\t0\t0\t10\t1\r\n"
                 + "FCS0102\t5\t6\t7\t3\tTREND-TAG\tSV\t1\t2\t60\t0\r\n");
-            object previousTop;
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(CommonKey))
-            {
-                previousTop = key.GetValue("TOP");
-                key.SetValue("TOP", top);
-            }
             try
             {
                 OdtTagPlant tagPlant = new OdtTagPlant();
-                tagPlant.PlantName = "TRPJT";
+                tagPlant.PlantName = CrossReferenceProject.Name;
                 tagPlant.TagName = "TREND-TAG";
                 OdtTrTagDef[] definitions;
 
@@ -54,18 +45,7 @@ namespace Welbetor.Tests.StationRuntime
             }
             finally
             {
-                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(CommonKey))
-                {
-                    if (previousTop == null)
-                    {
-                        key.DeleteValue("TOP", false);
-                    }
-                    else
-                    {
-                        key.SetValue("TOP", previousTop);
-                    }
-                }
-                Directory.Delete(top, true);
+                File.Delete(file);
             }
         }
     }
