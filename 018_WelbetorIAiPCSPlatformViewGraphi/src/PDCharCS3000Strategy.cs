@@ -467,8 +467,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         /// </summary>
         internal override String[] GetEngineerInfoRequestList()
         {
-            // Design and Normal request units only when the unit is shown; any other display type
-            // requests nothing and gets an empty array.
+            // Design and Normal request units only when the unit is shown, Digital the units and
+            // limits, Item the item names; any other display type gets an empty array.
             switch (this.OwnerObject.DisplayType)
             {
                 case DisplayType.Design:

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control;
@@ -31,6 +32,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
                 DataLinkComponent joinedDataLink = component as DataLinkComponent;
                 if (joinedDataLink != null)
                 {
+                    if (string.IsNullOrEmpty(joinedDataLink.Name))
+                    {
+                        // A data link dropped from the toolbox is known by the unique name the
+                        // designer's naming gave it, as its modifiers and the saved file key it.
+                        joinedDataLink.Name = ComponentProperties.GetName(joinedDataLink);
+                    }
                     joinedDataLink.SetControlContainer(canvas);
                     joinedDataLink.SetGenericName(genericName);
                 }
@@ -52,6 +59,23 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
                 }
             }
             return dataLinks;
+        }
+
+        /// <summary>
+        /// The components on the panel, those inside its groups included.
+        /// </summary>
+        public static List<UIElement> GetComponents(Panel panel)
+        {
+            List<UIElement> components = new List<UIElement>();
+            foreach (UIElement component in panel.Children)
+            {
+                components.Add(component);
+                if (DesignerHelper.IsGroup(component))
+                {
+                    components.AddRange(GetComponents((Panel)component));
+                }
+            }
+            return components;
         }
 
         /// <summary>

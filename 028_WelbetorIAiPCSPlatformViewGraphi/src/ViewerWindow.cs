@@ -64,8 +64,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
                 TypeDescriptor.GetProperties(genericName)["GenericName"].SetValue(genericName, fileObject.GenericName);
             }
 
-            dataLinks = NonVisualComponentHost.Join(canvas, canvas.Children.Cast<UIElement>());
-            foreach (UIElement element in canvas.Children)
+            List<UIElement> components = NonVisualComponentHost.GetComponents(canvas);
+            dataLinks = NonVisualComponentHost.Join(canvas, components);
+            foreach (UIElement element in components)
             {
                 IRequireGraphicView requireView = element as IRequireGraphicView;
                 if (requireView != null)
