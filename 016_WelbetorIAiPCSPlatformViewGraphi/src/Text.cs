@@ -1,7 +1,9 @@
 using System.ComponentModel;
+using System.Windows;
 using System.Windows.Controls;
 
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapes.Design.PropertiesEditors;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeControls
@@ -15,5 +17,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
     [ComponentInfo(typeof(Text), "IPCSText", "IPCSTextDesc", null)]
     public class Text : TextBlock
     {
+        static Text()
+        {
+            WidthProperty.OverrideMetadata(typeof(Text), new FrameworkPropertyMetadata(Constants.DefaultTextWidth));
+            HeightProperty.OverrideMetadata(typeof(Text), new FrameworkPropertyMetadata(Constants.DefaultTextHeight));
+        }
     }
 }

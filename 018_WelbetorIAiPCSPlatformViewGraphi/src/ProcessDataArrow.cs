@@ -95,6 +95,24 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         }
 
         /// <summary>
+        /// The arrow's fixed size across its line, as UpdateGeometry sizes it: the general property
+        /// page shows it for an arrow growing left or right, beside the Length.
+        /// </summary>
+        public double ShapeWidth
+        {
+            get { return this.GrowthDirection == Direction.Left || this.GrowthDirection == Direction.Right ? this.Height : this.Width; }
+        }
+
+        /// <summary>
+        /// The arrow's fixed size across its line: the general property page shows it for an arrow
+        /// growing up or down, beside the Length.
+        /// </summary>
+        public double ShapeHeight
+        {
+            get { return this.ShapeWidth; }
+        }
+
+        /// <summary>
         /// Shape of the arrow head.
         /// </summary>
         public ArrowElementType ArrowType

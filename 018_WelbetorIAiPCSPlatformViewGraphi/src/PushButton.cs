@@ -75,6 +75,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             // Theme lookup uses a style keyed by PushButton instead of the base control's style.
             FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(PushButton),
                                                                         new FrameworkPropertyMetadata(typeof(PushButton)));
+            WidthProperty.OverrideMetadata(typeof(PushButton), new FrameworkPropertyMetadata(Constants.DefaultPushButtonWidth));
+            HeightProperty.OverrideMetadata(typeof(PushButton), new FrameworkPropertyMetadata(Constants.DefaultPushButtonHeight));
 
             // The last argument, handledEventsToo, is true, so this handler still sees presses
             // that were already marked handled.

@@ -1703,12 +1703,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink {
                         actionExp = (action as Set).To + "";
                     }
                     else if (action is ColorChange
-                        && (action as ColorChange).ColorChangeType == TYPE_COLORCHANGE.SET_COLOR_CHANGE)
+                        && (action as ColorChange).ColorChangeType == TYPE_COLORCHANGE.LogicTrue)
                     {
                         preCreatedAction = true;                        
                     }
                     else if (action is Blinking
-                        && (action as Blinking).TypeBlinking == TYPE_BLINKING.COMPONENT_BLINKING)
+                        && (action as Blinking).TypeBlinking == TYPE_BLINKING.LogicTrue)
                     {
                         preCreatedAction = true;
                     }

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.ComponentIterator;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat.Interfaces;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.File;
@@ -10,15 +11,15 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.Services
 {
     /// <summary>
     /// Saves the data kept beside the main tree: the data-link file data of the canvas's
-    /// elements (keyed by component ID) into the data-link stream, and the canvas's generic-name
-    /// component's generic-name table into the generic-name stream (left empty when the canvas
-    /// has none).
+    /// elements, those inside its groups included (keyed by component ID), into the data-link
+    /// stream, and the canvas's generic-name component's generic-name table into the
+    /// generic-name stream (left empty when the canvas has none).
     /// </summary>
     public class DataSaveService : PreParsingService<IWriteContext>
     {
         public override object Execute(IWriteContext param)
         {
-            UIElement[] elements = param.Root.Children.Cast<UIElement>().ToArray();
+            UIElement[] elements = ComponentIteratorFactory.CreateIterator<IComponentIterator>(param.Root).AllChildren.ToArray();
 
             // The streams may hold an earlier save, or have been read to their end: they are
             // rewritten from the start.

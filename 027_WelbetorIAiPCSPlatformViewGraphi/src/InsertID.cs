@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.ComponentIterator;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat.Interfaces;
@@ -7,9 +8,10 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat.Int
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.Services
 {
     /// <summary>
-    /// First service of the save chain: gives every element of the canvas a component ID unique
-    /// in the canvas, the key under which the data-link file data of the element is saved. IDs
-    /// already given are kept; a missing (0) or repeated ID gets the next free number.
+    /// First service of the save chain: gives every element of the canvas, those inside its groups
+    /// included, a component ID unique in the canvas, the key under which the data-link file data
+    /// of the element is saved. IDs already given are kept; a missing (0) or repeated ID gets the
+    /// next free number.
     /// </summary>
     public class InsertID : PreParsingService<IWriteContext>
     {
@@ -19,7 +21,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.Services
             List<UIElement> withoutId = new List<UIElement>();
             uint maxId = 0;
 
-            foreach (UIElement element in param.Root.Children)
+            foreach (UIElement element in ComponentIteratorFactory.CreateIterator<IComponentIterator>(param.Root).AllChildren)
             {
                 uint id = CommonProperties.GetComponentID(element);
                 if (id == 0 || !usedIds.Add(id))

@@ -3,6 +3,7 @@ using System.Drawing.Design;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Effects;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.Exception;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.TypeEditors;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
@@ -24,7 +25,16 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
             }
             if (e.Args.Length == 1)
             {
-                new ViewerWindow(e.Args[0]).Show();
+                // A file the viewer cannot open ends it with the accessor's message and exit code 1.
+                try
+                {
+                    new ViewerWindow(e.Args[0]).Show();
+                }
+                catch (FileAccessorException ex)
+                {
+                    MessageBox.Show(ex.Message, Resource.Common.File_Message_Title_FailedToOpen, MessageBoxButton.OK, MessageBoxImage.Error);
+                    Shutdown(1);
+                }
             }
             else
             {

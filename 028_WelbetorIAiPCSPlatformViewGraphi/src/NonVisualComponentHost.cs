@@ -80,14 +80,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
 
         /// <summary>
         /// The data link's pages list only the elements that already hold a modifier of that data
-        /// link; at design time each visual component and group on the graphic is given an empty one (set
-        /// with no data) of each data link it has none of yet.
+        /// link; at design time each visual component and group on the graphic, those inside groups
+        /// included, is given an empty one (set with no data) of each data link it has none of yet.
         /// </summary>
         public static void AddToDataLinks(Canvas canvas)
         {
             foreach (DataLinkComponent dataLink in canvas.Children.OfType<DataLinkComponent>())
             {
-                foreach (UIElement element in canvas.Children)
+                foreach (UIElement element in GetComponents(canvas))
                 {
                     if ((DesignerHelper.IsVisual(element) || DesignerHelper.IsGroup(element)) && dataLink.GetData(element) == null)
                     {

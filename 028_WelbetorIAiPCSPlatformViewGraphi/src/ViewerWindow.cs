@@ -17,6 +17,7 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control;
 using Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.WindowLink;
 using Welbetor.IA.iPCS.Platform.View.Graphic.GenericName;
+using WPGD = Welbetor.IA.iPCS.Platform.View.Graphic.Common.DebuggerProperties.DebuggerProperties;
 
 namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
 {
@@ -24,7 +25,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
     /// Run time of a saved graphic file: the file is read through the binary (GE) accessor, its
     /// components are given this view, and each of its data links runs them against the configured
     /// data provider at the file's refresh rate until the window closes. The graphic's window
-    /// links are carried out when the window opens (Start) and closes (Exit).
+    /// links are carried out when the window opens (Start) and closes (Exit). The builder's debug
+    /// run shows a copy of the graphic it edits the same way, in debug mode.
     /// </summary>
     public class ViewerWindow : Window, IGraphicView, IGraphicViewEx
     {
@@ -46,15 +48,15 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
 
         private bool flashOn;
 
+        /// <summary>
+        /// The file is opened sharing it for reading and writing, so a graphic the builder holds
+        /// open (and writes on Save) is shown as last saved.
+        /// </summary>
         public ViewerWindow(string path)
         {
-            Title = Path.GetFileName(path);
-            Content = scrollViewer;
-
-            fileObject = accessor.Open(path, FileAccess.Read, FileShare.Read);
+            fileObject = accessor.Open(path, FileAccess.Read, FileShare.ReadWrite);
             accessor.Read(ref fileObject);
             canvas = fileObject.MainCanvas;
-            scrollViewer.Content = canvas;
 
             // The generic-name table is kept beside the tree (as the save chain writes it) and goes
             // back into the graphic's generic-name component.
@@ -63,6 +65,34 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
             {
                 TypeDescriptor.GetProperties(genericName)["GenericName"].SetValue(genericName, fileObject.GenericName);
             }
+            Run(Path.GetFileName(path), fileObject.DataLink);
+        }
+
+        /// <summary>
+        /// The builder's debug run: a copy of the graphic being edited, with the data-link file
+        /// data its save would write. Its data links run in debug mode, where only the components
+        /// whose "Set debug data" is checked run, and the functions of its buttons are shown, not
+        /// carried out.
+        /// </summary>
+        public ViewerWindow(Canvas canvas, object dataLinkData, string title)
+        {
+            this.canvas = canvas;
+            WPGD.SetIsInDebugMode(canvas, true);
+            foreach (DataLinkComponent dataLink in canvas.Children.OfType<DataLinkComponent>())
+            {
+                dataLink.IsDebugMode = true;
+            }
+            Run(title, dataLinkData);
+        }
+
+        /// <summary>
+        /// Shows the canvas and runs it with the data-link file data.
+        /// </summary>
+        private void Run(string title, object dataLinkData)
+        {
+            Title = title;
+            Content = scrollViewer;
+            scrollViewer.Content = canvas;
 
             List<UIElement> components = NonVisualComponentHost.GetComponents(canvas);
             dataLinks = NonVisualComponentHost.Join(canvas, components);
@@ -93,7 +123,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
                 uint refreshRate = (uint)(GraphicFileProperties.GetRefreshRate(canvas) * 1000);
                 foreach (DataLinkComponent dataLink in dataLinks)
                 {
-                    dataLink.Run(refreshRate, canvas.Children.OfType<FrameworkElement>().ToList(), new RuntimeFileDataAccessor(fileObject.DataLink));
+                    dataLink.Run(refreshRate, components.OfType<FrameworkElement>().ToList(), new RuntimeFileDataAccessor(dataLinkData));
                 }
 
                 flashTimer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(refreshRate) };
@@ -128,17 +158,22 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder
                 dataLinks.ForEach(dataLink => dataLink.Stop());
             }
             GraphicFileUnloaded?.Invoke(this, EventArgs.Empty);
-            accessor.Close(fileObject);
+            if (fileObject != null)
+            {
+                accessor.Close(fileObject);
+            }
         }
 
         /// <summary>
         /// Carries out the graphic's window links of the given timing, through the function link
-        /// command their binding gave them.
+        /// command their binding gave them. The debug run carries out none (the window-link
+        /// sources, outside the element tree, do not inherit IsInDebugMode, by which the function
+        /// link would skip them).
         /// </summary>
         private void ExecuteWindowLinks(ExecuteTiming timing)
         {
             GraphicFileCommandSourceCollection windowLinks = GraphicFileCommandSourceCollection.GetSource(canvas);
-            if (windowLinks == null)
+            if (windowLinks == null || WPGD.GetIsInDebugMode(canvas))
             {
                 return;
             }

@@ -114,7 +114,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
             parserContext.BaseUri = new System.Uri(directory);
 
             // A root that is not a Canvas yields null instead of an exception.
-            iFileObject.MainCanvas = BamlReader.Load(memoryStream, parserContext) as Canvas;
+            iFileObject.MainCanvas = BamlReaderNet4.Load(memoryStream, parserContext.BaseUri) as Canvas;
         }
 
         /// <summary>

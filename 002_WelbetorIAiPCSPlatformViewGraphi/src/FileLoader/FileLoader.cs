@@ -125,7 +125,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileLoader
                 // inside it rather than against its parent.
                 if (!folder.EndsWith("\\")) folder += "\\";
                 pc.BaseUri = new Uri(folder);
-                xamlDoc = BamlReader.Load(bamlFile, pc);
+                xamlDoc = BamlReaderNet4.Load(bamlFile, pc.BaseUri);
             }
             finally
             {

@@ -10,7 +10,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileWriter
 
     /// <summary>
     /// Compiles a XAML file into BAML, the form the BAML loader reads back
-    /// (see <see cref="FileLoader.BamlReader"/>). Like the loader, it uses a class that
+    /// (see <see cref="FileLoader.BamlReaderNet4"/>). It uses a class that
     /// PresentationFramework keeps to itself, reached through reflection: the BAML writer that
     /// .NET Framework 4.8 holds at run time, fed node by node from the XAML.
     /// </summary>

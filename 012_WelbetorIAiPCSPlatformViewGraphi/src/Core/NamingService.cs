@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
 
@@ -103,12 +104,38 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
             {
                 tableName.Add(name, 0);
             }
-            // The first component of a kind gets suffix 0: "Button0", then "Button1" and so on.
+            // The first component of a kind gets suffix 0: "Button0", then "Button1" and so on; a
+            // name a component of the designer already has is skipped.
             ulong num = tableName[name];
             string ret = name + num;
+            while (IsNameUsed(ret))
+            {
+                ret = name + ++num;
+            }
             ++num;
             tableName[name] = num;
             return ret;
+        }
+
+        /// <summary>
+        /// Whether a component of the designer has the name as its component name, or a non-visual
+        /// one as its own Name (a data link is known by its Name, which may differ from its
+        /// component name).
+        /// </summary>
+        private bool IsNameUsed(string name)
+        {
+            IEnumerator<UIElement> components = designer.Components;
+            while (components.MoveNext())
+            {
+                UIElement component = components.Current;
+                PropertyDescriptor nameProperty = DesignerHelper.IsNonVisual(component) ? TypeDescriptor.GetProperties(component)["Name"] : null;
+                if (name == ComponentProperties.GetName(component)
+                    || (nameProperty != null && name.Equals(nameProperty.GetValue(component))))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
     }
 }

@@ -13,6 +13,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel
         SCREEN_BLINKING = 5,
         OUTLINECOLOR = 8,
         ReplaceFile = 9,
-        ACK = 10
+        ACK = 10,
+        LogicTrue = 11
     }
 }

@@ -11,13 +11,15 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel
         OVERVIEW_COLOR_CHANGE = 3,
         DEFINE_INSIDE = 4,
         ORDER_NUMBER = 5,
-        DEFAULT_COLOR = 6,
+        // The run time applies the colour the page's colour option (SET_COLOR_CHANGE) sets.
+        DEFAULT_COLOR = SET_COLOR_CHANGE,
         NO_TAG_INSIDE = 7,
         INVISIBLE = 8,
         ReplaceFile = 9,
         FORE_COLOR = 10,
         TEXTCOLOR = 11,
         STROKECOLOR = 12,
-        CONSTANT = 13
+        CONSTANT = 13,
+        LogicTrue = 14
     }
 }

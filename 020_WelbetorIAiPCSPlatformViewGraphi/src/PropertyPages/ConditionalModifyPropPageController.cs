@@ -11,6 +11,7 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.ComponentIterator;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common.Properties;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component;
@@ -493,7 +494,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                 Panel panel = dataLinkComponent.GetControlContainer();
                 // In diagram mode, each named child with modifier data becomes its own entry.
                 // Children whose modifier tab is suppressed are left out.
-                foreach (UIElement childElement in panel.Children)
+                foreach (UIElement childElement in ComponentIteratorFactory.CreateIterator<IComponentIterator>(panel).AllChildren)
                 {
                     // Checking that child is not null and is of type FrameworkElement
                     FrameworkElement child = childElement as FrameworkElement;

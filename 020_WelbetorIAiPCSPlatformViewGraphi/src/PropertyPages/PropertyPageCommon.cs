@@ -11,6 +11,7 @@ using System.ComponentModel;
 using System.Windows.Data;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component;
+using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.ComponentIterator;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Component;
 using Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel;
@@ -98,7 +99,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
 
             components.Clear();
 
-            foreach (UIElement child in page.Children)
+            foreach (UIElement child in ComponentIteratorFactory.CreateIterator<IComponentIterator>(page).AllChildren)
             {
                 bool add = false;
                 string name = "";

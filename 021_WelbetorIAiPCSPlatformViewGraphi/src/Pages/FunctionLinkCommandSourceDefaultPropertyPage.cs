@@ -252,6 +252,24 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
         }
 
         /// <summary>
+        /// A host page (central configuration, window link, position collection) hands its
+        /// selection over once this page is loaded: the function shown so far is kept on the
+        /// previous component, and the page is joined to the new one as on Loaded.
+        /// </summary>
+        protected override void OnComponentChanged(object oldComponent)
+        {
+            if (!this.unloaded && oldComponent != this.Component)
+            {
+                if (oldComponent is ICommandSource && !this.saving)
+                {
+                    this.SaveCommandInformation(oldComponent as ICommandSource);
+                }
+                this.UnSubscribeToUndoRedoEvents();
+                this.OnLoaded(this, null);
+            }
+        }
+
+        /// <summary>
         /// Subscribe to the undoredo operations on the function link control.
         /// </summary>
         private void SubscribeToUndoRedoEvents()

@@ -20,6 +20,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
 
         private IList<object> components;
 
+        private object component;
+
         public IList<object> Components
         {
             get
@@ -34,7 +36,24 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
             }
         }
 
-        public object Component { get; set; }
+        /// <summary>
+        /// The component the page edits. A host page hands its selection over by setting it, also
+        /// once the page is loaded; the page then hears of it through OnComponentChanged.
+        /// </summary>
+        public object Component
+        {
+            get
+            {
+                return this.component;
+            }
+
+            set
+            {
+                object oldComponent = this.component;
+                this.component = value;
+                this.OnComponentChanged(oldComponent);
+            }
+        }
 
         public virtual string CategoryName
         {
@@ -51,6 +70,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
         }
 
         protected virtual void UpdateUI()
+        {
+        }
+
+        protected virtual void OnComponentChanged(object oldComponent)
         {
         }
     }

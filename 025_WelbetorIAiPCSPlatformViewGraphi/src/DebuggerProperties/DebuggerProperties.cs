@@ -15,5 +15,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.DebuggerProperties
         {
             return (bool)element.GetValue(IsInDebugModeProperty);
         }
+
+        public static void SetIsInDebugMode(DependencyObject element, bool value)
+        {
+            element.SetValue(IsInDebugModeProperty, value);
+        }
     }
 }
