@@ -184,8 +184,61 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         }
 
         /// <summary>
-        /// Equality uses the default ValueType.Equals, while U1 gives a one-byte boolean to native
-        /// callers.
+        /// Equals
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtCRTInf))
+            {
+                return false;
+            }
+            OdtCRTInf other = (OdtCRTInf)obj;
+            return String.Equals(this.dispName, other.dispName)
+            && this.crtDef == other.crtDef
+            && this.touchScreen == other.touchScreen
+            && this.opeKeyboard == other.opeKeyboard
+            && BytesEqual(this.aux27, other.aux27)
+            && this.opeGuideDisp == other.opeGuideDisp
+            && this.level == other.level
+            && this.defAid == other.defAid
+            && this.extendCRT == other.extendCRT
+            && this.shiftCRT == other.shiftCRT
+            && this.ack == other.ack
+            && this.ackType == other.ackType
+            && this.ackAW == other.ackAW
+            && this.alarmDisp == other.alarmDisp
+            && this.ovPeriod == other.ovPeriod
+            && this.cgPeriod == other.cgPeriod
+            && this.grPeriod == other.grPeriod
+            && this.tnPeriod == other.tnPeriod
+            && this.inPeriod == other.inPeriod
+            && this.trPeriod == other.trPeriod
+            && BytesEqual(this.aux64, other.aux64);
+        }
+
+        private static bool BytesEqual(Byte[] a, Byte[] b)
+        {
+            if (a == null || b == null)
+            {
+                return a == b;
+            }
+            if (a.Length != b.Length)
+            {
+                return false;
+            }
+            for (int i = 0; i < a.Length; i++)
+            {
+                if (a[i] != b[i])
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Equality uses Equals, which compares the reserved buffers by content, while U1 gives a
+        /// one-byte boolean to native callers.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator ==(OdtCRTInf arg1, OdtCRTInf arg2)
