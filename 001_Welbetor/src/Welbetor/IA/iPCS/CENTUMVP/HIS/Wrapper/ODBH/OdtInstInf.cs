@@ -445,14 +445,34 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         }
 
         /// <summary>
+        /// Compares the name as converted text, as the hash above does, and every other field
+        /// through ValueType.Equals.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtInstInf))
+            {
+                return false;
+            }
+            OdtInstInf other = (OdtInstInf)obj;
+            if (this.InstName != other.InstName)
+            {
+                return false;
+            }
+            // The names are equal, so the copy takes this name array and ValueType.Equals compares
+            // the remaining fields.
+            other.instName = this.instName;
+            return base.Equals(other);
+        }
+
+        /// <summary>
         /// The U1 return marshaling makes the bool travel as a single byte if native code calls
         /// this operator.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator ==(OdtInstInf arg1, OdtInstInf arg2)
         {
-            // Delegates to the default ValueType.Equals, so equality compares fields and does not
-            // use the hash above.
+            // Delegates to Equals, which compares the name by text as the hash above does.
             return arg1.Equals(arg2);
         }
 
