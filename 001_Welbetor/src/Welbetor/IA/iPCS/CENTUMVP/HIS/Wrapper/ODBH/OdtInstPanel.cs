@@ -319,12 +319,52 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         }
 
         /// <summary>
+        /// String fields are compared by converted content, matching GetHashCode; a null array
+        /// equals only another null array.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtInstPanel))
+            {
+                return false;
+            }
+
+            OdtInstPanel other = (OdtInstPanel)obj;
+            return SameText(this.controlPanel1, other.controlPanel1) &&
+                   SameText(this.controlPanel2, other.controlPanel2) &&
+                   SameText(this.controlPanel3, other.controlPanel3) &&
+                   SameText(this.controlPanel4, other.controlPanel4) &&
+                   SameText(this.engUnit, other.engUnit) &&
+                   SameText(this.instName, other.instName) &&
+                   SameText(this.trendPen1, other.trendPen1) &&
+                   SameText(this.trendPen2, other.trendPen2) &&
+                   SameText(this.trendPen3, other.trendPen3) &&
+                   SameText(this.trendPen4, other.trendPen4) &&
+                   this.alarmStatus == other.alarmStatus && this.auxPtr1 == other.auxPtr1 &&
+                   this.auxPtr2 == other.auxPtr2 && this.dataItemLength == other.dataItemLength &&
+                   this.dataItemType == other.dataItemType && this.faceplateParts == other.faceplateParts &&
+                   this.faceplateType == other.faceplateType && this.instNo == other.instNo &&
+                   this.modeStatus == other.modeStatus && this.numberDataItem == other.numberDataItem &&
+                   this.softKey == other.softKey && this.tuningTrend == other.tuningTrend;
+        }
+
+        private static bool SameText(byte[] a, byte[] b)
+        {
+            if (a == null || b == null)
+            {
+                return a == b;
+            }
+
+            return DataMarshal.ByteArrayToString(a) == DataMarshal.ByteArrayToString(b);
+        }
+
+        /// <summary>
         /// The U1 attribute marshals the result as a single byte for native callers.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator ==(OdtInstPanel arg1, OdtInstPanel arg2)
         {
-            // Uses the default ValueType.Equals, which compares the fields one by one.
+            // Uses Equals, which compares the fields one by one, text fields by content.
             return arg1.Equals(arg2);
         }
 
