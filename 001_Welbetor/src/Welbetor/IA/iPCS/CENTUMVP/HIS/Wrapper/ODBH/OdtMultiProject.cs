@@ -2,6 +2,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
 {
 #region Using Directives
 using System;
+using System.Collections;
 using System.Runtime.InteropServices;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
 #endregion
@@ -209,11 +210,27 @@ using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
 		^ (hostNickName == null ? 0 : DataMarshal.ByteArrayToString(hostNickName).GetHashCode())
 		^ (iPAddress == null ? 0 : DataMarshal.ByteArrayToString(iPAddress).GetHashCode());
 		        }
+		public override bool Equals(object obj)
+		        {
+		            // Compares the decoded text, as the hash does, and the reserve fields and the
+		            // domain table by content.
+		            if (!(obj is OdtMultiProject))
+		                return false;
+		            OdtMultiProject other = (OdtMultiProject)obj;
+		            IEqualityComparer content = StructuralComparisons.StructuralEqualityComparer;
+		            return projectType == other.projectType && fcurrent == other.fcurrent
+		                && pjtPoint == other.pjtPoint && pjtUAID == other.pjtUAID
+		                && ProjectId == other.ProjectId && Project == other.Project
+		                && ProjectNickName == other.ProjectNickName && Host == other.Host
+		                && HostNickName == other.HostNickName && User == other.User
+		                && IPAddress == other.IPAddress && ProjectDBPath == other.ProjectDBPath
+		                && content.Equals(reserve1, other.reserve1) && content.Equals(reserved2, other.reserved2)
+		                && content.Equals(domainTable, other.domainTable);
+		        }
 		
 		 public static bool operator ==(OdtMultiProject arg1, OdtMultiProject arg2)
 		{
-		            // The default struct Equals compares array fields by reference, so this may
-		            // disagree with the text-based hash.
+		            // Equals compares the text by content, as the hash does.
 		            return arg1.Equals(arg2);
 		}
 		
