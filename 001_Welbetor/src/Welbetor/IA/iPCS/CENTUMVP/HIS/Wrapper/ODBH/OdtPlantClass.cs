@@ -91,10 +91,20 @@ using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
 		            return (PlantName == null ? 0 : PlantName.GetHashCode()) ^ parentNo.GetHashCode() ^ plantNo.GetHashCode() ^ plantType.GetHashCode() ^ ackOk.GetHashCode() ^ msgOk.GetHashCode() ^ opeOk.GetHashCode()
 		^ obsOk.GetHashCode() ^ sysOk.GetHashCode();
 		        }
+		public override bool Equals(object obj)
+		        {
+		            // Compares plantName as decoded text, as the hash does.
+		            if (!(obj is OdtPlantClass))
+		                return false;
+		            OdtPlantClass other = (OdtPlantClass)obj;
+		            return PlantName == other.PlantName && plantNo == other.plantNo && parentNo == other.parentNo
+		                && plantType == other.plantType && obsOk == other.obsOk && opeOk == other.opeOk
+		                && ackOk == other.ackOk && msgOk == other.msgOk && sysOk == other.sysOk;
+		        }
 		
 		 public static bool operator ==(OdtPlantClass arg1, OdtPlantClass arg2)
 		{
-		            // The default Equals compares plantName by reference, unlike the hash.
+		            // Equals compares plantName by text, as the hash does.
 		            return arg1.Equals(arg2);
 		}
 		
