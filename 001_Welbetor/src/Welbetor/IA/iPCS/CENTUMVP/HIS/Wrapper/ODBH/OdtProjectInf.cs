@@ -101,8 +101,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                                            // Ring display masking pattern of status change
         private uint uacsAlarmStatusDisplayMask;// 4byte DWORD unit
         // Remains (Aligner) (R3.02.10 increase)
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 41)]
-        private byte[] aux215;            // 41byte        byte unit
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 36)]
+        private byte[] aux215;            // 36byte        byte unit
 
         #endregion Private Fields
 
