@@ -272,6 +272,24 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
             error.GetHashCode();
         }
 
+        /// <summary>
+        /// Compares the text buffers by contents, matching GetHashCode.
+        /// </summary>
+        /// <param name="obj">Object to compare</param>
+        /// <returns>If the both are equal, true is returned.</returns>
+        public override bool Equals( Object obj ){
+            if(!(obj is OdtTagInf)){
+                return false;
+            }
+            OdtTagInf other = (OdtTagInf)obj;
+            return TagName == other.TagName && TagCmnt == other.TagCmnt && UpperPanel == other.UpperPanel &&
+                alarmType == other.alarmType && accessLevel == other.accessLevel &&
+                elemType1 == other.elemType1 && elemType2 == other.elemType2 &&
+                elemNo == other.elemNo && helpNo == other.helpNo && instNo == other.instNo &&
+                plantNo == other.plantNo && stnNo == other.stnNo && areaNo == other.areaNo &&
+                unitNo == other.unitNo && auxPointer == other.auxPointer && error == other.error;
+        }
+
                    
         /// <summary>
         /// Overloaded Equal Operator
