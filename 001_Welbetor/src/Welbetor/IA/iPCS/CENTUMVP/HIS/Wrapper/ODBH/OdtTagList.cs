@@ -129,12 +129,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
                 }
                 return DataMarshal.ByteArrayToString( tagName );
             }
-            // Allocates 16 bytes once and reuses them. Copies of the struct taken after the first
-            // set share this buffer.
+            // Allocates a new 16-byte buffer on each set, so copies of the struct do not share it.
             set{
-                if(tagName == null){
-                    tagName = new byte[16/*ODBH_TAG_NAME_LENGH*/];//CENTUM_CS_EXTERN_OK
-                }
+                tagName = new byte[16/*ODBH_TAG_NAME_LENGH*/];//CENTUM_CS_EXTERN_OK
                 DataMarshal.StringToByteArray( value, tagName );
             }               
         }
@@ -149,11 +146,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
                 }
                 return DataMarshal.ByteArrayToString( tagCmnt );
             }
-            // Same lazy 24-byte buffer rule as TagName.
+            // Same new-buffer rule as TagName, with 24 bytes.
             set{
-                if (tagCmnt == null){
-                    tagCmnt = new byte[24/*ODBH_TAG_COMMENT_LENGH*/];//CENTUM_CS_EXTERN_OK
-                }
+                tagCmnt = new byte[24/*ODBH_TAG_COMMENT_LENGH*/];//CENTUM_CS_EXTERN_OK
                 DataMarshal.StringToByteArray( value, tagCmnt );
             }
         }
