@@ -348,8 +348,31 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         }
 
         /// <summary>
-        /// Equality comes from the default ValueType.Equals; the U1 attribute gives a one-byte
-        /// boolean to native callers.
+        /// Compares the three text buffers by their text, as GetHashCode does, and the remaining
+        /// fields through ValueType.Equals.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtWndFullInf))
+            {
+                return false;
+            }
+            OdtWndFullInf other = (OdtWndFullInf)obj;
+            if (this.TagName != other.TagName || this.TagCmnt != other.TagCmnt || this.UpperPanel != other.UpperPanel)
+            {
+                return false;
+            }
+            // The texts are equal, so the copy takes this record's buffers and ValueType.Equals
+            // compares the remaining fields.
+            other.tagName = this.tagName;
+            other.tagCmnt = this.tagCmnt;
+            other.upperPanel = this.upperPanel;
+            return base.Equals(other);
+        }
+
+        /// <summary>
+        /// Equality comes from Equals above; the U1 attribute gives a one-byte boolean to native
+        /// callers.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator ==(OdtWndFullInf arg1, OdtWndFullInf arg2)
