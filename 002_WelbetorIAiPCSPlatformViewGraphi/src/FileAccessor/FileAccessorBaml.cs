@@ -49,9 +49,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
         public IFileObject Open(string path, FileAccess fileAccess,
             FileShare fileShare)
         {
-            // The given access and share are ignored; the file is always opened existing,
-            // read-write, sharing read only.
-            return Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
+            // The file is always opened existing, with the given access and share.
+            return Open(path, FileMode.Open, fileAccess, fileShare);
         }
 
         /// <summary>
