@@ -82,7 +82,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
                 ValidateFileShare(fileShare);
                 // A file that fails the version check throws before any stream of the returned
                 // entry is opened.
-                CheckVersion(path, fileShare);
+                if (fileMode != FileMode.Create)
+                {
+                    CheckVersion(path, fileShare);
+                }
                 FileOpenerHelper.OpenHeader(path, fileMode, fileAccess, fileShare, ref fileStreamSingleFile);
                 LockBinaryStreams lockBinaryStreams = CustomIOController.Open(path, fileMode, fileAccess, fileShare);
 
@@ -115,6 +118,13 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
             catch (FileNotSupportedException fileNotSupportedException)
             {
                 throw new FileAccessorException(fileNotSupportedException.Message, fileNotSupportedException);
+            }
+            finally
+            {
+                if (fileObject == null && fileStreamSingleFile != null)
+                {
+                    fileStreamSingleFile.Close();
+                }
             }
         }
 
