@@ -154,9 +154,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
                 fs.Seek(272, SeekOrigin.Begin);
                 // Truncating to 24 characters does not bound the byte count when a code page uses
                 // more than one byte per character, so at most 24 bytes are written.
-                for (int i = 0; ((i < 24) && (i < commentBuffer.Length)); i++)
+                for (int i = 0; i < 24; i++)
                 {
-                    bw.Write(commentBuffer[i]);
+                    bw.Write(i < commentBuffer.Length ? commentBuffer[i] : (byte)0);
                 }
                 bw.Close();
                 fs.Close();
@@ -281,7 +281,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
                     // 0x300-byte file gives 0x300 - 0x248 = 184 bytes instead of 256.
                     if (END_ADDR > length)
                     {
-                        END_ADDR2 = (int)length;
+                        END_ADDR2 = (int)Math.Max(length, (Int64)START_ADDR);
                     }
                     int readLen = END_ADDR2 - START_ADDR;
                     byteComment = new Byte[readLen];
