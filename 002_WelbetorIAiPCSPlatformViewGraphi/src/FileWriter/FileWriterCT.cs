@@ -156,7 +156,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileWriter
                     {
                         continue;
                     }
-                    AddFile(mainFile, auxDestination);
+                    using (FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    {
+                        AddFile(fs, Path.Combine(auxDestination, Path.GetFileName(file)));
+                    }
                 }
             }
         }
