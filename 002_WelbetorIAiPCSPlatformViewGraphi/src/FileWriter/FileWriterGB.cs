@@ -98,6 +98,7 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.Common.GraphicContentUpdate;
         public void Write(HeaderInfo headerInfo, Canvas canvas, System.Uri path)
         {
             string folderPath = string.Empty;
+            string tempFolder = null;
             FileStream hdrStream = null;
 
             // OutputPath is assigned before CheckURI, so with a null path LocalPath throws a
@@ -113,6 +114,13 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.Common.GraphicContentUpdate;
             {
                 folderPath = Path.GetDirectoryName(OutputPath) + "\\" +
                     Path.GetFileNameWithoutExtension(OutputPath);
+                // Images may point into the folder being emptied, so they are kept in a temporary
+                // folder first.
+                tempFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+                Directory.CreateDirectory(tempFolder);
+                this.imgLists = new Stack<string>();
+                this.enumImgLists = new Stack<string>();
+                this.ExtractImgList(canvas, "file:///" + tempFolder + "\\");
                 FileSystemHelper.DeleteAllFilesInFolder(folderPath);
             }
             else
@@ -131,6 +139,10 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.Common.GraphicContentUpdate;
             // Images are copied and re-pointed before XamlWriter.Save, so the saved markup refers
             // to the copies in the display folder.
             this.ExtractImgList(canvas, "file:///" + folderPath + "\\");
+            if (tempFolder != null)
+            {
+                Directory.Delete(tempFolder, true);
+            }
 
             if (String.Compare(System.IO.Path.GetExtension(OutputPath), ".xaml", true) != 0)
             {
@@ -213,7 +225,10 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.Common.GraphicContentUpdate;
                         // Copies are named by their position in the stack, e.g. the third image
                         // "a.png" becomes "3.png" in the bitmap folder.
                         fullname = bitmapFolder + imgLists.Count.ToString() + Path.GetExtension(filename);
-                        File.Copy(filename.Substring(8), fullname.Substring(8), true);
+                        if (string.Compare(Path.GetFullPath(filename.Substring(8)), Path.GetFullPath(fullname.Substring(8)), true) != 0)
+                        {
+                            File.Copy(filename.Substring(8), fullname.Substring(8), true);
+                        }
 
                         BitmapImage bmpImg = new BitmapImage();
                         // OnLoad together with IgnoreImageCache reads the copied file into memory,
