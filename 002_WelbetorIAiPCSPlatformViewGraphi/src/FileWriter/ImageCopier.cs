@@ -392,7 +392,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileWriter
                 cacheOption.Value = "OnLoad";
             }
 
-            string basePath = baseUri.Value;
+            string basePath = (null == baseUri) ? string.Empty : baseUri.Value;
             string imagePath = uriSource.Value;
 
             //If baseUri is null and imagePath is "filePath/null.jpg" then combinePath will be "filePath/null.jpg"
