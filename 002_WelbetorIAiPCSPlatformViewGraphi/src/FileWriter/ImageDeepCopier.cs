@@ -92,7 +92,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileWriter
                 else
                 {
                     XmlAttribute imageSource = (XmlAttribute)imageNode.Attributes.GetNamedItem("Source");
-                    absolutePath = imageSource.Value;
+                    absolutePath = imageSource != null ? imageSource.Value : null;
                     if (!IsFileUri(absolutePath))
                     {
                         continue;
@@ -131,7 +131,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileWriter
                 else
                 {
                     XmlAttribute imageSource = (XmlAttribute)imageBrushNode.Attributes.GetNamedItem("ImageSource");
-                    absolutePath = imageSource.Value;
+                    absolutePath = imageSource != null ? imageSource.Value : null;
                     if (IsFileUri(absolutePath))
                     {
                         copiedFileName = GetCopiedFileName(absolutePath);
@@ -335,6 +335,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileWriter
             string basePath = baseUri != null ? baseUri.Value : this.baseUri;
 
             string imagePath = uriSource.Value;
+            Uri sourceUri;
+            if (Uri.TryCreate(imagePath, UriKind.Absolute, out sourceUri) && !sourceUri.IsFile)
+            {
+                indexedFile = imagePath;
+                return;
+            }
             string combinedPath = Path.Combine(basePath, imagePath);
             // No exceptions are caught here, unlike ImageCopier, so a missing or unreadable
             // picture stops the whole update.
