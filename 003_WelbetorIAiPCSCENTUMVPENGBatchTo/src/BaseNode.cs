@@ -185,7 +185,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             // Regex.IsMatch is not anchored, so a segment matches any name that contains it.
             // Special characters in the segment are read as regex syntax.
             if ((this.GetNodeName().Length > 0 && subPaths[0] == "*")
-                || Regex.IsMatch(this.GetNodeName(), subPaths[0]))
+                || (subPaths[0] != "*" && Regex.IsMatch(this.GetNodeName(), subPaths[0])))
             {
                 if (subPaths.Length == 1)
                 {
