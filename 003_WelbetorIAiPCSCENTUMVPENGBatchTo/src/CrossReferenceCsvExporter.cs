@@ -254,8 +254,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
         /// <returns>True for successful closing, otherwise false.</returns>
         public bool Close()
         {
-            // Close errors are ignored per writer so that one failing file does not keep the
-            // others open; the method therefore always reports success.
+            // Close errors are caught per writer so that one failing file does not keep the
+            // others open; any such error makes the method report failure.
+            bool retVal = true;
             foreach (var keyValue in this.writerPool)
             {
                 if (keyValue.Value != null)
@@ -266,6 +267,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                     }
                     catch (IOException)
                     {
+                        retVal = false;
                     }
                 }
             }
@@ -273,7 +275,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             // After Clear the exporter can be opened again, even for a different destination.
             this.writerPool.Clear();
             this.isOpened = false;
-            return true;
+            return retVal;
         }
 
         /// <summary>
