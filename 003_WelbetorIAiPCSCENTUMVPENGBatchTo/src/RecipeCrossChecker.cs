@@ -435,8 +435,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
 
             foreach (string columnName in tableColumnHeaders)
             {
-                // Empty header names add no column, but AddRecordToDataTable still gives them a
-                // value, so the row can hold more values than the table has columns.
+                // Empty header names add no column, and AddRecordToDataTable skips them too, so
+                // each row holds one value per table column.
                 if (!string.IsNullOrEmpty(columnName))
                 {
                     DataColumn column = new DataColumn(columnName);
@@ -469,6 +469,10 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             List<string> dataRow = new List<string>();
             foreach (string columnName in tableColumnNames)
             {
+                if (string.IsNullOrEmpty(columnName))
+                {
+                    continue;
+                }
                 string value = GetRowCellValue(ref record, columnName);
                 dataRow.Add(value);
             }
