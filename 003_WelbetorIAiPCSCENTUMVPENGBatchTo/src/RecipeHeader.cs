@@ -690,9 +690,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                     procRetVal = CheckInstReqUnit(instReqUnit.UnitRecipeNo, unitInstName, ref unitCheckResultList, ref unitCheckResult, ref unitRcpUnitInstPairList);
                     if (!procRetVal)
                     {
-                        // The break leaves only the inner loop; the outer loop moves on to the
-                        // next requirement unit and can set procRetVal back to true.
-                        break;
+                        // A failure stops the check of all remaining requirement units.
+                        return procRetVal;
                     }
                     unitCheckResult.unitRecipeNo = instReqUnit.UnitRecipeNo.ToString();
                     unitCheckResult.unitRecipeComment = this.GetUnitRecipeComment(instReqUnit.UnitRecipeNo);
