@@ -470,7 +470,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                     }
                     // get the object from the mapping, if no then create it by analyzer manager
                     UserFunc callingFunc = (UserFunc)AnalyserManager.GetInstatnce().GetObject(AnalyserType.UserFunc, userFuncPath, "", null);
-                    if (userFunc != null)
+                    if (callingFunc != null)
                     {
                         if (!callingFuncMap.Keys.Contains(userFuncPath))
                         {
