@@ -284,7 +284,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                     }
                 }
                 else if (fields.Length > 3 && Regex.IsMatch(fields[0].Trim(), "^\\d+$") &&
-                    fields[1].Trim().Equals("STST") && Regex.IsMatch(fields[2].Trim(), "^\\d$"))
+                    fields[1].Trim().Equals("STST") && Regex.IsMatch(fields[2].Trim(), "^\\d+$"))
                 {
                     // Start of a step
                     inStep = true;
