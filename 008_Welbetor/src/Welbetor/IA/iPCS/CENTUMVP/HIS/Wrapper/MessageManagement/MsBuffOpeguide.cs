@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Runtime.InteropServices;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
 
@@ -285,6 +286,36 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
                 dataType.GetHashCode() ^ dataSize.GetHashCode() ^
                 messageGetHashCode ^ promptStrGetHashCode ^
                 dialogueNameGetHashCode ^ panelNameGetHashCode;
+        }
+
+        /// <summary>
+        /// Compares this instance with another object for equality.
+        /// </summary>
+        /// <param name="obj">Specify the object to compare.</param>
+        /// <returns>If the two instances are equal, return true. Otherwise, return false.</returns>
+        public override bool Equals(object obj)
+        {
+            // String buffers compare by decoded text, matching GetHashCode, and reserve by content.
+            if (!(obj is MsBuffOpeguide))
+                return false;
+            MsBuffOpeguide other = (MsBuffOpeguide)obj;
+            return oType == other.oType && opeguideNo == other.opeguideNo &&
+                dialogueNo == other.dialogueNo && dCode == other.dCode &&
+                cancel == other.cancel && confirm == other.confirm &&
+                retryCount == other.retryCount && dataType == other.dataType &&
+                dataSize == other.dataSize &&
+                TextEquals(this.panelName, other.panelName) &&
+                TextEquals(this.dialogueName, other.dialogueName) &&
+                TextEquals(this.promptStr, other.promptStr) &&
+                TextEquals(this.message, other.message) &&
+                StructuralComparisons.StructuralEqualityComparer.Equals(this.reserve, other.reserve);
+        }
+
+        private static bool TextEquals(byte[] a, byte[] b)
+        {
+            if (a == null || b == null)
+                return a == b;
+            return DataMarshal.ByteArrayToString(a) == DataMarshal.ByteArrayToString(b);
         }
 
         /// <summary>
