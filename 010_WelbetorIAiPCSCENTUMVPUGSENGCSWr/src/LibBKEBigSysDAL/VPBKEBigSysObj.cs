@@ -10,8 +10,8 @@ using System.Security;
 namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEBigSysDAL
 {
     /// <summary>
-    /// Owns one native object built in the constructor. Every clean-up path only sets the pointer
-    /// field to null, and none of them reads the disposed flag.
+    /// Owns one native object built in the constructor. Every clean-up path deletes it and sets the
+    /// pointer field to null, and none of them reads the disposed flag.
     /// </summary>
     public class VPBKEBigSysObj : IDisposable
     {
@@ -58,6 +58,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEBigSysDAL
             bool flag = this.bkeBigSysObj != null;
             if (flag)
             {
+                Module1.delete((void*)this.bkeBigSysObj, 72u);
                 this.bkeBigSysObj = null;
             }
             this.disposed = true;
@@ -68,6 +69,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEBigSysDAL
             bool flag = this.bkeBigSysObj != null;
             if (flag)
             {
+                Module1.delete((void*)this.bkeBigSysObj, 72u);
                 this.bkeBigSysObj = null;
             }
         }
@@ -87,6 +89,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEBigSysDAL
                 bool flag = this.bkeBigSysObj != null;
                 if (flag)
                 {
+                    Module1.delete((void*)this.bkeBigSysObj, 72u);
                     this.bkeBigSysObj = null;
                 }
             }
