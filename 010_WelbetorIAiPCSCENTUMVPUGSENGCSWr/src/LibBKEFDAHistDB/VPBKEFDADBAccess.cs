@@ -48,6 +48,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
             // The change-history call runs after the FDA call regardless of its result. Here the
             // path comes before the log pointer.
             result2 = Module1.ata(nFunctionType, (sbyte*)project.ToPointer(), (sbyte*)station.ToPointer(), nMsgOut, (sbyte*)Path.ToPointer(), HistLog.GetCHGHistLog());
+            Marshal.FreeHGlobal(project);
+            Marshal.FreeHGlobal(station);
+            Marshal.FreeHGlobal(Path);
             uint result3;
             // Same precedence as SetData: a nonzero second result wins; otherwise the first result
             // is returned.
@@ -86,7 +89,11 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
             {
                 path = Marshal.StringToHGlobalAnsi(pcszPath);
             }
-            return Module1.asx(nFunctionType, (ushort)u32ProgramID, u32OperationID, nMsgOut, (sbyte*)project.ToPointer(), (sbyte*)station.ToPointer(), (sbyte*)path.ToPointer());
+            uint result = Module1.asx(nFunctionType, (ushort)u32ProgramID, u32OperationID, nMsgOut, (sbyte*)project.ToPointer(), (sbyte*)station.ToPointer(), (sbyte*)path.ToPointer());
+            Marshal.FreeHGlobal(project);
+            Marshal.FreeHGlobal(station);
+            Marshal.FreeHGlobal(path);
+            return result;
         }
 
         /// <summary>
