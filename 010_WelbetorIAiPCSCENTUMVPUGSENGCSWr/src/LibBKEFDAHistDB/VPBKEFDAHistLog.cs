@@ -55,6 +55,10 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
             result = Module1.atf(fdaHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer(), (sbyte*)Result.ToPointer(), (sbyte*)comment.ToPointer(), bSetUserName ? 1 : 0);
             // The change log is written after the FDA log whatever the FDA result was.
             result2 = Module1.ate(chgHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer());
+            Marshal.FreeHGlobal(programName);
+            Marshal.FreeHGlobal(Operand);
+            Marshal.FreeHGlobal(Result);
+            Marshal.FreeHGlobal(comment);
             uint result3;
             // A nonzero change-log result takes precedence. For example, 3 and 0 returns 3, while
             // 3 and 7 returns 7.
@@ -87,6 +91,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
             // is not kept.
             IntPtr sz = Marshal.StringToHGlobalAnsi("LibBKEComMsgRes");
             BKEEngLoadLibrary((sbyte*)sz.ToPointer());
+            Marshal.FreeHGlobal(sz);
             programName = IntPtr.Zero;
             if (pcszProgramName != null)
             {
@@ -110,6 +115,10 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
             programID = (ushort)u32ProgramID;
             result = Module1.atf(fdaHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer(), (sbyte*)Result.ToPointer(), (sbyte*)comment.ToPointer(), 1);
             result2 = Module1.ate(chgHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer());
+            Marshal.FreeHGlobal(programName);
+            Marshal.FreeHGlobal(Operand);
+            Marshal.FreeHGlobal(Result);
+            Marshal.FreeHGlobal(comment);
             uint result3;
             if (result2 == 0)
             {
