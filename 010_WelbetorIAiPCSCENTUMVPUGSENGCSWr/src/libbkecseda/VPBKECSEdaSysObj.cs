@@ -11,7 +11,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkecseda
 {
     /// <summary>
     /// This follows the same pattern as the big-system wrapper: one native object is made in the
-    /// constructor and dropped only by nulling the field.
+    /// constructor and deleted when the wrapper is disposed.
     /// </summary>
     public class VPBKECSEdaSysObj : IDisposable
     {
@@ -54,6 +54,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkecseda
         {
             if (bkeCSEdaSysObj != null)
             {
+                Module1.delete(bkeCSEdaSysObj, 44u);
                 bkeCSEdaSysObj = null;
             }
             disposed = true;
