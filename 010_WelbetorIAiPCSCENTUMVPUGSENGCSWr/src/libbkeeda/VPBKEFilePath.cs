@@ -23,7 +23,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             {
                 project = Marshal.StringToHGlobalAnsi(pszProject);
             }
-            return Module1.atv(filePath, (sbyte*)project.ToPointer());
+            uint result = Module1.atv(filePath, (sbyte*)project.ToPointer());
+            Marshal.FreeHGlobal(project);
+            return result;
         }
 
         /// <summary>
