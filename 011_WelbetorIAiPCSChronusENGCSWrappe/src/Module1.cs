@@ -55,9 +55,17 @@ internal partial class Module1
         uint num2 = paraCnt;
         uint num3 = num2 * 8;
         // A short read means the archive ended before the expected data, so it throws archive
-        // exception 3 rather than leaving the buffer partly filled.
-        if ((int) ArchiveRead(ar, (void*) dataBuf, num3) != (int) num3)
-          AfxThrowArchiveException(3, 0);
+        // exception 3 rather than leaving the buffer partly filled. Each element keeps its own
+        // constructed string at offset 4; the stored bytes for that slot are read and dropped.
+        for (uint i = 0U; i < num3 / 8U; ++i)
+        {
+          byte* item = (byte*) dataBuf + i * 8U;
+          int strSlot = *(int*) (item + 4);
+          int got = (int) ArchiveRead(ar, (void*) item, 8U);
+          *(int*) (item + 4) = strSlot;
+          if (got != 8)
+            AfxThrowArchiveException(3, 0);
+        }
         num1 -= num2;
         dataBuf = (_BKEUserGroupTbl*) ((byte*) dataBuf + num2 * 8U);
       }
