@@ -594,7 +594,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Conn
 
         /// <summary>
         /// Counterpart of GetTransform for mapping from an outer space into the element: the
-        /// inverse transform is applied first, then the same origin offset is subtracted.
+        /// same origin offset is subtracted first, then the inverse transform is applied.
         /// </summary>
         private static Point GetInverseTransform(FrameworkElement element, Point position)
         {
@@ -606,8 +606,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Conn
                 return position;
             }
 
-            // apply the renderTransform
-            var newPosition = transform.Inverse.Transform(position);
+            var newPosition = position;
 
             // look for offset caused by renderTransformOrigin
             if (element.RenderTransformOrigin.X != 0 ||
@@ -619,6 +618,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Conn
                 newPosition.X -= offset.X;
                 newPosition.Y -= offset.Y;
             }
+
+            // apply the renderTransform
+            newPosition = transform.Inverse.Transform(newPosition);
 
             return newPosition;
         }
@@ -717,7 +719,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Conn
             // destinationPanel must be a visual descendant of sourcePanel, or
             // TransformToDescendant throws.
             var generalTransform = sourcePanel.TransformToDescendant(destinationPanel);
-            Point translatedPoint = generalTransform.Inverse.Transform(sourcePosition);
+            Point translatedPoint = generalTransform.Transform(sourcePosition);
 
             return translatedPoint;
         }
