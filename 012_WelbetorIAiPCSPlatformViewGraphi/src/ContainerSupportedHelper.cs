@@ -12,11 +12,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer
     public class ContainerSupportedHelper
     {
         /// <summary>
-        /// Static and keyed only by component type, so a result cached for one container is reused
-        /// for every other container.
+        /// Static and keyed only by component type; it holds results for the list in
+        /// cachedSupportedComponentsList and is cleared when a different list is checked.
         /// </summary>
         private static IDictionary<Type, bool> supportedComponentsCache
                               = new Dictionary<Type, bool>();
+        private static SupportedComponentsList cachedSupportedComponentsList;
         /// <summary>
         /// Groups are always accepted, as are all elements when the container has no list.
         /// </summary>
@@ -38,7 +39,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer
 
             Type type = DesignerHelper.GetControlType(element);
             bool ret = false;
-            // Cached results skip the list check, even if the container's list differs.
+            // Cached results are only reused for the list they were computed from.
+            if (!ReferenceEquals(cachedSupportedComponentsList, supportedComponentsList))
+            {
+                supportedComponentsCache.Clear();
+                cachedSupportedComponentsList = supportedComponentsList;
+            }
             if (supportedComponentsCache.TryGetValue(type, out ret))
             {
                 return ret;
