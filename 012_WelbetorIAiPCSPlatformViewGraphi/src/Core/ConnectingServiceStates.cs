@@ -160,6 +160,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
         /// <param name="connector">Instance of connector</param>
         public void HandleConnectorRemoved(IConnector connector)
         {
+            // a connector added in this same edit is no longer to be registered at close
+            this.addedConnectors.Remove(connector);
+
             // add to list of removed component
             this.removedConnectors.Add(connector);
         }
@@ -237,6 +240,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
         /// <param name="component">Instance of graphic component</param>
         public void HandleGraphicComponentRemoved(FrameworkElement component)
         {
+            // a component added in this same edit is no longer to be registered at close
+            this.addedGraphicComponents.Remove(component);
+
             // add to list of removed component
             this.removedGraphicComponents.Add(component);
         }
