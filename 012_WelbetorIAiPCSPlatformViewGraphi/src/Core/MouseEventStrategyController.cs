@@ -28,8 +28,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
         {
             get
             {
-                // Null until the setter is first used; Initialize and CleanUp then fail, while the
-                // event methods only return early.
+                // Null until the setter is first used; Initialize, CleanUp and the event methods
+                // then skip delegation.
                 return current; 
             }
             set
@@ -71,8 +71,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
         {
             base.Initialize(designer);
             this.designer = designer;
-            // Throws if no strategy has been assigned yet.
-            current.Initialize(designer);
+            // Skipped if no strategy has been assigned yet.
+            if (current != null)
+            {
+                current.Initialize(designer);
+            }
         }
       
         /// <summary>
@@ -81,7 +84,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
         public override void CleanUp()
         {
             base.CleanUp();
-            current.CleanUp();
+            if (current != null)
+            {
+                current.CleanUp();
+            }
         }
 
         /// <summary>
