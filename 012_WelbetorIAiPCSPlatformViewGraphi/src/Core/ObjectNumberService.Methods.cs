@@ -299,7 +299,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
       while (aEnumerator.MoveNext())
       {
         // Get the object number of current component
-        objectNumber = componentsNumberTable[aEnumerator.Current];
+        if (!componentsNumberTable.TryGetValue(aEnumerator.Current, out objectNumber))
+        {
+          continue;
+        }
 
         // Create new Label to display the object number
         Label aLabel = new Label();
@@ -515,9 +518,13 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
           break;
         }
 
-        while (DesignerHelper.IsNonVisual(listAllComponents[index]))
+        while (index < listAllComponents.Count && DesignerHelper.IsNonVisual(listAllComponents[index]))
         {
           index++;
+        }
+        if (index >= listAllComponents.Count)
+        {
+          break;
         }
         // Set the matching designer componnet with new component sorted by zindex
         listAllComponents[index] = eEnumerator.Current;
