@@ -628,6 +628,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
             int zindex = 0;
             int lastZIndex = 0;
             zindex = Panel.GetZIndex(componentList[startIndex]);
+            lastZIndex = zindex;
 
 
             if (DesignerHelper.IsGroup(componentList[startIndex]))
@@ -652,8 +653,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
                     }
                 }
             }
-            // For an item that is not a group, lastZIndex stays 0 here, so the items that follow
-            // are numbered from 1 upward.
+            // For an item that is not a group, lastZIndex stays at that item's own index here, so
+            // the items that follow are numbered upward from it.
             zindex = lastZIndex;
 
             for (int i = startIndex + 1; i < componentList.Count; i++)
