@@ -421,8 +421,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer
                 return false;
             }
             UIElement parent = System.Windows.Media.VisualTreeHelper.GetParent(child) as UIElement;
-            // The root canvas is never counted as a container. Recursion with a null parent passes
-            // null to IsRoot and GetParent.
+            // The root canvas is never counted as a container. Without a UIElement parent the
+            // search stops and gives false.
+            if (parent == null)
+            {
+                return false;
+            }
             if (parent is IComponentContainer && !IsRoot(parent))
             {
                 return true;
