@@ -1238,7 +1238,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Resource {
         ///   Looks up a localized string similar to Failed to add new new components with undefined errors{0}----------------------------------------{0}FAILED :  {1}{0}.
         /// </summary>
         public static string Stencil_FailedToAddComponent_Message1Format(object arg0) {
-            return string.Format(_resourceCulture, Stencil_FailedToAddComponent_Message1, arg0);
+            return string.Format(_resourceCulture, Stencil_FailedToAddComponent_Message1, Environment.NewLine, arg0);
         }
         
         /// <summary>
