@@ -32,8 +32,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters
         /// <returns>An instance of <see cref="BarElementInfoAlignment"/>.</returns>
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            // Unboxes without checks, so a null or non-Direction first value throws instead of
-            // returning UnsetValue.
+            // A null or non-Direction first value returns UnsetValue.
+            if ( !( values[ IndexGrowthDirection ] is Direction ) )
+            {
+                return DependencyProperty.UnsetValue;
+            }
+
             Direction growthDirection = ( Direction )values[ IndexGrowthDirection ];
             return Convert( growthDirection );
         }
