@@ -48,10 +48,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters
         /// <returns>Returns the path geometry.</returns>
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            // Other inputs are cast directly; the radius is not checked for UnsetValue, so a
-            // missing radius throws an invalid cast. Missing rectangles give an empty
+            // Inputs are cast directly once each is known to be set. Missing rectangles or
+            // a missing radius give an empty
             // CombinedGeometry.
             if (values[FullSizeGeometryRectIndex] != DependencyProperty.UnsetValue &&
+                values[GeometryRadiusIndex] != DependencyProperty.UnsetValue &&
                 values[UpperGeometryRectIndex] != DependencyProperty.UnsetValue &&
                 values[LowerGeometryRectIndex] != DependencyProperty.UnsetValue)
             {
