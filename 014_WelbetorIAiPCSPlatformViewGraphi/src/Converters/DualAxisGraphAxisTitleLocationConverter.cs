@@ -173,7 +173,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters
 
             // Reference types cast from null without error, so nulls are checked here;
             // converterType selects which axis title is placed.
-            if (labelFontFamily == null || titleFontFamily == null || converterType == null)
+            if (labelFontFamily == null || titleFontFamily == null || titleText == null || converterType == null)
             {
                 return DependencyProperty.UnsetValue;
             }
