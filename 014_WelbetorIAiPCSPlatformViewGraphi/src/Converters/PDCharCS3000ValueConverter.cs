@@ -69,10 +69,15 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters
             /// <returns>Converted value with specified format information.</returns>
             public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
             {
-                PDCharFormatInfo formatInfo = (PDCharFormatInfo)values[IndexFormatInfo];
+                PDCharFormatInfo formatInfo = values[IndexFormatInfo] as PDCharFormatInfo;
                 object value = values[IndexValue];
-                // The casts throw if the bound values are missing or have the wrong type. A format
-                // info bound as UnsetValue throws here rather than reaching the null check.
+                // A format info, display type or design flag that is unset or has the wrong type
+                // gives an empty string.
+                if (!(values[IndexDisplayType] is DisplayType) || !(values[IndexIsInDesignMode] is bool))
+                {
+                    return string.Empty;
+                }
+
                 DisplayType displayType = (DisplayType)values[IndexDisplayType];
 
                 return this.Convert(displayType, value, formatInfo, values[IndexHighLimit], values[IndexLowLimit], (bool)values[IndexIsInDesignMode]);
