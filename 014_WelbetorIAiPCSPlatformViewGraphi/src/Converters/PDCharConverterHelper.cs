@@ -247,9 +247,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters
             // ulong range is allowed.
             ulong tempHex = formatInfo.NumberOfDigit < Constants.MaxDigitOrDecimalOrHex ? (ulong)(Math.Pow(16, formatInfo.NumberOfDigit) - 1) : MaxHexUInt64;
 
-            // sbyte is grouped with the unsigned types, so a negative sbyte makes ToUInt64 throw
-            // instead of being shown in two's complement.
-            if (value is ulong || value is uint || value is ushort || value is sbyte)
+            // sbyte is grouped with the signed types, so a negative sbyte is shown in two's
+            // complement.
+            if (value is ulong || value is uint || value is ushort)
             {
                 ulong temp = System.Convert.ToUInt64(value);
                 if (temp <= tempHex)
@@ -261,7 +261,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters
                     return formatInfo.ErrorResultString;
                 }
             }
-            else if (value is long || value is int || value is short || value is byte)
+            else if (value is long || value is int || value is short || value is byte || value is sbyte)
             {
                 long temp = System.Convert.ToInt64(value);
                 // Signed integers are range-checked against the limits in the format info, not
@@ -442,15 +442,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters
 
             string result;
             // Integer types are formatted without the percentage scaling; only the double path
-            // applies the limits. sbyte is routed to the unsigned path, so a negative sbyte makes
-            // the conversion throw.
-            if (value is ulong || value is uint || value is ushort || value is sbyte)
+            // applies the limits. sbyte is routed to the signed path.
+            if (value is ulong || value is uint || value is ushort)
             {
                 ulong tempUlong = System.Convert.ToUInt64(value);
 
                 result = FormatUIntNumericValue(tempUlong, formatInfo);
             }
-            else if (value is long || value is int || value is short || value is byte)
+            else if (value is long || value is int || value is short || value is byte || value is sbyte)
             {
                 long tempLong = System.Convert.ToInt64(value);
 
