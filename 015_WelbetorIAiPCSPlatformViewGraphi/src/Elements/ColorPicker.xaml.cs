@@ -157,7 +157,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elemen
             {
                 SetValue(ColorBrushProperty, value);
                 // This is raised after SetValue because OnColorBrushChanged has already updated
-                // displayColorName by then. Only assignments made through this setter raise it.
+                // displayColorName by then. OnColorBrushChanged also raises it for other changes.
                 OnPropertyChanged("DisplayColorName");
             }
         }
@@ -294,6 +294,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elemen
                 cPicker.colorName = cPicker.GetTranslatedColorName("Transparent");
                 cPicker.displayColorName = cPicker.colorName;
             }
+            cPicker.OnPropertyChanged("DisplayColorName");
         }
 
         /// <summary>
