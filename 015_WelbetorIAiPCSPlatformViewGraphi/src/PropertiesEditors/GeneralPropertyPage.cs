@@ -760,6 +760,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                     case "DebuggerProperties.SetDebugData":
                         DebuggerProperties.SetSetDebugData((DependencyObject)component, (bool)value);
                         break;
+                    case "DisplayCursorProperties.DisplayCursor":
+                        DisplayCursorProperties.SetDisplayCursor((FrameworkElement)component, (bool)value);
+                        break;
                     default:
                         break;
                 }
