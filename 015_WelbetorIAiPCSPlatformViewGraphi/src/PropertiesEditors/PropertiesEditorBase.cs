@@ -392,9 +392,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                             else
                             {
                                 // A property missing on any selected object aborts the loop, and
-                                // the catch block below cancels the transaction. Only
-                                // KeyNotFoundException cancels; other exceptions leave the
-                                // transaction open.
+                                // the catch block below cancels the transaction. Any
+                                // exception that escapes the loop also cancels it.
                                 throw new KeyNotFoundException(
                                     Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Properties.Resources.KeyNotFoundException_PropertyNotFound);
                             }
@@ -407,9 +406,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                         trans.Commit();
                     }
                 }
-                catch (KeyNotFoundException)
+                catch (Exception)
                 {
-                    if (trans != null)
+                    if (trans != null && trans.IsActive)
                     {
                         trans.Cancel();
                     }
@@ -658,9 +657,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                         trans.Commit();
                     }
                 }
-                catch (KeyNotFoundException)
+                catch (Exception)
                 {
-                    if (trans != null)
+                    if (trans != null && trans.IsActive)
                     {
                         trans.Cancel();
                     }
