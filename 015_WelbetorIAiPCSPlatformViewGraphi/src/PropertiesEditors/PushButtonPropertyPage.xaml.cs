@@ -286,8 +286,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                 // Hide the soft key controls if the component is pushbutton
                 this.txtNumber.Visibility = Visibility.Hidden;
                 this.buttonNumber.Visibility = Visibility.Hidden;
-                this.btnChange.Visibility = Visibility.Visible;
-                this.btnDelete.Visibility = Visibility.Visible;
+                this.btnChange.Visibility = Visibility.Hidden;
+                this.btnDelete.Visibility = Visibility.Hidden;
                 this.lvwPushButtonCollection.Visibility = Visibility.Hidden;
                 // Hidden still keeps its layout space, so the list row is also set to zero height
                 // to collapse it.
@@ -665,7 +665,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                 // whole number. For example, 3 gives "3". A fraction throws, and the catch below
                 // reports it.
                 object[] methodAddButtonParameter = new object[] { pushButton, int.Parse(this.buttonNumber.Value.ToString()) };
-                this.lvwPushButtonCollection.SelectedIndex = int.Parse(this.buttonNumber.Value.ToString());
+                this.lvwPushButtonCollection.SelectedIndex = int.Parse(this.buttonNumber.Value.ToString()) - 1;
                 // AddButton takes the 1-based button number, not the ordinal.
                 addPushButton.Invoke(this.Component, methodAddButtonParameter);
 
