@@ -435,6 +435,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                         {
                             transaction.Commit();
                         }
+                        this.oldOpacity = opacity;
                     }
                     catch (System.Exception exp)
                     {
@@ -519,7 +520,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                             // cleared. Any other brush the user set is kept when the shadow is
                             // switched off.
                             Brush brush = (Brush)this.GetProperty(ShadowPropertyPage.propertyFill);
-                            if (brush.GetType().Equals(typeof(SolidColorBrush)))
+                            if (brush != null && brush.GetType().Equals(typeof(SolidColorBrush)))
                             {
                                 Color color = ((SolidColorBrush)brush).Color;
                                 if (color.Equals(Colors.Transparent))
@@ -531,7 +532,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                         else
                         {
                             Brush brush = (Brush)this.GetProperty(ShadowPropertyPage.propertyBackground);
-                            if (brush.GetType().Equals(typeof(SolidColorBrush)))
+                            if (brush != null && brush.GetType().Equals(typeof(SolidColorBrush)))
                             {
                                 if (((SolidColorBrush)brush).Color.Equals(Colors.Transparent))
                                 {
