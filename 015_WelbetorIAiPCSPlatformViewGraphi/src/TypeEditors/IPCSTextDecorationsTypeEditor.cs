@@ -38,6 +38,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.TypeEd
         private System.Windows.Forms.ListBox listbox;
 
         /// <summary>
+        /// Set when an entry is clicked during the current drop-down.
+        /// </summary>
+        private bool itemPicked = false;
+
+        /// <summary>
         /// One list box is built per editor instance and reused on every drop-down.
         /// </summary>
         public IPCSTextDecorationsTypeEditor()
@@ -46,6 +51,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.TypeEd
             // Any mouse press closes the drop-down, so a single click both selects the item and
             // commits it.
             listbox.MouseDown += new MouseEventHandler(listbox_MouseDown);
+            listbox.PreviewKeyDown += new PreviewKeyDownEventHandler(listbox_PreviewKeyDown);
             StringCollection list = new StringCollection();
             list.Add(editorStrikeOut);
             list.Add(editorUnderline);
@@ -68,7 +74,20 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.TypeEd
             // use it.
             if (edSvc != null)
             {
+                itemPicked = true;
                 edSvc.CloseDropDown();
+            }
+        }
+
+        /// <summary>
+        /// Return closes the drop-down through the property grid, so it picks the selected entry
+        /// as a click does.
+        /// </summary>
+        private void listbox_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                itemPicked = true;
             }
         }
 
@@ -84,7 +103,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.TypeEd
             {
                 // This call blocks until the drop-down closes, so SelectedItem is read only after
                 // the user has chosen.
+                itemPicked = false;
                 edSvc.DropDownControl(listbox);
+                if (!itemPicked || listbox.SelectedItem == null)
+                {
+                    return value;
+                }
                 // SelectedItem is compared by text against the same tokens that filled the list,
                 // so renaming a token keeps both sides in step.
                 String selectText = listbox.SelectedItem.ToString();
