@@ -265,8 +265,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.TypeEd
             
             retPages[0] = page;
             // The page is set up for a single property rather than a data series.
-            page.SeriesIndex = -1;
-            page.PropertyName = propertyDescriptor.Name;
+            if (page != null)
+            {
+                page.SeriesIndex = -1;
+                page.PropertyName = propertyDescriptor.Name;
+            }
             return retPages;
         }
 
