@@ -612,8 +612,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
 
                 System.Windows.Point tryStartPoint = (Point)value;
 
-                // With doNotDoCoerceArcRoot set, arcSizeRoot becomes 0, which makes the root test
-                // below count as a failure.
+                // With doNotDoCoerceArcRoot set, arcSizeRoot becomes 0 and the root test below is
+                // skipped.
                 double arcSizeRoot = arc.doNotDoCoerceArcRoot ? 0 : PathGeometryHelper.GetArcSizeRoot(tryStartPoint, arc.EndPoint, arc.RotationAngle, arc.Size);
                 PathGeometry tempArcGeometry = GetArcGeometry(tryStartPoint, arc.EndPoint, arc.Size, arc.RotationAngle, arc.IsLargeArc, arc.SweepDirection);
                 double arcLength = PathGeometryHelper.GetNonLineApproximatedLength(tempArcGeometry);
@@ -621,7 +621,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
                 // Check over edit area.
                 if (tryStartPoint.X < Constants.MinLocation || tryStartPoint.X > Constants.MaxLocation
                     || tryStartPoint.Y < Constants.MinLocation || tryStartPoint.Y > Constants.MaxLocation
-                    || EqualityResult.Equal == PrecisionHelper.IsFirstNumEqualToSecondNum(arcSizeRoot, 0, precisionMargin)
+                    || (!arc.doNotDoCoerceArcRoot && EqualityResult.Equal == PrecisionHelper.IsFirstNumEqualToSecondNum(arcSizeRoot, 0, precisionMargin))
                     || arcLength < Constants.MinLineLength)
                 {
                     tryStartPoint = arc.StartPoint;
@@ -661,7 +661,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
                 // Check over edit area.
                 if (tryEndPoint.X < Constants.MinLocation || tryEndPoint.X > Constants.MaxLocation
                     || tryEndPoint.Y < Constants.MinLocation || tryEndPoint.Y > Constants.MaxLocation
-                    || EqualityResult.Equal == PrecisionHelper.IsFirstNumEqualToSecondNum(arcSizeRoot, 0, precisionMargin)
+                    || (!arc.doNotDoCoerceArcRoot && EqualityResult.Equal == PrecisionHelper.IsFirstNumEqualToSecondNum(arcSizeRoot, 0, precisionMargin))
                     || arcLength < Constants.MinLineLength)
                 {
                     tryEndPoint = arc.EndPoint;
@@ -713,7 +713,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
                 double arcLength = PathGeometryHelper.GetNonLineApproximatedLength(tempArcGeometry);
 
                 // Check over edit area.
-                if (EqualityResult.Equal == PrecisionHelper.IsFirstNumEqualToSecondNum(arcSizeRoot, 0, precisionMargin)
+                if ((!arc.doNotDoCoerceArcRoot && EqualityResult.Equal == PrecisionHelper.IsFirstNumEqualToSecondNum(arcSizeRoot, 0, precisionMargin))
                     || trySize.Width * 2 < Constants.MinLineLength
                     || trySize.Height * 2 < Constants.MinLineLength
                     || arcLength < Constants.MinLineLength
