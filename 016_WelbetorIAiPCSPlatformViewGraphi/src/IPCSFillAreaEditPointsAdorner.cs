@@ -105,8 +105,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
                 Point actualPointPosition = e.GetPosition(parentPanel);
                 Point actualSnappedPointPosition = snappingService.GetSnappingPoint(actualPointPosition);
                 Point actualSnappingHandleOffset = new Point(actualSnappedPointPosition.X - actualPointPosition.X, actualSnappedPointPosition.Y - actualPointPosition.Y);
-                Point redirectedSnappingHandleOffset;
-                renderMatrixTransform.Inverse.TryTransform(actualSnappingHandleOffset, out redirectedSnappingHandleOffset);
+                Matrix inverseRenderMatrix = renderMatrixTransform.Matrix;
+                inverseRenderMatrix.Invert();
+                Vector redirectedSnappingHandleOffset = inverseRenderMatrix.Transform(new Vector(actualSnappingHandleOffset.X, actualSnappingHandleOffset.Y));
                 snappedEditPointPosition.X = newEditPointPosition.X + redirectedSnappingHandleOffset.X;
                 snappedEditPointPosition.Y = newEditPointPosition.Y + redirectedSnappingHandleOffset.Y;
             }
