@@ -198,17 +198,26 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
                 else if (segment is BezierSegment)
                 {
                     /* Use DeCasteljau algorithm */
-                    BezierSegment sectedCurve1, sectedCurve2;
-                    // One curve is cut twice: first at the start fraction, then the remaining
-                    // piece at the end fraction. sectedCurve3 is the piece that lies between the
-                    // two cuts.
-                    PathGeometryHelper.CutBezier(StartReductionFraction, DrawingStartPoint, startPoints[0], (BezierSegment)segment, out sectedCurve1, out sectedCurve2);
+                    BezierSegment sectedCurve1, sectedCurve2 = (BezierSegment)segment;
+                    // One curve is cut twice: first where the drawing start point lies on it, then
+                    // the remaining piece where the drawing end point lies on that piece.
+                    // sectedCurve3 is the piece that lies between the two cuts. An end that is not
+                    // trimmed sits on the curve's end, where no cut is found, and is kept.
+                    double startReduceT, endReduceT;
+                    Point startCutPoint, endCutPoint;
+                    if (PathGeometryHelper.IsPointOnBezier(DrawingStartPoint, startPoints[0], sectedCurve2, ToleranceForSamePoint, out startReduceT, out startCutPoint))
+                    {
+                        PathGeometryHelper.CutBezier(startReduceT, startCutPoint, startPoints[0], (BezierSegment)segment, out sectedCurve1, out sectedCurve2);
+                    }
 
-                    BezierSegment sectedCurve3, sectedCurve4;
-                    PathGeometryHelper.CutBezier(EndReductionFraction, DrawingEndPoint, DrawingStartPoint, sectedCurve2, out sectedCurve3, out sectedCurve4);
+                    BezierSegment sectedCurve3 = sectedCurve2, sectedCurve4;
+                    if (PathGeometryHelper.IsPointOnBezier(DrawingEndPoint, startCutPoint, sectedCurve2, ToleranceForSamePoint, out endReduceT, out endCutPoint))
+                    {
+                        PathGeometryHelper.CutBezier(endReduceT, endCutPoint, startCutPoint, sectedCurve2, out sectedCurve3, out sectedCurve4);
+                    }
 
                     PathFigure figure = new PathFigure();
-                    figure.StartPoint = DrawingStartPoint;
+                    figure.StartPoint = startCutPoint;
                     figure.Segments.Add(sectedCurve3);
                     figure.IsClosed = false;
                     figure.IsFilled = false;
@@ -480,6 +489,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
                 {
                     return element.PathData;
                 }
+            }
+            else if (geometry == null || geometry.Figures.Count == 0)
+            {
+                return value;
             }
 
             // Add and check type of segment each figures.
