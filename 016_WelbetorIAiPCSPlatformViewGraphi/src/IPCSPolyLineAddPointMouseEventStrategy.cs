@@ -173,7 +173,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
                     inverseVector.Y = snappedPoint.Y - mousePositionOnBoard.Y;
                         
                     //transform the vector to the local position
-                    matrixTransform.Inverse.TryTransform(inverseVector, out inverseVector);
+                    Matrix inverseMatrix = matrixTransform.Matrix;
+                    inverseMatrix.Invert();
+                    Vector localVector = inverseMatrix.Transform(new Vector(inverseVector.X, inverseVector.Y));
+                    inverseVector = new Point(localVector.X, localVector.Y);
                     //update the new added point
                     newPoint.X = adornedPoint.X + inverseVector.X;
                     newPoint.Y = adornedPoint.Y + inverseVector.Y;
