@@ -145,7 +145,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
           // snapped where the grid is seen. The snapped offset is then mapped back through the
           // inverse into local coordinates.
           Point tempPoint;
-          matrixTransform.TryTransform(new Point(e.HorizontalChange, e.VerticalChange), out tempPoint);
+          Vector tempVector = matrixTransform.Matrix.Transform(new Vector(e.HorizontalChange, e.VerticalChange));
+          tempPoint = new Point(tempVector.X, tempVector.Y);
             
           Point tempCanvasPointAfterTranlationTransform = new Point();
           tempCanvasPointAfterTranlationTransform.X = transformedStartDragPoint.X + tempPoint.X;
@@ -155,7 +156,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
           tempPoint.Y = tempCanvasPointAfterTranlationTransform.Y - transformedStartDragPoint.Y;
 
           MatrixTransform inverseTransform = matrixTransform.Inverse as MatrixTransform;
-          inverseTransform.TryTransform(tempPoint, out tempPoint);
+          tempVector = inverseTransform.Matrix.Transform(new Vector(tempPoint.X, tempPoint.Y));
+          tempPoint = new Point(tempVector.X, tempVector.Y);
           updatedPoint.X = startDragPoint.X + tempPoint.X;
           updatedPoint.Y = startDragPoint.Y + tempPoint.Y;
         }
