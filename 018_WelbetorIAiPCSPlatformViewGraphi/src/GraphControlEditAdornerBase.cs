@@ -1963,6 +1963,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             // screen.
             double adornerSize = this.AdornerSize;
 
+            if (this.parentPanel == null || this.tentativeCanvas == null)
+            {
+                return base.ArrangeOverride(finalSize);
+            }
+
             // The thumb colour is chosen per arrange against the parent's background, so it
             // follows background changes.
             Brush thumbBackgroundColor = ColorHelper.GetAdornerThumbColor(this.parentPanel.Background);
@@ -2043,6 +2048,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         {
             // The zoom service is assumed to be registered on the surface; this is also where
             // thumb points are rebuilt for the new size.
+            if (this.designerSurface == null)
+            {
+                return transform;
+            }
+
             IZoomCanvasSevice zoomCanvasService = this.designerSurface.ServiceManager.LookUpService<IZoomCanvasSevice>();
 
             // Example: default 8 at zoom 2 gives AdornerSize 4 and HalfAdornerSize 2, which stay 8
