@@ -94,9 +94,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         public override void MouseRightButtonUp(object sender, MouseButtonEventArgsWrapper args)
         {
             base.MouseRightButtonUp(sender, args);
-            // This assumes a context menu was assigned in Initialize; without one, as for the
-            // line-segment graph, the property access fails.
-            designerSurface.ContextMenu.IsOpen = true;
+            // The context menu is opened only when one was assigned; the line-segment graph
+            // has none.
+            if (designerSurface.ContextMenu != null)
+            {
+                designerSurface.ContextMenu.IsOpen = true;
+            }
             args.Handled = true;
         }
     }
