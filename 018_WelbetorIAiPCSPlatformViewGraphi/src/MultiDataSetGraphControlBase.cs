@@ -582,9 +582,13 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     }
                 }
             }
-            else if (e.Property.Name == SeriesCollectionProperty.Name && e.NewValue == null)
+            else if (e.Property.Name == SeriesCollectionProperty.Name)
             {
-                this.SetValue(SeriesCollectionProperty, new DataCollectionSeries());
+                this.propertyPathCache.Clear();
+                if (e.NewValue == null)
+                {
+                    this.SetValue(SeriesCollectionProperty, new DataCollectionSeries());
+                }
             }
         }
 
@@ -696,6 +700,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     value.DataDefinitionCollection.MaximumCount = this.maximumDataDefinitionCount;
                 }
             }
+
+            // Resolved paths may point to series that moved or were removed.
+            this.propertyPathCache.Clear();
 
             // Once the last series is removed, numbering starts over from the initial value.
             if (this.SeriesCollection.Count == 0)
