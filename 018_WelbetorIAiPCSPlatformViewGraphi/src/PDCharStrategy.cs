@@ -1461,6 +1461,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
 
             if (EngineeringInfolist != null
                 && EngineeringInfolist.ContainsKey(ItemName)
+                && EngineeringInfolist[ItemName] != null
                 && EngineeringInfolist[ItemName].GetType() == DefaultValue.GetType())
             {
                 value = EngineeringInfolist[ItemName];
