@@ -636,7 +636,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 {
                     control.cylinderValueShape.Height = control.barElementBarInfo.Height;
                     control.cylinderValueShape.Width = control.barElementBarInfo.Width;
-                    control.cylinderValueShape.Margin = control.barElementBarInfo.Margin;
+                    if (!IsAuto(control.barElementBarInfo.Margin))
+                    {
+                        control.cylinderValueShape.Margin = control.barElementBarInfo.Margin;
+                    }
                     control.cylinderValueShape.Visibility = control.barElementBarInfo.Visibility;
                 }
 
@@ -1458,6 +1461,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 // Runs last so that the freshly built shapes get the visibility that matches the
                 // current NormalizedValue.
                 UpdateBarElementVisibility(control);
+                if (control.BarElementVisibility != Visibility.Visible)
+                {
+                    BarElementVisibilityPropertyChangedCallback(control, default(DependencyPropertyChangedEventArgs));
+                }
             }
         }
 
