@@ -757,8 +757,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 pdSoftKey.SetValue(this, this.newCollection);
             }
 
-            // Only the new button's caption is registered here. See RegisterGenericname for the
-            // unregister-then-register rule.
+            // The captions of all current buttons are registered here. See RegisterGenericname for
+            // the unregister-then-register rule.
             this.RegisterGenericname(btn.Text);
             this.CommitTransaction(wpfTransaction);
         }
@@ -833,8 +833,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 pdSoftKey.SetValue(this, this.newCollection);
             }
 
-            // This clears this control's registered names and registers nothing new for the
-            // deleted button.
+            // This registers the remaining buttons' names again and nothing for the deleted
+            // button.
             this.RegisterGenericname(string.Empty);
             this.CommitTransaction(wpfTransaction);
         }
@@ -1180,13 +1180,20 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         {
             if (DesignerProperties.GetIsInDesignMode(this) && this.genericNameComponent != null)
             {
-                // The control's previous registrations are always dropped first, so only the given
-                // text stays registered afterwards.
+                // The control's previous registrations are always dropped first, then the captions
+                // of all current buttons are registered again in one call, because RegisterGN
+                // replaces the names a control registered before.
                 PushButton.UnregisterTextGenericNames(this, this.genericNameComponent);
-                if (PushButton.IsTextGenericName(text, this.genericNameComponent))
+                List<string> names = new List<string>();
+                foreach (PushButton button in this.newCollection)
                 {
-                    PushButton.RegisterTextGenericNames(this, text, this.genericNameComponent);
+                    if (PushButton.IsTextGenericName(button.Text, this.genericNameComponent))
+                    {
+                        names.Add(button.Text.Trim());
+                    }
                 }
+
+                this.genericNameComponent.RegisterGN(this, names);
             }
         }
 
