@@ -219,6 +219,18 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         [DllImport("user32.dll")]
         internal static extern void EndPaint(IntPtr hwnd, IntPtr paintStruct);
 
+        [StructLayout(LayoutKind.Sequential)]
+        private struct PAINTSTRUCT
+        {
+            public IntPtr hdc;
+            public int fErase;
+            public RECT rcPaint;
+            public int fRestore;
+            public int fIncUpdate;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 32)]
+            public byte[] rgbReserved;
+        }
+
         [DllImport("user32.dll")]
         public static extern bool UpdateWindow(IntPtr hWnd);
 
@@ -414,12 +426,19 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             switch (msg)
             {
                 case WM_PAINT:
-                    /// Gets handle to the currently active device context
-                    IntPtr handle = IntPtr.Zero;
-                    /// Begins the paint cycle and obtains the device context handle
-                    BeginPaint(hwnd, handle);
-                    /// Marks the end of the paint cycle
-                    EndPaint(hwnd, handle);
+                    /// Buffer that receives the paint structure
+                    IntPtr handle = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(PAINTSTRUCT)));
+                    try
+                    {
+                        /// Begins the paint cycle and obtains the device context handle
+                        BeginPaint(hwnd, handle);
+                        /// Marks the end of the paint cycle
+                        EndPaint(hwnd, handle);
+                    }
+                    finally
+                    {
+                        Marshal.FreeHGlobal(handle);
+                    }
                     handled = true;
                     break;
 
@@ -465,7 +484,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                         else if (ClickMode == ClickMode.Press)
                         {
                             /// invoke OnClick() event when click mode is Press
-                            OnClick();
+                            base.OnClick();
                         }
                     }
 
