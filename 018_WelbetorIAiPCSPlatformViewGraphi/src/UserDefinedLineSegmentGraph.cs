@@ -381,7 +381,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
 				return;
 			}
 
-			if (newHeightToBeUsed != oldHeightToBeUsed || newWidthToBeUsed != oldWidthToBeUsed)
+			if ((newHeightToBeUsed != oldHeightToBeUsed || newWidthToBeUsed != oldWidthToBeUsed)
+				&& oldHeightToBeUsed > 0 && oldWidthToBeUsed > 0 && newHeightToBeUsed > 0 && newWidthToBeUsed > 0)
 			{
 				heightRatio = newHeightToBeUsed / oldHeightToBeUsed;
 				widthRatio = newWidthToBeUsed / oldWidthToBeUsed;
