@@ -1025,8 +1025,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 // X1, Y1
                 ((Line)visualCollection[count]).X1 = newPoint.X + (((Line)visualCollection[count]).X1 - previousPoint.X) * hRatio;
                 ((Line)visualCollection[count]).Y1 = newPoint.Y + (((Line)visualCollection[count]).Y1 - previousPoint.Y) * vRatio;
-                // Only the thumb slots are refreshed here. The Line's own slot in
-                // thumbPointCollection keeps its previous start point.
+                // The Line's own slot in thumbPointCollection gets the exact start point, and
+                // the thumb slots get their corner points.
+                this.thumbPointCollection.RemoveAt(count);
+                this.thumbPointCollection.Insert(count, new Point(((Line)visualCollection[count]).X1, ((Line)visualCollection[count]).Y1));
                 Point updatedStartThumbPoint = new Point(((Line)visualCollection[count]).X1 - HalfAxisAdornerSize, ((Line)visualCollection[count]).Y1 - HalfAxisAdornerSize);
                 this.thumbPointCollection.RemoveAt(count + StartPointIndexOffset);
                 this.thumbPointCollection.Insert(count + StartPointIndexOffset, updatedStartThumbPoint);
