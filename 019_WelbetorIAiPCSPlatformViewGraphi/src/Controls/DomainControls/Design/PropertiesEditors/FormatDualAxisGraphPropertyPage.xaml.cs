@@ -209,6 +209,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             if (axisLabelsInfo.Labels.Count > 0)
             {
                 tbLabelText.Text = axisLabelsInfo.Labels[0];
+                currentIndex = 0;
                 btnAdd.IsDefault = false;
                 btnChange.IsDefault = true;
 
@@ -218,6 +219,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             else
             {
                 tbLabelText.Text = "";
+                currentIndex = -1;
                 btnAdd.IsDefault = true;
                 btnChange.IsDefault = false;
 
@@ -225,10 +227,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 btnDelete.IsEnabled = false;
             }
             // 60 is the label limit; Add stays disabled once the list holds that many.
-            if (lboxAxisLabels.Items.Count == 60)
-            {
-                btnAdd.IsEnabled = false;
-            }
+            btnAdd.IsEnabled = lboxAxisLabels.Items.Count != 60;
             cboxAxisLabelOrientation.SelectedItem = SelectionItem.GetSelectedItem(
                 axisLabelsInfo.Orientation, cboxAxisLabelOrientation);
 
@@ -301,7 +300,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     object[] obj = { currentIndex, axisType, tbLabelText.Text };
                     AxisLabelsInformation axisLabelsInfo = (AxisLabelsInformation)GetProperty(axisType);
                     mi.Invoke(Component, obj);
-                    lboxAxisLabels.SelectedIndex = currentIndex;
+                    lboxAxisLabels.SelectedIndex = (int)obj[0];
                 }
             }
         }
@@ -397,6 +396,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 {
                     Update(axisType.Replace(propertyLabel, propertyTitleText),
                         txtControl.Text);
+                    oldAxisTitle = txtControl.Text;
                 }
                 catch (Exception e)
                 {
