@@ -708,12 +708,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
 
         private void EditSeriesName(object sender, RoutedEventArgs e)
         {
-            // This takes the text of the series combo box, which holds the item number, and writes
-            // it as the series name.
-            if (this.cboxSeriesNames.Text != null && this.cboxSeriesNames.Text != string.Empty)
+            // This takes the text of the series name box and writes it as the series name.
+            if (this.tboxSeriesNames.Text != null && this.tboxSeriesNames.Text != string.Empty)
             {
                 MethodInfo editSeriesName = this.graphType.GetMethod(methodEditSeriesName);
-                object[] parameters = new object[2] { this.currentIndex, this.cboxSeriesNames.Text };
+                object[] parameters = new object[2] { this.currentIndex, this.tboxSeriesNames.Text };
                 editSeriesName.Invoke(this.Component, parameters);
                 this.PopulateGraphSeries();
             }
