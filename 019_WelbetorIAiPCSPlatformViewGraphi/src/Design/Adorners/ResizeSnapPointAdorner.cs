@@ -373,7 +373,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Design.Adorners {
 
             // Half the width is used as the base size, so the preview is treated as a square. The
             // square's side is twice this value.
-            this.initialSize = this.elementAdorned.RenderSize.Width / 2;
+            this.initialSize = rightSide / 2;
             this.tentativeBoundary.Width = rightSide;
             this.tentativeBoundary.Height = bottomSide;
             Canvas.SetLeft(this.tentativeBoundary, initialCanvasLeft);
