@@ -396,10 +396,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
                 count = gComponents.Count;
             }
 
-            // Passing a null gComponents makes AddRange throw ArgumentNullException, even though
-            // the count guard allows it.
+            // A null gComponents leaves the list empty, as the count guard allows.
             this.graphicComponents = new List<FrameworkElement>(count);
-            this.graphicComponents.AddRange(gComponents);
+            if (gComponents != null)
+            {
+                this.graphicComponents.AddRange(gComponents);
+            }
 
             this.genericName = this.Component.GetGenericName();
             this.refreshRate = refreshRate;
