@@ -778,7 +778,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink {
             }
             else
             {
-                expressions.Add(dataLink.Value.ToString());
+                if (dataLink.Value != null)
+                {
+                    expressions.Add(dataLink.Value.ToString());
+                }
                 this.GetAdvanceDataLinkHLExpression(dataLink, expressions);
             }
         }
