@@ -1256,7 +1256,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                             xAxisLastPositionLastValue = xAxisLastPositionTextBox.Text;
 
                             this.yAxisGroupBox.Tag = data.YAxisData;
-                            data.TransformFrom = point.Y;
+                            data.YAxisData.TransformFrom = point.Y;
                             this.yAxisValueTextBox.Text = System.Convert.ToString(data.YAxisData.Value);
                             this.yAxisHighLimitTextBox.Text = System.Convert.ToString(data.YAxisData.HighLimit);
                             this.yAxisLowLimitTextBox.Text = System.Convert.ToString(data.YAxisData.LowLimit);
