@@ -215,8 +215,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
         {
             Logger.WriteDebugBuildOnly("AdvanceDataLinkPropPageController::SetData - Entry");
 
-            // modifier may be null here, and it is dereferenced further down without another
-            // check.
+            // modifier may be null here; the links are then not written and false is returned.
             DataLinkModifier modifier = component.GetData(element);
             DataLinkList existingDataLinks = new DataLinkList();
 
@@ -289,6 +288,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                         existingDataLinks.Add(dataLink);
                     }
                 }
+            }
+
+            if (modifier == null)
+            {
+                Logger.Instance.Error("AdvanceDataLinkPropPageController::SetData - No data link modifier exists for element");
+                return false;
             }
 
             // The links are replaced on the modifier before the designer check, so a false return
