@@ -1011,9 +1011,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
             // image ticks the replace-file box and a null image clears it.
             ReplacementFileSourceProperty = DependencyProperty.Register("ReplacementFileSource", typeof(ImageSource), typeof(ConditionalModifyPropPage), new PropertyMetadata(null, new PropertyChangedCallback(OnReplacementFileSourceChanged)));
             AdvanceReplacementFileSourceProperty = DependencyProperty.Register("AdvanceReplacementFileSource", typeof(ImageSource), typeof(ConditionalModifyPropPage), new PropertyMetadata(null));
-            // Default metadata is null while the property type is bool. Any value supplied for
+            // Default metadata is false, matching the bool property type. Any value supplied for
             // this property must therefore match bool.
-            TreatAsTextProperty = DependencyProperty.Register("TreatAsText", typeof(bool), typeof(ConditionalModifyPropPage), new PropertyMetadata(null));
+            TreatAsTextProperty = DependencyProperty.Register("TreatAsText", typeof(bool), typeof(ConditionalModifyPropPage), new PropertyMetadata(false));
 
             AlwaysExecuteChange = Common.Properties.DataLink.EXECUTION_MODE_ALWAYS_EXECUTE;
             ExecuteFirstTimeChangeOnly = Common.Properties.DataLink.EXECUTION_MODE_EXECUTE_FIRST_TIME_ONLY;
@@ -2010,9 +2010,13 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
             this.SetupModifierConditionButtons();
             // Clicks and typing both go through the same handler, which selects the matching
             // condition.
+            this.conditionsNumericUpDown.ButtonClicked -= new EventHandler(this.OnNumericUpDownValueChanged);
+            this.conditionsNumericUpDown.TextChanged -= new EventHandler(this.OnNumericUpDownValueChanged);
             this.conditionsNumericUpDown.ButtonClicked += new EventHandler(this.OnNumericUpDownValueChanged);
             this.conditionsNumericUpDown.TextChanged += new EventHandler(this.OnNumericUpDownValueChanged);
             this.SetupNumericUpDown();
+            this.colorPicker.ColorSelectionChanged -= new EventHandler(this.OnColorPickerColorSelectionChanged);
+            this.advanceColorPicker.ColorSelectionChanged -= new EventHandler(this.OnAdvanceColorPickerColorSelectionChanged);
             this.colorPicker.ColorSelectionChanged += new EventHandler(this.OnColorPickerColorSelectionChanged);
             this.advanceColorPicker.ColorSelectionChanged += new EventHandler(this.OnAdvanceColorPickerColorSelectionChanged);
             Common.Logger.WriteDebugBuildOnly("ConditionalModifyPropPage::InitializePage - Exit");
