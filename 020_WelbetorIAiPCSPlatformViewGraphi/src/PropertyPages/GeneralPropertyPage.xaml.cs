@@ -231,9 +231,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                 }
                 else if (lostTextbox == providerArgsTextBox)
                 {
-                    // Format turns a null argument into an empty string, so an empty box over a
-                    // null argument writes nothing.
-                    if (lostTextbox.Text != string.Format("{0}", component.DataProviderArgument))
+                    // Format turns a null or non-string argument into an empty string, so an empty
+                    // box over such an argument writes nothing.
+                    if (lostTextbox.Text != string.Format("{0}", component.DataProviderArgument as string))
                     {
                         controller.SetDataProviderArguments(providerArgsTextBox.Text);
                     }
