@@ -1047,7 +1047,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                 (element as DataLinkComponent).RegisterGenericNames();
             }
 
-            else if (element is FrameworkElement)
+            else if ((element is FrameworkElement) && !DesignerHelper.IsRoot(element))
             {
                 Logger.WriteDebugBuildOnly("PropertyPageCommon::RegisterGenericNames - element is FrameworkElement");
                 foreach (DataLinkComponent component in dataLinkComponentList)
