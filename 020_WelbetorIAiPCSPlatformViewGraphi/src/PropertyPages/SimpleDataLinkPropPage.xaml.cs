@@ -431,10 +431,15 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                 selectedDLComp = this.SelectedDataLinkComponent;
             }
 
-            // Each target with sub-items is checked in turn, and errorCode is replaced on each
-            // pass. The code returned is the one set by the last target that ran a check.
+            // Each target with sub-items is checked in turn, and the checks stop at the first
+            // target that fails. The code returned is the one set by that target.
             foreach (KeyValuePair<String, List<BindingTargetInfo>> subItemList in subItems)
             {
+                if (errorCode != DataLinkErrorCode.OK)
+                {
+                    break;
+                }
+
                 // Check for an unused binding target whose sub-items has been defined.
                 if (mainItems[subItemList.Key].Value == null || String.IsNullOrEmpty(mainItems[subItemList.Key].Value.ToString()))
                 {
