@@ -784,10 +784,15 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
             string[] tokens = collectionData.PropertyName.Split(DataLinkConstants.PropertySeparator.ToCharArray());
             string modifierName = string.Empty;
 
-            // The leading tokens are joined without the separator, so the rebuilt prefix matches
-            // the stored names only when the path has at most two segments.
+            // The leading tokens are joined with the separator to rebuild the prefix of the
+            // stored names.
             for (int i = 0; i < tokens.Length - 1; ++i)
             {
+                if (i > 0)
+                {
+                    modifierName += DataLinkConstants.PropertySeparator;
+                }
+
                 modifierName += tokens[i];
             }
 
