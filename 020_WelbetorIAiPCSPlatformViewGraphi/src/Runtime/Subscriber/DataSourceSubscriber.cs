@@ -1226,7 +1226,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
                         {
                             if (left.Type == TOKEN_STRING ||
                                 left.Type == TOKEN_GN ||
-                                right.Type == TOKEN_BITSTATUS)
+                                left.Type == TOKEN_BITSTATUS)
                             {
                                 SaveBitStatusProperties(bitStatusProperties, element, left, dataItem);
                             }
@@ -1253,7 +1253,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
                             {
                                 if (rightLeft.Type == TOKEN_STRING ||
                                     rightLeft.Type == TOKEN_GN ||
-                                    right.Type == TOKEN_BITSTATUS)
+                                    rightLeft.Type == TOKEN_BITSTATUS)
                                 {
                                     SaveBitStatusProperties(bitStatusProperties, element, rightLeft, dataItem);
                                 }
@@ -1267,7 +1267,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
                         {
                             if (!string.IsNullOrEmpty(dataItem) && (rightRight.Type == TOKEN_STRING ||
                                 rightRight.Type == TOKEN_GN ||
-                                right.Type == TOKEN_BITSTATUS))
+                                rightRight.Type == TOKEN_BITSTATUS))
                             {
                                 SaveBitStatusProperties(bitStatusProperties, element, rightRight, dataItem);
                             }
