@@ -326,7 +326,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
             // AsyncState is the delegate passed to BeginInvoke. EndInvoke completes the call and
             // rethrows anything StartFlash threw.
             StartFlashing thread = (StartFlashing)ar.AsyncState;
-            thread.EndInvoke(ar);
+            try
+            {
+                thread.EndInvoke(ar);
+            }
+            catch (Exception e)
+            {
+                Logger.Instance.Warn("FlashingSourceSubscriber:FlashThreadCallback - ", e);
+            }
             Logger.WriteTrace("FlashingSourceSubscriber:FlashThreadCallback - Exit");
         }
         #endregion
