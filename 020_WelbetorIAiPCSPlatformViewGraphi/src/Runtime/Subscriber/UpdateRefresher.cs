@@ -54,7 +54,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
         private TimerCallback onceTimerDelegate;
         private AutoResetEvent autoResetEvent;
         /// <summary>
-        /// Only Refresh checks this flag. After Stop, both RefreshNow and StopRefresher's final
+        /// Only Refresh checks this flag. After Stop and until the next Start, both RefreshNow and StopRefresher's final
         /// flush return without applying anything.
         /// </summary>
         private volatile bool isStopped;
@@ -105,6 +105,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
         /// </summary>
         public bool Start()
         {
+            this.isStopped = false;
             // Invoke timer call back procedure for every refresh rate interval.
             if (this.repository != null && this.refreshRate >= 100)
             {
