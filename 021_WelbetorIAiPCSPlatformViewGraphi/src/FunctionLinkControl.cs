@@ -318,12 +318,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control
         {            
            FrameworkElement element = d as FrameworkElement;
            FrameworkElement commandsource = element;           
-           FrameworkElement commandsourceContainer = GetCommandSourceContainer(element) as FrameworkElement;
+           FrameworkElement commandsourceContainer = GetCommandSourceContainer(d) as FrameworkElement;
            if (commandsourceContainer != null)
            {
                commandsource = commandsourceContainer;
            }
-           FunctionLinkControl functionLinkControl = GetFunctionLink(commandsource) as FunctionLinkControl;
+           FunctionLinkControl functionLinkControl = commandsource != null ? GetFunctionLink(commandsource) as FunctionLinkControl : null;
            if (functionLinkControl != null && functionLinkControl.dataLink != null )
            {
                Logger.Instance.Trace("Registering Generic Names through DataLink");
@@ -456,6 +456,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control
             if (!ReferenceEquals(args.Requester,this) && args.GNToDelete.Count > 0)
             {
                 RemoveUsedNamesFromCommandParameter(component, args.GNToDelete, args.CaseSensitive);
+                RemoveUsedNamesFromCommandCondition(component, args.GNToDelete, args.CaseSensitive);
             }
             
             if (args.GNToDelete.Count > 0)
@@ -471,6 +472,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control
                 }
 
                 RemoveUsedNamesFromCommandParameter(frameworkelement, args.GNToDelete, args.CaseSensitive);
+                RemoveUsedNamesFromCommandCondition(frameworkelement, args.GNToDelete, args.CaseSensitive);
             }
         }
 
