@@ -226,10 +226,13 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
                     foreach (object item in collection)
                     {
                         int position = FunctionLinkHelper.GetCommandSourcePositionValue(item, attribute.PositionPropertyPath);
-                        // Positions are 1-based and must lie between 1 and the maximum size, so
-                        // position 1 goes to slot 0. With a maximum size of 12, position 12 lands
-                        // in slot 11.
-                        arrayCommandSource[position - 1] = item as ICommandSource;
+                        // Positions are 1-based, so position 1 goes to slot 0. With a maximum size
+                        // of 12, position 12 lands in slot 11. Positions outside 1 to the maximum
+                        // size get no slot.
+                        if (position > 0 && position <= arrayCommandSource.Length)
+                        {
+                            arrayCommandSource[position - 1] = item as ICommandSource;
+                        }
                     }
                 }
             }
@@ -650,7 +653,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
                     string functionName = string.Empty;
                     // The slot index is position - 1, matching how UpdateCollection filled the
                     // array.
-                    if (this.arrayCommandSource[position - 1] != null && !string.IsNullOrEmpty(this.arrayCommandSource[position - 1].ToString()))
+                    if (position > 0 && position <= this.arrayCommandSource.Length && this.arrayCommandSource[position - 1] != null && !string.IsNullOrEmpty(this.arrayCommandSource[position - 1].ToString()))
                     {
                         functionName = this.GetFunctionString(this.arrayCommandSource[position - 1]).ToString();
                     }
