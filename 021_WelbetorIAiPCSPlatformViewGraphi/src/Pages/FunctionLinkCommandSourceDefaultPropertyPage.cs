@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Markup;
+using System.Windows.Threading;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Common;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer;
 using Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.TypeEditors;
@@ -190,10 +191,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
         /// </summary>
         private void OnUndoRedoStarted(object sender, EventArgs args)
         {
-            // This stays true until the next Loaded. While it is set, SaveCommandInformation and
-            // RegisterCommandCondition write nothing, so values replayed by undo or redo do not
-            // open new transactions.
+            // This stays true until the dispatcher has processed the undo or redo. While it is set,
+            // SaveCommandInformation and RegisterCommandCondition write nothing, so values replayed
+            // by undo or redo do not open new transactions.
             this.undoredoExecuting = true;
+            this.Dispatcher.BeginInvoke(new Action(() => this.undoredoExecuting = false), DispatcherPriority.Background);
         }
 
         #endregion Undoredo
@@ -236,7 +238,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
                 this.SetBinding(ConditionTargetProperty, binding);
                 ICommandSource componentAsCommandSource = Component as ICommandSource;
                 // If command parameter is null then only update the UI
-                if (componentAsCommandSource.CommandParameter == null)
+                if (componentAsCommandSource == null || componentAsCommandSource.CommandParameter == null)
                 {
                     // Binding CommandParameterTarget above already ran UpdateUI through
                     // OnCommandParameterTargetChanged when the parameter was non-null, because the
@@ -311,6 +313,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
             // field.
             FieldInfo propertyParameterPropertyFieldInfo = sourceType.GetField("CommandParameterProperty",
                                                             BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy | BindingFlags.GetField);
+            if (propertyParameterPropertyFieldInfo == null)
+            {
+                return new PropertyPath("CommandParameter");
+            }
             object commandParameterProperty = propertyParameterPropertyFieldInfo.GetValue(source);
             return new PropertyPath(commandParameterProperty);
         }
@@ -322,7 +328,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
         {
             IFunctionDesignProvider functionDesignProvider = functionLinkControl.GetFunctionUI(defaultProvider.Name);
             if (Component != null && Component is ICommandSource
-                && !this.FunctionSourceCombo.Text.Equals(defaultProvider.Name))
+                && !this.FunctionSourceCombo.Text.Equals(functionDesignProvider.DisplayName))
             {
                 // Setting Text selects the matching display name, and the resulting
                 // SelectionChanged loads the provider UI. The else branch loads it directly.
@@ -330,7 +336,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
             }
             else
             {
-                UpdateFunctionUI(functionDesignProvider.DisplayName);
+                UpdateFunctionUI(defaultProvider.Name);
             }
         }
 
@@ -369,7 +375,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
                     if (parameter != null && !String.IsNullOrEmpty(parameter.Provider))
                     {
                         IFunctionDesignProvider commandSUI = functionLinkControl.GetFunctionUI(parameter.Provider);
-                        if (!this.FunctionSourceCombo.Text.Equals(parameter.Provider))
+                        if (!this.FunctionSourceCombo.Text.Equals(commandSUI.DisplayName))
                         {
                             // Same pattern as in SetDefaultProviderSelected: either the
                             // SelectionChanged raised by the new text loads the UI, or it is
@@ -378,7 +384,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
                         }
                         else
                         {
-                            this.UpdateFunctionUI(commandSUI.DisplayName);
+                            this.UpdateFunctionUI(parameter.Provider);
                         }
                     }
                     else
