@@ -247,6 +247,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
                 {
                     isEqual = true;
                 }
+                else
+                {
+                    isEqual = false;
+                }
                 if (isEqual) isEqual = source1.ExecuteTiming == source2.ExecuteTiming;
             }
             else if (source1 == null && source2 != null)
