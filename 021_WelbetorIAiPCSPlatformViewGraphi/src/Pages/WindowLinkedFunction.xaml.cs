@@ -146,7 +146,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
         void functionLinkPage_PreviewGotKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
         {
             FunctionLinkCommandSourceDefaultPropertyPage page = sender as FunctionLinkCommandSourceDefaultPropertyPage;
-            if ((page.Component as GraphicFileCommandSource).ExecuteTiming.Equals(ExecuteTiming.None))
+            if (page.Component is GraphicFileCommandSource && (page.Component as GraphicFileCommandSource).ExecuteTiming.Equals(ExecuteTiming.None))
             {
                 page.StartRadioButton.IsChecked = true;
             }
