@@ -119,6 +119,22 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.WindowLink
             base.RemoveItem(index);
         }
 
+        protected override void SetItem(int index, GraphicFileCommandSource item)
+        {
+            this.UnSubscribeChangeEvent(this[index]);
+            base.SetItem(index, item);
+            this.SubscribeChangeEvent(item);
+        }
+
+        protected override void ClearItems()
+        {
+            foreach (GraphicFileCommandSource item in this)
+            {
+                this.UnSubscribeChangeEvent(item);
+            }
+            base.ClearItems();
+        }
+
         #endregion
 
         #region Methods
