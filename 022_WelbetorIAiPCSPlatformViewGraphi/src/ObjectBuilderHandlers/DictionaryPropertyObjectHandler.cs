@@ -124,7 +124,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
         {
             Type[] result = null;
             Type typeEval = type;
-            for (; typeEval != typeof(object); typeEval = typeEval.BaseType)
+            for (; typeEval != null && typeEval != typeof(object); typeEval = typeEval.BaseType)
             {
                 if (typeEval.IsGenericType)
                 {
@@ -132,7 +132,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
                 }
             }
 
-            if (typeEval != typeof(object))
+            if (typeEval != null && typeEval != typeof(object))
             {
                 result = typeEval.GetGenericArguments();
             }
