@@ -43,7 +43,16 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             propertyMapping.IsValue = false;
             propertyMapping.IsPrimitive = false;
             propertyMapping.IsNan = false;
-            propertyMapping.IsNull = ((property.Value == null) || (property.Value is NullExtension));
+            Object value;
+            try
+            {
+                value = property.Value;
+            }
+            catch (Exception)
+            {
+                value = GetPropertyValue(markupObject, property);
+            }
+            propertyMapping.IsNull = ((value == null) || (value is NullExtension));
             propertyMapping.IsPositiveInfinity = false;
             propertyMapping.IsNegativeInfinity = false;
             propertyMapping.EnumTypeString = String.Empty;
@@ -55,7 +64,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
 
             ArrayExtension extension = null;
 
-            if((property.Value != null) && ((extension = property.Value as ArrayExtension) != null))
+            if((value != null) && ((extension = value as ArrayExtension) != null))
             {
                 foreach (var obj in extension.Items)
                 {
@@ -68,7 +77,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             }
             else 
             {
-                if (extension == null && property.Value is NullExtension)
+                if (extension == null && value is NullExtension)
                 {
                     propertyMapping.IsNull = true;
                 }                
