@@ -69,9 +69,20 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             propertyMapping.Classification = Classification.LIST;
             propertyMapping.IsComposite = true;
             propertyMapping.IsNan = false;
+            object propertyValue;
+            try
+            {
+                propertyValue = property.Value;
+            }
+            catch (NullReferenceException)
+            {
+                // Same fallback as in CanProcess when reading property.Value throws.
+                propertyValue = GetPropertyValue(markupObject, property);
+            }
+
             // A NullExtension counts as null, the same as a real null, so both write the ISNULL
             // flag and no children.
-            propertyMapping.IsNull = property.Value == null || property.Value is NullExtension;
+            propertyMapping.IsNull = propertyValue == null || propertyValue is NullExtension;
             propertyMapping.IsPositiveInfinity = false;
             propertyMapping.IsNegativeInfinity = false;
             propertyMapping.IsValue = false;
@@ -86,7 +97,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             IList list = null;
             // Only a real IList yields children; a null or NullExtension value writes an empty
             // LIST entry with IsNull set.
-            if (property.Value != null && (list = property.Value as IList) != null)
+            if (propertyValue != null && (list = propertyValue as IList) != null)
             {
                 foreach (object value in list)
                 {
