@@ -38,10 +38,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             }
             catch (NullReferenceException)
             {
-                // The fallback accepts only CLR primitives and strings, and it throws if the
-                // fetched value is null.
+                // The fallback accepts only CLR primitives and strings, and rejects a null
+                // fetched value.
                 object value = GetPropertyValue(markupObject, property);
-                retVal = value.GetType().IsPrimitive || value.GetType() == typeof(string);
+                retVal = value != null && (value.GetType().IsPrimitive || value.GetType() == typeof(string));
             }
 
             return retVal;
