@@ -174,7 +174,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
                 string indexedString = reader.ReadString();
                 readStrings.Add(new StringTableValue { Value = indexedString });
             }
-            masterString = readStrings.ToArray();
+            currentBuckets = readStrings.Count / BUCKET_SIZE + 1;
+            masterString = new StringTableValue[currentBuckets * BUCKET_SIZE];
+            readStrings.CopyTo(masterString);
+            nextStringId = (int)internalStringCounter;
             // The table becomes read-only after loading; a Write now throws
             // StringTableReadonlyException.
             isReadOnly = true;
