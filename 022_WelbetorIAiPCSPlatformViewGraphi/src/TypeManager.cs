@@ -224,6 +224,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
         public static KnownType GetKnownType(Type type)
         {
             KnownType result = KnownType.NONE;
+            lock (lockObject1)
             if (knownTypeCache.ContainsKey(type))
             {
                 result = knownTypeCache[type];
@@ -268,6 +269,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
         public static Ctor CreateConstructor(Type objectType)
         {
             Ctor result = null;
+            lock (lockObject2)
             if (ctorCache.ContainsKey(objectType))
             {
                 result = ctorCache[objectType];
