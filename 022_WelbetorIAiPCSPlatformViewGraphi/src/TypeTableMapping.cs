@@ -99,6 +99,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             // After Read the array is exactly entryCount long, so the next AddCustomType always
             // grows it.
             customTypes = new int[entryCount];
+            bucketCount = (int)(entryCount / BUCKET_SIZE);
+            nextObjectIdCounter = (ushort)(32767 + 1 + entryCount);
 
             for (int i = 0; i < entryCount; i++)
             {
