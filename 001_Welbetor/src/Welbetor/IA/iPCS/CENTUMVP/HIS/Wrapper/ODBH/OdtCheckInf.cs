@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Runtime.InteropServices;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
@@ -480,13 +481,33 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
             return ((((bypassCode + 37) * 37 + chkCode) * 37 + data1.GetHashCode()) * 37 + data2.GetHashCode()) * 37 + entryAck;
         }
 
+        /// <summary>Determines if this and another object have the same value.</summary>
+        /// <param name="obj">An OdtCheckInf structure.</param>
+        /// <returns>True if the objects are equal. False if the objects are not equal.</returns>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtCheckInf))
+            {
+                return false;
+            }
+            OdtCheckInf other = (OdtCheckInf)obj;
+            // The padding bytes compare by content; the copy then takes this array, so
+            // ValueType.Equals compares the other fields.
+            if (!StructuralComparisons.StructuralEqualityComparer.Equals(this.dummy1, other.dummy1))
+            {
+                return false;
+            }
+            other.dummy1 = this.dummy1;
+            return base.Equals(other);
+        }
+
         /// <summary>Determines if two objects have the same value.</summary>
         /// <param name="arg1">An OdtCheckInf structure.</param>
         /// <param name="arg2">An OdtCheckInf structure.</param>
         /// <returns>True if the objects are equal. False if the objects are not equal.</returns>
         public static bool operator ==(OdtCheckInf arg1, OdtCheckInf arg2)
         {
-            // Uses ValueType.Equals, which compares every field.
+            // Uses Equals, which compares every field.
             return arg1.Equals(arg2);
         }
 
