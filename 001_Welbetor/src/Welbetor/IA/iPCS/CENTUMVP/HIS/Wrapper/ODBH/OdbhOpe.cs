@@ -1,6 +1,7 @@
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
 using System.Runtime.CompilerServices;
 using System;
+using System.Collections;
 using System.Runtime.InteropServices;
 namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
 {
@@ -220,18 +221,18 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
             if (keyValue == null)
                 hashCodeforrefStnName = 0;
             else
-                hashCodeforrefStnName = keyValue.GetHashCode();
+                hashCodeforrefStnName = DataMarshal.ByteArrayToString(keyValue).GetHashCode();
             keyValue = this.tagName;
             if (keyValue == null)
                 hashCodeforTagName = 0;
             else
-                hashCodeforTagName = keyValue.GetHashCode();
+                hashCodeforTagName = DataMarshal.ByteArrayToString(keyValue).GetHashCode();
 
             keyValue = this.itemName;
             if (keyValue == null)
                 hashcodeforItemName = 0;
             else
-                hashcodeforItemName = keyValue.GetHashCode();
+                hashcodeforItemName = DataMarshal.ByteArrayToString(keyValue).GetHashCode();
 
             // This XORs every public field and the three name hashes. The reserve bytes are left
             // out.
@@ -239,6 +240,26 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
               ^ penNo.GetHashCode() ^ array1.GetHashCode() ^ array2.GetHashCode()
               ^ gatherPeriod.GetHashCode() ^ gatherType.GetHashCode() ^ hashcodeforItemName
               ^ hashCodeforTagName ^ hashCodeforrefStnName;
+        }
+
+        /// <summary>
+        /// Compares the names by their decoded text, as GetHashCode does, and the reserve bytes by
+        /// content.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtTrTagDef))
+                return false;
+            OdtTrTagDef other = (OdtTrTagDef)obj;
+            if (RefStnName != other.RefStnName || TagName != other.TagName || ItemName != other.ItemName
+                || !StructuralComparisons.StructuralEqualityComparer.Equals(reserve, other.reserve))
+                return false;
+            // The copy takes these buffers, so ValueType.Equals compares the other fields.
+            other.refStnName = refStnName;
+            other.tagName = tagName;
+            other.itemName = itemName;
+            other.reserve = reserve;
+            return base.Equals(other);
         }
 
         /// <summary>
@@ -503,6 +524,22 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
 
             // Null name buffers count as 0, matching the default struct.
             return i1 ^ i2 ^ i3;
+        }
+
+        /// <summary>
+        /// Compares the names by their decoded string content, as GetHashCode does.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtConsInf))
+                return false;
+            OdtConsInf other = (OdtConsInf)obj;
+            if (LoginName != other.LoginName || DefUser != other.DefUser)
+                return false;
+            // The copy takes these buffers, so ValueType.Equals compares the other fields.
+            other.loginName = loginName;
+            other.defUser = defUser;
+            return base.Equals(other);
         }
 
         /// <summary>
