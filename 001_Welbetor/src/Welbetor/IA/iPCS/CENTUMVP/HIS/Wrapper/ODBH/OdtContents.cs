@@ -115,12 +115,30 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         }
 
         /// <summary>
+        /// 値が等しいかどうかを判定します。
+        /// Object.Equals メソッドをオーバーライドします。
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtContents))
+            {
+                return false;
+            }
+
+            // The item is compared by its decoded text, as in GetHashCode.
+            OdtContents other = (OdtContents)obj;
+            return this.Item == other.Item &&
+                this.offset == other.offset &&
+                this.number == other.number &&
+                this.pitch == other.pitch;
+        }
+
+        /// <summary>
         /// ==演算子のオーバーロード
         /// </summary>
         public static bool operator ==(OdtContents arg1, OdtContents arg2)
         {
-            // Uses default value equality; the item array compares by reference, so equal text in
-            // separate arrays may still be unequal.
+            // Uses Equals, which compares the item by its text.
             return arg1.Equals(arg2);
         }
 
