@@ -49,8 +49,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
                 }
                 return DataMarshal.ByteArrayToString( elemID );
             }
-            // Unlike OdtTagInf, each set allocates a fresh 2-byte buffer. Earlier struct copies
-            // keep their old ID and are not affected.
+            // Each set allocates a fresh 2-byte buffer. Earlier struct copies keep their old ID
+            // and are not affected.
             set{
                 elemID = new byte[2/*ODBH_ELEM_ID_LENGH*/];//CENTUM_CS_EXTERN_OK
                 DataMarshal.StringToByteArray( value, elemID );
@@ -117,6 +117,20 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
             ((uint)elemType1).GetHashCode() ^
             ((uint)elemType2).GetHashCode() ^
             ((ushort)elemMaxNo).GetHashCode();
+        }
+
+        /// <summary>
+        /// Compares the ID by its converted string, as GetHashCode does.
+        /// </summary>
+        /// <param name="obj">Object to compare</param>
+        /// <returns>If the both are equal, true is returned.</returns>
+        public override bool Equals( Object obj ){
+            if(!(obj is OdtElemInf)){
+                return false;
+            }
+            OdtElemInf other = (OdtElemInf)obj;
+            return ElemID == other.ElemID && shiftNo == other.shiftNo && startNo == other.startNo &&
+                elemType1 == other.elemType1 && elemType2 == other.elemType2 && elemMaxNo == other.elemMaxNo;
         }
 
                    
