@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
 using System.Runtime.InteropServices;
 
@@ -405,12 +406,43 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         }
 
         /// <summary>
+        /// 値が等しいかどうかを判定します。
+        /// Object.Equals メソッドをオーバーライドします。
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtFileHeader))
+            {
+                return false;
+            }
+
+            // Text fields compare by their decoded text, as in GetHashCode, and the reserved bytes
+            // and the contents table by content.
+            OdtFileHeader other = (OdtFileHeader)obj;
+            if (this.FileName != other.FileName || this.ProName != other.ProName ||
+                this.StnName != other.StnName || this.FileType != other.FileType ||
+                !StructuralComparisons.StructuralEqualityComparer.Equals(this.reserved3, other.reserved3) ||
+                !StructuralComparisons.StructuralEqualityComparer.Equals(this.contents, other.contents))
+            {
+                return false;
+            }
+
+            // The copy takes these arrays, so ValueType.Equals compares the other fields.
+            other.fileName = this.fileName;
+            other.proName = this.proName;
+            other.stnName = this.stnName;
+            other.fileType = this.fileType;
+            other.reserved3 = this.reserved3;
+            other.contents = this.contents;
+            return base.Equals(other);
+        }
+
+        /// <summary>
         /// ==演算子のオーバーロード
         /// </summary>
         public static bool operator ==(OdtFileHeader arg1, OdtFileHeader arg2)
         {
-            // Default value equality compares the contents array and the byte arrays by reference,
-            // so two headers read separately compare unequal even when they match byte for byte.
+            // Uses Equals, which compares the arrays by content.
             return arg1.Equals(arg2);
         }
 
