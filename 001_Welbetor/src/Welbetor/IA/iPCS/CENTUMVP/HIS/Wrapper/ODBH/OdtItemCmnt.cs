@@ -58,6 +58,14 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
             return hashCode;
         }
 
+        /// <summary>
+        /// Compares the decoded string, as the hash does.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            return obj is OdtItemCmnt && this.ItemCmnt == ((OdtItemCmnt)obj).ItemCmnt;
+        }
+
         public static bool operator ==(OdtItemCmnt arg1, OdtItemCmnt arg2)
         {
             return arg1.Equals(arg2);
