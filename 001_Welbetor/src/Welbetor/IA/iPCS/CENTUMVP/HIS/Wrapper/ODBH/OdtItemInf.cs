@@ -2,6 +2,7 @@ using System;
 
 namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
 {
+    using System.Collections;
     using System.Runtime.InteropServices;
 
     /// <summary>
@@ -245,6 +246,28 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
             int hashCode5 = this.engUnit == null ? 0 : this.engUnit.GetHashCode();
 
             return this.accessLevel.GetHashCode() ^ this.address1.GetHashCode() ^ this.address2.GetHashCode() ^ this.array1.GetHashCode() ^ this.array2.GetHashCode() ^ this.auxPtr1.GetHashCode() ^ this.auxPtr2.GetHashCode() ^ this.dataControl.GetHashCode() ^ this.dataConv.GetHashCode() ^ this.dataSize.GetHashCode() ^ this.dataType.GetHashCode() ^ this.decimalPoint.GetHashCode() ^ this.dispForm.GetHashCode() ^ this.dpType.GetHashCode() ^ this.error.GetHashCode() ^ this.fcsdSize.GetHashCode() ^ this.fcsdType.GetHashCode() ^ this.figure.GetHashCode() ^ this.format.GetHashCode() ^ this.incDecMethod.GetHashCode() ^ this.manipulateValue.GetHashCode() ^ this.tableNo.GetHashCode() ^ this.trendGather.GetHashCode() ^ this.trendType.GetHashCode() ^ this.xPosition.GetHashCode() ^ this.yPosition.GetHashCode() ^ hashCode5 ^ hashCode;
+        }
+
+        /// <summary>
+        /// Compares the checkInf and dummy arrays by content and every other field through
+        /// ValueType.Equals.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtItemInf))
+            {
+                return false;
+            }
+            OdtItemInf other = (OdtItemInf)obj;
+            if (!StructuralComparisons.StructuralEqualityComparer.Equals(this.checkInf, other.checkInf) ||
+                !StructuralComparisons.StructuralEqualityComparer.Equals(this.dummy, other.dummy))
+            {
+                return false;
+            }
+            // The copy takes these arrays, so ValueType.Equals compares the other fields.
+            other.checkInf = this.checkInf;
+            other.dummy = this.dummy;
+            return base.Equals(other);
         }
 
         public static bool operator ==(OdtItemInf arg1, OdtItemInf arg2)
