@@ -1,5 +1,6 @@
 using Microsoft.Win32;
 using System;
+using System.Collections;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
@@ -465,6 +466,35 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                 (this.projectName == null ? 0 : DataMarshal.ByteArrayToString(this.projectName).GetHashCode()) ^
                 (this.timeDivision == null ? 0 : DataMarshal.ByteArrayToString(this.timeDivision).GetHashCode()) ^
                 (this.timeZone == null ? 0 : DataMarshal.ByteArrayToString(this.timeZone).GetHashCode());
+        }
+
+        /// <summary>
+        /// Text fields compare by their decoded strings, as in GetHashCode, and aux93 and aux215 by
+        /// content; the copy then takes these arrays, so ValueType.Equals compares the other fields.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtProjectInf))
+            {
+                return false;
+            }
+            OdtProjectInf other = (OdtProjectInf)obj;
+            if (this.ProjectName != other.ProjectName || this.Description != other.Description ||
+                this.TimeDivision != other.TimeDivision || this.DateDivision != other.DateDivision ||
+                this.TimeZone != other.TimeZone ||
+                !StructuralComparisons.StructuralEqualityComparer.Equals(this.aux93, other.aux93) ||
+                !StructuralComparisons.StructuralEqualityComparer.Equals(this.aux215, other.aux215))
+            {
+                return false;
+            }
+            other.projectName = this.projectName;
+            other.description = this.description;
+            other.timeDivision = this.timeDivision;
+            other.dateDivision = this.dateDivision;
+            other.timeZone = this.timeZone;
+            other.aux93 = this.aux93;
+            other.aux215 = this.aux215;
+            return base.Equals(other);
         }
 
         /// <summary>
