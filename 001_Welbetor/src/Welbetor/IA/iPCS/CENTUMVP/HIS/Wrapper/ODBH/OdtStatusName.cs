@@ -152,6 +152,19 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
             return hashCode1 ^ hashCode;
         }
 
+        /// <summary>
+        /// Compares the decoded name and status, as the hash does.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtStatusName))
+            {
+                return false;
+            }
+            OdtStatusName other = (OdtStatusName)obj;
+            return this.ItemName == other.ItemName && this.StatusChar == other.StatusChar;
+        }
+
         public static bool operator ==(OdtStatusName arg1, OdtStatusName arg2)
         {
             return arg1.Equals(arg2);
