@@ -57,6 +57,19 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         }
 
         /// <summary>
+        /// Compares the decoded name, as the hash does, and the station number.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtStnConf))
+            {
+                return false;
+            }
+            OdtStnConf other = (OdtStnConf)obj;
+            return (this.StnName == other.StnName && this.stnNo == other.stnNo);
+        }
+
+        /// <summary>
         /// One-byte bool return for native callers; defined through Equals.
         /// </summary>
         [return : MarshalAs(UnmanagedType.U1)]
