@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Runtime.InteropServices;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
 
@@ -1070,6 +1071,45 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
 			// busLine both hold 3, their contributions cancel to 0, so such records hash the same
 			// as if both were 0. Any new field must be XORed in here by its value.
 			return this.accessType.GetHashCode() ^ this.areaMaxNo.GetHashCode() ^ this.areaNumber.GetHashCode() ^ this.areaPointer.GetHashCode() ^ this.assignMasterFlag.GetHashCode() ^ this.aux123.GetHashCode() ^ this.aux127.GetHashCode() ^ this.aux128.GetHashCode() ^ this.aux133.GetHashCode() ^ this.backupUnit.GetHashCode() ^ this.backupUnitLoading.GetHashCode() ^ this.batchDatabase.GetHashCode() ^ this.busLine.GetHashCode() ^ this.busLine2.GetHashCode() ^ this.busType.GetHashCode() ^ this.busType2.GetHashCode() ^ this.cpuType.GetHashCode() ^ this.dataFormat.GetHashCode() ^ this.dataSourcePerformance.GetHashCode() ^ this.ddcCommunication.GetHashCode() ^ this.defaultUnit.GetHashCode() ^ this.dioName.GetHashCode() ^ this.etAddr.GetHashCode() ^ this.fastTrend.GetHashCode() ^ this.fcsGenTime.GetHashCode() ^ this.forceTagSuffix.GetHashCode() ^ this.fsubstance.GetHashCode() ^ this.fvdLinkTransmission.GetHashCode() ^ this.integratedEngineering.GetHashCode() ^ this.loadingMethod.GetHashCode() ^ this.miAddr.GetHashCode() ^ this.miNetMask.GetHashCode() ^ this.numStn.GetHashCode() ^ this.offLineSave.GetHashCode() ^ this.onLineMethod.GetHashCode() ^ this.onLineSave.GetHashCode() ^ this.otherPjt.GetHashCode() ^ this.panelList.GetHashCode() ^ this.pgwPointer.GetHashCode() ^ this.powerOnStartAddress.GetHashCode() ^ this.reserveRelease.GetHashCode() ^ this.spcWork.GetHashCode() ^ this.stnCode.GetHashCode() ^ this.stnNo.GetHashCode() ^ this.stnNo2.GetHashCode() ^ this.subnetMask.GetHashCode() ^ this.tagFileType.GetHashCode() ^ this.tagList.GetHashCode() ^ this.tagListContain.GetHashCode() ^ this.testFunc.GetHashCode() ^ this.timerCounterType.GetHashCode() ^ this.vhAddr.GetHashCode() ^ this.vhNetMask.GetHashCode() ^ (this.anotherStnName == null ? 0 : DataMarshal.ByteArrayToString(this.anotherStnName).GetHashCode()) ^ (this.description == null ? 0 : DataMarshal.ByteArrayToString(this.description).GetHashCode()) ^ (this.engArea == null ? 0 : DataMarshal.ByteArrayToString(this.engArea).GetHashCode()) ^ (this.engStnType == null ? 0 : DataMarshal.ByteArrayToString(this.engStnType).GetHashCode()) ^ (this.etName == null ? 0 : DataMarshal.ByteArrayToString(this.etName).GetHashCode()) ^ (this.miName == null ? 0 : DataMarshal.ByteArrayToString(this.miName).GetHashCode()) ^ (this.plantName == null ? 0 : DataMarshal.ByteArrayToString(this.plantName).GetHashCode()) ^ (this.projectId == null ? 0 : DataMarshal.ByteArrayToString(this.projectId).GetHashCode()) ^ (this.statusDisp == null ? 0 : DataMarshal.ByteArrayToString(this.statusDisp).GetHashCode()) ^ (this.stnName == null ? 0 : DataMarshal.ByteArrayToString(this.stnName).GetHashCode()) ^ (this.stnType == null ? 0 : DataMarshal.ByteArrayToString(this.stnType).GetHashCode()) ^ (this.tagSuffixId == null ? 0 : DataMarshal.ByteArrayToString(this.tagSuffixId).GetHashCode()) ^ (this.vhName == null ? 0 : DataMarshal.ByteArrayToString(this.vhName).GetHashCode());
+		}
+
+		/// <summary>
+		/// Text fields compare by their decoded strings, as in GetHashCode, and the reserved bytes by
+		/// content; the copy then takes these arrays, so ValueType.Equals compares the other fields.
+		/// </summary>
+		public override bool Equals(object obj)
+		{
+			if (!(obj is OdtStnInf))
+			{
+				return false;
+			}
+			OdtStnInf other = (OdtStnInf)obj;
+			if (this.StnName != other.StnName || this.StnType != other.StnType || this.Description != other.Description ||
+				this.PlantName != other.PlantName || this.VhName != other.VhName || this.EtName != other.EtName ||
+				this.MiName != other.MiName || this.StatusDisp != other.StatusDisp || this.AnotherStnName != other.AnotherStnName ||
+				this.ENGStnType != other.ENGStnType || this.ENGArea != other.ENGArea || this.ProjectId != other.ProjectId ||
+				this.TagSuffixId != other.TagSuffixId ||
+				!StructuralComparisons.StructuralEqualityComparer.Equals(this.reserved170, other.reserved170) ||
+				!StructuralComparisons.StructuralEqualityComparer.Equals(this.reserved210, other.reserved210))
+			{
+				return false;
+			}
+			other.stnName = this.stnName;
+			other.stnType = this.stnType;
+			other.description = this.description;
+			other.plantName = this.plantName;
+			other.vhName = this.vhName;
+			other.etName = this.etName;
+			other.miName = this.miName;
+			other.statusDisp = this.statusDisp;
+			other.anotherStnName = this.anotherStnName;
+			other.engStnType = this.engStnType;
+			other.engArea = this.engArea;
+			other.projectId = this.projectId;
+			other.tagSuffixId = this.tagSuffixId;
+			other.reserved170 = this.reserved170;
+			other.reserved210 = this.reserved210;
+			return base.Equals(other);
 		}
 
 		/// <summary>
