@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Runtime.InteropServices;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
 using Welbetor.IA.iPCS.Platform.Infra.Common;
@@ -285,6 +286,28 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
             ((uint)auxCode1).GetHashCode() ^ 
             ((uint)auxCode2).GetHashCode() ^
             ((uint)tagMark).GetHashCode();
+        }
+
+        /// <summary>
+        /// Compares the names by their converted strings, as GetHashCode does, and the aux bytes by
+        /// content.
+        /// </summary>
+        /// <param name="obj">Object to compare</param>
+        /// <returns>If the both are equal, true is returned.</returns>
+        public override bool Equals( Object obj ){
+            if(!(obj is OdtTagList)){
+                return false;
+            }
+            OdtTagList other = (OdtTagList)obj;
+            if(TagName != other.TagName || TagComment != other.TagComment ||
+                !StructuralComparisons.StructuralEqualityComparer.Equals( aux, other.aux )){
+                return false;
+            }
+            // The copy takes these buffers, so ValueType.Equals compares the other fields.
+            other.tagName = tagName;
+            other.tagCmnt = tagCmnt;
+            other.aux = aux;
+            return base.Equals( other );
         }
 
                    
