@@ -116,6 +116,19 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
             return sys ^ tagC ^ tag;
         }
 
+        /// <summary>
+        /// Compares the three strings, as GetHashCode does.
+        /// </summary>
+        /// <param name="obj">Object to compare</param>
+        /// <returns>If the both are equal, true is returned.</returns>
+        public override bool Equals( Object obj ){
+            if(!(obj is OdtTagList2)){
+                return false;
+            }
+            OdtTagList2 other = (OdtTagList2)obj;
+            return TagName == other.TagName && TagCmnt == other.TagCmnt && SysName == other.SysName;
+        }
+
                    
         /// <summary>
         /// Overloaded Equal Operator
