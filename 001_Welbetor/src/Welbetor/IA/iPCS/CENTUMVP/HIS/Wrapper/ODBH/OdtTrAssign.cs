@@ -153,6 +153,27 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         }
 
         /// <summary>
+        /// Compares the text by content, as GetHashCode does; the copy then takes these arrays, so
+        /// ValueType.Equals compares the other fields.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtTrAssign))
+            {
+                return false;
+            }
+            OdtTrAssign other = (OdtTrAssign)obj;
+            if (this.AssignPlant != other.AssignPlant || this.AssignTag != other.AssignTag || this.AssignItem != other.AssignItem)
+            {
+                return false;
+            }
+            other.assignPlant = this.assignPlant;
+            other.assignTag = this.assignTag;
+            other.assignItem = this.assignItem;
+            return base.Equals(other);
+        }
+
+        /// <summary>
         /// Both operators are defined through Equals, so they agree with it.
         /// </summary>
         [return : MarshalAs(UnmanagedType.U1)]
