@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Runtime.InteropServices;
 
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
@@ -141,14 +142,33 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         }
 
         /// <summary>
+        /// Compares the window name by its decoded text, as GetHashCode does, and the arrays by
+        /// content.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtTrDspAssign))
+            {
+                return false;
+            }
+            OdtTrDspAssign other = (OdtTrDspAssign)obj;
+            IEqualityComparer content = StructuralComparisons.StructuralEqualityComparer;
+            return this.blockNo == other.blockNo && this.WindowsName == other.WindowsName &&
+                content.Equals(this.assignPen, other.assignPen) && content.Equals(this.dummy1, other.dummy1) &&
+                content.Equals(this.penNo, other.penNo) && content.Equals(this.penAssignFlag, other.penAssignFlag) &&
+                content.Equals(this.fileName, other.fileName) && content.Equals(this.gatherPoint, other.gatherPoint) &&
+                content.Equals(this.limitSetFlag, other.limitSetFlag) && content.Equals(this.dummy2, other.dummy2);
+        }
+
+        /// <summary>
         /// U1 marks the result as a one-byte boolean when the operator is exposed to native
         /// callers.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator ==(OdtTrDspAssign arg1, OdtTrDspAssign arg2)
         {
-            // Equals is the default ValueType comparison, which is not tied to the fields used by
-            // GetHashCode.
+            // Equals compares the window name by text, as GetHashCode does, and the arrays by
+            // content.
             return arg1.Equals(arg2);
         }
 
