@@ -296,13 +296,38 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         }
 
         /// <summary>
+        /// 値が等しいかどうかを判定します。
+        /// Object.Equals メソッドをオーバーライドします。
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtUserInf))
+            {
+                return false;
+            }
+
+            // Array fields compare by their decoded text, as in GetHashCode; the copy then takes
+            // these arrays, so ValueType.Equals compares the other fields.
+            OdtUserInf other = (OdtUserInf)obj;
+            if (this.LoginName != other.LoginName || this.Initials != other.Initials ||
+                this.AccessId != other.AccessId || this.Aux3D != other.Aux3D)
+            {
+                return false;
+            }
+
+            other.loginName = this.loginName;
+            other.initials = this.initials;
+            other.accessId = this.accessId;
+            other.aux3D = this.aux3D;
+            return base.Equals(other);
+        }
+
+        /// <summary>
         /// ==演算子のオーバーロード
         /// </summary>
         public static bool operator ==(OdtUserInf arg1, OdtUserInf arg2)
         {
-            // Equals is not overridden, so this uses the default field-by-field value comparison,
-            // in which byte arrays compare by reference; two records with equal text in separate
-            // arrays can be unequal while hashing the same.
+            // Uses Equals, which compares the byte arrays by their text.
             return arg1.Equals(arg2);
         }
 
