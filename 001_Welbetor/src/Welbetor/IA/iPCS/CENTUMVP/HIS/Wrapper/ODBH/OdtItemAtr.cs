@@ -410,12 +410,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
             }
             set
             {
-                // The 8-byte buffer is created on the first assignment and reused afterwards,
-                // matching the ByValArray size of 8.
-                if (this.engUnit == null)
-                {
-                    this.engUnit = new Byte[8];
-                }
+                // A new 8-byte buffer on each assignment, matching the ByValArray size of 8, so
+                // struct copies do not share it.
+                this.engUnit = new Byte[8];
                 DataMarshal.StringToByteArray(value, this.engUnit);
             }
         }
@@ -447,6 +444,26 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
             }
 
             return this.accessLevel.GetHashCode() ^ this.array1.GetHashCode() ^ this.array2.GetHashCode() ^ this.dataSize.GetHashCode() ^ this.dataType.GetHashCode() ^ this.decimalPoint.GetHashCode() ^ this.error.GetHashCode() ^ hashCode4;
+        }
+
+        /// <summary>
+        /// Compares the unit by its decoded string, as the hash does, and every other field through
+        /// ValueType.Equals.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is OdtItemAtr))
+            {
+                return false;
+            }
+            OdtItemAtr other = (OdtItemAtr)obj;
+            if (this.EngUnit != other.EngUnit)
+            {
+                return false;
+            }
+            // The copy takes this buffer, so ValueType.Equals compares the other fields.
+            other.engUnit = this.engUnit;
+            return base.Equals(other);
         }
 
         public static bool operator ==(OdtItemAtr arg1, OdtItemAtr arg2)
