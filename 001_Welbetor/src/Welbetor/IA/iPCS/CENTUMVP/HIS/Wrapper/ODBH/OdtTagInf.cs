@@ -107,13 +107,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
                 }
                 return DataMarshal.ByteArrayToString( tagName );
             }
-            // The 16-byte buffer is allocated only on first set and reused afterwards. Struct
-            // copies made after that share the same array, so setting the name on one copy also
-            // changes the other.
+            // Allocates a new 16-byte buffer on each set, so struct copies do not share it.
             set{
-                if(tagName == null){
-                    tagName = new byte[16/*ODBH_TAG_NAME_LENGH*/];//CENTUM_CS_EXTERN_OK
-                }
+                tagName = new byte[16/*ODBH_TAG_NAME_LENGH*/];//CENTUM_CS_EXTERN_OK
                 DataMarshal.StringToByteArray( value, tagName );
             }
         }
@@ -128,11 +124,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
                 }
                 return DataMarshal.ByteArrayToString( tagCmnt );
             }
-            // Same lazy 24-byte buffer rule as TagName, including sharing between struct copies.
+            // Same new-buffer rule as TagName, with 24 bytes.
             set{
-                if (tagCmnt == null){
-                    tagCmnt = new byte[24/*ODBH_TAG_COMMENT_LENGH*/];//CENTUM_CS_EXTERN_OK
-                }
+                tagCmnt = new byte[24/*ODBH_TAG_COMMENT_LENGH*/];//CENTUM_CS_EXTERN_OK
                 DataMarshal.StringToByteArray( value, tagCmnt );
             }
         }
@@ -147,11 +141,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
                 }
                 return DataMarshal.ByteArrayToString( upperPanel );
             }
-            // Same lazy 16-byte buffer rule as TagName.
+            // Same new-buffer rule as TagName.
             set{
-                if (upperPanel == null){
-                    upperPanel = new byte[16];//CENTUM_CS_EXTERN_OK
-                }
+                upperPanel = new byte[16];//CENTUM_CS_EXTERN_OK
                 DataMarshal.StringToByteArray( value, upperPanel );
             }
         }
