@@ -193,10 +193,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
             get { return DataMarshal.ByteArrayToString(this.panelName); }
             set
             {
-                // A default struct holds a null array. It is created at the SizeConst length (40)
-                // before the text is copied in; keep the two sizes equal.
-                if (this.panelName == null)
-                    this.panelName = new byte[40];
+                // Each set makes a new array at the SizeConst length (40), so struct copies do not
+                // share it; keep the two sizes equal.
+                this.panelName = new byte[40];
                 DataMarshal.StringToByteArray(value, this.panelName);
             }
         }
@@ -210,8 +209,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
             set
             {
                 // Allocated at 8 to match SizeConst on dialogueName.
-                if (this.dialogueName == null)
-                    this.dialogueName = new byte[8];
+                this.dialogueName = new byte[8];
                 DataMarshal.StringToByteArray(value, this.dialogueName);
             }
         }
@@ -225,8 +223,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
             set
             {
                 // Allocated at 32 to match SizeConst on promptStr.
-                if (this.promptStr == null)
-                    this.promptStr = new byte[32];
+                this.promptStr = new byte[32];
                 DataMarshal.StringToByteArray(value, this.promptStr);
             }
         }
@@ -240,8 +237,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
             set
             {
                 // Allocated at 192 to match SizeConst on message.
-                if (this.message == null)
-                    this.message = new byte[192];
+                this.message = new byte[192];
                 DataMarshal.StringToByteArray(value, this.message);
             }
         }
