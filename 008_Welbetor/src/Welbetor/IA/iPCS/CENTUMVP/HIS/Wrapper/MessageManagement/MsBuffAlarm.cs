@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Runtime.InteropServices;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
 
@@ -224,11 +225,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
             get { return DataMarshal.ByteArrayToString(this.alarmStr); }
             set
             {
-                // A default struct holds a null array. It is created at the SizeConst length (8)
-                // before the text is copied in. The recoverStr (8) and commentStr (80) setters
-                // follow the same rule.
-                if (this.alarmStr == null)
-                    this.alarmStr = new byte[8];
+                // Each set makes a new array at the SizeConst length (8), so struct copies do not
+                // share it. The recoverStr (8) and commentStr (80) setters follow the same rule.
+                this.alarmStr = new byte[8];
                 DataMarshal.StringToByteArray(value, this.alarmStr);
             }
         }
@@ -241,8 +240,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
             get { return DataMarshal.ByteArrayToString(this.recoverStr); }
             set
             {
-                if (this.recoverStr == null)
-                    this.recoverStr = new byte[8];
+                this.recoverStr = new byte[8];
                 DataMarshal.StringToByteArray(value, this.recoverStr);
             }
 
@@ -253,8 +251,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
             get { return DataMarshal.ByteArrayToString(this.commentStr); }
             set
             {
-                if (this.commentStr == null)
-                    this.commentStr = new byte[80];
+                this.commentStr = new byte[80];
                 DataMarshal.StringToByteArray(value, this.commentStr);
             }
 
@@ -294,6 +291,38 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
                 rcvAlarm.GetHashCode() ^ reAlarm.GetHashCode() ^ rFlag.GetHashCode() ^
                 tagMark.GetHashCode() ^ recoverStrGetHashCode ^ commentStrGetHashCode ^ alarmStrGetHashCode);
 
+        }
+
+        /// <summary>
+        /// Compares this instance with another object for equality.
+        /// </summary>
+        /// <param name="obj">Specify the object to compare.</param>
+        /// <returns>If the two instances are equal, return true. Otherwise, return false.</returns>
+        public override bool Equals(object obj)
+        {
+            // String buffers compare by decoded text, matching GetHashCode, and dummy2 and reserve
+            // by content; the copy then takes these arrays, so ValueType.Equals compares the rest.
+            if (!(obj is MsBuffAlarm))
+                return false;
+            MsBuffAlarm other = (MsBuffAlarm)obj;
+            if (!TextEquals(this.alarmStr, other.alarmStr) || !TextEquals(this.recoverStr, other.recoverStr) ||
+                !TextEquals(this.commentStr, other.commentStr) ||
+                !StructuralComparisons.StructuralEqualityComparer.Equals(this.dummy2, other.dummy2) ||
+                !StructuralComparisons.StructuralEqualityComparer.Equals(this.reserve, other.reserve))
+                return false;
+            other.alarmStr = this.alarmStr;
+            other.recoverStr = this.recoverStr;
+            other.commentStr = this.commentStr;
+            other.dummy2 = this.dummy2;
+            other.reserve = this.reserve;
+            return base.Equals(other);
+        }
+
+        private static bool TextEquals(byte[] a, byte[] b)
+        {
+            if (a == null || b == null)
+                return a == b;
+            return DataMarshal.ByteArrayToString(a) == DataMarshal.ByteArrayToString(b);
         }
 
         /// <summary>
