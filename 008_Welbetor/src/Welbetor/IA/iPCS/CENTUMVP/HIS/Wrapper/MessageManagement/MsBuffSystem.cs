@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Runtime.InteropServices;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon;
 
@@ -68,10 +69,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
             get { return DataMarshal.ByteArrayToString(this.sysAlarm); }
             set
             {
-                // A default struct holds a null array. It is created at 256 bytes, matching
-                // SizeConst on sysAlarm, before the text is copied in; keep the two sizes equal.
-                if (this.sysAlarm == null)
-                    this.sysAlarm = new byte[256];
+                // Each set makes a new 256-byte array, matching SizeConst on sysAlarm, so struct
+                // copies do not share it; keep the two sizes equal.
+                this.sysAlarm = new byte[256];
                 DataMarshal.StringToByteArray(value, this.sysAlarm);
             }
         }
@@ -93,6 +93,31 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
             // XOR ignores order and cancels equal parts. Byte and ushort hash to their own value,
             // so keyWord 7 with alarmClass 7 gives 0 before the text is mixed in.
             return (alarmClass.GetHashCode() ^ keyWord.GetHashCode() ^ sysAlarmGetHashCode);
+        }
+
+        /// <summary>
+        /// Compares this instance with another object for equality.
+        /// </summary>
+        /// <param name="obj">Specify the object to compare.</param>
+        /// <returns>If the two instances are equal, return true. Otherwise, return false.</returns>
+        public override bool Equals(object obj)
+        {
+            // The message compares by decoded text, matching GetHashCode, and the padding and
+            // reserve bytes by content.
+            if (!(obj is MsBuffSystem))
+                return false;
+            MsBuffSystem other = (MsBuffSystem)obj;
+            return keyWord == other.keyWord && alarmClass == other.alarmClass &&
+                TextEquals(this.sysAlarm, other.sysAlarm) &&
+                StructuralComparisons.StructuralEqualityComparer.Equals(this.dummyR306, other.dummyR306) &&
+                StructuralComparisons.StructuralEqualityComparer.Equals(this.reserve, other.reserve);
+        }
+
+        private static bool TextEquals(byte[] a, byte[] b)
+        {
+            if (a == null || b == null)
+                return a == b;
+            return DataMarshal.ByteArrayToString(a) == DataMarshal.ByteArrayToString(b);
         }
 
         /// <summary>
