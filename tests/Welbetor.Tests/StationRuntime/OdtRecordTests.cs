@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Runtime.InteropServices;
 using System.Text;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH;
 using Xunit;
@@ -23,6 +24,39 @@ namespace Welbetor.Tests.StationRuntime
             Assert.Equal(a.GetHashCode(), b.GetHashCode());
             b.TagName = "FIC200";
             Assert.True(a != b);
+        }
+
+        [Fact]
+        public void TagInfRecordsWithEqualTextCompareAndHashAlike()
+        {
+            OdtTagInf a = new OdtTagInf();
+            a.TagName = "FIC100";
+            a.TagCmnt = "FEED FLOW";
+            OdtTagInf b = new OdtTagInf();
+            b.TagName = "FIC100";
+            b.TagCmnt = "FEED FLOW";
+
+            Assert.True(a == b);
+            Assert.True(a.Equals(b));
+            Assert.Equal(a.GetHashCode(), b.GetHashCode());
+        }
+
+        [Fact]
+        public void SettingTheNameOfACopiedTagListLeavesTheOriginal()
+        {
+            OdtTagList original = new OdtTagList();
+            original.TagName = "FIC100";
+            OdtTagList copy = original;
+            copy.TagName = "FIC200";
+
+            Assert.Equal("FIC100", original.TagName);
+        }
+
+        [Fact]
+        public void ProjectRecordMarshalsToTheNativeSize()
+        {
+            // ProjectInfHandle frees the native project record as 256 bytes.
+            Assert.Equal(256, Marshal.SizeOf(typeof(OdtProjectInf)));
         }
 
         [Fact]

@@ -48,5 +48,29 @@ namespace Welbetor.Tests.StationRuntime
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void TrendTagDefinitionsReadTwiceCompareEqual()
+        {
+            string file = Path.Combine(project.ProjectPath, "TRENDTAG.tsv");
+            File.WriteAllText(file, "FCS0101\t3\t4\t2\t1\tTREND-TAG\tPV\t0\t0\t10\t1\r\n");
+            try
+            {
+                OdtTagPlant tagPlant = new OdtTagPlant();
+                tagPlant.PlantName = CrossReferenceProject.Name;
+                tagPlant.TagName = "TREND-TAG";
+                OdtTrTagDef[] first;
+                OdtTrTagDef[] second;
+
+                Assert.Equal(0UL, new OdbhOpecon().OdTrTagDef(tagPlant, out first));
+                Assert.Equal(0UL, new OdbhOpecon().OdTrTagDef(tagPlant, out second));
+                Assert.True(first[0] == second[0]);
+                Assert.Equal(first[0].GetHashCode(), second[0].GetHashCode());
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }
