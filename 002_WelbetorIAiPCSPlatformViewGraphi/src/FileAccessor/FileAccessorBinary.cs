@@ -50,9 +50,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
         public IFileObject Open(string path, FileAccess fileAccess,
             FileShare fileShare)
         {
-            // As in the BAML accessor, the given access and share are ignored in favour of
-            // read-write with read sharing.
-            return this.Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
+            // As in the BAML accessor, the file is opened existing, with the given access and
+            // share.
+            return this.Open(path, FileMode.Open, fileAccess, fileShare);
 
         }
 
