@@ -289,7 +289,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileWriter
                 else
                 {
                     XmlAttribute imageSource = (XmlAttribute)imageNode.Attributes.GetNamedItem("Source");
-                    absolutePath = imageSource.Value;
+                    absolutePath = imageSource != null ? imageSource.Value : null;
                     if (!IsFileUri(absolutePath))
                     {
                         // Sources that are not local files, such as pack URIs, are left as they
@@ -336,7 +336,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileWriter
                 else
                 {
                     XmlAttribute imageSource = (XmlAttribute)imageBrushNode.Attributes.GetNamedItem("ImageSource");
-                    absolutePath = imageSource.Value;
+                    absolutePath = imageSource != null ? imageSource.Value : null;
                     if (!IsFileUri(absolutePath))
                     {
                         continue;
