@@ -25,7 +25,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             catch (Exception e)
             {
                 Object safeValue = GetPropertyValue(markupObject, property);
-                bRet = safeValue.GetType().IsArray;
+                bRet = safeValue != null && safeValue.GetType().IsArray;
             }
 
             return bRet;
