@@ -33,7 +33,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             propertyMapping.IsKey = prop.IsKey;            
             propertyMapping.IsNan = false;
             propertyMapping.IsNegativeInfinity = false;
-            propertyMapping.IsNull = ((prop.Value == null) || (prop.Value is NullExtension));
+            Object propertyValue = GetPropertyValue(markupObject, prop);
+            propertyMapping.IsNull = ((propertyValue == null) || (propertyValue is NullExtension));
             propertyMapping.IsPositiveInfinity = false;
             propertyMapping.IsPrimitive = false;
             propertyMapping.IsSurrogate = false;
@@ -43,7 +44,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
 
             IDictionary value = null;
 
-            if ((prop.Value != null) && ((value = prop.Value as IDictionary) != null))
+            if ((propertyValue != null) && ((value = propertyValue as IDictionary) != null))
             {
                 // True when no generic base is found; only then are the concrete key and value
                 // types stored per entry, since nothing else records them.
