@@ -100,6 +100,17 @@ namespace Welbetor.Tests.Persistency
         }
 
         [Fact]
+        public void ShorterWindowCommentReplacesTheWholeField()
+        {
+            string path = CreateGraphicFile("Pump.edf");
+            FileHeaderAccessor accessor = FileHeaderAccessor.GetInstance();
+
+            accessor.SetWindowComment(path, "Feed pump area of the east unit");
+            accessor.SetWindowComment(path, "Pump area");
+            Assert.Equal("Pump area", accessor.RetrieveWindowComment(path));
+        }
+
+        [Fact]
         public void WindowTypeAndRefreshRateAreStoredInTheirHeaderCodes()
         {
             string path = CreateGraphicFile("Pump.edf");
@@ -135,6 +146,15 @@ namespace Welbetor.Tests.Persistency
             Assert.Equal((ushort)42, FileHeaderAccessor.GetInstance().RetrieveHelpNum(path));
             Assert.Equal("Valve part", FileHeaderAccessor.GetLinkPartComment(path));
             Assert.Equal(string.Empty, FileHeaderAccessor.GetLinkPartComment(Path.Combine(folder, "None.lpx")));
+        }
+
+        [Fact]
+        public void LinkPartCommentOfAFileEndingBeforeTheCommentIsEmpty()
+        {
+            string path = Path.Combine(folder, "Short.lpx");
+            File.WriteAllBytes(path, new byte[0x100]);
+
+            Assert.Equal(string.Empty, FileHeaderAccessor.GetLinkPartComment(path));
         }
 
         [Fact]

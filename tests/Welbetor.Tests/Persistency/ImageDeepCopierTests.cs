@@ -61,5 +61,25 @@ namespace Welbetor.Tests.Persistency
             Assert.Equal(copy, sources[3].Value);
             Assert.Empty(result.SelectNodes("//p:Image[@Source]", ns));
         }
+
+        [Fact]
+        public void ImagesWithoutALocalFileAreLeftAsTheyAre()
+        {
+            string xaml = "<Canvas xmlns=\"" + Presentation + "\">" +
+                "<Image /><Image><Image.Source><BitmapImage UriSource=\"http://example.com/pump.png\" /></Image.Source></Image>" +
+                "<Rectangle><Rectangle.Fill><ImageBrush /></Rectangle.Fill></Rectangle>" +
+                "</Canvas>";
+            string root = Path.Combine(folder, "copies");
+            Directory.CreateDirectory(root);
+
+            XmlDocument result = new XmlDocument();
+            result.LoadXml(new ImageDeepCopier(root).UpdateImageSource(xaml));
+
+            XmlNamespaceManager ns = new XmlNamespaceManager(result.NameTable);
+            ns.AddNamespace("p", Presentation);
+            Assert.Equal("http://example.com/pump.png", result.SelectSingleNode("//p:BitmapImage/@UriSource", ns).Value);
+            Assert.Empty(result.SelectNodes("//p:Image[@Source]", ns));
+            Assert.Empty(Directory.GetFiles(Directory.GetDirectories(root)[0]));
+        }
     }
 }
