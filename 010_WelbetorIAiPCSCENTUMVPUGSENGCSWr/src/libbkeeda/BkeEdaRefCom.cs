@@ -123,6 +123,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             // at the same address with no pointer adjustment. Each flag is narrowed to a 1 or 0
             // byte for the native TRUE/FALSE.
             uint result = Module1.art((CBKEEdaRDBFile*)edaRefCom, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
+            Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
         /// <summary>EDA-RDB/UGS を開きます。</summary>
@@ -143,6 +144,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             // Passing 0 for read-only leaves the current read-only setting as it is rather than
             // forcing read-write, as the parameter notes state.
             uint result = Module1.art((CBKEEdaRDBFile*)edaRefCom, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, (byte)0);
+            Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
         /// <summary>
@@ -160,6 +162,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
 
             // Both flags are 0, so neither the exclusive state nor the read-only state is changed.
             uint result = Module1.art((CBKEEdaRDBFile*)edaRefCom, (sbyte*)csaPcszName.ToPointer(), (byte)0, (byte)0);
+            Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
 
@@ -462,6 +465,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             // As in the unit wrapper, the cast to CBKEEdaRDBFile lets the shared open routine take
             // this object. Each flag becomes a 1 or 0 byte.
             uint result = Module1.art((CBKEEdaRDBFile*)edaFcsRef, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
+            Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
         /// <summary>EDA-RDB/FCS を開きます。</summary>
@@ -481,6 +485,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
 
             // A 0 read-only flag keeps the current read-only state.
             uint result = Module1.art((CBKEEdaRDBFile*)edaFcsRef, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, (byte)0);
+            Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
         /// <summary>
@@ -497,6 +502,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             }
 
             uint result = Module1.art((CBKEEdaRDBFile*)edaFcsRef, (sbyte*)csaPcszName.ToPointer(), (byte)0, (byte)0);
+            Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
 
@@ -572,6 +578,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             // A null element name reaches native code as a null pointer. The element record and
             // every per-parameter subtable record for that name are removed together.
             uint result = Module1.asc(edaFcsRef, (sbyte*)csaPcszElemName.ToPointer());
+            Marshal.FreeHGlobal(csaPcszElemName);
             return result;
         }
         /// <summary>
@@ -758,6 +765,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             // The cast to CBKEEdaRDBFile shares the open routine with the other wrappers. A null
             // path becomes a null pointer.
             uint result = Module1.art((CBKEEdaRDBFile*)edaTagRef, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
+            Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
         /// <summary>EDA-RDB/タグファイル を開きます。</summary>
@@ -777,6 +785,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
 
             // bReadOnly is sent as 0, which leaves the current read-only state unchanged.
             uint result = Module1.art((CBKEEdaRDBFile*)edaTagRef, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, (byte)0);
+            Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
         /// <summary>
@@ -793,6 +802,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             }
 
             uint result = Module1.art((CBKEEdaRDBFile*)edaTagRef, (sbyte*)csaPcszName.ToPointer(), (byte)0, (byte)0);
+            Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
 
@@ -874,6 +884,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             // pointer while the other is a string. The station name and tag name together select
             // which records are deleted.
             uint result = Module1.asm(edaTagRef, (sbyte*)csaPcszStationName.ToPointer(), (sbyte*)csaPcszTagName.ToPointer());
+            Marshal.FreeHGlobal(csaPcszStationName);
+            Marshal.FreeHGlobal(csaPcszTagName);
             return result;
         }
         /// <summary>
