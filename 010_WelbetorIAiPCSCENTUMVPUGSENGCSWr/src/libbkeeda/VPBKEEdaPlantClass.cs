@@ -47,7 +47,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             {
                 intPtr = Marshal.StringToHGlobalAnsi(pcszProject);
             }
-            return CBKEEdaPlantClass.Open(this.edaPlantClass, ((sbyte*)intPtr.ToPointer()), nMode);
+            uint result = CBKEEdaPlantClass.Open(this.edaPlantClass, ((sbyte*)intPtr.ToPointer()), nMode);
+            Marshal.FreeHGlobal(intPtr);
+            return result;
         }
 
         public unsafe uint Close()
