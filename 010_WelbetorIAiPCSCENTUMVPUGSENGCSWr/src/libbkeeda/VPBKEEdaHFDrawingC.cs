@@ -128,6 +128,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             {
                 result = false;
             }
+            Marshal.FreeHGlobal(intPtr);
             return result;
         }
 
@@ -198,6 +199,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 intPtr = Marshal.StringToHGlobalAnsi(strValue);
             }
             CBKEEdaHFMacro.SetComment((CBKEEdaHFMacro*)(this.edaHFDrawing), ((sbyte*)intPtr.ToPointer()));
+            Marshal.FreeHGlobal(intPtr);
         }
 
         public unsafe void SetSheetName(string strValue)
@@ -208,6 +210,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 intPtr = Marshal.StringToHGlobalAnsi(strValue);
             }
             CBKEEdaHFMacro.SetSheetName((CBKEEdaHFMacro*)(this.edaHFDrawing), ((sbyte*)intPtr.ToPointer()));
+            Marshal.FreeHGlobal(intPtr);
         }
 
         public unsafe void SetStationName(string strValue)
@@ -218,6 +221,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 intPtr = Marshal.StringToHGlobalAnsi(strValue);
             }
             CBKEEdaHFMacro.SetStationName((CBKEEdaHFMacro*)(this.edaHFDrawing), ((sbyte*)intPtr.ToPointer()));
+            Marshal.FreeHGlobal(intPtr);
         }
 
         public unsafe void SetProjectComment(string strValue)
@@ -228,6 +232,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 intPtr = Marshal.StringToHGlobalAnsi(strValue);
             }
             CBKEEdaHFMacro.SetProjectComment((CBKEEdaHFMacro*)(this.edaHFDrawing), ((sbyte*)intPtr.ToPointer()));
+            Marshal.FreeHGlobal(intPtr);
         }
 
         public unsafe void SetFileName(string strValue)
@@ -238,6 +243,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 intPtr = Marshal.StringToHGlobalAnsi(strValue);
             }
             CBKEEdaHFMacro.SetFileName((CBKEEdaHFMacro*)(this.edaHFDrawing), ((sbyte*)intPtr.ToPointer()));
+            Marshal.FreeHGlobal(intPtr);
         }
 
         public unsafe void SetFileLastSave(string strValue)
@@ -248,6 +254,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 intPtr = Marshal.StringToHGlobalAnsi(strValue);
             }
             CBKEEdaHFMacro.SetFileLastSave((CBKEEdaHFMacro*)(this.edaHFDrawing), ((sbyte*)intPtr.ToPointer()));
+            Marshal.FreeHGlobal(intPtr);
         }
 
         /// <summary>
@@ -269,6 +276,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 intPtr = Marshal.StringToHGlobalAnsi(strValue);
             }
             CBKEEdaHFMacro.SetFrontingPageNo((CBKEEdaHFMacro*)(this.edaHFDrawing), ((sbyte*)intPtr.ToPointer()));
+            Marshal.FreeHGlobal(intPtr);
         }
 
         public unsafe void SetPageNo(int nValue)
@@ -284,6 +292,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 intPtr = Marshal.StringToHGlobalAnsi(strValue);
             }
             CBKEEdaHFMacro.SetProjectName((CBKEEdaHFMacro*)(this.edaHFDrawing), ((sbyte*)intPtr.ToPointer()));
+            Marshal.FreeHGlobal(intPtr);
         }
 
         public unsafe void SetSectionTitle(string strValue)
@@ -294,6 +303,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 intPtr = Marshal.StringToHGlobalAnsi(strValue);
             }
             CBKEEdaHFMacro.SetSectionTitle((CBKEEdaHFMacro*)(this.edaHFDrawing), ((sbyte*)intPtr.ToPointer()));
+            Marshal.FreeHGlobal(intPtr);
         }
 
         /// <summary>
