@@ -71,8 +71,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         {//デストラクタ
             if (edaRefCom != null)
             {
-                // Only the managed field is cleared here; no native routine runs in this method.
-                // Afterwards, any further call passes a null object pointer.
+                // The native object is deleted with the size it was allocated with. Afterwards,
+                // any further call passes a null object pointer.
+                Module1.delete((void*)edaRefCom, 544u);
                 edaRefCom = null;
             }
             disposed = true;
@@ -425,6 +426,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         {//デストラクタ
             if (edaFcsRef != null)
             {
+                Module1.delete((void*)edaFcsRef, 556u);
                 edaFcsRef = null;
             }
             disposed = true;
@@ -725,6 +727,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         {//デストラクタ
             if (edaTagRef != null)
             {
+                Module1.delete((void*)edaTagRef, 532u);
                 edaTagRef = null;
             }
             disposed = true;
