@@ -310,8 +310,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
                 // shape's own coordinates.
                 if (transform != null && transform.Matrix != Matrix.Identity)
                 {
-                    Point tansformedDragChange;
-                    transform.TryTransform(new Point(e.HorizontalChange, e.VerticalChange), out tansformedDragChange);
+                    Vector dragChangeVector = transform.Matrix.Transform(new Vector(e.HorizontalChange, e.VerticalChange));
+                    Point tansformedDragChange = new Point(dragChangeVector.X, dragChangeVector.Y);
                     Point transformedNewPoint = new Point();
                     transformedNewPoint.X = transformedStartDragPoint.X + tansformedDragChange.X;
                     transformedNewPoint.Y = transformedStartDragPoint.Y + tansformedDragChange.Y;
@@ -321,7 +321,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
                     tansformedDragChange.Y = transformedNewPoint.Y - transformedStartDragPoint.Y;
 
                     MatrixTransform inverseMatrixTransform = transform.Inverse as MatrixTransform;
-                    inverseMatrixTransform.TryTransform(tansformedDragChange, out tansformedDragChange);
+                    dragChangeVector = inverseMatrixTransform.Matrix.Transform(new Vector(tansformedDragChange.X, tansformedDragChange.Y));
+                    tansformedDragChange = new Point(dragChangeVector.X, dragChangeVector.Y);
                     
                     newPoint.X = startDragPoint.X + tansformedDragChange.X;
                     newPoint.Y = startDragPoint.Y + tansformedDragChange.Y;
