@@ -201,7 +201,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
                     // through the inverse render transform before being added to the local hit
                     // point; otherwise a rotated or scaled shape would receive the offset along
                     // the wrong axes.
-                    matrixTransForm.Inverse.TryTransform(snapDistance, out snapDistance);
+                    Matrix inverseMatrix = matrixTransForm.Matrix;
+                    inverseMatrix.Invert();
+                    Vector localSnapDistance = inverseMatrix.Transform(new Vector(snapDistance.X, snapDistance.Y));
+                    snapDistance = new Point(localSnapDistance.X, localSnapDistance.Y);
                     newPoint.X = hitPoint.X + snapDistance.X;
                     newPoint.Y = hitPoint.Y + snapDistance.Y;
                 }
@@ -284,7 +287,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
                         // The panel-space snap offset is turned back into shape space so the cut
                         // point stays on the shape's own coordinates, as with the clicked point
                         // above.
-                        matrixTransForm.Inverse.TryTransform(snapDistance, out snapDistance);
+                        Matrix inverseMatrix = matrixTransForm.Matrix;
+                        inverseMatrix.Invert();
+                        Vector localSnapDistance = inverseMatrix.Transform(new Vector(snapDistance.X, snapDistance.Y));
+                        snapDistance = new Point(localSnapDistance.X, localSnapDistance.Y);
                         hitPointOnBazier.X = hitPointOnSegment.X + snapDistance.X;
                         hitPointOnBazier.Y = hitPointOnSegment.Y + snapDistance.Y;
                     }
