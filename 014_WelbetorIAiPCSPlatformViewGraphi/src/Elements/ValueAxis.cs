@@ -638,7 +638,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Elements
             Typeface titleTypeface = new Typeface(AxisTitleFontFamily, AxisTitleFontStyle, AxisTitleFontWeight, AxisTitleFontStretch);
 
             // Text is shaped with the current UI culture.
-            title = new FormattedText(AxisTitleText, CultureInfo.CurrentUICulture, Data.Constants.DefaultFlowDirection, titleTypeface, AxisTitleFontSize, AxisTitleColor);
+            title = new FormattedText(AxisTitleText ?? string.Empty, CultureInfo.CurrentUICulture, Data.Constants.DefaultFlowDirection, titleTypeface, AxisTitleFontSize, AxisTitleColor);
             title.SetTextDecorations(AxisTitleTextDecorations);
 
             RecreateTitleLocation();
