@@ -1272,6 +1272,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
 
         public override GeneralTransform GetDesiredTransform(GeneralTransform transform)
         {
+            // An adorner built without a usable drawing area has no designer surface.
+            if (designerSurface == null)
+            {
+                return base.GetDesiredTransform(transform);
+            }
+
             // The thumb size is recomputed on every transform request, so zoom changes take effect
             // at the next layout.
             IZoomCanvasSevice zoomInservice = designerSurface.ServiceManager.LookUpService<IZoomCanvasSevice>();
@@ -1282,6 +1288,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
 
         protected override Size ArrangeOverride(Size finalSize)
         {
+            // An adorner built without a usable drawing area has no parent panel and no axes.
+            if (parentPanel == null)
+            {
+                return base.ArrangeOverride(finalSize);
+            }
+
             int axisIndex = AxisStartingIndex;
             // Recolours every axis and thumb on each arrange to match the panel background. It
             // assumes visualCollection holds exactly one triple per stored axis from slot 10.
