@@ -510,6 +510,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                         {
                             this.pushButtonPropertiesCollection.Find(propertyText, false).SetValue(this.pushButtonCollection[this.pushButtonIndex], tbx.Text);
                         }
+
+                        this.oldContent = tbx.Text;
                     }
                 }
                 catch (Exception e)
