@@ -618,6 +618,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                     // The name is written to every selected object and to their containers as an
                     // attached property.
                     SetPropertyForComponents(Components.GetEnumerator(), propertyObjectName, tempTextBox.Text, true);
+                    oldObjectName = tempTextBox.Text;
                 }
             }
             catch (Exception ex)
@@ -672,6 +673,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                 if (oldComment.Equals(tempTextBox.Text) == false)
                 {
                     SetPropertyForComponents(Components.GetEnumerator(), propertyComment, tempTextBox.Text, true);
+                    oldComment = tempTextBox.Text;
                 }
             }
             catch (Exception ex)
