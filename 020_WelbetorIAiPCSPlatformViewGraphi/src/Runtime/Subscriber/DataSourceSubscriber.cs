@@ -1104,7 +1104,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
         {
             Logger.WriteTrace("DataSourceSubscriber:EvaluateCallback - Entry");
             EvaluateDelegate d = (EvaluateDelegate)ar.AsyncState;
-            d.EndInvoke(ar);
+            try
+            {
+                d.EndInvoke(ar);
+            }
+            catch (Exception e)
+            {
+                Logger.Instance.Warn("DataSourceSubscriber:EvaluateCallback - ", e);
+            }
             Logger.WriteTrace("DataSourceSubscriber:EvaluateCallback - Exit");
         }
 
