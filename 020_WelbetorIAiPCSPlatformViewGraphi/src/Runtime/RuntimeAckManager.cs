@@ -301,7 +301,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime
         {
             Logger.WriteTrace("RuntimeAckManager:AckThreadCallback - Entry");
             AckDelegate del = (AckDelegate)ar.AsyncState;
-            del.EndInvoke(ar);
+            try
+            {
+                del.EndInvoke(ar);
+            }
+            catch (Exception e)
+            {
+                Logger.Instance.Warn("RuntimeAckManager:AckThreadCallback - ", e);
+            }
             Logger.WriteTrace("RuntimeAckManager:AckThreadCallback - Exit");
         }
 
