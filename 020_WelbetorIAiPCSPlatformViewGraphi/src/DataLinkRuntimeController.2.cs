@@ -1122,7 +1122,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
             this.isGNSetChanging = false;
 
             var result = (GNSetChangedDelegate)asyncResult.AsyncState;
-            result.EndInvoke(asyncResult);
+            try
+            {
+                result.EndInvoke(asyncResult);
+            }
+            catch (Exception e)
+            {
+                Logger.Instance.Warn("DataLinkRuntimeController:RefreshRepositoryCompleted - ", e);
+            }
 
             dataSubscriber.ProcessPostRender();
 
