@@ -258,9 +258,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                 }
             }
 
-            // This dereference comes before any null check, so it throws when the component has no
-            // data for the element, even though the advanced-link loop above tolerates a null
-            // modifier.
+            // Without data of the component for the element, the links are not written and false
+            // is returned.
+            if (modifier == null)
+            {
+                Logger.Instance.Error("SimpleDataLinkPropPageController::SetData - No data link modifier exists for element");
+                return false;
+            }
+
             modifier.DataLinks = dataLinks;
 
             // check if the designer exist
