@@ -114,7 +114,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
             else
             {
                 // Treat the DataLink.Value as a string and retrieve. For normal DataLinks and AdvanceDataLink.
-                expressions.Add(dataLink.Value.ToString());
+                if (dataLink.Value != null)
+                {
+                    expressions.Add(dataLink.Value.ToString());
+                }
                 // For an AdvanceDataLink, string limits are added after the value. Numeric limits
                 // hold no generic names and are skipped.
                 GetAdvanceDataLinkHLExpression(dataLink, expressions);
