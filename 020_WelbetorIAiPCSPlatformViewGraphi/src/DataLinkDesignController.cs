@@ -461,8 +461,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
             }
             else
             {
-                // Value must be non-null here, because ToString is called on it.
-                list.Add(dataLink.Value.ToString());
+                // A link without a value adds no expression.
+                if (dataLink.Value != null)
+                {
+                    list.Add(dataLink.Value.ToString());
+                }
 
                 //Get HL Expression for Advance DataLink and add it to list, for GN resolution purpose.
                 GetAdvanceDataLinkHLExpression(dataLink, list);
@@ -816,8 +819,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
             }
             else
             {
-                // Value must be non-null. It is rewritten as a string even if it was another type.
-                dataLink.Value = UpdateExpression(dataLink.Value.ToString(), oldGenericName, newGenericName, isCaseSensitive, changedExpression);
+                // A value is rewritten as a string even if it was another type; a missing one stays.
+                if (dataLink.Value != null)
+                {
+                    dataLink.Value = UpdateExpression(dataLink.Value.ToString(), oldGenericName, newGenericName, isCaseSensitive, changedExpression);
+                }
 
                 if (dataLink is SimpleDataLink)
                 {
