@@ -105,6 +105,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             if (axisInfo.Labels.Count > 0)
             {
                 tbLabelText.Text = axisInfo.Labels[0];
+                this.currentIndex = 0;
                 btnAdd.IsDefault = false;
                 btnChange.IsDefault = true;
                 btnChange.IsEnabled = true;
@@ -113,16 +114,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             else
             {
                 tbLabelText.Text = "";
+                this.currentIndex = -1;
                 btnAdd.IsDefault = true;
                 btnChange.IsDefault = false;
                 btnChange.IsEnabled = false;
                 btnDelete.IsEnabled = false;
             }
 
-            if (lboxAxisLabels.Items.Count == 60)
-            {
-                btnAdd.IsEnabled = false;
-            }
+            btnAdd.IsEnabled = lboxAxisLabels.Items.Count != 60;
 
             cboxAxisLabelOrientation.SelectedItem = SelectionItem.GetSelectedItem(axisInfo.Orientation, cboxAxisLabelOrientation);    
             mainAxisAngleValue.Value = Convert.ToDouble(GetProperty(propertyMainAxisAngle));
@@ -221,8 +220,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             btnChange.IsEnabled = true;
             btnDelete.IsEnabled = true;
 
-            // Sixty labels is the limit. Add is disabled at exactly 60, and only a delete turns it
-            // back on.
+            // Sixty labels is the limit. Add is disabled at exactly 60, and a delete or a reload
+            // with fewer labels turns it back on.
             if (lboxAxisLabels.Items.Count == 60)
             {
                 btnAdd.IsEnabled = false;
@@ -242,8 +241,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             {
                 return;
             }
-            // currentIndex is -1 only after the last label was deleted, and then nothing is
-            // changed.
+            // currentIndex is -1 only while there are no labels, and then nothing is changed.
             if (this.currentIndex != -1)
             {
                 MethodInfo methodInfo = this.graphType.GetMethod(FormatRadarGraphPropertyPage.updateAxisLabelmethod);
@@ -254,7 +252,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 AxisLabelsInformation axisInfo = (AxisLabelsInformation)GetProperty(FormatRadarGraphPropertyPage.propertyCategoryLabel);
 
                 methodInfo.Invoke(Component, parameters);
-                lboxAxisLabels.SelectedIndex = currentIndex;
+                lboxAxisLabels.SelectedIndex = (int)parameters[0];
             }
         }
 
