@@ -180,6 +180,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 try
                 {
                     Update(propertyTextContent, tbxGraphTitleText.Text);
+                    oldGraphTitle = tbxGraphTitleText.Text;
                 }
                 catch (Exception e)
                 {
