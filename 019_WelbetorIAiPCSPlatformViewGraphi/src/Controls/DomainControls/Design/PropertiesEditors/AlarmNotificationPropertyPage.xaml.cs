@@ -190,6 +190,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 try
                 {
                     Update(AlarmNotificationPropertyPage.propertyWarningSignPicture, new Uri(tbxPictureFileNam.Text));
+                    this.oldUri = tbxPictureFileNam.Text;
 
                     this.heightValue.Value = Convert.ToDouble(GetProperty(AlarmNotificationPropertyPage.propertyWarningSignPictureSizeHeight));
                     this.widthValue.Value = Convert.ToDouble(GetProperty(AlarmNotificationPropertyPage.propertyWarningSignPictureSizeWidth));
@@ -218,6 +219,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 try
                 {
                     Update(AlarmNotificationPropertyPage.propertyWarningSignText, tbxWarningSignText.Text);
+                    this.oldWarningSignText = tbxWarningSignText.Text;
                 }
                 catch (Exception e)
                 {
@@ -239,6 +241,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 try
                 {
                     Update(AlarmNotificationPropertyPage.propertyText, tbxWarningSignText.Text);
+                    this.oldControlText = tbxWarningSignText.Text;
                 }
                 catch (Exception e)
                 {
