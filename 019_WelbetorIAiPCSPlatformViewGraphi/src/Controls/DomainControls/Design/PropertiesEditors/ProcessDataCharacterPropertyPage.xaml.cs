@@ -600,6 +600,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 try
                 {
                     this.Update(propertyDateFormatString, comboBox.Text);
+                    this.oldDateFormat = comboBox.Text;
                 }
                 catch (Exception exception)
                 {
@@ -628,6 +629,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 try
                 {
                     this.Update(propertyTimeFormatString, comboBox.Text);
+                    this.oldTimeFormat = comboBox.Text;
                 }
                 catch (Exception exception)
                 {
@@ -705,6 +707,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     // Reloaded from the component, which may change the text it accepted, for
                     // example by shortening it to the unit length.
                     textbox.Text = this.GetProperty(propertyEngineerUnit).ToString();
+                    this.oldEngineeringUnit = textbox.Text;
                 }
                 catch (Exception exception)
                 {
