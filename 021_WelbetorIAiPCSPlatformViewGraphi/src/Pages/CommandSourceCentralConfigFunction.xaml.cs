@@ -143,6 +143,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
             if (this.functionLinkPage != null)
             {
                 this.functionLinkPage.SetUndoRedoExecuting(true);
+                this.Dispatcher.BeginInvoke(new Action(() => this.functionLinkPage.SetUndoRedoExecuting(false)), System.Windows.Threading.DispatcherPriority.Background);
             }
         }
 
