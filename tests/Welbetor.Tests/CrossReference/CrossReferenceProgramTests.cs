@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReference;
 using Xunit;
 
@@ -67,6 +68,8 @@ namespace Welbetor.Tests.CrossReference
             Assert.Contains("\"0xC0020002\",\"compare transition condition and resident instrument\"", result);
             Assert.Contains("\"0xC0020004\",\"compare sequence block and harmonization table table\"", result);
             Assert.Contains("\"0xC00A0002\",\"unit procedure and sequence table output\"", result);
+            // A step numbered above 9 is analysed too.
+            Assert.Contains("\"SFC01\",\"SQ01\",\"0-12\",\"\",\"ERROR\",\"0x800C0004\"", result);
             // A resident unit whose initial operation names no tag gives its error row and completes.
             Assert.Contains("\"NOOPE\",\"\",\"\",\"\",\"\",\"\",\"ERROR\",\"0xC0080001\",\"resident instrument and sfc block resident instrument\"", result);
 
@@ -94,6 +97,29 @@ namespace Welbetor.Tests.CrossReference
             string[] tables = Directory.GetFiles(dated, "*.csv").Select(Path.GetFileNameWithoutExtension).OrderBy(n => n).ToArray();
             Assert.Equal(new[] { "Reference Search Key List", "Reference Search Result - Matrix", "Reference Search Result - SEBOL Include",
                 "Reference Search Result - SEBOL User Function", "Reference Search Result - SFC Sequence", "Reference Search Result - Unit Procedure" }, tables);
+        }
+
+        [Fact]
+        public void CrossCheck_FunctionCallingAFunctionThatCannotBeRead_Completes()
+        {
+            string functions = Path.Combine(project.ProjectPath, "FCS0101", "SEQ_LIBRARY", "SEBOL_USER_FUNCTION");
+            string uf01 = Path.Combine(functions, "UF01.edf");
+            string uf03 = Path.Combine(functions, "UF03.edf");
+            string source = File.ReadAllText(uf01);
+            File.WriteAllText(uf03, "[FIELDS]\r\nCOMMENT=No source\r\n");
+            File.WriteAllText(uf01, source.Replace("integer UF02()", "integer UF02()\r\ninteger UF03()"));
+            try
+            {
+                Task<string> run = Task.Run(() => Run(0, "-SPN", CrossReferenceProject.Name, "-SP", project.ProjectPath,
+                    "-RPN", CrossReferenceProject.Name, "-RP", project.ProjectPath, "-C"));
+                Assert.True(run.Wait(TimeSpan.FromSeconds(60)), "The cross check did not end.");
+                Assert.Contains("Cross check: finished -- 4 complete, and 0 failed.", run.Result);
+            }
+            finally
+            {
+                File.WriteAllText(uf01, source);
+                File.Delete(uf03);
+            }
         }
 
         [Theory]

@@ -86,7 +86,7 @@ namespace Welbetor.Tests.CrossReference
                 { b + "UNIT03.edf", "[FIELDS]\nTYPE=_UTSW\nINSTRUMENT=_UTSW\nCATEGORY=32\nCOMMENT=Unit with an unknown operation\nINITOPERATION=NOOPE\nUNITPROCEDURE=UP01\nMATRIX=MX01\n" },
                 { b + "UNIT02.edf", "[FIELDS]\nTYPE=_UTSW\nINSTRUMENT=_UTSW\nCATEGORY=32\nCOMMENT=Mobile unit\n" },
                 { s + "SEQ_LIBRARY/SFC_SEQUENCE/SQ01.edf", "[FIELDS]\nCOMMENT=Charge sequence\n[HISR]\n:SFC:1\n1,STST,1;\nblock PID \\\nTIC001 ! temperature\n"
-                    + "integer UF01()\n1,STFN,1;\n::SFC:1\n" },
+                    + "integer UF01()\n1,STFN,1;\n1,STST,12;\nblock PID TIC012\n1,STFN,12;\n::SFC:1\n" },
                 { s + "SEQ_LIBRARY/SEBOL_USER_FUNCTION/UF01.edf", "[FIELDS]\nCOMMENT=Charge function\n[HISR]\n:FCPC,UF01\n#include \"INC01.h\"\ninteger UF02()\n::FCPC\n" },
                 { s + "SEQ_LIBRARY/SEBOL_USER_FUNCTION/UF02.edf", "[FIELDS]\nCOMMENT=Temperature function\n[HISR]\n:FCPC,UF02\nblock PID TIC001\n::FCPC\n" },
                 { s + "SEQ_LIBRARY/UNIT_PROCEDURE/UP01.edf", "[FIELDS]\nCOMMENT=Reactor procedure\n[HISR]\n0:SFCR:1:10:20:ST:0:1:Charge:0:ROP01:G,CHARGE:0:0:0\n"
