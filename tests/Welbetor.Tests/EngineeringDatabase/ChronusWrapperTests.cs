@@ -8,7 +8,7 @@ using Xunit;
 namespace Welbetor.Tests.EngineeringDatabase
 {
     [Collection("EngineeringDatabase")]
-    public class Part011WrapperTests
+    public class ChronusWrapperTests
     {
         [Fact]
         public void FcsDatabaseOpensAnExistingFile()
