@@ -39,33 +39,33 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 // Allocates 824 bytes of native memory; the same size must be passed to delete in
                 // both the finally block and ReleaseNative.
                 CBKEEdaHFDrawing* ptr = (CBKEEdaHFDrawing*)Module1.@new(824U);
-                bool flag2 = false;
-                CBKEEdaHFDrawing* ptr2;
+                bool constructed = false;
+                CBKEEdaHFDrawing* drawing;
                 try
                 {
                     // A null allocation leaves edaHFDrawing null, and every later native call
                     // receives that null pointer.
                     if (ptr != null)
                     {
-                        ptr2 = CBKEEdaHFDrawing.__ctor(ptr);
-                        flag2 = true;
+                        drawing = CBKEEdaHFDrawing.__ctor(ptr);
+                        constructed = true;
                     }
                     else
                     {
-                        ptr2 = null;
-                        flag2 = true;
+                        drawing = null;
+                        constructed = true;
                     }
                 }
                 finally
                 {
-                    // The flag is still false only if the native constructor threw, so the raw
+                    // constructed is still false only if the native constructor threw, so the raw
                     // block is freed here and the exception carries on.
-                    if (!flag2)
+                    if (!constructed)
                     {
                         Module1.delete((void*)ptr, 824U);
                     }
                 }
-                this.edaHFDrawing = ptr2;
+                this.edaHFDrawing = drawing;
             }
             this.disposed = false;
         }
@@ -91,9 +91,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             CBKEEdaHFDrawing* ptr = this.edaHFDrawing;
             if (ptr != null)
             {
-                CBKEEdaHFDrawing* ptr2 = ptr;
-                CBKEEdaHFDrawing.__dtor((CBKEEdaHFDrawing*)ptr2);
-                Module1.delete((void*)ptr2, 824U);
+                CBKEEdaHFDrawing.__dtor(ptr);
+                Module1.delete((void*)ptr, 824U);
                 this.edaHFDrawing = null;
             }
         }
@@ -119,15 +118,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             {
                 intPtr = Marshal.StringToHGlobalAnsi(strProject);
             }
-            bool result;
-            if (CBKEEdaHFDrawing.LoadHFInfo(this.edaHFDrawing, ((sbyte*)intPtr.ToPointer())) != 0U)
-            {
-                result = true;
-            }
-            else
-            {
-                result = false;
-            }
+            bool result = CBKEEdaHFDrawing.LoadHFInfo(this.edaHFDrawing, ((sbyte*)intPtr.ToPointer())) != 0U;
             Marshal.FreeHGlobal(intPtr);
             return result;
         }
@@ -135,16 +126,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsCompatibleMode()
         {
-            bool result;
-            if (CBKEEdaHFDrawing.IsCompatibleMode(this.edaHFDrawing) != 0)
-            {
-                result = true;
-            }
-            else
-            {
-                result = false;
-            }
-            return result;
+            return CBKEEdaHFDrawing.IsCompatibleMode(this.edaHFDrawing) != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -159,32 +141,12 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// </summary>
         public unsafe double GetHeaderHeight([MarshalAs(UnmanagedType.U1)] bool bLandScape)
         {
-            bool flag;
-            if (bLandScape)
-            {
-                flag = true;
-            }
-            else
-            {
-                flag = false;
-            }
-            bool flag2 = flag;
-            return CBKEEdaHFDrawing.GetHeaderHeight(this.edaHFDrawing, flag2 ? 1 : 0);
+            return CBKEEdaHFDrawing.GetHeaderHeight(this.edaHFDrawing, bLandScape ? 1 : 0);
         }
 
         public unsafe double GetFooterHeight([MarshalAs(UnmanagedType.U1)] bool bLandScape)
         {
-            bool flag;
-            if (bLandScape)
-            {
-                flag = true;
-            }
-            else
-            {
-                flag = false;
-            }
-            bool flag2 = flag;
-            return CBKEEdaHFDrawing.GetFooterHeight(this.edaHFDrawing, flag2 ? 1 : 0);
+            return CBKEEdaHFDrawing.GetFooterHeight(this.edaHFDrawing, bLandScape ? 1 : 0);
         }
 
         /// <summary>
@@ -263,9 +225,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// </summary>
         public unsafe void SetPrintDate(DateTime nValue)
         {
-            uint num;
-            num = (uint)((nValue - new DateTime(1970, 1, 1)).Ticks / 10000000L);
-            CBKEEdaHFMacro.SetPrintDate((CBKEEdaHFMacro*)(this.edaHFDrawing), (uint)num);
+            uint seconds = (uint)((nValue - new DateTime(1970, 1, 1)).Ticks / 10000000L);
+            CBKEEdaHFMacro.SetPrintDate((CBKEEdaHFMacro*)(this.edaHFDrawing), seconds);
         }
 
         public unsafe void SetFrontingPageNo(string strValue)
@@ -353,29 +314,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         public unsafe bool DrawGraphicsHeaderArea(Graphics graphics, Font font, float fLeft, float fTop, float fWidth, float fHeight, [MarshalAs(UnmanagedType.U1)] bool bLandScape)
         {
             bool ex = true;
-            bool flag;
-            if (bLandScape)
+            if (CBKEEdaHFDrawing.GetHeaderHeight(this.edaHFDrawing, bLandScape ? 1 : 0) > 0.0)
             {
-                flag = true;
-            }
-            else
-            {
-                flag = false;
-            }
-            bool flag2 = flag;
-            if (CBKEEdaHFDrawing.GetHeaderHeight(this.edaHFDrawing, flag2 ? 1 : 0) > 0.0)
-            {
-                bool flag3;
-                if (bLandScape)
-                {
-                    flag3 = true;
-                }
-                else
-                {
-                    flag3 = false;
-                }
-                bool flag4 = flag3;
-                CBKEEdaHFTemplate* hfTemplate = CBKEEdaHFDrawing.GetHFTemplate(this.edaHFDrawing, flag4 ? 1 : 0);
+                CBKEEdaHFTemplate* hfTemplate = CBKEEdaHFDrawing.GetHFTemplate(this.edaHFDrawing, bLandScape ? 1 : 0);
                 IntPtr ptrHFTemplate = new IntPtr((void*)hfTemplate);
                 ex = this.DrawGraphicsHFTemplate(graphics, font, ptrHFTemplate, fLeft, fTop, fWidth, fHeight);
             }
@@ -389,29 +330,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         public unsafe bool DrawGraphicsFooterArea(Graphics graphics, Font font, float fLeft, float fTop, float fWidth, float fHeight, [MarshalAs(UnmanagedType.U1)] bool bLandScape)
         {
             bool ex = true;
-            bool flag;
-            if (bLandScape)
+            if (CBKEEdaHFDrawing.GetFooterHeight(this.edaHFDrawing, bLandScape ? 1 : 0) > 0.0)
             {
-                flag = true;
-            }
-            else
-            {
-                flag = false;
-            }
-            bool flag2 = flag;
-            if (CBKEEdaHFDrawing.GetFooterHeight(this.edaHFDrawing, flag2 ? 1 : 0) > 0.0)
-            {
-                bool flag3;
-                if (bLandScape)
-                {
-                    flag3 = true;
-                }
-                else
-                {
-                    flag3 = false;
-                }
-                bool flag4 = flag3;
-                CBKEEdaHFTemplate* hfTemplate = CBKEEdaHFDrawing.GetFooterHFTemplate(this.edaHFDrawing, flag4 ? 1 : 0);
+                CBKEEdaHFTemplate* hfTemplate = CBKEEdaHFDrawing.GetFooterHFTemplate(this.edaHFDrawing, bLandScape ? 1 : 0);
                 IntPtr ptrHFTemplate = new IntPtr((void*)hfTemplate);
                 ex = this.DrawGraphicsHFTemplate(graphics, font, ptrHFTemplate, fLeft, fTop, fWidth, fHeight);
             }
@@ -451,29 +372,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         public unsafe bool DrawDocumentHeaderArea(FixedPage fixedPage, string fontFamilyName, float fLeft, float fTop, float fWidth, float fHeight, [MarshalAs(UnmanagedType.U1)] bool bLandScape)
         {
             bool ex = true;
-            bool flag;
-            if (bLandScape)
+            if (CBKEEdaHFDrawing.GetHeaderHeight(this.edaHFDrawing, bLandScape ? 1 : 0) > 0.0)
             {
-                flag = true;
-            }
-            else
-            {
-                flag = false;
-            }
-            bool flag2 = flag;
-            if (CBKEEdaHFDrawing.GetHeaderHeight(this.edaHFDrawing, flag2 ? 1 : 0) > 0.0)
-            {
-                bool flag3;
-                if (bLandScape)
-                {
-                    flag3 = true;
-                }
-                else
-                {
-                    flag3 = false;
-                }
-                bool flag4 = flag3;
-                CBKEEdaHFTemplate* hfTemplate = CBKEEdaHFDrawing.GetHFTemplate(this.edaHFDrawing, flag4 ? 1 : 0);
+                CBKEEdaHFTemplate* hfTemplate = CBKEEdaHFDrawing.GetHFTemplate(this.edaHFDrawing, bLandScape ? 1 : 0);
                 IntPtr ptrHFTemplate = new IntPtr((void*)hfTemplate);
                 ex = this.DrawDocumentHFTemplate(fixedPage, fontFamilyName, ptrHFTemplate, fLeft, fTop, fWidth, fHeight);
             }
@@ -484,29 +385,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         public unsafe bool DrawDocumentFooterArea(FixedPage fixedPage, string fontFamilyName, float fLeft, float fTop, float fWidth, float fHeight, [MarshalAs(UnmanagedType.U1)] bool bLandScape)
         {
             bool ex = true;
-            bool flag;
-            if (bLandScape)
+            if (CBKEEdaHFDrawing.GetFooterHeight(this.edaHFDrawing, bLandScape ? 1 : 0) > 0.0)
             {
-                flag = true;
-            }
-            else
-            {
-                flag = false;
-            }
-            bool flag2 = flag;
-            if (CBKEEdaHFDrawing.GetFooterHeight(this.edaHFDrawing, flag2 ? 1 : 0) > 0.0)
-            {
-                bool flag3;
-                if (bLandScape)
-                {
-                    flag3 = true;
-                }
-                else
-                {
-                    flag3 = false;
-                }
-                bool flag4 = flag3;
-                CBKEEdaHFTemplate* hfTemplate = CBKEEdaHFDrawing.GetFooterHFTemplate(this.edaHFDrawing, flag4 ? 1 : 0);
+                CBKEEdaHFTemplate* hfTemplate = CBKEEdaHFDrawing.GetFooterHFTemplate(this.edaHFDrawing, bLandScape ? 1 : 0);
                 IntPtr ptrHFTemplate = new IntPtr((void*)hfTemplate);
                 ex = this.DrawDocumentHFTemplate(fixedPage, fontFamilyName, ptrHFTemplate, fLeft, fTop, fWidth, fHeight);
             }
@@ -525,8 +406,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             // Reads the first node and the item count at fixed offsets into the native template.
             // These offsets must match the native layout.
             ptrNext = *(__POSITION**)((byte*)ptr + 16 + 4);
-            int num = 0;
-            bool result = false;
+            int index = 0;
+            bool anyFailed = false;
             if (0 < *(int*)((byte*)ptr + 16 + 12))
             {
                 do
@@ -538,11 +419,11 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                     IntPtr ptrHFTemplateItem = new IntPtr((void*)((byte*)node + 8));
                     if (!this.DrawGraphicsHFTemplateItem(graphics, font, ptrHFTemplateItem, fLeft, fTop, fWidth, fHeight))
                     {
-                        result = true;
+                        anyFailed = true;
                     }
-                    num++;
+                    index++;
                 }
-                while (num < *(int*)((byte*)ptr + 16 + 12));
+                while (index < *(int*)((byte*)ptr + 16 + 12));
             }
             // The template's border setting: a value of 1 draws a box around the whole area, using
             // the same point-unit handling as DrawGraphicsDataAreaBorder.
@@ -551,13 +432,13 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 PointF[] array = new PointF[4];
                 PointF pointF = new PointF(fLeft, fTop);
                 array[0] = pointF;
-                float num2 = (float)((double)fTop + (double)fHeight);
-                PointF pointF2 = new PointF(fLeft, num2);
+                float bottom = (float)((double)fTop + (double)fHeight);
+                PointF pointF2 = new PointF(fLeft, bottom);
                 array[1] = pointF2;
-                float num3 = (float)((double)fLeft + (double)fWidth);
-                PointF pointF3 = new PointF(num3, num2);
+                float right = (float)((double)fLeft + (double)fWidth);
+                PointF pointF3 = new PointF(right, bottom);
                 array[2] = pointF3;
-                PointF pointF4 = new PointF(num3, fTop);
+                PointF pointF4 = new PointF(right, fTop);
                 array[3] = pointF4;
                 graphics.TransformPoints(System.Drawing.Drawing2D.CoordinateSpace.Device, System.Drawing.Drawing2D.CoordinateSpace.Page, array);
                 System.Drawing.Drawing2D.GraphicsState gState = graphics.Save();
@@ -573,16 +454,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 }
                 graphics.Restore(gState);
             }
-            bool result2;
-            if (result)
-            {
-                result2 = false;
-            }
-            else
-            {
-                result2 = true;
-            }
-            return result2;
+            return !anyFailed;
         }
 
         /// <summary>
@@ -602,18 +474,18 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             canvas.Margin = margin;
             fixedPage.Children.Add(canvas);
             __POSITION* ptrNext = *(__POSITION**)((byte*)ptr + 16 + 4);
-            int num = 0;
+            int index = 0;
             if (0 < *(int*)((byte*)ptr + 16 + 12))
             {
                 do
                 {
-                    CNode* ptr2 = (CNode*)ptrNext;
+                    CNode* node = (CNode*)ptrNext;
                     ptrNext = *(__POSITION**)ptrNext;
-                    IntPtr ptrHFTemplateItem = new IntPtr((void*)((byte*)ptr2 + 8));
+                    IntPtr ptrHFTemplateItem = new IntPtr((void*)((byte*)node + 8));
                     this.DrawDocumentHFTemplateItem(canvas, fontFamilyName, ptrHFTemplateItem);
-                    num++;
+                    index++;
                 }
-                while (num < *(int*)((byte*)ptr + 16 + 12));
+                while (index < *(int*)((byte*)ptr + 16 + 12));
             }
             // The border is drawn in canvas coordinates, from (0,0) to (fWidth,fHeight), not in
             // page coordinates.
