@@ -84,14 +84,14 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             // throws NullReferenceException.
             get
             {
-                int num = 0;
+                int index = 0;
                 byte[] array = new byte[12];
                 do
                 {
-                    array[num] = fileName[num];
-                    num++;
+                    array[index] = fileName[index];
+                    index++;
                 }
-                while (num < 12);
+                while (index < 12);
                 return array;
             }
             // Always allocates a new 12-byte array. Null leaves all zeros, a shorter value is
@@ -99,20 +99,18 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             set
             {
                 fileName = new byte[12];
-                bool flag = value != null;
-                if (flag)
+                if (value != null)
                 {
-                    int num = Math.Min(value.Length, 12);
-                    int num2 = 0;
-                    bool flag2 = num2 < num;
-                    if (flag2)
+                    int count = Math.Min(value.Length, 12);
+                    int index = 0;
+                    if (index < count)
                     {
                         do
                         {
-                            fileName[num2] = value[num2];
-                            num2++;
+                            fileName[index] = value[index];
+                            index++;
                         }
-                        while (num2 < num);
+                        while (index < count);
                     }
                 }
             }
@@ -138,33 +136,31 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         {
             get
             {
-                int num = 0;
+                int index = 0;
                 byte[] array = new byte[8];
                 do
                 {
-                    array[num] = proName[num];
-                    num++;
+                    array[index] = proName[index];
+                    index++;
                 }
-                while (num < 8);
+                while (index < 8);
                 return array;
             }
             set
             {
                 proName = new byte[8];
-                bool flag = value != null;
-                if (flag)
+                if (value != null)
                 {
-                    int num = Math.Min(value.Length, 8);
-                    int num2 = 0;
-                    bool flag2 = num2 < num;
-                    if (flag2)
+                    int count = Math.Min(value.Length, 8);
+                    int index = 0;
+                    if (index < count)
                     {
                         do
                         {
-                            proName[num2] = value[num2];
-                            num2++;
+                            proName[index] = value[index];
+                            index++;
                         }
-                        while (num2 < num);
+                        while (index < count);
                     }
                 }
             }
@@ -174,33 +170,31 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         {
             get
             {
-                int num = 0;
+                int index = 0;
                 byte[] array = new byte[8];
                 do
                 {
-                    array[num] = hostName[num];
-                    num++;
+                    array[index] = hostName[index];
+                    index++;
                 }
-                while (num < 8);
+                while (index < 8);
                 return array;
             }
             set
             {
                 hostName = new byte[8];
-                bool flag = value != null;
-                if (flag)
+                if (value != null)
                 {
-                    int num = Math.Min(value.Length, 8);
-                    int num2 = 0;
-                    bool flag2 = num2 < num;
-                    if (flag2)
+                    int count = Math.Min(value.Length, 8);
+                    int index = 0;
+                    if (index < count)
                     {
                         do
                         {
-                            hostName[num2] = value[num2];
-                            num2++;
+                            hostName[index] = value[index];
+                            index++;
                         }
-                        while (num2 < num);
+                        while (index < count);
                     }
                 }
             }
@@ -318,33 +312,31 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         {
             get
             {
-                int num = 0;
+                int index = 0;
                 byte[] array = new byte[3];
                 do
                 {
-                    array[num] = reserved3[num];
-                    num++;
+                    array[index] = reserved3[index];
+                    index++;
                 }
-                while (num < 3);
+                while (index < 3);
                 return array;
             }
             set
             {
                 reserved3 = new byte[3];
-                bool flag = value != null;
-                if (flag)
+                if (value != null)
                 {
-                    int num = Math.Min(value.Length, 3);
-                    int num2 = 0;
-                    bool flag2 = num2 < num;
-                    if (flag2)
+                    int count = Math.Min(value.Length, 3);
+                    int index = 0;
+                    if (index < count)
                     {
                         do
                         {
-                            reserved3[num2] = value[num2];
-                            num2++;
+                            reserved3[index] = value[index];
+                            index++;
                         }
-                        while (num2 < num);
+                        while (index < count);
                     }
                 }
             }
@@ -390,33 +382,31 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         {
             get
             {
-                int num = 0;
+                int index = 0;
                 byte[] array = new byte[8];
                 do
                 {
-                    array[num] = fileType[num];
-                    num++;
+                    array[index] = fileType[index];
+                    index++;
                 }
-                while (num < 8);
+                while (index < 8);
                 return array;
             }
             set
             {
                 fileType = new byte[8];
-                bool flag = value != null;
-                if (flag)
+                if (value != null)
                 {
-                    int num = Math.Min(value.Length, 8);
-                    int num2 = 0;
-                    bool flag2 = num2 < num;
-                    if (flag2)
+                    int count = Math.Min(value.Length, 8);
+                    int index = 0;
+                    if (index < count)
                     {
                         do
                         {
-                            fileType[num2] = value[num2];
-                            num2++;
+                            fileType[index] = value[index];
+                            index++;
                         }
-                        while (num2 < num);
+                        while (index < count);
                     }
                 }
             }
