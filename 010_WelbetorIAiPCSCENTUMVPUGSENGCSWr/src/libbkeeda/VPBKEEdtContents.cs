@@ -31,14 +31,14 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             // throws NullReferenceException.
             get
             {
-                int num = 0;
+                int index = 0;
                 byte[] array = new byte[4];
                 do
                 {
-                    array[num] = item[num];
-                    num++;
+                    array[index] = item[index];
+                    index++;
                 }
-                while (num < 4);
+                while (index < 4);
                 return array;
             }
             // Always allocates a new 4-byte array. Null gives four zeros, two bytes give those two
@@ -46,20 +46,18 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             set
             {
                 item = new byte[4];
-                bool flag = value != null;
-                if (flag)
+                if (value != null)
                 {
-                    int num = Math.Min(value.Length, 4);
-                    int num2 = 0;
-                    bool flag2 = num2 < num;
-                    if (flag2)
+                    int count = Math.Min(value.Length, 4);
+                    int index = 0;
+                    if (index < count)
                     {
                         do
                         {
-                            item[num2] = value[num2];
-                            num2++;
+                            item[index] = value[index];
+                            index++;
                         }
-                        while (num2 < num);
+                        while (index < count);
                     }
                 }
             }
