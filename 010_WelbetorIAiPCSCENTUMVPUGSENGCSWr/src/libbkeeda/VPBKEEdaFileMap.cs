@@ -23,8 +23,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
 
         unsafe void ReleaseManaged()
         {
-            bool flag = this.edaFileMap != null;
-            if (flag)
+            if (this.edaFileMap != null)
             {
                 this.edaFileMap = null;
             }
@@ -33,8 +32,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
 
         unsafe void ReleaseUnmanaged()
         {
-            bool flag = this.edaFileMap != null;
-            if (flag)
+            if (this.edaFileMap != null)
             {
                 this.edaFileMap = null;
             }
@@ -55,8 +53,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
 
         public unsafe IntPtr GetMapAddress()
         {
-            IntPtr result = new IntPtr((void*)Module1.apy(this.edaFileMap));
-            return result;
+            return new IntPtr((void*)Module1.apy(this.edaFileMap));
         }
 
         /// <summary>
@@ -65,8 +62,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// </summary>
         public unsafe IntPtr ConvFileAddr(IntPtr pvMapAddr)
         {
-            IntPtr result = new IntPtr((void*)Module1.apx(this.edaFileMap, (void*)pvMapAddr));
-            return result;
+            return new IntPtr(Module1.apx(this.edaFileMap, (void*)pvMapAddr));
         }
 
         /// <summary>
@@ -105,8 +101,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             }
             else
             {
-                bool flag = this.edaFileMap != null;
-                if (flag)
+                if (this.edaFileMap != null)
                 {
                     this.edaFileMap = null;
                 }
