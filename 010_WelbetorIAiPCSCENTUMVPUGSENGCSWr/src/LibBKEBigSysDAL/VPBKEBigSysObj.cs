@@ -26,25 +26,23 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEBigSysDAL
                 CBKEBigSysObj* ptr = (CBKEBigSysObj*)Module1.@new(72u);
                 // This stays false only if apm throws. The finally then deletes the 72-byte block
                 // with the size it was allocated with, so no half-built block is left behind.
-                bool flag = false;
+                bool constructed = false;
                 try
                 {
-                    bool flag2 = ptr != null;
-                    if (flag2)
+                    if (ptr != null)
                     {
                         this.bkeBigSysObj = Module1.apm(ptr);
-                        flag = true;
+                        constructed = true;
                     }
                     else
                     {
                         this.bkeBigSysObj = null;
-                        flag = true;
+                        constructed = true;
                     }
                 }
                 finally
                 {
-                    bool flag3 = !flag;
-                    if (flag3)
+                    if (!constructed)
                     {
                         Module1.delete((void*)ptr, 72u);
                     }
@@ -55,8 +53,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEBigSysDAL
 
         unsafe void ReleaseManaged()
         {
-            bool flag = this.bkeBigSysObj != null;
-            if (flag)
+            if (this.bkeBigSysObj != null)
             {
                 Module1.delete((void*)this.bkeBigSysObj, 72u);
                 this.bkeBigSysObj = null;
@@ -66,8 +63,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEBigSysDAL
 
         unsafe void ReleaseUnmanaged()
         {
-            bool flag = this.bkeBigSysObj != null;
-            if (flag)
+            if (this.bkeBigSysObj != null)
             {
                 Module1.delete((void*)this.bkeBigSysObj, 72u);
                 this.bkeBigSysObj = null;
@@ -86,8 +82,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEBigSysDAL
             }
             else
             {
-                bool flag = this.bkeBigSysObj != null;
-                if (flag)
+                if (this.bkeBigSysObj != null)
                 {
                     Module1.delete((void*)this.bkeBigSysObj, 72u);
                     this.bkeBigSysObj = null;
