@@ -25,23 +25,23 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkecseda
                 CBKECSEdaSysObj* ptr = (CBKECSEdaSysObj*)Module1.@new(44u);
                 // This is set only once aps returns. If aps throws, the finally deletes the
                 // 44-byte block with the size it was allocated with.
-                bool flag = false;
+                bool constructed = false;
                 try
                 {
                     if (ptr != null)
                     {
                         bkeCSEdaSysObj = Module1.aps(ptr);
-                        flag = true;
+                        constructed = true;
                     }
                     else
                     {
                         bkeCSEdaSysObj = null;
-                        flag = true;
+                        constructed = true;
                     }
                 }
                 finally
                 {
-                    if (flag == false)
+                    if (constructed == false)
                     {
                         Module1.delete(ptr, 44u);
                     }
