@@ -34,18 +34,12 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// </summary>
         public uint GetBCVOConfigurationFilePath(string pszStnName, ref string pstrPath)
         {
-            string tagFileType;
-            string subMenuName = "BCVOFOLDERCONFIGURATION";
-            tagFileType = null;
-            return GetBCVOFilePath(pszStnName, 0, subMenuName, tagFileType, ref pstrPath, 0);
+            return GetBCVOFilePath(pszStnName, 0, "BCVOFOLDERCONFIGURATION", null, ref pstrPath, 0);
         }
 
         public uint GetBCVOLoadFilePath(string pszStnName, ref string pstrPath)
         {
-            string tagFileType;
-            string subMenuName = "BCVOFOLDERLOAD";
-            tagFileType = null;
-            return GetBCVOFilePath(pszStnName, 0, subMenuName, tagFileType, ref pstrPath, 0);
+            return GetBCVOFilePath(pszStnName, 0, "BCVOFOLDERLOAD", null, ref pstrPath, 0);
         }
 
         /// <summary>
@@ -54,20 +48,17 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// </summary>
         public uint GetEngUnitEdfFilePath(ref string pstrPath)
         {
-            string type = "SYUNTEDF";
-            return GetSystemFilePath(type, ref pstrPath);
+            return GetSystemFilePath("SYUNTEDF", ref pstrPath);
         }
 
         public uint GetInstLabelEdfFilePath(ref string pstrPath)
         {
-            string type = "SYSWT";
-            return GetSystemFilePath(type, ref pstrPath);
+            return GetSystemFilePath("SYSWT", ref pstrPath);
         }
 
         public uint GetCustomPlantEdfFilePath(ref string pstrPath)
         {
-            string type = "SYPLTEDF";
-            return GetSystemFilePath(type, ref pstrPath);
+            return GetSystemFilePath("SYPLTEDF", ref pstrPath);
         }
 
         private void Destroy()
