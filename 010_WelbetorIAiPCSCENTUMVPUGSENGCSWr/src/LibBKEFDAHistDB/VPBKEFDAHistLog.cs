@@ -24,8 +24,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
         /// </summary>
         public uint SetData(uint u32OperationID, uint u32ProgramID, string pcszProgramName, string pcszOperand, string pcszResult, string pcszComment, bool bSetUserName)
         {
-            uint result;
-            uint result2;
+            uint fdaResult;
+            uint chgResult;
             ushort programID;
             IntPtr comment;
             IntPtr Result;
@@ -52,25 +52,24 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
             }
             // Narrowing cast keeps only the low 16 bits, so 70000 becomes 4464.
             programID = (ushort)u32ProgramID;
-            result = Module1.atf(fdaHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer(), (sbyte*)Result.ToPointer(), (sbyte*)comment.ToPointer(), bSetUserName ? 1 : 0);
+            fdaResult = Module1.atf(fdaHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer(), (sbyte*)Result.ToPointer(), (sbyte*)comment.ToPointer(), bSetUserName ? 1 : 0);
             // The change log is written after the FDA log whatever the FDA result was.
-            result2 = Module1.ate(chgHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer());
+            chgResult = Module1.ate(chgHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer());
             Marshal.FreeHGlobal(programName);
             Marshal.FreeHGlobal(Operand);
             Marshal.FreeHGlobal(Result);
             Marshal.FreeHGlobal(comment);
-            uint result3;
+            uint result;
             // A nonzero change-log result takes precedence. For example, 3 and 0 returns 3, while
             // 3 and 7 returns 7.
-            if (result2 == 0)
+            if (chgResult == 0)
             {
-                result3 = result;
+                result = fdaResult;
             }
             else
             {
-                result3 = result2;
+                result = chgResult;
             }
-            result = result3;
             return result;
         }
 
@@ -80,8 +79,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
         /// </summary>
         public uint SetData(uint u32OperationID, uint u32ProgramID, string pcszProgramName, string pcszOperand, string pcszResult, string pcszComment)
         {
-            uint result;
-            uint result2;
+            uint fdaResult;
+            uint chgResult;
             ushort programID;
             IntPtr comment;
             IntPtr Result;
@@ -113,22 +112,21 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
                 comment = Marshal.StringToHGlobalAnsi(pcszComment);
             }
             programID = (ushort)u32ProgramID;
-            result = Module1.atf(fdaHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer(), (sbyte*)Result.ToPointer(), (sbyte*)comment.ToPointer(), 1);
-            result2 = Module1.ate(chgHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer());
+            fdaResult = Module1.atf(fdaHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer(), (sbyte*)Result.ToPointer(), (sbyte*)comment.ToPointer(), 1);
+            chgResult = Module1.ate(chgHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer());
             Marshal.FreeHGlobal(programName);
             Marshal.FreeHGlobal(Operand);
             Marshal.FreeHGlobal(Result);
             Marshal.FreeHGlobal(comment);
-            uint result3;
-            if (result2 == 0)
+            uint result;
+            if (chgResult == 0)
             {
-                result3 = result;
+                result = fdaResult;
             }
             else
             {
-                result3 = result2;
+                result = chgResult;
             }
-            result = result3;
             return result;
         }
 
@@ -158,10 +156,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
 
             disposed = true;
 
-            var tmp = s_hInstance;
-
-            if(tmp != null)
-                BKEEngFreeLibrary(tmp);
+            if(s_hInstance != null)
+                BKEEngFreeLibrary(s_hInstance);
         }
 
         private void Release()
