@@ -25,8 +25,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
         /// </summary>
         public uint PutLogAndFile(uint nFunctionType, string pcszProject, string pcszStation, uint nMsgOut, VPBKEFDAHistLog HistLog, string pcszPath)
         {
-            uint result;
-            uint result2;
+            uint fdaResult;
+            uint chgResult;
             IntPtr Path;
             IntPtr station;
             IntPtr project = IntPtr.Zero;
@@ -44,25 +44,24 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
             {
                 Path = Marshal.StringToHGlobalAnsi(pcszPath);
             }
-            result = Module1.atb(nFunctionType, (sbyte*)project.ToPointer(), (sbyte*)station.ToPointer(), nMsgOut, HistLog.GetHistLog(), (sbyte*)Path.ToPointer());
+            fdaResult = Module1.atb(nFunctionType, (sbyte*)project.ToPointer(), (sbyte*)station.ToPointer(), nMsgOut, HistLog.GetHistLog(), (sbyte*)Path.ToPointer());
             // The change-history call runs after the FDA call regardless of its result. Here the
             // path comes before the log pointer.
-            result2 = Module1.ata(nFunctionType, (sbyte*)project.ToPointer(), (sbyte*)station.ToPointer(), nMsgOut, (sbyte*)Path.ToPointer(), HistLog.GetCHGHistLog());
+            chgResult = Module1.ata(nFunctionType, (sbyte*)project.ToPointer(), (sbyte*)station.ToPointer(), nMsgOut, (sbyte*)Path.ToPointer(), HistLog.GetCHGHistLog());
             Marshal.FreeHGlobal(project);
             Marshal.FreeHGlobal(station);
             Marshal.FreeHGlobal(Path);
-            uint result3;
+            uint result;
             // Same precedence as SetData: a nonzero second result wins; otherwise the first result
             // is returned.
-            if (result2 == 0)
+            if (chgResult == 0)
             {
-                result3 = result;
+                result = fdaResult;
             }
             else
             {
-                result3 = result2;
+                result = chgResult;
             }
-            result = result3;
             return result;
         }
 
