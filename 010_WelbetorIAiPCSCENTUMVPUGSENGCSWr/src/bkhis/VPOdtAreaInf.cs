@@ -171,7 +171,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.bkhis
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator !=(VPOdtAreaInf arg1, VPOdtAreaInf arg2)
         {
-            return (!arg1.Equals(arg2) ? true : false);
+            return !arg1.Equals(arg2);
         }
 
     }
