@@ -92,11 +92,10 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
                 fileName = new byte[12];
                 if (value != null)
                 {
-                    int num = Math.Min(value.Length, 12);
-                    for (i = 0; i < num; i++)
+                    int count = Math.Min(value.Length, 12);
+                    for (i = 0; i < count; i++)
                     {
-                        ref byte reference = ref fileName[i];
-                        reference = value[i];
+                        fileName[i] = value[i];
                     }
                 }
             }
@@ -132,11 +131,10 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
                 proName = new byte[8];
                 if (value != null)
                 {
-                    int num = Math.Min(value.Length, 8);
-                    for (i = 0; i < num; i++)
+                    int count = Math.Min(value.Length, 8);
+                    for (i = 0; i < count; i++)
                     {
-                        ref byte reference = ref proName[i];
-                        reference = value[i];
+                        proName[i] = value[i];
                     }
                 }
             }
@@ -160,11 +158,10 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
                 hostName = new byte[8];
                 if (value != null)
                 {
-                    int num = Math.Min(value.Length, 8);
-                    for (i = 0; i < num; i++)
+                    int count = Math.Min(value.Length, 8);
+                    for (i = 0; i < count; i++)
                     {
-                        ref byte reference = ref hostName[i];
-                        reference = value[i];
+                        hostName[i] = value[i];
                     }
                 }
             }
@@ -296,11 +293,10 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
                 reserved3 = new byte[3];
                 if (value != null)
                 {
-                    int num = Math.Min(value.Length, 3);
-                    for (i = 0; i < num; i++)
+                    int count = Math.Min(value.Length, 3);
+                    for (i = 0; i < count; i++)
                     {
-                        ref byte reference = ref reserved3[i];
-                        reference = value[i];
+                        reserved3[i] = value[i];
                     }
                 }
             }
@@ -360,11 +356,10 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
                 fileType = new byte[8];
                 if (value != null)
                 {
-                    int num = Math.Min(value.Length, 8);
-                    for (i = 0; i < num; i++)
+                    int count = Math.Min(value.Length, 8);
+                    for (i = 0; i < count; i++)
                     {
-                        ref byte reference = ref fileType[i];
-                        reference = value[i];
+                        fileType[i] = value[i];
                     }
                 }
             }
