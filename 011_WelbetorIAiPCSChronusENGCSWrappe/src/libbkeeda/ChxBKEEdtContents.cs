@@ -39,11 +39,10 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
                 item = new byte[4];
                 if (value != null)
                 {
-                    int num = Math.Min(value.Length, 4);
-                    for (i = 0; i < num; i++)
+                    int count = Math.Min(value.Length, 4);
+                    for (i = 0; i < count; i++)
                     {
-                        ref byte reference = ref item[i];
-                        reference = value[i];
+                        item[i] = value[i];
                     }
                 }
             }
