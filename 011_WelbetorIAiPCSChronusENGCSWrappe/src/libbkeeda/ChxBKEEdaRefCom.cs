@@ -11,8 +11,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
     {
         public unsafe ChxBKEEdaRefCom()
         {
-            bool flag = this.edaRefCom == null;
-            if (flag)
+            if (this.edaRefCom == null)
             {
                 // Reserves 544 bytes for the native object. Deinitialize frees it with the same
                 // size, so the two numbers must change together.
@@ -67,17 +66,16 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
         /// </summary>
         public unsafe uint DbOpen(string pcszName, [MarshalAs(UnmanagedType.U1)] bool bExclusive, [MarshalAs(UnmanagedType.U1)] bool bReadOnly)
         {
-            IntPtr zero = IntPtr.Zero;
-            bool flag = pcszName != null;
-            if (flag)
+            IntPtr name = IntPtr.Zero;
+            if (pcszName != null)
             {
-                zero = Marshal.StringToHGlobalAnsi(pcszName);
+                name = Marshal.StringToHGlobalAnsi(pcszName);
             }
             // The same object is passed as the database-file type for the open call.
-            uint num = Module1.CBKEEdaRDBFile_DbOpen((CBKEEdaRDBFile*)this.edaRefCom, (sbyte*)zero.ToPointer(), bExclusive ? 1 : 0, bReadOnly ? 1 : 0);
+            uint result = Module1.CBKEEdaRDBFile_DbOpen((CBKEEdaRDBFile*)this.edaRefCom, (sbyte*)name.ToPointer(), bExclusive ? 1 : 0, bReadOnly ? 1 : 0);
             // FreeHGlobal does nothing for IntPtr.Zero, so the null-name case needs no guard.
-            Marshal.FreeHGlobal(zero);
-            return num;
+            Marshal.FreeHGlobal(name);
+            return result;
         }
 
         /// <summary>
@@ -86,28 +84,26 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
         /// </summary>
         public unsafe uint DbOpen(string pcszName, [MarshalAs(UnmanagedType.U1)] bool bExclusive)
         {
-            IntPtr zero = IntPtr.Zero;
-            bool flag = pcszName != null;
-            if (flag)
+            IntPtr name = IntPtr.Zero;
+            if (pcszName != null)
             {
-                zero = Marshal.StringToHGlobalAnsi(pcszName);
+                name = Marshal.StringToHGlobalAnsi(pcszName);
             }
-            uint num = Module1.CBKEEdaRDBFile_DbOpen((CBKEEdaRDBFile*)this.edaRefCom, (sbyte*)zero.ToPointer(), bExclusive ? 1 : 0, 0);
-            Marshal.FreeHGlobal(zero);
-            return num;
+            uint result = Module1.CBKEEdaRDBFile_DbOpen((CBKEEdaRDBFile*)this.edaRefCom, (sbyte*)name.ToPointer(), bExclusive ? 1 : 0, 0);
+            Marshal.FreeHGlobal(name);
+            return result;
         }
 
         public unsafe uint DbOpen(string pcszName)
         {
-            IntPtr zero = IntPtr.Zero;
-            bool flag = pcszName != null;
-            if (flag)
+            IntPtr name = IntPtr.Zero;
+            if (pcszName != null)
             {
-                zero = Marshal.StringToHGlobalAnsi(pcszName);
+                name = Marshal.StringToHGlobalAnsi(pcszName);
             }
-            uint num = Module1.CBKEEdaRDBFile_DbOpen((CBKEEdaRDBFile*)this.edaRefCom, (sbyte*)zero.ToPointer(), 0, 0);
-            Marshal.FreeHGlobal(zero);
-            return num;
+            uint result = Module1.CBKEEdaRDBFile_DbOpen((CBKEEdaRDBFile*)this.edaRefCom, (sbyte*)name.ToPointer(), 0, 0);
+            Marshal.FreeHGlobal(name);
+            return result;
         }
 
         /// <summary>
