@@ -12,8 +12,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
 
         public unsafe ChxBKEFilePath()
         {
-            bool flag = this.filePath == null;
-            if (flag)
+            if (this.filePath == null)
             {
                 CBKEFilePath* ptr = (CBKEFilePath*)Module1.Allocate(32U);
                 try
@@ -50,14 +49,13 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
         /// </summary>
         public unsafe uint InitProject(string pszProject)
         {
-            IntPtr zero = IntPtr.Zero;
-            bool flag = pszProject != null;
-            if (flag)
+            IntPtr project = IntPtr.Zero;
+            if (pszProject != null)
             {
-                zero = Marshal.StringToHGlobalAnsi(pszProject);
+                project = Marshal.StringToHGlobalAnsi(pszProject);
             }
-            uint result = Module1.CBKEFilePath_InitProject(this.filePath, (sbyte*)zero.ToPointer());
-            Marshal.FreeHGlobal(zero);
+            uint result = Module1.CBKEFilePath_InitProject(this.filePath, (sbyte*)project.ToPointer());
+            Marshal.FreeHGlobal(project);
             return result;
         }
 
