@@ -12,8 +12,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeEdtEpa
 
         public unsafe ChxBKEEdtEpaFBRDBCtrl()
         {
-            bool flag = this.edtEpaFBRDBCtrl == null;
-            if (flag)
+            if (this.edtEpaFBRDBCtrl == null)
             {
                 // Deinitialize must free this block with the same 32-byte size.
                 CBKEEdtEpaFBRDBCtrl* ptr = (CBKEEdtEpaFBRDBCtrl*)Module1.Allocate(32U);
@@ -51,21 +50,19 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeEdtEpa
         /// </summary>
         public unsafe uint OpenFBRDB(string pszProjectName, string pszStationName)
         {
-            IntPtr zero = IntPtr.Zero;
-            bool flag = pszProjectName != null;
-            if (flag)
+            IntPtr projectName = IntPtr.Zero;
+            if (pszProjectName != null)
             {
-                zero = Marshal.StringToHGlobalAnsi(pszProjectName);
+                projectName = Marshal.StringToHGlobalAnsi(pszProjectName);
             }
-            IntPtr zero2 = IntPtr.Zero;
-            bool flag2 = pszStationName != null;
-            if (flag2)
+            IntPtr stationName = IntPtr.Zero;
+            if (pszStationName != null)
             {
-                zero2 = Marshal.StringToHGlobalAnsi(pszStationName);
+                stationName = Marshal.StringToHGlobalAnsi(pszStationName);
             }
-            uint result = Module1.CBKEEdtEpaFBRDBCtrl_OpenFBRDB(this.edtEpaFBRDBCtrl, (sbyte*)zero.ToPointer(), (sbyte*)zero2.ToPointer());
-            Marshal.FreeHGlobal(zero);
-            Marshal.FreeHGlobal(zero2);
+            uint result = Module1.CBKEEdtEpaFBRDBCtrl_OpenFBRDB(this.edtEpaFBRDBCtrl, (sbyte*)projectName.ToPointer(), (sbyte*)stationName.ToPointer());
+            Marshal.FreeHGlobal(projectName);
+            Marshal.FreeHGlobal(stationName);
             return result;
         }
         /// <summary>
@@ -74,21 +71,19 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeEdtEpa
         /// </summary>
         public unsafe uint CloseFBRDB(string pszProjectName, string pszStationName)
         {
-            IntPtr zero = IntPtr.Zero;
-            bool flag = pszProjectName != null;
-            if (flag)
+            IntPtr projectName = IntPtr.Zero;
+            if (pszProjectName != null)
             {
-                zero = Marshal.StringToHGlobalAnsi(pszProjectName);
+                projectName = Marshal.StringToHGlobalAnsi(pszProjectName);
             }
-            IntPtr zero2 = IntPtr.Zero;
-            bool flag2 = pszStationName != null;
-            if (flag2)
+            IntPtr stationName = IntPtr.Zero;
+            if (pszStationName != null)
             {
-                zero2 = Marshal.StringToHGlobalAnsi(pszStationName);
+                stationName = Marshal.StringToHGlobalAnsi(pszStationName);
             }
-            uint result = Module1.CBKEEdtEpaFBRDBCtrl_CloseFBRDB(this.edtEpaFBRDBCtrl, (sbyte*)zero.ToPointer(), (sbyte*)zero2.ToPointer());
-            Marshal.FreeHGlobal(zero);
-            Marshal.FreeHGlobal(zero2);
+            uint result = Module1.CBKEEdtEpaFBRDBCtrl_CloseFBRDB(this.edtEpaFBRDBCtrl, (sbyte*)projectName.ToPointer(), (sbyte*)stationName.ToPointer());
+            Marshal.FreeHGlobal(projectName);
+            Marshal.FreeHGlobal(stationName);
             return result;
         }
 
