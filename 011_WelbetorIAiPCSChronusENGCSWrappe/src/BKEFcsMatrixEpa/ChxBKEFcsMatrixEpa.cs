@@ -12,8 +12,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.BKEFcsMatrixEpa
 
         public unsafe ChxBKEFcsMatrixEpa()
         {
-            bool flag = this.matrixEpa == null;
-            if (flag)
+            if (this.matrixEpa == null)
             {
                 CBKEFcsMatrixEpa* ptr = (CBKEFcsMatrixEpa*)Module1.Allocate(56U);
                 try
