@@ -12,15 +12,15 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.BKEFcsMatrixEpa
         /// </summary>
         private unsafe uint GetTableNumberByMatrix(BKE_ENUM_MTXEPA_FTYPE fileType, string pszMatrix, ref ushort blkStsTbl, ref ushort stsChgTbl)
         {
-            IntPtr zero = IntPtr.Zero;
+            IntPtr matrix = IntPtr.Zero;
             if (pszMatrix != null)
             {
-                zero = Marshal.StringToHGlobalAnsi(pszMatrix);
+                matrix = Marshal.StringToHGlobalAnsi(pszMatrix);
             }
             ushort blkSts = 0;
             ushort stsChg = 0;
-            uint result = Module1.CBKEFcsMatrixEpa_GetTableNumberByMatrix(this.matrixEpa, (int)fileType, (sbyte*)zero.ToPointer(), &blkSts, &stsChg);
-            Marshal.FreeHGlobal(zero);
+            uint result = Module1.CBKEFcsMatrixEpa_GetTableNumberByMatrix(this.matrixEpa, (int)fileType, (sbyte*)matrix.ToPointer(), &blkSts, &stsChg);
+            Marshal.FreeHGlobal(matrix);
             if (result == 0)
             {
                 blkStsTbl = blkSts;
