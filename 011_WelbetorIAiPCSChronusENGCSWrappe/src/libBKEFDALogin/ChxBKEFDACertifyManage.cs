@@ -14,8 +14,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libBKEFDALogin
 
         public unsafe ChxBKEFDACertifyManage()
         {
-            bool flag = this.fdaCertifyManage == null;
-            if (flag)
+            if (this.fdaCertifyManage == null)
             {
                 CBKEFDACertifyManage* ptr = (CBKEFDACertifyManage*)Module1.Allocate(4U);
                 try
@@ -63,26 +62,16 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libBKEFDALogin
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsLogonSystemView(uint nFunctionType, uint u32ProgramID, string pcszProgramName, uint u32Operation)
         {
-            IntPtr zero = IntPtr.Zero;
-            bool flag = pcszProgramName != null;
-            if (flag)
+            IntPtr programName = IntPtr.Zero;
+            if (pcszProgramName != null)
             {
-                zero = Marshal.StringToHGlobalAnsi(pcszProgramName);
+                programName = Marshal.StringToHGlobalAnsi(pcszProgramName);
             }
-            byte b;
-            if (Module1.CBKEFDACertifyManage_IsLogonSystemView(nFunctionType, u32ProgramID, (sbyte*)zero.ToPointer(), u32Operation) != 0)
-            {
-                b = 1;
-            }
-            else
-            {
-                b = 0;
-            }
+            bool result = Module1.CBKEFDACertifyManage_IsLogonSystemView(nFunctionType, u32ProgramID, (sbyte*)programName.ToPointer(), u32Operation) != 0;
             // The ANSI copy of the program name is freed after the call. A null name passes a null
             // pointer.
-            Marshal.FreeHGlobal(zero);
-            byte b2 = b;
-            return b2 != 0;
+            Marshal.FreeHGlobal(programName);
+            return result;
         }
 
         [HandleProcessCorruptedStateExceptions]
