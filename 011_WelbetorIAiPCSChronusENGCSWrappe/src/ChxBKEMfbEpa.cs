@@ -69,24 +69,24 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
             // The combo-string count is read at offset 20. The array at offset 12 keeps its data
             // pointer at 16 and its size at 20. With a count of 3, strings are read at the data
             // pointer plus 0, 4 and 8.
-            uint num = (uint)(*(int*)(data + 20));
-            uint num2 = 0U;
-            if (0U < num)
+            uint count = (uint)(*(int*)(data + 20));
+            uint index = 0U;
+            if (0U < count)
             {
                 do
                 {
-                    if ((int)num2 < 0 || (int)num2 >= *(int*)(data + 12 + 8))
+                    if ((int)index < 0 || (int)index >= *(int*)(data + 12 + 8))
                     {
                         // An index outside the array size raises the MFC invalid-argument
                         // exception, and strings already added stay in the list.
                         Module1.AfxThrowInvalidArgException();
                         return;
                     }
-                    string item = new string(Module1.CStringW_GetString((ATL.CStringW*)((int)(num2 * 4U) + *(int*)(data + 12 + 4))));
+                    string item = new string(Module1.CStringW_GetString((ATL.CStringW*)((int)(index * 4U) + *(int*)(data + 12 + 4))));
                     managedFuncData.CmbDataArray.Add(item);
-                    num2 += 1U;
+                    index += 1U;
                 }
-                while (num2 < num);
+                while (index < count);
             }
         }
         [HandleProcessCorruptedStateExceptions]
