@@ -69,7 +69,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
         {
-            ddc();
+            Deinitialize();
         }
 
         public void Dispose()
