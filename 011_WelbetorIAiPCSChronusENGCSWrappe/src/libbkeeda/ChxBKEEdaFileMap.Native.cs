@@ -6,7 +6,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
         /// Runs the native destructor and frees the block, if one is held; clearing the field
         /// makes a second call do nothing.
         /// </summary>
-        private unsafe void dda()
+        private unsafe void Deinitialize()
         {
             CBKEEdaFileMap* ptr = this.edaFileMap;
             if (ptr != null)

@@ -112,7 +112,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
         {
-            dda();
+            Deinitialize();
         }
 
         public void Dispose()
