@@ -6,7 +6,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
         /// Destroys and frees the project lock and the backup lock, each if held; clearing the
         /// fields makes a second call do nothing. Releasing the objects does not unlock.
         /// </summary>
-        private unsafe void dcw()
+        private unsafe void Deinitialize()
         {
             if (m_pBKEEdaProjectLock != null)
             {

@@ -96,7 +96,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
         {
-            dcw();
+            Deinitialize();
         }
 
         public void Dispose()
