@@ -6,7 +6,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.BKEEdtCtlDrw
         /// Runs the native destructor and frees the block, if one is held; clearing the field
         /// makes a second call do nothing.
         /// </summary>
-        private unsafe void dcy()
+        private unsafe void Deinitialize()
         {
             CBKEDrwUtil* ptr = this.drwUtil;
             if (ptr != null)

@@ -47,7 +47,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.BKEEdtCtlDrw
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
         {
-            dcy();
+            Deinitialize();
         }
 
         public void Dispose()
