@@ -6,7 +6,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
         /// Releases the native log object and the resource library, each if held; clearing the
         /// fields makes a second call do nothing.
         /// </summary>
-        private unsafe void dcu()
+        private unsafe void Deinitialize()
         {
             if (histLog != null)
             {

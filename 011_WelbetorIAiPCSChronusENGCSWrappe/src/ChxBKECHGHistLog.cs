@@ -23,7 +23,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
         {
-            dcu();
+            Deinitialize();
         }
 
         public void Dispose()
