@@ -61,8 +61,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
         /// </summary>
         public unsafe IntPtr GetMapAddress()
         {
-            IntPtr intPtr = new IntPtr(*(void**)((byte*)edaFileMap + 16));
-            return intPtr;
+            return new IntPtr(*(void**)((byte*)edaFileMap + 16));
         }
 
         /// <summary>
@@ -82,8 +81,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
             {
                 value = null;
             }
-            IntPtr intPtr = new IntPtr(value);
-            return intPtr;
+            return new IntPtr(value);
         }
 
         /// <summary>
