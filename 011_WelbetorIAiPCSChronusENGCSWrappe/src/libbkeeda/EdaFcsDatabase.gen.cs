@@ -12,16 +12,16 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda {
         public unsafe uint Open(string pcszFile) {
             // Stays Zero for a null path, so the native call receives a null pointer and
             // FreeHGlobal later does nothing.
-            System.IntPtr d = System.IntPtr.Zero;
+            System.IntPtr file = System.IntPtr.Zero;
             if (pcszFile != null) {
                 // Converts to the system ANSI code page, and characters it cannot represent are
                 // replaced.
-                d = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(pcszFile);
+                file = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(pcszFile);
             }
             // The native return code is passed through unchanged.
-            uint h = Module1.OpenFcsDatabase(edaFcsDatabase, (sbyte*)d.ToPointer(), 1u);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(d);
-            return h;
+            uint result = Module1.OpenFcsDatabase(edaFcsDatabase, (sbyte*)file.ToPointer(), 1u);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(file);
+            return result;
         }
         /// <summary>
         /// リレーションプロジェクト用途のデータベースオープン用関数
@@ -29,23 +29,23 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda {
         /// <param name="pcszProject">IEC61131プロジェクト</param>
         /// <param name="pcszStnName">ステーション名</param>
         public unsafe uint Open(string pcszProject, string pcszStnName) {
-            System.IntPtr d;
+            System.IntPtr stnName;
             // Each string gets its own buffer, and a null argument leaves its pointer Zero, passed
             // as null.
-            System.IntPtr h = System.IntPtr.Zero;
-            d = System.IntPtr.Zero;
+            System.IntPtr project = System.IntPtr.Zero;
+            stnName = System.IntPtr.Zero;
             if (pcszProject != null) {
-                h = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(pcszProject);
+                project = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(pcszProject);
             }
             if (pcszStnName != null) {
-                d = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(pcszStnName);
+                stnName = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(pcszStnName);
             }
-            uint n = Module1.OpenFcsDatabase(edaFcsDatabase, (sbyte*)h.ToPointer(), (sbyte*)d.ToPointer(), 1u);
+            uint result = Module1.OpenFcsDatabase(edaFcsDatabase, (sbyte*)project.ToPointer(), (sbyte*)stnName.ToPointer(), 1u);
             // Both buffers are freed right after the call, so native code must not keep these
             // pointers.
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(h);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(d);
-            return n;
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(project);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(stnName);
+            return result;
         }
 
         /// <summary>
