@@ -8,16 +8,9 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper {
         /// <returns>プロジェクトが更新中はTrueを返す</returns>
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public unsafe bool IsRevisionUp() {
-            int h;
             // Any nonzero native result counts as revised; for example, 2 or -1 both give true,
             // and only 0 gives false.
-            if (Module1.IsProjectRevisionUp(fileProjectAtr) == 0) {
-                h = 0;
-            } else {
-                h = 1;
-            }
-            bool d = h != 0;
-            return d;
+            return Module1.IsProjectRevisionUp(fileProjectAtr) != 0;
         }
 
         /// <summary>
