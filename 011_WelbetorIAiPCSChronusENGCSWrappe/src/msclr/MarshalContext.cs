@@ -107,8 +107,7 @@ namespace msclr
             /// </summary>
             public unsafe UnmanagedUnicodeString(char** _to_object, string _from_object)
             {
-                IntPtr temp = Marshal.StringToHGlobalUni(_from_object);
-                _ip = temp;
+                _ip = Marshal.StringToHGlobalUni(_from_object);
                 _to_object[0] = (char*)_ip.ToPointer();
             }
 
