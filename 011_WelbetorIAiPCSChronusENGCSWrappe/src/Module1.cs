@@ -137,12 +137,12 @@ internal partial class Module1
     return _length == (uint) 0 ? (string) null : new string(*_from_object);
   }
 
-  internal static unsafe void* DestroyDispatchDriver(COleDispatchDriver* d, uint A_0)
+  internal static unsafe void* DestroyDispatchDriver(COleDispatchDriver* d, uint flags)
   {
     ReleaseDispatch(d);
     // Bit 0 of the flag asks to free the memory after cleanup; without it only the dispatch
     // pointer is released, as for an object in place.
-    if (((int) A_0 & 1) != 0)
+    if (((int) flags & 1) != 0)
       delete((void*) d, 8U);
     return (void*) d;
   }
@@ -245,14 +245,14 @@ internal partial class Module1
 
   internal static unsafe CBKEMfbEnableColumnInf* AssignEnableColumnInf(
     CBKEMfbEnableColumnInf* d,
-    CBKEMfbEnableColumnInf* A_0)
+    CBKEMfbEnableColumnInf* source)
   {
     // Both strings and both ints are copied field by field, so the target keeps its own string
     // storage.
-    AssignString((NativeValue*) d, (NativeValue*) A_0);
-    AssignString((NativeValue*) ((IntPtr) d + 4), (NativeValue*) ((IntPtr) A_0 + 4));
-    *((int*) d + 2) = *((int*) A_0 + 2);
-    *((int*) d + 3) = *((int*) A_0 + 3);
+    AssignString((NativeValue*) d, (NativeValue*) source);
+    AssignString((NativeValue*) ((IntPtr) d + 4), (NativeValue*) ((IntPtr) source + 4));
+    *((int*) d + 2) = *((int*) source + 2);
+    *((int*) d + 3) = *((int*) source + 3);
     return d;
   }
 
@@ -261,14 +261,14 @@ internal partial class Module1
     DestroyPtrArray((CPtrArray*) d);
   }
 
-  internal static unsafe void* DeleteEnableColInfArray(CBKEMfbEnableColInfAry* d, uint A_0)
+  internal static unsafe void* DeleteEnableColInfArray(CBKEMfbEnableColInfAry* d, uint flags)
   {
     DestroyEnableColInfAry(d);
-    if (((int) A_0 & 1) != 0)
+    if (((int) flags & 1) != 0)
     {
       // Bit 2 chooses the sized delete of 20 bytes; without it an unsized delete is used. Both
       // apply only when bit 0 asks to free the memory.
-      if (((int) A_0 & 4) == 0)
+      if (((int) flags & 4) == 0)
         delete((void*) d);
       else
         delete((void*) d, 20U);
@@ -276,12 +276,12 @@ internal partial class Module1
     return (void*) d;
   }
 
-  internal static unsafe void* DeleteEnableColumnArray(NativeTerminateBridge* d, uint A_0)
+  internal static unsafe void* DeleteEnableColumnArray(NativeTerminateBridge* d, uint flags)
   {
     DestroyPtrArray((CPtrArray*) d);
-    if (((int) A_0 & 1) != 0)
+    if (((int) flags & 1) != 0)
     {
-      if (((int) A_0 & 4) == 0)
+      if (((int) flags & 4) == 0)
         delete((void*) d);
       else
         delete((void*) d, 20U);
@@ -291,14 +291,14 @@ internal partial class Module1
 
   internal static unsafe CBKEMfbRevupLinkParts* AssignRevupLinkParts(
     CBKEMfbRevupLinkParts* d,
-    CBKEMfbRevupLinkParts* A_0)
+    CBKEMfbRevupLinkParts* source)
   {
     return d;
   }
 
   internal static unsafe CBKEMfbRevupLinkParts* CopyRevupLinkParts(
     CBKEMfbRevupLinkParts* d,
-    CBKEMfbRevupLinkParts* A_0)
+    CBKEMfbRevupLinkParts* source)
   {
     return d;
   }
@@ -476,39 +476,39 @@ internal partial class Module1
 
   internal static unsafe CBKEFDACertifyManage* AssignCertifyManage(
     CBKEFDACertifyManage* d,
-    CBKEFDACertifyManage* A_0)
+    CBKEFDACertifyManage* source)
   {
     return d;
   }
 
-  internal static unsafe void* DeleteCertifyManage(CBKEFDACertifyManage* d, uint A_0)
+  internal static unsafe void* DeleteCertifyManage(CBKEFDACertifyManage* d, uint flags)
   {
     DestroyCertifyManage(d);
-    if (((int) A_0 & 1) != 0)
+    if (((int) flags & 1) != 0)
       delete((void*) d, 4U);
     return (void*) d;
   }
 
-  internal static unsafe void* DeleteTypicalData(CBKETypicalData* d, uint A_0)
+  internal static unsafe void* DeleteTypicalData(CBKETypicalData* d, uint flags)
   {
     DestroyTypicalData(d);
-    if (((int) A_0 & 1) != 0)
+    if (((int) flags & 1) != 0)
       delete((void*) d, 40U);
     return (void*) d;
   }
 
-  internal static unsafe void* DeleteFuncInfo(CBKEFuncInfo* d, uint A_0)
+  internal static unsafe void* DeleteFuncInfo(CBKEFuncInfo* d, uint flags)
   {
     DestroyFuncInfo(d);
-    if (((int) A_0 & 1) != 0)
+    if (((int) flags & 1) != 0)
       delete((void*) d, 44U);
     return (void*) d;
   }
 
-  internal static unsafe void* DeleteFuncData(CBKEFuncData* d, uint A_0)
+  internal static unsafe void* DeleteFuncData(CBKEFuncData* d, uint flags)
   {
     DestroyFuncData(d);
-    if (((int) A_0 & 1) != 0)
+    if (((int) flags & 1) != 0)
       delete((void*) d, 112U);
     return (void*) d;
   }
@@ -543,22 +543,22 @@ internal partial class Module1
     return (_FCSSEQLibEpaSeqList*) 0;
   }
 
-  internal static unsafe void SerializeEpaSeqArray(EpaSeqListArray* d, CArchive* A_0)
+  internal static unsafe void SerializeEpaSeqArray(EpaSeqListArray* d, CArchive* ar)
   {
     // On store the count is written before the elements; on load the array is resized to the read
     // count first, so the element pass has room.
-    if ((*((int*) A_0 + 6) & 1) == 0)
+    if ((*((int*) ar + 6) & 1) == 0)
     {
-      ArchiveWriteCount(A_0, (uint) *((int*) d + 2));
+      ArchiveWriteCount(ar, (uint) *((int*) d + 2));
     }
     else
     {
-      uint nCount = ArchiveReadCount(A_0);
+      uint nCount = ArchiveReadCount(ar);
       SetEpaSeqArraySize(d, (int) nCount, -1);
     }
     // The data pointer and size are read again after any resize, because the resize may reallocate
     // the buffer.
-    SerializeEpaSeqElements(A_0, (_FCSSEQLibEpaSeqList*) *((int*) d + 1), *((int*) d + 2));
+    SerializeEpaSeqElements(ar, (_FCSSEQLibEpaSeqList*) *((int*) d + 1), *((int*) d + 2));
   }
 
   internal static unsafe void SerializeEpaSeqElements(CArchive* ar, _FCSSEQLibEpaSeqList* pElements, int nCount)
@@ -643,26 +643,26 @@ internal partial class Module1
   }
 
   [SpecialName]
-  internal static unsafe CInputField* CopyInputField(CInputField* d, CInputField* A_0)
+  internal static unsafe CInputField* CopyInputField(CInputField* d, CInputField* source)
   {
-    *(int*) d = *(int*) A_0;
+    *(int*) d = *(int*) source;
     // This constructs the string at offset 4 from the source, so the target must be raw memory;
     // the assign variant below needs an already built string.
-    ConstructString((NativeValue*) ((IntPtr) d + 4), (NativeValue*) ((IntPtr) A_0 + 4));
+    ConstructString((NativeValue*) ((IntPtr) d + 4), (NativeValue*) ((IntPtr) source + 4));
     return d;
   }
 
-  internal static unsafe CInputField* CloneInputField(CInputField* d, CInputField* A_0)
+  internal static unsafe CInputField* CloneInputField(CInputField* d, CInputField* source)
   {
-    *(int*) d = *(int*) A_0;
+    *(int*) d = *(int*) source;
     // This assigns into a string that already exists, so the target must already be constructed.
-    AssignString((NativeValue*) ((IntPtr) d + 4), (NativeValue*) ((IntPtr) A_0 + 4));
+    AssignString((NativeValue*) ((IntPtr) d + 4), (NativeValue*) ((IntPtr) source + 4));
     return d;
   }
 
-  internal static unsafe CRegCtrl* AssignRegCtrl(CRegCtrl* d, CRegCtrl* A_0) => d;
+  internal static unsafe CRegCtrl* AssignRegCtrl(CRegCtrl* d, CRegCtrl* source) => d;
 
-  internal static unsafe CSVWaitCursor* AssignWaitCursor(CSVWaitCursor* d, CSVWaitCursor* A_0) => d;
+  internal static unsafe CSVWaitCursor* AssignWaitCursor(CSVWaitCursor* d, CSVWaitCursor* source) => d;
 
   internal static unsafe int GetProjectAtrStatus(CFileProjectAtr* d) => *((int*) d + 8);
 
@@ -670,12 +670,12 @@ internal partial class Module1
 
   internal static unsafe void* GetFilePlantHandle(CBKESVFilePlantCls* d) => (void*) *((int*) d + 37);
 
-  internal static unsafe void* DeleteFileBcvl(CBKESVFileBcvl* d, uint A_0)
+  internal static unsafe void* DeleteFileBcvl(CBKESVFileBcvl* d, uint flags)
   {
     CleanupFileBcvl(d);
-    if (((int) A_0 & 1) != 0)
+    if (((int) flags & 1) != 0)
     {
-      if (((int) A_0 & 4) == 0)
+      if (((int) flags & 4) == 0)
         delete((void*) d);
       else
         delete((void*) d, 104U);
@@ -683,12 +683,12 @@ internal partial class Module1
     return (void*) d;
   }
 
-  internal static unsafe void* DeleteFileAcgl(CBKESVFileAcgl* d, uint A_0)
+  internal static unsafe void* DeleteFileAcgl(CBKESVFileAcgl* d, uint flags)
   {
     CleanupFileAcgl(d);
-    if (((int) A_0 & 1) != 0)
+    if (((int) flags & 1) != 0)
     {
-      if (((int) A_0 & 4) == 0)
+      if (((int) flags & 4) == 0)
         delete((void*) d);
       else
         delete((void*) d, 104U);
@@ -696,12 +696,12 @@ internal partial class Module1
     return (void*) d;
   }
 
-  internal static unsafe void* DeleteFilePgdatal(CBKESVFilePgdatal* d, uint A_0)
+  internal static unsafe void* DeleteFilePgdatal(CBKESVFilePgdatal* d, uint flags)
   {
     CleanupFilePgdatal(d);
-    if (((int) A_0 & 1) != 0)
+    if (((int) flags & 1) != 0)
     {
-      if (((int) A_0 & 4) == 0)
+      if (((int) flags & 4) == 0)
         delete((void*) d);
       else
         delete((void*) d, 104U);
@@ -731,7 +731,7 @@ internal partial class Module1
 
   internal static unsafe CBKESVFileBldIDList* AssignFileBldIdList(
     CBKESVFileBldIDList* d,
-    CBKESVFileBldIDList* A_0)
+    CBKESVFileBldIDList* source)
   {
     return d;
   }
@@ -744,18 +744,18 @@ internal partial class Module1
   [SpecialName]
   internal static unsafe CBKESVDomainBusType* AssignDomainBusType(
     CBKESVDomainBusType* d,
-    CBKESVDomainBusType* A_0)
+    CBKESVDomainBusType* source)
   {
     // This constructs in place from the source, so the target must not already hold a live string.
-    ConstructString((NativeValue*) d, (NativeValue*) A_0);
+    ConstructString((NativeValue*) d, (NativeValue*) source);
     return d;
   }
 
   internal static unsafe CBKESVDomainBusType* CopyDomainBusType(
     CBKESVDomainBusType* d,
-    CBKESVDomainBusType* A_0)
+    CBKESVDomainBusType* source)
   {
-    AssignString((NativeValue*) d, (NativeValue*) A_0);
+    AssignString((NativeValue*) d, (NativeValue*) source);
     return d;
   }
 
@@ -779,43 +779,43 @@ internal partial class Module1
 
   internal static unsafe void CleanupEpaExtFunc(ChxBKEEpaExtFunc* d) => DestroyMfbEpa((CBKEMfbEpa*) d);
 
-  internal static unsafe void* DeleteColData(CBKEColData* d, uint A_0)
+  internal static unsafe void* DeleteColData(CBKEColData* d, uint flags)
   {
     DestroyColData(d);
-    if (((int) A_0 & 1) != 0)
+    if (((int) flags & 1) != 0)
       delete((void*) d, 80U);
     return (void*) d;
   }
 
-  internal static unsafe void* DeleteMfbItemInfo(_BKE_MFB_ITEM_INF* d, uint A_0)
+  internal static unsafe void* DeleteMfbItemInfo(_BKE_MFB_ITEM_INF* d, uint flags)
   {
     DestroyString((NativeValue*) ((IntPtr) d + 4));
     // The string is destroyed first, and the 24 bytes are freed only when bit 0 is set.
-    if (((int) A_0 & 1) != 0)
+    if (((int) flags & 1) != 0)
       delete((void*) d, 24U);
     return (void*) d;
   }
 
-  internal static unsafe void* DeleteMfbBlockInfo(_BKE_MFB_BLOCK_INFO* d, uint A_0)
+  internal static unsafe void* DeleteMfbBlockInfo(_BKE_MFB_BLOCK_INFO* d, uint flags)
   {
     CleanupMfbBlockInfo(d);
-    if (((int) A_0 & 1) != 0)
+    if (((int) flags & 1) != 0)
       delete((void*) d, 68U);
     return (void*) d;
   }
 
-  internal static unsafe void* DeleteMfbDrwTmem(_BKE_MFB_DRW_TMEM* d, uint A_0)
+  internal static unsafe void* DeleteMfbDrwTmem(_BKE_MFB_DRW_TMEM* d, uint flags)
   {
     DestroyString((NativeValue*) ((IntPtr) d + 12));
-    if (((int) A_0 & 1) != 0)
+    if (((int) flags & 1) != 0)
       delete((void*) d, 16U);
     return (void*) d;
   }
 
-  internal static unsafe void* DeleteMfbDrwTypi(_BKE_MFB_DRW_TYPI* d, uint A_0)
+  internal static unsafe void* DeleteMfbDrwTypi(_BKE_MFB_DRW_TYPI* d, uint flags)
   {
     CleanupMfbDrwTypi(d);
-    if (((int) A_0 & 1) != 0)
+    if (((int) flags & 1) != 0)
       delete((void*) d, 40U);
     return (void*) d;
   }
