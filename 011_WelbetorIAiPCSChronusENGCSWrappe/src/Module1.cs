@@ -29,35 +29,35 @@ internal partial class Module1
           paraCnt2 = 268435455U;
         else
           paraCnt2 = paraCnt1;
-        uint num = paraCnt2;
+        uint chunk = paraCnt2;
         // Each element is taken as 8 bytes, so a chunk of 3 elements writes 24 bytes.
-        ArchiveWrite(ar, (void*) elem, num * 8);
-        paraCnt1 -= num;
+        ArchiveWrite(ar, (void*) elem, chunk * 8);
+        paraCnt1 -= chunk;
         // The cursor moves forward by the bytes just written, so the next chunk starts right after
         // them.
-        elem = (_BKEUserGroupTbl*) ((byte*) elem + num * 8U);
+        elem = (_BKEUserGroupTbl*) ((byte*) elem + chunk * 8U);
       }
       while (paraCnt1 > 0U);
     }
     else
     {
-      uint num1 = (uint) nCount;
+      uint remaining = (uint) nCount;
       _BKEUserGroupTbl* dataBuf = pElements;
       if ((uint) nCount <= 0U)
         return;
       do
       {
         uint paraCnt;
-        if (num1 >= 268435455U)
+        if (remaining >= 268435455U)
           paraCnt = 268435455U;
         else
-          paraCnt = num1;
-        uint num2 = paraCnt;
-        uint num3 = num2 * 8;
+          paraCnt = remaining;
+        uint chunk = paraCnt;
+        uint byteCount = chunk * 8;
         // A short read means the archive ended before the expected data, so it throws archive
         // exception 3 rather than leaving the buffer partly filled. Each element keeps its own
         // constructed string at offset 4; the stored bytes for that slot are read and dropped.
-        for (uint i = 0U; i < num3 / 8U; ++i)
+        for (uint i = 0U; i < byteCount / 8U; ++i)
         {
           byte* item = (byte*) dataBuf + i * 8U;
           int strSlot = *(int*) (item + 4);
@@ -66,10 +66,10 @@ internal partial class Module1
           if (got != 8)
             AfxThrowArchiveException(3, 0);
         }
-        num1 -= num2;
-        dataBuf = (_BKEUserGroupTbl*) ((byte*) dataBuf + num2 * 8U);
+        remaining -= chunk;
+        dataBuf = (_BKEUserGroupTbl*) ((byte*) dataBuf + chunk * 8U);
       }
-      while (num1 > 0U);
+      while (remaining > 0U);
     }
   }
 
@@ -229,18 +229,16 @@ internal partial class Module1
   {
     // The stored revision and the returned value are the same post-incremented number, so 5
     // becomes 6 and 6 is returned.
-    int num = *((int*) d + 13) + 1;
-    int val = num;
-    *((int*) d + 13) = num;
-    return val;
+    int revision = *((int*) d + 13) + 1;
+    *((int*) d + 13) = revision;
+    return revision;
   }
 
   internal static unsafe int DecrementTypicalRevision(CBKETypicalFileAccess* d)
   {
-    int num = *((int*) d + 13) - 1;
-    int val = num;
-    *((int*) d + 13) = num;
-    return val;
+    int revision = *((int*) d + 13) - 1;
+    *((int*) d + 13) = revision;
+    return revision;
   }
 
   internal static unsafe CBKEMfbEnableColumnInf* AssignEnableColumnInf(
@@ -433,9 +431,9 @@ internal partial class Module1
   {
     // The element is appended at the current size, so its new index equals the old count; 4
     // elements in gives index 4.
-    int num = *((int*) d + 2);
-    PtrArraySetAtGrow((CPtrArray*) d, num, (void*) newElement);
-    return num;
+    int index = *((int*) d + 2);
+    PtrArraySetAtGrow((CPtrArray*) d, index, (void*) newElement);
+    return index;
   }
 
   internal static unsafe void SetEnableColumnInfAt(NativeTerminateBridge* d, int nIndex, CBKEMfbEnableColumnInf* newElement)
@@ -453,9 +451,9 @@ internal partial class Module1
 
   internal static unsafe int AddPointerElement(CPtrArray* d, void* newElement)
   {
-    int num = *((int*) d + 2);
-    PtrArraySetAtGrow(d, num, newElement);
-    return num;
+    int index = *((int*) d + 2);
+    PtrArraySetAtGrow(d, index, newElement);
+    return index;
   }
 
   internal static unsafe void** GetPointerSlotAt(CPtrArray* d, int nIndex)
@@ -515,18 +513,18 @@ internal partial class Module1
 
   internal static unsafe int AddFuncDataElement(FuncDataArray* d, CBKEFuncData* newElement)
   {
-    int num = *((int*) d + 2);
-    PtrArraySetAtGrow((CPtrArray*) d, num, (void*) newElement);
-    return num;
+    int index = *((int*) d + 2);
+    PtrArraySetAtGrow((CPtrArray*) d, index, (void*) newElement);
+    return index;
   }
 
   internal static unsafe int GetStringArraySize(CStringArray* d) => *((int*) d + 2);
 
   internal static unsafe int AddStringElement(CStringArray* d, NativeValue* newElement)
   {
-    int num = *((int*) d + 2);
-    StringArraySetAtGrow(d, num, newElement);
-    return num;
+    int index = *((int*) d + 2);
+    StringArraySetAtGrow(d, index, newElement);
+    return index;
   }
 
   internal static unsafe int GetPointerCount(CPtrArray* d) => *((int*) d + 2);
@@ -578,34 +576,34 @@ internal partial class Module1
           paraCnt2 = 268435455U;
         else
           paraCnt2 = paraCnt1;
-        uint num = paraCnt2;
-        ArchiveWrite(ar, (void*) elem, num * 8);
-        paraCnt1 -= num;
-        elem = (_FCSSEQLibEpaSeqList*) ((byte*) elem + num * 8U);
+        uint chunk = paraCnt2;
+        ArchiveWrite(ar, (void*) elem, chunk * 8);
+        paraCnt1 -= chunk;
+        elem = (_FCSSEQLibEpaSeqList*) ((byte*) elem + chunk * 8U);
       }
       while (paraCnt1 > 0U);
     }
     else
     {
-      uint num1 = (uint) nCount;
+      uint remaining = (uint) nCount;
       _FCSSEQLibEpaSeqList* dataBuf = pElements;
       if ((uint) nCount <= 0U)
         return;
       do
       {
         uint paraCnt;
-        if (num1 >= 268435455U)
+        if (remaining >= 268435455U)
           paraCnt = 268435455U;
         else
-          paraCnt = num1;
-        uint num2 = paraCnt;
-        uint num3 = num2 * 8;
-        if ((int) ArchiveRead(ar, (void*) dataBuf, num3) != (int) num3)
+          paraCnt = remaining;
+        uint chunk = paraCnt;
+        uint byteCount = chunk * 8;
+        if ((int) ArchiveRead(ar, (void*) dataBuf, byteCount) != (int) byteCount)
           AfxThrowArchiveException(3, 0);
-        num1 -= num2;
-        dataBuf = (_FCSSEQLibEpaSeqList*) ((byte*) dataBuf + num2 * 8U);
+        remaining -= chunk;
+        dataBuf = (_FCSSEQLibEpaSeqList*) ((byte*) dataBuf + chunk * 8U);
       }
-      while (num1 > 0U);
+      while (remaining > 0U);
     }
   }
 
@@ -772,9 +770,9 @@ internal partial class Module1
 
   internal static unsafe int AddFuncInfoElement(FuncInfoArray* d, CBKEFuncInfo* newElement)
   {
-    int num = *((int*) d + 2);
-    PtrArraySetAtGrow((CPtrArray*) d, num, (void*) newElement);
-    return num;
+    int index = *((int*) d + 2);
+    PtrArraySetAtGrow((CPtrArray*) d, index, (void*) newElement);
+    return index;
   }
 
   internal static unsafe void CleanupEpaExtFunc(ChxBKEEpaExtFunc* d) => DestroyMfbEpa((CBKEMfbEpa*) d);
@@ -852,12 +850,12 @@ internal partial class Module1
 
   internal static unsafe __POSITION* GetMapHeadPosition(CMapStringToPtr* d)
   {
-    int num = 0;
+    int position = 0;
     // A nonzero entry count gives all-ones as the start position; an empty map gives a null
     // position.
     if (*((int*) d + 3) != 0)
-      num = ~num;
-    return (__POSITION*) num;
+      position = ~position;
+    return (__POSITION*) position;
   }
 
   internal static unsafe uint GetWideCharCountFromMultiByte(sbyte* _str, uint _count)
@@ -877,12 +875,12 @@ internal partial class Module1
   {
     if (_size > (uint) int.MaxValue || _count > (uint) int.MaxValue)
       throw new ArgumentOutOfRangeException("Size of string exceeds INT_MAX.");
-    uint num = (uint) MultiByteToWideChar(3U, 0U, _src, (int) _count, _dest, (int) _size);
+    uint written = (uint) MultiByteToWideChar(3U, 0U, _src, (int) _count, _dest, (int) _size);
     // The result must leave room for the terminator; zero is accepted only when the buffer holds
     // exactly that terminator.
-    if (num >= _size || (int) num == 0 && (int) _size != 1)
+    if (written >= _size || (int) written == 0 && (int) _size != 1)
       throw new ArgumentException("Conversion from MultiByte to WideChar failed.  Please check the content of the string and/or locale settings.");
-    *(short*) ((IntPtr) _dest + (int) (num * 2U)) = (short) 0;
+    *(short*) ((IntPtr) _dest + (int) (written * 2U)) = (short) 0;
   }
 
   internal static unsafe string ReadStringFromPointer(sbyte** _from_object)
@@ -951,20 +949,20 @@ internal partial class Module1
   internal static unsafe int MultiplyUintChecked(uint* piResult, uint iLeft, uint iRight)
   {
     // The product is formed in 64 bits so overflow can be detected before it is narrowed.
-    ulong num = (ulong) iLeft * (ulong) iRight;
+    ulong product = (ulong) iLeft * (ulong) iRight;
     // On overflow an arithmetic-overflow HRESULT is returned and the result is left untouched.
-    if (num > (ulong) uint.MaxValue)
+    if (product > (ulong) uint.MaxValue)
       return -2147024362;
-    *piResult = (uint) num;
+    *piResult = (uint) product;
     return 0;
   }
 
   internal static unsafe int MultiplyUintSafe(uint* piResult, uint iLeft, uint iRight)
   {
-    ulong num = (ulong) iLeft * (ulong) iRight;
-    if (num > (ulong) uint.MaxValue)
+    ulong product = (ulong) iLeft * (ulong) iRight;
+    if (product > (ulong) uint.MaxValue)
       return -2147024362;
-    *piResult = (uint) num;
+    *piResult = (uint) product;
     return 0;
   }
 
@@ -1001,8 +999,8 @@ internal partial class Module1
     if (InitializeCriticalSectionCore((_RTL_CRITICAL_SECTION*) d, 0U, 0U) == 0)
     {
       uint lastError = GetLastError();
-      uint num2 = (int) lastError <= 0 ? lastError : lastError & ushort.MaxValue | 2147942400U;
-      val = (int) num2;
+      uint hresult = (int) lastError <= 0 ? lastError : lastError & ushort.MaxValue | 2147942400U;
+      val = (int) hresult;
     }
     return val;
   }
