@@ -14,7 +14,7 @@ internal partial class Module1
     // and a set bit takes the load branch.
     if ((*((int*) ar + 6) & 1) == 0)
     {
-      uint paraCnt1 = (uint) nCount;
+      uint remaining = (uint) nCount;
       _BKEUserGroupTbl* elem = pElements;
       // The count is cast to unsigned, so zero returns at once, and a negative count becomes a
       // very large value that is then handled in capped chunks.
@@ -22,22 +22,21 @@ internal partial class Module1
         return;
       do
       {
-        uint paraCnt2;
+        uint chunk;
         // Each chunk is capped at 268435455 elements so the byte count, elements times 8, stays
         // under 2^31 and fits a 32-bit length; for example 268435455 * 8 = 2147483640.
-        if (paraCnt1 >= 268435455U)
-          paraCnt2 = 268435455U;
+        if (remaining >= 268435455U)
+          chunk = 268435455U;
         else
-          paraCnt2 = paraCnt1;
-        uint chunk = paraCnt2;
+          chunk = remaining;
         // Each element is taken as 8 bytes, so a chunk of 3 elements writes 24 bytes.
         ArchiveWrite(ar, (void*) elem, chunk * 8);
-        paraCnt1 -= chunk;
+        remaining -= chunk;
         // The cursor moves forward by the bytes just written, so the next chunk starts right after
         // them.
         elem = (_BKEUserGroupTbl*) ((byte*) elem + chunk * 8U);
       }
-      while (paraCnt1 > 0U);
+      while (remaining > 0U);
     }
     else
     {
@@ -47,12 +46,11 @@ internal partial class Module1
         return;
       do
       {
-        uint paraCnt;
+        uint chunk;
         if (remaining >= 268435455U)
-          paraCnt = 268435455U;
+          chunk = 268435455U;
         else
-          paraCnt = remaining;
-        uint chunk = paraCnt;
+          chunk = remaining;
         uint byteCount = chunk * 8;
         // A short read means the archive ended before the expected data, so it throws archive
         // exception 3 rather than leaving the buffer partly filled. Each element keeps its own
@@ -565,23 +563,22 @@ internal partial class Module1
       AfxThrowInvalidArgException();
     if ((*((int*) ar + 6) & 1) == 0)
     {
-      uint paraCnt1 = (uint) nCount;
+      uint remaining = (uint) nCount;
       _FCSSEQLibEpaSeqList* elem = pElements;
       if ((uint) nCount <= 0U)
         return;
       do
       {
-        uint paraCnt2;
-        if (paraCnt1 >= 268435455U)
-          paraCnt2 = 268435455U;
+        uint chunk;
+        if (remaining >= 268435455U)
+          chunk = 268435455U;
         else
-          paraCnt2 = paraCnt1;
-        uint chunk = paraCnt2;
+          chunk = remaining;
         ArchiveWrite(ar, (void*) elem, chunk * 8);
-        paraCnt1 -= chunk;
+        remaining -= chunk;
         elem = (_FCSSEQLibEpaSeqList*) ((byte*) elem + chunk * 8U);
       }
-      while (paraCnt1 > 0U);
+      while (remaining > 0U);
     }
     else
     {
@@ -591,12 +588,11 @@ internal partial class Module1
         return;
       do
       {
-        uint paraCnt;
+        uint chunk;
         if (remaining >= 268435455U)
-          paraCnt = 268435455U;
+          chunk = 268435455U;
         else
-          paraCnt = remaining;
-        uint chunk = paraCnt;
+          chunk = remaining;
         uint byteCount = chunk * 8;
         if ((int) ArchiveRead(ar, (void*) dataBuf, byteCount) != (int) byteCount)
           AfxThrowArchiveException(3, 0);
