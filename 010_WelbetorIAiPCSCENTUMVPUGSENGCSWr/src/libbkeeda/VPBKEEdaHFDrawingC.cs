@@ -313,14 +313,14 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool DrawGraphicsHeaderArea(Graphics graphics, Font font, float fLeft, float fTop, float fWidth, float fHeight, [MarshalAs(UnmanagedType.U1)] bool bLandScape)
         {
-            bool ex = true;
+            bool result = true;
             if (CBKEEdaHFDrawing.GetHeaderHeight(this.edaHFDrawing, bLandScape ? 1 : 0) > 0.0)
             {
                 CBKEEdaHFTemplate* hfTemplate = CBKEEdaHFDrawing.GetHFTemplate(this.edaHFDrawing, bLandScape ? 1 : 0);
                 IntPtr ptrHFTemplate = new IntPtr((void*)hfTemplate);
-                ex = this.DrawGraphicsHFTemplate(graphics, font, ptrHFTemplate, fLeft, fTop, fWidth, fHeight);
+                result = this.DrawGraphicsHFTemplate(graphics, font, ptrHFTemplate, fLeft, fTop, fWidth, fHeight);
             }
-            return ex;
+            return result;
         }
 
         /// <summary>
@@ -329,14 +329,14 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool DrawGraphicsFooterArea(Graphics graphics, Font font, float fLeft, float fTop, float fWidth, float fHeight, [MarshalAs(UnmanagedType.U1)] bool bLandScape)
         {
-            bool ex = true;
+            bool result = true;
             if (CBKEEdaHFDrawing.GetFooterHeight(this.edaHFDrawing, bLandScape ? 1 : 0) > 0.0)
             {
                 CBKEEdaHFTemplate* hfTemplate = CBKEEdaHFDrawing.GetFooterHFTemplate(this.edaHFDrawing, bLandScape ? 1 : 0);
                 IntPtr ptrHFTemplate = new IntPtr((void*)hfTemplate);
-                ex = this.DrawGraphicsHFTemplate(graphics, font, ptrHFTemplate, fLeft, fTop, fWidth, fHeight);
+                result = this.DrawGraphicsHFTemplate(graphics, font, ptrHFTemplate, fLeft, fTop, fWidth, fHeight);
             }
-            return ex;
+            return result;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -371,27 +371,27 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool DrawDocumentHeaderArea(FixedPage fixedPage, string fontFamilyName, float fLeft, float fTop, float fWidth, float fHeight, [MarshalAs(UnmanagedType.U1)] bool bLandScape)
         {
-            bool ex = true;
+            bool result = true;
             if (CBKEEdaHFDrawing.GetHeaderHeight(this.edaHFDrawing, bLandScape ? 1 : 0) > 0.0)
             {
                 CBKEEdaHFTemplate* hfTemplate = CBKEEdaHFDrawing.GetHFTemplate(this.edaHFDrawing, bLandScape ? 1 : 0);
                 IntPtr ptrHFTemplate = new IntPtr((void*)hfTemplate);
-                ex = this.DrawDocumentHFTemplate(fixedPage, fontFamilyName, ptrHFTemplate, fLeft, fTop, fWidth, fHeight);
+                result = this.DrawDocumentHFTemplate(fixedPage, fontFamilyName, ptrHFTemplate, fLeft, fTop, fWidth, fHeight);
             }
-            return ex;
+            return result;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool DrawDocumentFooterArea(FixedPage fixedPage, string fontFamilyName, float fLeft, float fTop, float fWidth, float fHeight, [MarshalAs(UnmanagedType.U1)] bool bLandScape)
         {
-            bool ex = true;
+            bool result = true;
             if (CBKEEdaHFDrawing.GetFooterHeight(this.edaHFDrawing, bLandScape ? 1 : 0) > 0.0)
             {
                 CBKEEdaHFTemplate* hfTemplate = CBKEEdaHFDrawing.GetFooterHFTemplate(this.edaHFDrawing, bLandScape ? 1 : 0);
                 IntPtr ptrHFTemplate = new IntPtr((void*)hfTemplate);
-                ex = this.DrawDocumentHFTemplate(fixedPage, fontFamilyName, ptrHFTemplate, fLeft, fTop, fWidth, fHeight);
+                result = this.DrawDocumentHFTemplate(fixedPage, fontFamilyName, ptrHFTemplate, fLeft, fTop, fWidth, fHeight);
             }
-            return ex;
+            return result;
         }
 
         /// <summary>
