@@ -58,7 +58,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 }
                 finally
                 {
-                    // constructed is still false only if the native constructor threw, so the raw
+                    // The flag is still false only if the native constructor threw, so the raw
                     // block is freed here and the exception carries on.
                     if (!constructed)
                     {
