@@ -18,36 +18,35 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
             get { return this.name; }
             set
             {
-                ArgumentException exs1;
-                System.IntPtr ptr1;
+                ArgumentException exception;
                 // Null is checked before the length, so a null value never reaches value.Length.
                 if (value == null)
                 {
-                    exs1 = new ArgumentException("ItemName is null");
-                    System.IntPtr ptr0;
+                    exception = new ArgumentException("ItemName is null");
+                    System.IntPtr source;
                     // The logger takes ANSI pointers, so the method name and message are copied
                     // into unmanaged memory and freed before the throw.
-                    ptr0 = Marshal.StringToHGlobalAnsi(this.GetType().Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
-                    ptr1 = Marshal.StringToHGlobalAnsi(exs1.Message);
+                    source = Marshal.StringToHGlobalAnsi(this.GetType().Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
+                    System.IntPtr message = Marshal.StringToHGlobalAnsi(exception.Message);
 
-                    LogicalLogger.OutputLog(LogType.ERROR, MessageCode.Build(SeverityCode.ERROR, 0x10001u, 0x20100007u), (SByte*)ptr0.ToPointer(), (SByte*)ptr1.ToPointer());
+                    LogicalLogger.OutputLog(LogType.ERROR, MessageCode.Build(SeverityCode.ERROR, 0x10001u, 0x20100007u), (SByte*)source.ToPointer(), (SByte*)message.ToPointer());
 
-                    Marshal.FreeHGlobal(ptr0);
-                    Marshal.FreeHGlobal(ptr1);
-                    throw exs1;
+                    Marshal.FreeHGlobal(source);
+                    Marshal.FreeHGlobal(message);
+                    throw exception;
                 }
                 else if (value.Length > 8)
                 {
-                    exs1 = new ArgumentException("The length of ItemName is inaccurate.");
+                    exception = new ArgumentException("The length of ItemName is inaccurate.");
 
-                    ptr1 = Marshal.StringToHGlobalAnsi(this.GetType().Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
-                    System.IntPtr ptr0 = Marshal.StringToHGlobalAnsi(exs1.Message);
+                    System.IntPtr source = Marshal.StringToHGlobalAnsi(this.GetType().Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
+                    System.IntPtr message = Marshal.StringToHGlobalAnsi(exception.Message);
 
-                    LogicalLogger.OutputLog(LogType.ERROR, MessageCode.Build(SeverityCode.ERROR, 0x10001u, 0x20100007u), (SByte*)ptr1.ToPointer(), (SByte*)ptr0.ToPointer());
+                    LogicalLogger.OutputLog(LogType.ERROR, MessageCode.Build(SeverityCode.ERROR, 0x10001u, 0x20100007u), (SByte*)source.ToPointer(), (SByte*)message.ToPointer());
 
-                    Marshal.FreeHGlobal(ptr1);
-                    Marshal.FreeHGlobal(ptr0);
-                    throw exs1;
+                    Marshal.FreeHGlobal(source);
+                    Marshal.FreeHGlobal(message);
+                    throw exception;
                 }
                 this.name = value;
             }
