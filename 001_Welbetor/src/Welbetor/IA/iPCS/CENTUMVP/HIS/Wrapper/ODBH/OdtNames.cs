@@ -54,9 +54,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
 
         public override int GetHashCode()
         {
-            int hashCode = this.name == null ? 0 : this.name.GetHashCode();
-
-            return hashCode;
+            return this.name == null ? 0 : this.name.GetHashCode();
         }
 
         public static bool operator ==(OdtNames arg1, OdtNames arg2)
