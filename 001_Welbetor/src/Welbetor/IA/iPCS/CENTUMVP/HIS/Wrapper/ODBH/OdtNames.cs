@@ -29,7 +29,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                     source = Marshal.StringToHGlobalAnsi(this.GetType().Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
                     System.IntPtr message = Marshal.StringToHGlobalAnsi(exception.Message);
 
-                    LogicalLogger.OutputLog(LogType.ERROR, MessageCode.Build(SeverityCode.ERROR, 0x10001u, 0x20100007u), (SByte*)source.ToPointer(), (SByte*)message.ToPointer());
+                    LogicalLogger.OutputLog(LogType.ERROR, MessageCode.Build(SeverityCode.ERROR, 0x10001u, Constants.OdENoItem), (SByte*)source.ToPointer(), (SByte*)message.ToPointer());
 
                     Marshal.FreeHGlobal(source);
                     Marshal.FreeHGlobal(message);
@@ -42,7 +42,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                     System.IntPtr source = Marshal.StringToHGlobalAnsi(this.GetType().Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
                     System.IntPtr message = Marshal.StringToHGlobalAnsi(exception.Message);
 
-                    LogicalLogger.OutputLog(LogType.ERROR, MessageCode.Build(SeverityCode.ERROR, 0x10001u, 0x20100007u), (SByte*)source.ToPointer(), (SByte*)message.ToPointer());
+                    LogicalLogger.OutputLog(LogType.ERROR, MessageCode.Build(SeverityCode.ERROR, 0x10001u, Constants.OdENoItem), (SByte*)source.ToPointer(), (SByte*)message.ToPointer());
 
                     Marshal.FreeHGlobal(source);
                     Marshal.FreeHGlobal(message);
