@@ -41,7 +41,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
                     IntPtr message = Marshal.StringToHGlobalAnsi(arg.Message);
                     Module1.WriteLog( 
                         LogType.ERROR,
-                        Module1.MakeErrorCode(Welbetor.IA.iPCS.Platform.Infra.Common.SeverityCode.FAILED, 0x00010001u, 0x20100006u),
+                        Module1.MakeErrorCode(Welbetor.IA.iPCS.Platform.Infra.Common.SeverityCode.FAILED, 0x00010001u, Constants.OdENoTag),
                         (sbyte*)source.ToPointer(),
                         (sbyte*)message.ToPointer());
                     // Both unmanaged strings are freed before the throw, so no HGlobal memory is
@@ -59,7 +59,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
                     IntPtr message = Marshal.StringToHGlobalAnsi(arg.Message);
                     Module1.WriteLog( 
                         LogType.ERROR,
-                        Module1.MakeErrorCode(Welbetor.IA.iPCS.Platform.Infra.Common.SeverityCode.FAILED, 0x00010001u, 0x20100006u),
+                        Module1.MakeErrorCode(Welbetor.IA.iPCS.Platform.Infra.Common.SeverityCode.FAILED, 0x00010001u, Constants.OdENoTag),
                         (sbyte*)source.ToPointer(),
                         (sbyte*)message.ToPointer());
                     Marshal.FreeHGlobal(source);
@@ -88,7 +88,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
                     IntPtr message = Marshal.StringToHGlobalAnsi(arg.Message);
                     Module1.WriteLog( 
                         LogType.ERROR,
-                        Module1.MakeErrorCode(Welbetor.IA.iPCS.Platform.Infra.Common.SeverityCode.FAILED, 0x00010001u, 0x20100002u),
+                        Module1.MakeErrorCode(Welbetor.IA.iPCS.Platform.Infra.Common.SeverityCode.FAILED, 0x00010001u, Constants.OdENoPlt),
                         (sbyte*)source.ToPointer(),
                         (sbyte*)message.ToPointer());
                     Marshal.FreeHGlobal(source);
@@ -102,7 +102,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
                     IntPtr message = Marshal.StringToHGlobalAnsi(arg.Message);
                     Module1.WriteLog( 
                         LogType.ERROR,
-                        Module1.MakeErrorCode(Welbetor.IA.iPCS.Platform.Infra.Common.SeverityCode.FAILED, 0x00010001u, 0x20100002u),
+                        Module1.MakeErrorCode(Welbetor.IA.iPCS.Platform.Infra.Common.SeverityCode.FAILED, 0x00010001u, Constants.OdENoPlt),
                         (sbyte*)source.ToPointer(),
                         (sbyte*)message.ToPointer());
                     Marshal.FreeHGlobal(source);
