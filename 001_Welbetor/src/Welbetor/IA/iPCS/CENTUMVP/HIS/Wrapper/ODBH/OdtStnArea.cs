@@ -29,21 +29,21 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         /// </summary>
         public ushort StnNo{
             get { return stnNo; }
-            set { stnNo = (ushort)value; }
+            set { stnNo = value; }
         }
         /// <summary>
         /// AreaNo Number
         /// </summary>
         public byte AreaNo{
             get { return areaNo; }
-            set { areaNo = (byte)value; }
+            set { areaNo = value; }
         }
         /// <summary>
         /// UnitNo Number
         /// </summary>
         public byte UnitNo{
             get { return unitNo; }
-            set { unitNo = (byte)value; }
+            set { unitNo = value; }
         }
               
         /// <summary>
@@ -52,9 +52,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         /// <returns>The generated Hash Code.</returns>
         public override int GetHashCode() {//noBracketCheck
             // XOR of station, area and unit numbers. A default struct hashes to 0.
-            return ((ushort)stnNo).GetHashCode() ^ 
-                ((byte)areaNo).GetHashCode() ^ 
-                ((byte)unitNo).GetHashCode() ;
+            return stnNo.GetHashCode() ^ 
+                areaNo.GetHashCode() ^ 
+                unitNo.GetHashCode() ;
         }
 
                    
@@ -67,7 +67,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator==( OdtStnArea arg1, OdtStnArea arg2 ){
             // Boxes both operands and compares through Equals(object).
-            return arg1.Equals((Object)arg2);
+            return arg1.Equals(arg2);
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         /// <returns>If the both operands are unequal, 1 is returned.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator!=( OdtStnArea arg1, OdtStnArea arg2 ){
-            return !arg1.Equals((Object)arg2);
+            return !arg1.Equals(arg2);
         }
     }
 }
