@@ -62,7 +62,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         /// </summary>
         public byte ShiftNo{
             get { return shiftNo; }
-            set { shiftNo = (byte)value; }
+            set { shiftNo = value; }
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         /// </summary>
         public byte StartNo{
             get { return startNo; }
-            set { startNo = (byte)value; }
+            set { startNo = value; }
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         /// </summary>
         public byte ElemType1{
             get { return elemType1; }
-            set { elemType1 = (byte)value; }
+            set { elemType1 = value; }
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         /// </summary>
         public byte ElemType2{
             get { return elemType2; }
-            set { elemType2 = (byte)value; }
+            set { elemType2 = value; }
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         /// </summary>
         public ushort ElemMaxNo{
             get { return elemMaxNo; }
-            set { elemMaxNo = (ushort)value; }
+            set { elemMaxNo = value; }
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
             ((uint)startNo).GetHashCode() ^
             ((uint)elemType1).GetHashCode() ^
             ((uint)elemType2).GetHashCode() ^
-            ((ushort)elemMaxNo).GetHashCode();
+            elemMaxNo.GetHashCode();
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator==( OdtElemInf arg1, OdtElemInf arg2 ){
             // Boxes both operands and compares through Equals(object).
-            return arg1.Equals((Object)arg2);
+            return arg1.Equals(arg2);
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         /// <returns>If the both operands are unequal, 1 is returned.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator!=( OdtElemInf arg1, OdtElemInf arg2 ){
-            return !arg1.Equals((Object)arg2);
+            return !arg1.Equals(arg2);
         }
     }
 }
