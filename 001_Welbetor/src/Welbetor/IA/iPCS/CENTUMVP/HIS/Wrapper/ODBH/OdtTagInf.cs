@@ -151,63 +151,63 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         /// <line number="33" file="OdtTagInf.h"/>
         public byte AlarmType{
             get { return alarmType; }
-            set { alarmType = (byte)value; }
+            set { alarmType = value; }
         }
         /// <line number="34" file="OdtTagInf.h"/>
         public byte AccessLevel{
             get { return accessLevel; }
-            set { accessLevel = (byte)value; }
+            set { accessLevel = value; }
         }
         /// <line number="35" file="OdtTagInf.h"/>
         public byte ElemType1{
             get { return elemType1; }
-            set { elemType1 = (byte)value; }
+            set { elemType1 = value; }
         }
         /// <line number="36" file="OdtTagInf.h"/>
         public byte ElemType2{
             get { return elemType2; }
-            set { elemType2 = (byte)value; }
+            set { elemType2 = value; }
         }
         /// <line number="37" file="OdtTagInf.h"/>
         public ushort ElemNo{
             get { return elemNo; }
-            set { elemNo = (ushort)value; }
+            set { elemNo = value; }
         }
         /// <line number="38" file="OdtTagInf.h"/>
         public ushort HelpNo{
             get { return helpNo; }
-            set { helpNo = (ushort)value; }
+            set { helpNo = value; }
         }
         /// <line number="39" file="OdtTagInf.h"/>
         public ushort InstNo{
             get { return instNo; }
-            set { instNo = (ushort)value; }
+            set { instNo = value; }
         }
         /// <line number="40" file="OdtTagInf.h"/>
         public short PlantNo{
             // PlantNo is the only signed numeric field and keeps short to match the native layout.
             get { return plantNo; }
-            set { plantNo = (short)value; }
+            set { plantNo = value; }
         }
         /// <line number="41" file="OdtTagInf.h"/>
         public ushort StnNo{
             get { return stnNo; }
-            set { stnNo = (ushort)value; }
+            set { stnNo = value; }
         }
         /// <line number="42" file="OdtTagInf.h"/>
         public byte AreaNo{
             get { return areaNo; }
-            set { areaNo = (byte)value; }
+            set { areaNo = value; }
         }
         /// <line number="43" file="OdtTagInf.h"/>
         public byte UnitNo{
             get { return unitNo; }
-            set { unitNo = (byte)value; }
+            set { unitNo = value; }
         }
         /// <line number="44" file="OdtTagInf.h"/>
         public uint AuxPointer{
             get { return auxPointer; }
-            set { auxPointer = (uint)value; }
+            set { auxPointer = value; }
         }
         /// <line number="45" file="OdtTagInf.h"/>
         public UInt64 Error{
@@ -253,14 +253,14 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
             ((uint)accessLevel).GetHashCode() ^ 
             ((uint)elemType1).GetHashCode() ^ 
             ((uint)elemType2).GetHashCode() ^ 
-            ((ushort)elemNo).GetHashCode() ^ 
-            ((ushort)helpNo).GetHashCode() ^ 
-            ((ushort)instNo).GetHashCode() ^ 
-            ((short)plantNo).GetHashCode() ^
-            ((ushort)stnNo).GetHashCode() ^ 
-            ((uint)(byte)areaNo).GetHashCode() ^ 
+            elemNo.GetHashCode() ^ 
+            helpNo.GetHashCode() ^ 
+            instNo.GetHashCode() ^ 
+            plantNo.GetHashCode() ^
+            stnNo.GetHashCode() ^ 
+            ((uint)areaNo).GetHashCode() ^ 
             ((uint)unitNo).GetHashCode() ^ 
-            ((uint)auxPointer).GetHashCode() ^
+            auxPointer.GetHashCode() ^
             error.GetHashCode();
         }
 
@@ -292,7 +292,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator==( OdtTagInf arg1, OdtTagInf arg2 ){
             // Both operands are boxed and compared through Equals(object) on every use.
-            return arg1.Equals((Object)arg2);
+            return arg1.Equals(arg2);
         }
 
         /// <summary>
@@ -303,7 +303,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         /// <returns>If the both operands are unequal, 1 is returned.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator!=( OdtTagInf arg1, OdtTagInf arg2 ){
-            return !arg1.Equals((Object)arg2);
+            return !arg1.Equals(arg2);
         }
     }
 }
