@@ -157,95 +157,95 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         /// <line number="12" file="OdtTagList.h"/>
         public byte AlarmType {
             get { return alarmType; }
-            set { alarmType = (byte)value; }
+            set { alarmType = value; }
         }
         /// <line number="13" file="OdtTagList.h"/>
         public byte AccessLevel {
             get { return accessLevel; }
-            set { accessLevel = (byte)value; }
+            set { accessLevel = value; }
         }
         /// <line number="14" file="OdtTagList.h"/>
         public byte AccessLevel1 {
             // Second name for the same accessLevel field, so writing either property changes both.
             get { return accessLevel; }
-            set { accessLevel = (byte)value; }
+            set { accessLevel = value; }
         }
         /// <line number="15" file="OdtTagList.h"/>
         public byte ElementType1 {
             get { return elemType1; }
-            set { elemType1 = (byte)value; }
+            set { elemType1 = value; }
         }
         /// <line number="16" file="OdtTagList.h"/>
         public byte ElementType2 {
             get { return elemType2; }
-            set { elemType2 = (byte)value; }
+            set { elemType2 = value; }
         }
         /// <line number="17" file="OdtTagList.h"/>
         public ushort ElementNo {
             get { return elemNo; }
-            set { elemNo = (ushort)value; }
+            set { elemNo = value; }
         }
         /// <line number="18" file="OdtTagList.h"/>
         public ushort HelpNo {
             get { return helpNo; }
-            set { helpNo = (ushort)value; }
+            set { helpNo = value; }
         }
         /// <line number="19" file="OdtTagList.h"/>
         public ushort InstNo {
             get { return instNo; }
-            set { instNo = (ushort)value; }
+            set { instNo = value; }
         }
         /// <line number="20" file="OdtTagList.h"/>
         public short PlantNo {
             get { return plantNo; }
-            set { plantNo = (short)value; }
+            set { plantNo = value; }
         }
         /// <line number="21" file="OdtTagList.h"/>
         public ushort StnNo {
             get { return stnNo; }
-            set { stnNo = (ushort)value; }
+            set { stnNo = value; }
         }
         /// <line number="22" file="OdtTagList.h"/>
         public byte AreaNo {
             get { return areaNo; }
-            set { areaNo = (byte)value; }
+            set { areaNo = value; }
         }
         /// <line number="23" file="OdtTagList.h"/>
         public byte UnitNo {
             get { return unitNo; }
-            set { unitNo = (byte)value; }
+            set { unitNo = value; }
         }
         /// <line number="24" file="OdtTagList.h"/>
         public byte InstType {
             get { return instType; }
-            set { instType = (byte)value; }
+            set { instType = value; }
         }
         /// <line number="25" file="OdtTagList.h"/>
         public byte AuxCode1 {
             get { return auxCode1; }
-            set { auxCode1 = (byte)value; }
+            set { auxCode1 = value; }
         }
         /// <line number="26" file="OdtTagList.h"/>
         public byte AuxCode2 {
             get { return auxCode2; }
-            set { auxCode2 = (byte)value; }
+            set { auxCode2 = value; }
         }
         /// <line number="27" file="OdtTagList.h"/>
         public byte TagMark {
             get { return tagMark; }
-            set { tagMark = (byte)value; }
+            set { tagMark = value; }
         }
 
         /// <line number="29" file="OdtTagList.h"/>
         public uint pExtInf{
             // Held as a 32-bit value to keep the native field width.
             get { return pextInf; }
-            set { pextInf = (uint)value; }
+            set { pextInf = value; }
         }
         /// <line number="30" file="OdtTagList.h"/>
         public byte ExtItem {
             get { return extItem; }
-            set { extItem = (byte)value; }
+            set { extItem = value; }
         }
         /// <summary>
         /// Generate Hash Code (It is not use, so description is abridged)
@@ -274,13 +274,13 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
             ((uint)accessLevel).GetHashCode() ^
             ((uint)alarmType).GetHashCode() ^
             ((uint)areaNo).GetHashCode() ^
-            ((ushort)elemNo).GetHashCode() ^
+            elemNo.GetHashCode() ^
             ((uint)elemType1).GetHashCode() ^
             ((uint)elemType2).GetHashCode() ^
-            ((ushort)helpNo).GetHashCode() ^
-            ((ushort)instNo).GetHashCode() ^
-            ((short)plantNo).GetHashCode() ^ 
-            ((ushort)stnNo).GetHashCode() ^
+            helpNo.GetHashCode() ^
+            instNo.GetHashCode() ^
+            plantNo.GetHashCode() ^ 
+            stnNo.GetHashCode() ^
             ((uint)unitNo).GetHashCode() ^ 
             ((ushort)instType).GetHashCode() ^
             ((uint)auxCode1).GetHashCode() ^ 
@@ -319,7 +319,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         /// <returns>If the both operands are equal, 1 is returned.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator==( OdtTagList arg1, OdtTagList arg2 ){
-            return arg1.Equals((Object)arg2);
+            return arg1.Equals(arg2);
         }
 
         /// <summary>
@@ -331,7 +331,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator!=( OdtTagList arg1, OdtTagList arg2 ){
             // Boxes both operands and compares through Equals(object).
-            return !arg1.Equals((Object)arg2);
+            return !arg1.Equals(arg2);
         }
     }
 }
