@@ -139,7 +139,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator==( OdtTagList2 arg1, OdtTagList2 arg2 ){
             // Boxes both operands and compares through Equals(object).
-            return arg1.Equals((Object)arg2);
+            return arg1.Equals(arg2);
         }
 
         /// <summary>
@@ -150,7 +150,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         /// <returns>If the both operands are unequal, 1 is returned.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator!=( OdtTagList2 arg1, OdtTagList2 arg2 ){
-            return !arg1.Equals((Object)arg2);
+            return !arg1.Equals(arg2);
         }               
     }
 }
