@@ -149,7 +149,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator==( OdtTagPlant arg1, OdtTagPlant arg2 ){
             // Boxes both operands and compares through Equals(object).
-            return arg1.Equals((Object)arg2);
+            return arg1.Equals(arg2);
         }
 
         /// <summary>
@@ -160,7 +160,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH {
         /// <returns>If the both operands are unequal, 1 is returned.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool operator!=( OdtTagPlant arg1, OdtTagPlant arg2 ){
-            return !arg1.Equals((Object)arg2);          
+            return !arg1.Equals(arg2);          
         }
     }       
 }
