@@ -83,73 +83,73 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         {
             Byte[] strVal = this.itemName;
 
-            String str1;
+            String itemNameText;
             if (strVal == null)
             {
-                str1 = null;
+                itemNameText = null;
             }
             else 
             {
-                str1 = DataMarshal.ByteArrayToString(strVal);
+                itemNameText = DataMarshal.ByteArrayToString(strVal);
             }
 
-            int hashCode;
-            if (str1 == null)
+            int itemNameHash;
+            if (itemNameText == null)
             {
-                hashCode = 0;
+                itemNameHash = 0;
             }
             else 
             {
                 strVal = this.itemName;
 
-                String str2;
+                String itemNameToHash;
                 if (strVal == null)
                 {
-                    str2 = null;
+                    itemNameToHash = null;
                 }
                 else
                 {
-                    str2 = DataMarshal.ByteArrayToString(strVal);
+                    itemNameToHash = DataMarshal.ByteArrayToString(strVal);
                 }
 
-                hashCode = str2.GetHashCode();
+                itemNameHash = itemNameToHash.GetHashCode();
             }    
         
-            int hashCode1;
+            int statusCharHash;
 
             strVal = this.statusChar;
 
-            String str3;
+            String statusCharText;
             if (strVal == null)
             {
-                str3 = null;
+                statusCharText = null;
             }
             else
             {
-                str3 = DataMarshal.ByteArrayToString(strVal);
+                statusCharText = DataMarshal.ByteArrayToString(strVal);
             }
 
-            if (str3 == null)
+            if (statusCharText == null)
             {
-                hashCode1 = 0;
+                statusCharHash = 0;
             }
             else 
             {
                 strVal = this.statusChar;
 
-                String str4;
+                String statusCharToHash;
                 if (strVal == null)
                 {
-                    str4 = null;
+                    statusCharToHash = null;
                 }
                 else
                 {
-                    str4 = DataMarshal.ByteArrayToString(strVal);
+                    statusCharToHash = DataMarshal.ByteArrayToString(strVal);
                 }
-                hashCode1 = str4.GetHashCode();
+                statusCharHash = statusCharToHash.GetHashCode();
             }
 
-            return hashCode1 ^ hashCode;
+            return statusCharHash ^ itemNameHash;
         }
 
         /// <summary>
