@@ -506,24 +506,24 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
 
             // Names are hashed by their decoded string content, so two records with equal names
             // give equal name hashes even when their buffers are different arrays.
-            int i1, i2, i3;
+            int defUserHash, loginNameHash, fieldsHash;
             byte[] keyValue = defUser;
             if (keyValue == null)
-                i1 = 0;
+                defUserHash = 0;
             else
-                i1 = DataMarshal.ByteArrayToString(keyValue).GetHashCode();
+                defUserHash = DataMarshal.ByteArrayToString(keyValue).GetHashCode();
 
             keyValue = loginName;
             if (keyValue == null)
-                i2 = 0;
+                loginNameHash = 0;
             else
-                i2 = DataMarshal.ByteArrayToString(keyValue).GetHashCode();
+                loginNameHash = DataMarshal.ByteArrayToString(keyValue).GetHashCode();
             // Casting each field to int before XOR keeps the sessionId and loginTime bits intact.
             // For example, a sessionId of 0xFFFFFFFF becomes -1.
-            i3 = (int)userNo ^ (int)tsSession ^ (int)tseMode ^ (int)sessionId ^ (int)loginTime ^ (int)keyPos ^ (int)consoleNo ^ (int)aux2E ^ (int)aux1D;
+            fieldsHash = (int)userNo ^ (int)tsSession ^ (int)tseMode ^ (int)sessionId ^ (int)loginTime ^ (int)keyPos ^ (int)consoleNo ^ (int)aux2E ^ (int)aux1D;
 
             // Null name buffers count as 0, matching the default struct.
-            return i1 ^ i2 ^ i3;
+            return defUserHash ^ loginNameHash ^ fieldsHash;
         }
 
         /// <summary>
