@@ -92,7 +92,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
             // Reads data1 according to dType1. Any other code returns null.
             get
             {
-                object obj2 = null;
+                object result = null;
                 switch (this.dType1)
                 {
                     // Code 8: eight raw bytes, converted to text by DataMarshal.
@@ -107,41 +107,41 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                         bytes[5] = this.data1.string5;
                         bytes[6] = this.data1.string6;
                         bytes[7] = this.data1.string7;
-                        obj2 = Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon.DataMarshal.ByteArrayToString(
+                        result = Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon.DataMarshal.ByteArrayToString(
                            bytes);
                         break;
                     }
                     case 12:
-                        obj2 = this.data1.sint16;
+                        result = this.data1.sint16;
                         break;
                     case 16:
-                        obj2 = this.data1.uint16;
+                        result = this.data1.uint16;
                         break;
                     case 20:
-                        obj2 = this.data1.sint32;
+                        result = this.data1.sint32;
                         break;
                     case 24:
-                        obj2 = this.data1.uint32;
+                        result = this.data1.uint32;
                         break;
                     case 28:
-                        obj2 = this.data1.float32;
+                        result = this.data1.float32;
                         break;
                     case 32:
-                        obj2 = this.data1.float64;
+                        result = this.data1.float64;
                         break;
                     // Code 40: four 16-bit words returned as a new ushort[4].
                     case 40:
                     {
-                        var objArray = new ushort[4];
-                        objArray[0] = this.data1.bits0;
-                        objArray[1] = this.data1.bits1;
-                        objArray[2] = this.data1.bits2;
-                        objArray[3] = this.data1.bits3;
-                        obj2 = objArray;
+                        var bits = new ushort[4];
+                        bits[0] = this.data1.bits0;
+                        bits[1] = this.data1.bits1;
+                        bits[2] = this.data1.bits2;
+                        bits[3] = this.data1.bits3;
+                        result = bits;
                         break;
                     }
                 }
-                return obj2;
+                return result;
             }
             // Stores data1 and sets dType1 from the value's exact runtime type.
             set
@@ -160,40 +160,40 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                 }
                 else
                 {
-                    var type1 = value.GetType();
+                    var valueType = value.GetType();
                     // Exact type match only, so a boxed byte or long falls through to the final
                     // branch.
-                    if (type1 == typeof(short))
+                    if (valueType == typeof(short))
                     {
                         this.data1.sint16 = (short) value;
                         this.dType1 = 12;
                     }
-                    else if (type1 == typeof(ushort))
+                    else if (valueType == typeof(ushort))
                     {
                         this.data1.uint16 = (ushort) value;
                         this.dType1 = 16;
                     }
-                    else if (type1 == typeof(int))
+                    else if (valueType == typeof(int))
                     {
                         this.data1.sint32 = (int) value;
                         this.dType1 = 20;
                     }
-                    else if (type1 == typeof(uint))
+                    else if (valueType == typeof(uint))
                     {
                         this.data1.uint32 = (uint) value;
                         this.dType1 = 24;
                     }
-                    else if (type1 == typeof(float))
+                    else if (valueType == typeof(float))
                     {
                         this.data1.float32 = (float) value;
                         this.dType1 = 28;
                     }
-                    else if (type1 == typeof(double))
+                    else if (valueType == typeof(double))
                     {
                         this.data1.float64 = (double) value;
                         this.dType1 = 32;
                     }
-                    else if (type1 == typeof(string))
+                    else if (valueType == typeof(string))
                     {
                         this.data1.string0 = 0;
                         this.data1.string1 = 0;
@@ -241,28 +241,28 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                         }
                         this.dType1 = 8;
                     }
-                    else if (type1 == typeof(ushort[]))
+                    else if (valueType == typeof(ushort[]))
                     {
                         this.data1.bits0 = 0;
                         this.data1.bits1 = 0;
                         this.data1.bits2 = 0;
                         this.data1.bits3 = 0;
-                        var numArray1 = (ushort[]) value;
+                        var bits = (ushort[]) value;
                         // Only the first 4 elements are kept; shorter arrays leave the remaining
                         // words at 0 (e.g. length 2 fills bits0 and bits1).
-                        switch (4 < numArray1.Length ? 4 : numArray1.Length)
+                        switch (4 < bits.Length ? 4 : bits.Length)
                         {
                             case 4:
-                                this.data1.bits3 = numArray1[3];
+                                this.data1.bits3 = bits[3];
                                 goto case 3;
                             case 3:
-                                this.data1.bits2 = numArray1[2];
+                                this.data1.bits2 = bits[2];
                                 goto case 2;
                             case 2:
-                                this.data1.bits1 = numArray1[1];
+                                this.data1.bits1 = bits[1];
                                 goto case 1;
                             case 1:
-                                this.data1.bits0 = numArray1[0];
+                                this.data1.bits0 = bits[0];
                                 break;
                             default:
                                 break;
@@ -291,7 +291,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
             // Same decoding as Data1, applied to data2 according to dType2.
             get
             {
-                object obj2 = null;
+                object result = null;
                 switch (this.dType2)
                 {
                     case 8:
@@ -305,40 +305,40 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                         bytes[5] = this.data2.string5;
                         bytes[6] = this.data2.string6;
                         bytes[7] = this.data2.string7;
-                        obj2 = Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon.DataMarshal.ByteArrayToString(
+                        result = Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.InnerCommon.DataMarshal.ByteArrayToString(
                            bytes);
                         break;
                     }
                     case 12:
-                        obj2 = this.data2.sint16;
+                        result = this.data2.sint16;
                         break;
                     case 16:
-                        obj2 = this.data2.uint16;
+                        result = this.data2.uint16;
                         break;
                     case 20:
-                        obj2 = this.data2.sint32;
+                        result = this.data2.sint32;
                         break;
                     case 24:
-                        obj2 = this.data2.uint32;
+                        result = this.data2.uint32;
                         break;
                     case 28:
-                        obj2 = this.data2.float32;
+                        result = this.data2.float32;
                         break;
                     case 32:
-                        obj2 = this.data2.float64;
+                        result = this.data2.float64;
                         break;
                     case 40:
                     {
-                        var objArray = new ushort[4];
-                        objArray[0] = this.data2.bits0;
-                        objArray[1] = this.data2.bits1;
-                        objArray[2] = this.data2.bits2;
-                        objArray[3] = this.data2.bits3;
-                        obj2 = objArray;
+                        var bits = new ushort[4];
+                        bits[0] = this.data2.bits0;
+                        bits[1] = this.data2.bits1;
+                        bits[2] = this.data2.bits2;
+                        bits[3] = this.data2.bits3;
+                        result = bits;
                         break;
                     }
                 }
-                return obj2;
+                return result;
             }
             // Same encoding rules as the Data1 setter, applied to data2 and dType2.
             set
@@ -356,38 +356,38 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                 }
                 else
                 {
-                    var type2 = value.GetType();
-                    if (type2 == typeof(short))
+                    var valueType = value.GetType();
+                    if (valueType == typeof(short))
                     {
                         this.data2.sint16 = (short) value;
                         this.dType2 = 12;
                     }
-                    else if (type2 == typeof(ushort))
+                    else if (valueType == typeof(ushort))
                     {
                         this.data2.uint16 = (ushort) value;
                         this.dType2 = 16;
                     }
-                    else if (type2 == typeof(int))
+                    else if (valueType == typeof(int))
                     {
                         this.data2.sint32 = (int) value;
                         this.dType2 = 20;
                     }
-                    else if (type2 == typeof(uint))
+                    else if (valueType == typeof(uint))
                     {
                         this.data2.uint32 = (uint) value;
                         this.dType2 = 24;
                     }
-                    else if (type2 == typeof(float))
+                    else if (valueType == typeof(float))
                     {
                         this.data2.float32 = (float) value;
                         this.dType2 = 28;
                     }
-                    else if (type2 == typeof(double))
+                    else if (valueType == typeof(double))
                     {
                         this.data2.float64 = (double) value;
                         this.dType2 = 32;
                     }
-                    else if (type2 == typeof(string))
+                    else if (valueType == typeof(string))
                     {
                         this.data2.string0 = 0;
                         this.data2.string1 = 0;
@@ -431,27 +431,27 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                         }
                         this.dType2 = 8;
                     }
-                    else if(type2 == typeof(ushort[]))
+                    else if(valueType == typeof(ushort[]))
                     {
                         this.data2.bits0 = 0;
                         this.data2.bits1 = 0;
                         this.data2.bits2 = 0;
                         this.data2.bits3 = 0;
-                        var numArray1 = (ushort[]) value;
+                        var bits = (ushort[]) value;
                         // Same 4-word truncation as in Data1.
-                        switch (4 < numArray1.Length ? 4 : numArray1.Length)
+                        switch (4 < bits.Length ? 4 : bits.Length)
                         {
                             case 4:
-                                this.data2.bits3 = numArray1[3];
+                                this.data2.bits3 = bits[3];
                                 goto case 3;
                             case 3:
-                                this.data2.bits2 = numArray1[2];
+                                this.data2.bits2 = bits[2];
                                 goto case 2;
                             case 2:
-                                this.data2.bits1 = numArray1[1];
+                                this.data2.bits1 = bits[1];
                                 goto case 1;
                             case 1:
-                                this.data2.bits0 = numArray1[0];
+                                this.data2.bits0 = bits[0];
                                 break;
                             default:
                                 break;
