@@ -148,16 +148,16 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         public override int GetHashCode()
         {
             // 画面名
-            int DispName;
+            int dispNameHash;
             if (this.dispName == null)
             {
-                DispName = 0;
+                dispNameHash = 0;
             }
             else
             {
                 // The display name is hashed directly, with null mapped to 0, and the aux27 and
                 // aux64 buffers are left out of the hash.
-                DispName = this.dispName.GetHashCode();
+                dispNameHash = this.dispName.GetHashCode();
             }
 
             // XOR of the byte and period fields; two periods with the same value cancel each other
@@ -180,7 +180,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
             ^ this.tnPeriod.GetHashCode()
             ^ this.touchScreen.GetHashCode()
             ^ this.trPeriod.GetHashCode()
-            ^ DispName;
+            ^ dispNameHash;
         }
 
         /// <summary>
