@@ -279,45 +279,45 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         {
             // Each string buffer is hashed through its decoded text so equal text gives equal
             // hashes, and a null buffer contributes 0.
-            int TagName;
+            int tagNameHash;
             if (this.tagName == null)
             {
-                TagName = 0;
+                tagNameHash = 0;
             }
             else
             {
-                TagName = DataMarshal.ByteArrayToString(this.tagName).GetHashCode();
+                tagNameHash = DataMarshal.ByteArrayToString(this.tagName).GetHashCode();
             }
 
             // コメント
-            int TagCmnt;
+            int tagCmntHash;
             // Unlike WindowsName, these buffers are hashed even when the field has never been set.
             if (this.tagCmnt == null)
             {
-                TagCmnt = 0;
+                tagCmntHash = 0;
             }
             else
             {
-                TagCmnt = DataMarshal.ByteArrayToString(this.tagCmnt).GetHashCode();
+                tagCmntHash = DataMarshal.ByteArrayToString(this.tagCmnt).GetHashCode();
             }
 
-            int UpperPanel;
+            int upperPanelHash;
 
             if (this.upperPanel == null)
             {
-                UpperPanel = 0;
+                upperPanelHash = 0;
             }
             else
             {
-                UpperPanel = DataMarshal.ByteArrayToString(this.upperPanel).GetHashCode();
+                upperPanelHash = DataMarshal.ByteArrayToString(this.upperPanel).GetHashCode();
             }
 
             // ハッシュ値算出
             return this.alarmType.GetHashCode()
             ^ this.accessLevel.GetHashCode()
-            ^ UpperPanel
-            ^ TagName
-            ^ TagCmnt
+            ^ upperPanelHash
+            ^ tagNameHash
+            ^ tagCmntHash
             ^ this.aux1.GetHashCode()
             ^ this.auxPointer.GetHashCode()
             ^ this.auxPointer1.GetHashCode()
