@@ -242,10 +242,10 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         /// </summary>
         public override int GetHashCode()
         {
-            int hashCode = this.dataItemName == null ? 0 : this.dataItemName.GetHashCode();
-            int hashCode5 = this.engUnit == null ? 0 : this.engUnit.GetHashCode();
+            int dataItemNameHash = this.dataItemName == null ? 0 : this.dataItemName.GetHashCode();
+            int engUnitHash = this.engUnit == null ? 0 : this.engUnit.GetHashCode();
 
-            return this.accessLevel.GetHashCode() ^ this.address1.GetHashCode() ^ this.address2.GetHashCode() ^ this.array1.GetHashCode() ^ this.array2.GetHashCode() ^ this.auxPtr1.GetHashCode() ^ this.auxPtr2.GetHashCode() ^ this.dataControl.GetHashCode() ^ this.dataConv.GetHashCode() ^ this.dataSize.GetHashCode() ^ this.dataType.GetHashCode() ^ this.decimalPoint.GetHashCode() ^ this.dispForm.GetHashCode() ^ this.dpType.GetHashCode() ^ this.error.GetHashCode() ^ this.fcsdSize.GetHashCode() ^ this.fcsdType.GetHashCode() ^ this.figure.GetHashCode() ^ this.format.GetHashCode() ^ this.incDecMethod.GetHashCode() ^ this.manipulateValue.GetHashCode() ^ this.tableNo.GetHashCode() ^ this.trendGather.GetHashCode() ^ this.trendType.GetHashCode() ^ this.xPosition.GetHashCode() ^ this.yPosition.GetHashCode() ^ hashCode5 ^ hashCode;
+            return this.accessLevel.GetHashCode() ^ this.address1.GetHashCode() ^ this.address2.GetHashCode() ^ this.array1.GetHashCode() ^ this.array2.GetHashCode() ^ this.auxPtr1.GetHashCode() ^ this.auxPtr2.GetHashCode() ^ this.dataControl.GetHashCode() ^ this.dataConv.GetHashCode() ^ this.dataSize.GetHashCode() ^ this.dataType.GetHashCode() ^ this.decimalPoint.GetHashCode() ^ this.dispForm.GetHashCode() ^ this.dpType.GetHashCode() ^ this.error.GetHashCode() ^ this.fcsdSize.GetHashCode() ^ this.fcsdType.GetHashCode() ^ this.figure.GetHashCode() ^ this.format.GetHashCode() ^ this.incDecMethod.GetHashCode() ^ this.manipulateValue.GetHashCode() ^ this.tableNo.GetHashCode() ^ this.trendGather.GetHashCode() ^ this.trendType.GetHashCode() ^ this.xPosition.GetHashCode() ^ this.yPosition.GetHashCode() ^ engUnitHash ^ dataItemNameHash;
         }
 
         /// <summary>
