@@ -431,19 +431,19 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         /// </summary>
         public override int GetHashCode()
         {
-            int hashCode4;
+            int engUnitHash;
             Byte[] strVal = this.engUnit;
 
             if (strVal == null)
             {
-                hashCode4 = 0;
+                engUnitHash = 0;
             }
             else 
             {
-                hashCode4 = DataMarshal.ByteArrayToString(strVal).GetHashCode();
+                engUnitHash = DataMarshal.ByteArrayToString(strVal).GetHashCode();
             }
 
-            return this.accessLevel.GetHashCode() ^ this.array1.GetHashCode() ^ this.array2.GetHashCode() ^ this.dataSize.GetHashCode() ^ this.dataType.GetHashCode() ^ this.decimalPoint.GetHashCode() ^ this.error.GetHashCode() ^ hashCode4;
+            return this.accessLevel.GetHashCode() ^ this.array1.GetHashCode() ^ this.array2.GetHashCode() ^ this.dataSize.GetHashCode() ^ this.dataType.GetHashCode() ^ this.decimalPoint.GetHashCode() ^ this.error.GetHashCode() ^ engUnitHash;
         }
 
         /// <summary>
