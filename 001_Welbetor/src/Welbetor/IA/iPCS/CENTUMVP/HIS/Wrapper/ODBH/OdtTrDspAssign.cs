@@ -123,22 +123,22 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         /// </summary>
         public override int GetHashCode()
         {
-            int retVal;
+            int windowsNameHash;
 
             byte[] val = this.windowsName;
 
             if (val == null)
             {
-                retVal = 0;
+                windowsNameHash = 0;
             }
             else
             {
                 // Hashing the decoded string rather than the array makes two buffers with the same
                 // text hash the same.
-                retVal = DataMarshal.ByteArrayToString(val).GetHashCode();
+                windowsNameHash = DataMarshal.ByteArrayToString(val).GetHashCode();
             }
 
-            return this.blockNo.GetHashCode() ^ retVal;
+            return this.blockNo.GetHashCode() ^ windowsNameHash;
         }
 
         /// <summary>
