@@ -21,7 +21,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
         private OdtTrAssign[] assignPen;
         private UInt16 blockNo;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)14)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 14)]
         private Byte[] dummy1;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
         private UInt16[] penNo;
@@ -39,7 +39,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
         private UInt16[] gatherPoint;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
         private Byte[] limitSetFlag;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)24)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 24)]
         private Byte[] dummy2;
 
 #pragma warning restore 1591
