@@ -26,7 +26,7 @@ namespace msclr
 				// Clearing the pointer after delete makes repeated Dispose calls harmless.
 				if (ptr != null)
 				{
-					Module1.delete((void*)((_OdtFileHeader*)ptr), 512);
+					Module1.delete((void*)ptr, 512);
 					this.toPtr = null;
 				}
 			}
