@@ -30,7 +30,7 @@ namespace msclr
                 // Clearing the pointer after delete makes repeated Dispose calls harmless.
                 if (ptr != null)
                 {
-                    Module1.delete((void*)((_OdtTagHierNodeInfo*)ptr), 144);
+                    Module1.delete((void*)ptr, 144);
                     this.toPtr = null;
                 }
             }
