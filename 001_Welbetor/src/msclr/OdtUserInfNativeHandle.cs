@@ -27,7 +27,7 @@ namespace msclr
                 if (ptr != null)
                 {
                     // The 64 here must stay equal to the native record size.
-                    Module1.delete((void*)((_OdtUserInf*)ptr), 64);
+                    Module1.delete((void*)ptr, 64);
                     this.toPtr = null;
                 }
             }
