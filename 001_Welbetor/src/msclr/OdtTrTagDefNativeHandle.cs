@@ -25,7 +25,7 @@ namespace msclr
                 // Clearing the pointer after delete makes repeated Dispose calls harmless.
                 if (ptr != null)
                 {
-                    Module1.delete((void*)((_OdtTrTagDef*)ptr), 64);
+                    Module1.delete((void*)ptr, 64);
                     this.toPtr = null;
                 }
             }
