@@ -25,7 +25,7 @@ namespace msclr
                 // Clearing the pointer after delete makes repeated Dispose calls harmless.
                 if (ptr != null)
                 {
-                    Module1.delete((void*)((_OdtContents*)ptr), 16);
+                    Module1.delete((void*)ptr, 16);
                     this.toPtr = null;
                 }
             }
