@@ -27,11 +27,11 @@ using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH;
 		 }
 
 		 [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions] 
-		 protected virtual void Dispose(Boolean A_0) 
+		 protected virtual void Dispose(Boolean disposing) 
 		 {
 			 // Both branches free the same way, because the buffer is native memory and no managed
 			 // object is reached.
-			 if(A_0) 
+			 if(disposing) 
 			 {
 				FinalizeInternal();
 			 } 
