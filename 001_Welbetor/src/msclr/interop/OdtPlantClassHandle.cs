@@ -27,9 +27,9 @@ using Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH;
 		 }
 
 		 [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions] 
-		 protected virtual void Dispose(Boolean A_0) 
+		 protected virtual void Dispose(Boolean disposing) 
 		 {
-			 if(A_0) 
+			 if(disposing) 
 			 {
 				// The disposing flag does not matter, because only native memory is released.
 				FinalizeInternal();
