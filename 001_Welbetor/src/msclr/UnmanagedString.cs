@@ -21,8 +21,7 @@ namespace msclr
             public unsafe UnmanagedString(char** _to_object, string _from_object)
             {
                 // A null _from_object yields IntPtr.Zero, which Free then skips.
-                IntPtr intPtr = Marshal.StringToHGlobalUni(_from_object);
-                this._ip = intPtr;
+                this._ip = Marshal.StringToHGlobalUni(_from_object);
                 *_to_object = (char*)this._ip.ToPointer();
             }
 
