@@ -15,8 +15,7 @@ namespace msclr
 
 			private unsafe void FreeBuffer()
 			{
-				sbyte* ptr = this._ptr;
-				Module1.sy((void*)ptr);
+				Module1.sy((void*)this._ptr);
 			}
 
 			/// <summary>
@@ -28,8 +27,7 @@ namespace msclr
 			{
 				if (disposing)
 				{
-					sbyte* ptr = this._ptr;
-					Module1.sy((void*)ptr);
+					Module1.sy((void*)this._ptr);
 				}
 				else
 				{
