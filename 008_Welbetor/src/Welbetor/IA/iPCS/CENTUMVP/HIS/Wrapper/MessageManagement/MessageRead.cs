@@ -28,16 +28,14 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
             // only the mapped error code.
             if (0 != (uint)T_BKHMsRegistChange((HWND__*)handle.ToPointer(), messageId, (uint)mKind))
             {
-                Int64 callResult = (Int64)BkCommon.ToErrorCode(
+                // The signed error code is reinterpreted bit for bit as unsigned to fit the ulong
+                // return contract.
+                returnValue = (UInt64)BkCommon.ToErrorCode(
                                                               System.Reflection.MethodBase.GetCurrentMethod().Name,
                                                               this.GetType().Name,
                                                               0x00010001u,
                                                               false
                                                               );
-
-                // The signed error code is reinterpreted bit for bit as unsigned to fit the ulong
-                // return contract.
-                returnValue = (UInt64)callResult;
             }
 
             return returnValue;
@@ -53,14 +51,12 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
 
             if (0 != (uint)T_BKHMsCancelChange((HWND__*)handle.ToPointer()))
             {
-                Int64 callResult = (Int64)BkCommon.ToErrorCode(
+                returnValue = (UInt64)BkCommon.ToErrorCode(
                                                                 System.Reflection.MethodBase.GetCurrentMethod().Name,
                                                                 this.GetType().Name,
                                                                 0x00010001u,
                                                                 false
                                                               );
-
-                returnValue = (UInt64)callResult;
             }
 
             return returnValue;
