@@ -39,7 +39,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
             // Any non-zero native status becomes a wrapper error code. A status of 0 is returned
             // as 0.
             if (ret != 0)
-                retVal = (long)BkCommon.ToErrorCode(System.Reflection.MethodBase.GetCurrentMethod().Name, this.GetType().Name, 65537u, true);
+                retVal = BkCommon.ToErrorCode(System.Reflection.MethodBase.GetCurrentMethod().Name, this.GetType().Name, 65537u, true);
 
             // The long-to-ulong cast keeps the bit pattern, so a negative code comes out as a
             // large unsigned value.
@@ -54,7 +54,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
             Int64 retVal = 0;
             uint ret = Module1.BKHMsCloseNotice(regId);
             if (ret != 0)
-                retVal = (long)BkCommon.ToErrorCode(System.Reflection.MethodBase.GetCurrentMethod().Name, this.GetType().Name, 65537u, true);
+                retVal = BkCommon.ToErrorCode(System.Reflection.MethodBase.GetCurrentMethod().Name, this.GetType().Name, 65537u, true);
 
             return (ulong)retVal;
         }
