@@ -24,7 +24,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.MessageManagement
             int newRegId;
             uint ret = Module1.BKHMsOpenNotice(bigCategory, mediumCategory, smallCategory, out newRegId);
             if (ret != 0)
-                retVal = (long)BkCommon.ToErrorCode(System.Reflection.MethodBase.GetCurrentMethod().Name, this.GetType().Name, 65537u, true);
+                retVal = BkCommon.ToErrorCode(System.Reflection.MethodBase.GetCurrentMethod().Name, this.GetType().Name, 65537u, true);
             else
                 this.regId = newRegId;
 
