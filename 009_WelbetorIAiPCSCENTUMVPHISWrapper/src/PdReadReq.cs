@@ -65,38 +65,38 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.PDBH
         /// <returns> Hash code for this instance.</returns>
         public override int GetHashCode()
         {
-            int num;
-            int num2;
-            int num3;
+            int plantNameHash;
+            int tagNameHash;
+            int itemNameHash;
             // Null names count as 0, so a request with unset strings can still be hashed without
             // throwing.
             if (plantName == null)
             {
-                num = 0;
+                plantNameHash = 0;
             }
             else
             {
-                num = plantName.GetHashCode();
+                plantNameHash = plantName.GetHashCode();
             }
             if (tagName == null)
             {
-                num2 = 0;
+                tagNameHash = 0;
             }
             else
             {
-                num2 = tagName.GetHashCode();
+                tagNameHash = tagName.GetHashCode();
             }
             if (itemName == null)
             {
-                num3 = 0;
+                itemNameHash = 0;
             }
             else
             {
-                num3 = itemName.GetHashCode();
+                itemNameHash = itemName.GetHashCode();
             }
             // Hashes are XORed, so equal values cancel. A UInt16 hashes to its own value, so
             // Elmno1 = 3 with Elmno2 = 3 adds 0. Equal requests still get equal hashes.
-            return elmno1.GetHashCode() ^ elmno2.GetHashCode() ^ num3 ^ num2 ^ num;
+            return elmno1.GetHashCode() ^ elmno2.GetHashCode() ^ itemNameHash ^ tagNameHash ^ plantNameHash;
         }
         /// <summary>
         /// Equality operator for PdReadReq structure.
