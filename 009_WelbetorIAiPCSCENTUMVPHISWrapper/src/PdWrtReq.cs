@@ -106,36 +106,36 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.PDBH
         /// <returns> Hash code for this instance.</returns>
         public override int GetHashCode()
         {
-            int num;
-            int num2;
-            int num3;
+            int plantNameHash;
+            int tagNameHash;
+            int itemNameHash;
             if (plantName == null)
             {
-                num = 0;
+                plantNameHash = 0;
             }
             else
             {
-                num = plantName.GetHashCode();
+                plantNameHash = plantName.GetHashCode();
             }
             if (tagName == null)
             {
-                num2 = 0;
+                tagNameHash = 0;
             }
             else
             {
-                num2 = tagName.GetHashCode();
+                tagNameHash = tagName.GetHashCode();
             }
             if (itemName == null)
             {
-                num3 = 0;
+                itemNameHash = 0;
             }
             else
             {
-                num3 = itemName.GetHashCode();
+                itemNameHash = itemName.GetHashCode();
             }
             // pd is left out of the hash, so requests differing only in value share a hash. This
             // still agrees with Equals.
-            return elmno1.GetHashCode() ^ (type.GetHashCode() ^ elmno2.GetHashCode()) ^ num3 ^ num2 ^ num;
+            return elmno1.GetHashCode() ^ (type.GetHashCode() ^ elmno2.GetHashCode()) ^ itemNameHash ^ tagNameHash ^ plantNameHash;
         }
         /// <summary>
         /// Equality operator for PdWrtReq structure.
