@@ -88,15 +88,16 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.PDBH
         {
             if (unmanageReqImage != null)
             {
-                int num = 0;
+                int recordIndex = 0;
                 if (0 < requestParamNum)
                 {
-                    int num2 = 0;
+                    int recordOffset = 0;
                     do
                     {
-                        // Record num starts at byte offset num2 = num * sizeof(_PdReadReq), and
-                        // its first three slots are separately allocated name pointers.
-                        IntPtr* names = (IntPtr*)((byte*)unmanageReqImage + num2);
+                        // Record recordIndex starts at byte offset recordOffset =
+                        // recordIndex * sizeof(_PdReadReq), and its first three slots are
+                        // separately allocated name pointers.
+                        IntPtr* names = (IntPtr*)((byte*)unmanageReqImage + recordOffset);
                         Marshal.FreeHGlobal(names[0]);
                         // Each slot is zeroed after freeing so the block never holds a dangling
                         // pointer.
@@ -105,10 +106,10 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.PDBH
                         names[1] = IntPtr.Zero;
                         Marshal.FreeHGlobal(names[2]);
                         names[2] = IntPtr.Zero;
-                        num++;
-                        num2 += sizeof(PdbhManagementInformationCommon._PdReadReq);
+                        recordIndex++;
+                        recordOffset += sizeof(PdbhManagementInformationCommon._PdReadReq);
                     }
-                    while (num < requestParamNum);
+                    while (recordIndex < requestParamNum);
                 }
                 // The outer block is freed last because the name pointers are read from inside it.
                 Marshal.FreeHGlobal((IntPtr)unmanageReqImage);
