@@ -43,7 +43,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Transaction
                 // The hard cast throws InvalidCastException if the invoker does not implement the
                 // interface.
                 INotifyTransactionChange notify =
-                    (INotifyTransactionChange)((IDesignerSurface)designer).CommandInvoker;
+                    (INotifyTransactionChange)designer.CommandInvoker;
                 notify.OnClosedTransaction(flag);
 
                 this.transaction = null;
@@ -82,7 +82,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Transaction
                     TransactionOpening(this, new TransactionOpenEventArgs(this.designer));
 
                 INotifyTransactionChange notify =
-                    (INotifyTransactionChange)((IDesignerSurface)designer).CommandInvoker;
+                    (INotifyTransactionChange)designer.CommandInvoker;
                 notify.OnCreatedTransaction();
 
                 // Assigned only after the invoker is notified, so if OnCreatedTransaction throws,
