@@ -30,7 +30,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Transaction
         /// Order: Closing event, then the invoker, then clearing the transaction, then the Closed
         /// event. Handlers of Closed therefore already see InTransaction as false.
         /// </summary>
-        public void OnTransactionClosed(bool flag)
+        public void OnTransactionClosed(bool commit)
         {
             if (this.transaction == null)
                 throw new InvalidOperationException("Transaction is not created.");
@@ -38,18 +38,18 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Transaction
             try
             {
                 if (TransactionClosing != null)
-                    TransactionClosing(this, new TransactionCloseEventArgs(this.designer, flag));
+                    TransactionClosing(this, new TransactionCloseEventArgs(this.designer, commit));
 
                 // The hard cast throws InvalidCastException if the invoker does not implement the
                 // interface.
                 INotifyTransactionChange notify =
                     (INotifyTransactionChange)designer.CommandInvoker;
-                notify.OnClosedTransaction(flag);
+                notify.OnClosedTransaction(commit);
 
                 this.transaction = null;
 
                 if (TransactionClosed != null)
-                    TransactionClosed(this, new TransactionCloseEventArgs(this.designer, flag));
+                    TransactionClosed(this, new TransactionCloseEventArgs(this.designer, commit));
             }
             catch
             {
