@@ -122,9 +122,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
 
     #region ManagerList functions
 
-    private void RegisterEventHandler(bool flag)
+    private void RegisterEventHandler(bool register)
     {
-      if (flag)
+      if (register)
       {
         designer.Surface.Loaded += Surface_Loaded;
         transaction.TransactionClosed += TransactionManager_TransactionClosed;
