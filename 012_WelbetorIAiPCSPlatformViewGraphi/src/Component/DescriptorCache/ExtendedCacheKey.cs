@@ -35,8 +35,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Desc
             
             // True when at least one side has attributes; equal only when both are null, or both
             // non-null with the same elements in the same order.
-            bool bothNotNull = this.attributes != null || other.attributes != null;
-            bool attrsEqual = !bothNotNull;
+            bool eitherNotNull = this.attributes != null || other.attributes != null;
+            bool attrsEqual = !eitherNotNull;
             if (this.attributes != null && other.attributes != null)
             {
                 attrsEqual = this.attributes.SequenceEqual(other.attributes);
