@@ -32,8 +32,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Desc
 
             // Same attribute rule as ExtendedCacheKey: null only matches null; otherwise elements
             // must match in order.
-            bool bothNotNull = this.attributes != null || other.attributes != null;
-            bool attrsEqual = !bothNotNull;
+            bool eitherNotNull = this.attributes != null || other.attributes != null;
+            bool attrsEqual = !eitherNotNull;
             if (this.attributes != null && other.attributes != null)
             {
                 attrsEqual = this.attributes.SequenceEqual(other.attributes);
