@@ -333,9 +333,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Conn
             }
             else
             {
-                connectionPoint.Width = 10;
+                connectionPoint.Width = ConnectionPoint.ConnectionPointSize;
                 connectionPoint.Height = connectionPoint.Width;
-                connectionPoint.StrokeThickness = 1;
+                connectionPoint.StrokeThickness = ConnectionPoint.ConnectionPointStrokeThickness;
             }
             return connectionPoint;
         }
