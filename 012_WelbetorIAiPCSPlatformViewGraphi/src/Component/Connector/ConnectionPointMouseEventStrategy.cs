@@ -480,10 +480,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Conn
                 // The preview path is created once and reused; it is added to and removed from the
                 // canvas on each Ctrl press.
                 this.previewConnectionPoint = new Path();
-                this.previewConnectionPoint.Data = ConnectionPoint.CreateGeometry(10, 10);
-                this.previewConnectionPoint.StrokeThickness = 1;
-                this.previewConnectionPoint.Width = 10;
-                this.previewConnectionPoint.Height = 10;
+                this.previewConnectionPoint.Data = ConnectionPoint.CreateGeometry(ConnectionPoint.ConnectionPointSize, ConnectionPoint.ConnectionPointSize);
+                this.previewConnectionPoint.StrokeThickness = ConnectionPoint.ConnectionPointStrokeThickness;
+                this.previewConnectionPoint.Width = ConnectionPoint.ConnectionPointSize;
+                this.previewConnectionPoint.Height = ConnectionPoint.ConnectionPointSize;
 
             }
 
