@@ -94,9 +94,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters
             // Every one of the 13 inputs must be present and of its exact type, and the target
             // must be Point; any mismatch yields UnsetValue so the binding falls back instead of
             // throwing on a cast.
-            if ((values == null) || (values.GetLength(0) < 13) || (values[0] == null) || (values[1] == null) ||
-                  (values[2] == null) || (values[3] == null) || (values[4] == null) || (values[5] == null) ||
-                  (values[6] == null) || (values[7] == null) || (values[8] == null) || (values[9] == null) ||
+            if ((values == null) || (values.GetLength(0) < 13) || (values[IndexX1] == null) || (values[IndexY1] == null) ||
+                  (values[IndexX2] == null) || (values[IndexY2] == null) || (values[IndexPlacement] == null) || (values[IndexOrientation] == null) ||
+                  (values[IndexTitleFontFamily] == null) || (values[IndexTitleFontStyle] == null) || (values[IndexTitleFontWeight] == null) || (values[IndexTitleFontStretch] == null) ||
                   (values[IndexFontSize] == null) || (values[IndexTitleColor] == null) ||
                   (values[IndexTitleText] == null) || !(values[IndexX1] is double) || !(values[IndexY1] is double) ||
                   !(values[IndexX2] is double) || !(values[IndexY2] is double) ||
