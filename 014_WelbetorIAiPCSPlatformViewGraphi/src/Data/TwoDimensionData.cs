@@ -127,7 +127,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
 
                 while (markupItems.MoveNext())
                 {
-                    var mp = markupItems.Current as MarkupProperty;
+                    var mp = markupItems.Current;
 
                     if (mp != null && mp.IsAttached)
                     {
