@@ -42,7 +42,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
     static IPCSFillArea() 
     {
       // Bevel joins keep sharp polygon corners from sticking out as long miters.
-      FrameworkPropertyMetadata metadata = new FrameworkPropertyMetadata((object)PenLineJoin.Bevel);
+      FrameworkPropertyMetadata metadata = new FrameworkPropertyMetadata(PenLineJoin.Bevel);
       Shape.StrokeLineJoinProperty.OverrideMetadata(typeof(IPCSFillArea), metadata);
 
       // Width and height get the fill area default size and pass through the shared base-class
