@@ -126,7 +126,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
         public override System.Windows.Media.GeneralTransform GetDesiredTransform(System.Windows.Media.GeneralTransform transform)
         {
             IDesignerSurface designer = DesignerManager.Instance.GetDesigner(this.elementAdorned);
-            IZoomCanvasSevice zoomService = designer.ServiceManager.LookUpService<IZoomCanvasSevice>() as IZoomCanvasSevice;
+            IZoomCanvasSevice zoomService = designer.ServiceManager.LookUpService<IZoomCanvasSevice>();
 
             // Dividing by the zoom factor keeps handles and preview stroke the same size on
             // screen. A size of 8 at zoom 2 gives 4 canvas units, which the zoom scales back to 8
