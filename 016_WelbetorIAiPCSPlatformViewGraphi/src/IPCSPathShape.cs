@@ -357,12 +357,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             {
                 // Arrow heads are filled with Stroke and outlined with the arrow pen, so they take
                 // the line colour.
-                drawingContext.DrawGeometry(Stroke as Brush, arrowPen, startArrowPath);
+                drawingContext.DrawGeometry(Stroke, arrowPen, startArrowPath);
             }
             // Draws End Arrow Heads.
             if (endArrowPath != null && endArrowEnable)
             {
-                drawingContext.DrawGeometry(Stroke as Brush, arrowPen, endArrowPath);
+                drawingContext.DrawGeometry(Stroke, arrowPen, endArrowPath);
             }
 
         }
