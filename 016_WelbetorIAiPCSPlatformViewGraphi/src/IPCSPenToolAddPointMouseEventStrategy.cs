@@ -487,8 +487,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
         /// <param name="value">New value of the property.</param>
         private void UpdateElementAdornedProperty(string propertyName, object value)
         {
-            PropertyDescriptor value1 = TypeDescriptor.GetProperties(this.elementAdorned).Find(propertyName, false);
-            value1.SetValue(this.elementAdorned, value);
+            PropertyDescriptor propertyDescriptor = TypeDescriptor.GetProperties(this.elementAdorned).Find(propertyName, false);
+            propertyDescriptor.SetValue(this.elementAdorned, value);
         }
 
 
