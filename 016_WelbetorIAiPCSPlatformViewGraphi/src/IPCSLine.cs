@@ -123,8 +123,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.BasicShapeC
             isZeroHeightPathShape = true;
             // Only an explicit 0 turns guideline sets off. A missing value falls back to 1 and
             // keeps whatever the base class set.
-            int iValue = (int)ConfigurationManager.GetvalueByKey(registryKey, 1);
-            if (iValue == 0)
+            int registryValue = (int)ConfigurationManager.GetvalueByKey(registryKey, 1);
+            if (registryValue == 0)
             {
                 shouldUseGuidelineSet = false;
             }
