@@ -116,8 +116,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.Connector
         {
             // Read once per instance, so changing the configured value affects only connectors
             // created afterwards.
-            int returnValue = (int)ConfigurationManager.GetvalueByKey(registryKey,1);
-            if (returnValue == 0)
+            int registryValue = (int)ConfigurationManager.GetvalueByKey(registryKey,1);
+            if (registryValue == 0)
             {
                 this.shouldUseGuidelineSet = false;
             
