@@ -162,7 +162,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.Connector
             }
 
             // At least two points are required: the first and last are read as the two ends.
-            if (this.Points == null || this.Points.Count < 2)
+            if (this.Points == null || this.Points.Count < ConnectorCommon.MinimumPointsCount)
             {
                 throw new ArgumentException(Properties.Resources.InvalidConnectorPoints);
             }
@@ -399,7 +399,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.Connector
 
             // Re-routing runs only when auto-routing was just turned on and there is a valid type
             // and at least two points; turning it off leaves the current path untouched.
-            if (connector.Points != null && connector.Points.Count >= 2
+            if (connector.Points != null && connector.Points.Count >= ConnectorCommon.MinimumPointsCount
                 && connector.ConnectorType != null && connector.IsAutoRoutingEnabled == true)
             {
                 Point startPoint;
@@ -445,7 +445,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.Connector
                 PathGeometry pathData;
                 PointCollection points = this.Points;
 
-                if (this.ConnectorType != null && points != null && points.Count >= 2)
+                if (this.ConnectorType != null && points != null && points.Count >= ConnectorCommon.MinimumPointsCount)
                 {
                     pathData = this.ConnectorType.CreatePathGeometry(points, out this.pathLength);
                 }
@@ -647,7 +647,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.Connector
         /// <param name="renderHeight">형상의 렌더링 크기(높이)</param>
         private void ComputeConnectorRenderSize(PointCollection points, out double renderWidth, out double renderHeight)
         {
-            if (points != null && points.Count >= 2)
+            if (points != null && points.Count >= ConnectorCommon.MinimumPointsCount)
             {
                 Point upperLeft;
                 Point lowerRight;
