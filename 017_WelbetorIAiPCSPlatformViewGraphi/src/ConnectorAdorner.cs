@@ -704,8 +704,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.Connector
         private void UpdateConnectorPointerPosition(Point position)
         {
             // The pointer's top-left is placed 5 units up and to the left of the given position.
-            Canvas.SetLeft(this.connectorPointer, position.X - 5);
-            Canvas.SetTop(this.connectorPointer, position.Y - 5);
+            Canvas.SetLeft(this.connectorPointer, position.X - ConnectorCommon.ConnectorPointerPositionOffset);
+            Canvas.SetTop(this.connectorPointer, position.Y - ConnectorCommon.ConnectorPointerPositionOffset);
         }
 
         #endregion
