@@ -210,9 +210,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Component.Conn
             }
             else
             {
-                width = 10;
+                width = ConnectionPoint.ConnectionPointSize;
                 height = width;
-                strokeThickness = 1;
+                strokeThickness = ConnectionPoint.ConnectionPointStrokeThickness;
             }
 
             foreach (Visual child in visualChildren)
