@@ -1997,7 +1997,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
             double arcSizeRoot = GetArcSizeRoot(point, rotateAngle, size);
             // Values within 1e-7 of zero are snapped to zero so that rounding noise does not turn
             // a chord that exactly spans the diameter into a rejected arc.
-            if (PrecisionHelper.IsFirstNumEqualToSecondNum(arcSizeRoot, 0, 0.0000001) == EqualityResult.Equal)
+            if (PrecisionHelper.IsFirstNumEqualToSecondNum(arcSizeRoot, 0, Constants.ArcCalculationPrecisionMargin) == EqualityResult.Equal)
             {
                 arcSizeRoot = 0;
             }
