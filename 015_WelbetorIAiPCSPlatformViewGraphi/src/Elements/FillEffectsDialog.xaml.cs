@@ -43,9 +43,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elemen
             try
             {
                 // Create a property page for General Display
-                object obj = Activator.CreateInstance(typeof(GeneralDisplayPropertyPage));
-
-                PropertiesEditorBase generalDisplayPropertyPage = (PropertiesEditorBase)obj;
+                PropertiesEditorBase generalDisplayPropertyPage = (PropertiesEditorBase)Activator.CreateInstance(typeof(GeneralDisplayPropertyPage));
                 // A SeriesIndex of -1 together with IsPropertyEditor puts the page into
                 // single-property mode for "ColorBrush".
                 generalDisplayPropertyPage.SeriesIndex = -1;
