@@ -158,7 +158,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elemen
         {
             get
             {
-                return (bool)(bool)GetValue(AllowDecimalsProperty);
+                return (bool)GetValue(AllowDecimalsProperty);
             }
             set
             {
