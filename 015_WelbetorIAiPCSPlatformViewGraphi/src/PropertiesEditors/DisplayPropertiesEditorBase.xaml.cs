@@ -193,7 +193,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
             // ComponentChanged events.
             if (designer != null && IsSoftKey())
             {
-                ((INotifyComponentChange)designer).ComponentChanged -= new ComponentChangedEventHandler(designer_ComponentChanged);
+                designer.ComponentChanged -= new ComponentChangedEventHandler(designer_ComponentChanged);
             }
         }
 
