@@ -132,7 +132,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
         {
             if (designer != null && IsSoftKey() == true)
             {
-                ((INotifyComponentChange)designer).ComponentChanged -= new ComponentChangedEventHandler(designer_ComponentChanged); //Need to remove this because having this Eventhandler here caused the Component not to fire Component. Changed which made the components
+                designer.ComponentChanged -= new ComponentChangedEventHandler(designer_ComponentChanged); //Need to remove this because having this Eventhandler here caused the Component not to fire Component. Changed which made the components
                 //Look corrupt.
             }
             // Set so that SelectionChanged handlers fired while the item list is built do not
