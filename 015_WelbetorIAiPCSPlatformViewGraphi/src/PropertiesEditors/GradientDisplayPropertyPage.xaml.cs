@@ -58,7 +58,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
         {
             if (this.designer != null)
             {
-                ((INotifyComponentChange)this.designer).ComponentChanged -= new ComponentChangedEventHandler(designer_ComponentChanged);
+                this.designer.ComponentChanged -= new ComponentChangedEventHandler(designer_ComponentChanged);
             }
             PopulateStackRadioButtons(stackButtons);
             // If SetGradient found no matching item, fall back to the first gradient.
