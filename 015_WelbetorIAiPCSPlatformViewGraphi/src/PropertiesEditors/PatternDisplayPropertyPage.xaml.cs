@@ -54,10 +54,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
         /// <returns>void</returns>
         private void PatternDisplayPropertyPage_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
-            // The cast throws if the designer does not implement INotifyComponentChange.
             if (this.designer != null)
             {
-                ((Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.INotifyComponentChange)this.designer).ComponentChanged -= new Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.ComponentChangedEventHandler(this.designer_ComponentChanged);
+                this.designer.ComponentChanged -= new Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.ComponentChangedEventHandler(this.designer_ComponentChanged);
             }
 
             this.PopulateStackRadioButtons(this.stackButtons);
