@@ -42,10 +42,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
         /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
         private void PictureDisplayPropertyPage_Loaded(object sender, RoutedEventArgs e)
         {
-            // The cast throws if the designer does not implement INotifyComponentChange.
             if (this.designer != null)
             {
-                ((Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.INotifyComponentChange)this.designer).ComponentChanged -= new Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.ComponentChangedEventHandler(this.designer_ComponentChanged);
+                this.designer.ComponentChanged -= new Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.ComponentChangedEventHandler(this.designer_ComponentChanged);
             }
 
             this.PopulateStackRadioButtons(this.stackButtons);
