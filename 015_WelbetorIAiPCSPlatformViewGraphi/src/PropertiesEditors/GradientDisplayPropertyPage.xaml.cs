@@ -236,7 +236,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                         if (geoDrawing.Brush.GetType().Equals(typeof(LinearGradientBrush)))
                         {
                             this.colors = this.GetDrawingBrushColors(brush);
-                            this.cvsGradientSample.Background = (Brush)brush;
+                            this.cvsGradientSample.Background = brush;
                             // This reads the selection from before SetSelectedItem below updates
                             // it.
                             if (this.lbxGradients.SelectedIndex != PathGradientToggleItemIndex)
@@ -245,7 +245,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                         else if (this.colors[0].Color == Colors.Black && colors[1].Color == Colors.White)
                         { isReverse = true; }
 
-                        SetSelectedItem((Brush)brush, lbxGradients);
+                        SetSelectedItem(brush, lbxGradients);
                     }
                     else
                     {
@@ -255,8 +255,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                 else if (brush.GetType().BaseType.Equals(typeof(GradientBrush)))
                 {
                     this.colors = this.GetGradientBrushColors(brush);
-                    this.cvsGradientSample.Background = (Brush)brush;
-                    SetSelectedItem((Brush)brush, lbxGradients);
+                    this.cvsGradientSample.Background = brush;
+                    SetSelectedItem(brush, lbxGradients);
                     // Because && binds tighter than ||, a RadialGradientBrush always reverses,
                     // while a LinearGradientBrush reverses only at item 5.
                     if (this.lbxGradients.SelectedIndex == LinearGradientToggleItemIndex && brush.GetType().Equals(typeof(LinearGradientBrush)) || brush.GetType().Equals(typeof(RadialGradientBrush)))
