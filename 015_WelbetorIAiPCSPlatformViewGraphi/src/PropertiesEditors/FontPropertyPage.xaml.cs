@@ -690,14 +690,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                     newTDC.Add(td);
                 }
             }
-            TextDecoration td1 = new TextDecoration();
-            td1.Location = TextDecorationLocation.Underline;
+            TextDecoration newUnderline = new TextDecoration();
+            newUnderline.Location = TextDecorationLocation.Underline;
 
             int index;
             // Checking always adds a fresh underline with no pen set.
             if (cbxUnderline.IsChecked.Value)
             {
-                newTDC.Add(td1);
+                newTDC.Add(newUnderline);
             }
             else
             {
@@ -780,13 +780,13 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                     newTDC.Add(td);
                 }
             }
-            TextDecoration td1 = new TextDecoration();
-            td1.Location = TextDecorationLocation.Strikethrough;
+            TextDecoration newStrikeout = new TextDecoration();
+            newStrikeout.Location = TextDecorationLocation.Strikethrough;
 
             int index;
             if (cbxStrikeout.IsChecked.Value)
             {
-                newTDC.Add(td1);
+                newTDC.Add(newStrikeout);
             }
             else
             {
