@@ -1384,7 +1384,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         /// <param name="EngineeringInfolist">Engineering information list.</param>
         protected void SetControlEngineeringInfo(Hashtable EngineeringInfolist)
         {
-            byte flag = 0;
+            byte defaultValue = 0;
             ActualDisplayType tagType = ActualDisplayType.Unset;
 
             switch (this.ownerObject.DisplayType)
@@ -1410,11 +1410,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
 
                     // byte.MaxValue acts as the fallback display-type code. It matches no Flag
                     // constant, so a missing or non-byte entry maps to Unset.
-                    flag = byte.MaxValue;
+                    defaultValue = byte.MaxValue;
                     var displayType = (byte)GetItemInfo(
                         EngineeringInfolist,
                         DataConstants.PROPERTY_DISPLAY_TYPE,
-                        flag);
+                        defaultValue);
                     tagType = GetEngineerInfoActualDisplayType(displayType);
 
                     // ActualDisplayType is set before the tag list is applied, so the property
@@ -1425,10 +1425,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     // left as they were.
                     if (tagType != ActualDisplayType.Unset)
                     {
-                        flag = 0;
+                        defaultValue = 0;
                         // A missing or non-byte format entry gives 0, which clears every dispForm
                         // bit.
-                        byte dispForm = (byte)GetItemInfo(EngineeringInfolist, DataConstants.PROPERTY_DISPLAY_FORMAT, flag);
+                        byte dispForm = (byte)GetItemInfo(EngineeringInfolist, DataConstants.PROPERTY_DISPLAY_FORMAT, defaultValue);
                         if (tagType == ActualDisplayType.Hexadecimal
                             || tagType == ActualDisplayType.Numeric
                             || tagType == ActualDisplayType.Percentage)
