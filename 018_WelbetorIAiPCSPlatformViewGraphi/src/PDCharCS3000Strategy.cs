@@ -85,7 +85,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         /// <returns>output value</returns>
         internal override object CoerceAlignment(object value)
         {
-            string s = (string)value;
+            string alignment = (string)value;
 
             // Without an explicit alignment the stored value is always the default for this mode,
             // whatever was set.
@@ -93,22 +93,22 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             {
                 // A name that is already valid for this mode is kept exactly as given, including
                 // its case.
-                if (IsContainSpecStringInArray(this.AlignmentTypes, s))
+                if (IsContainSpecStringInArray(this.AlignmentTypes, alignment))
                 {
-                    return s;
+                    return alignment;
                 }
 
                 // CS用に解釈する
-                string s2 = s.ToUpper();
-                if (s2 == "CompactCenter".ToUpper())
+                string upperAlignment = alignment.ToUpper();
+                if (upperAlignment == "CompactCenter".ToUpper())
                 {
                     return "Center";
                 }
-                if (s2 == "RightTight".ToUpper())
+                if (upperAlignment == "RightTight".ToUpper())
                 {
                     return "Right";
                 }
-                if (s2 == "LeftTight".ToUpper() || s2 == "Distributed".ToUpper())
+                if (upperAlignment == "LeftTight".ToUpper() || upperAlignment == "Distributed".ToUpper())
                 {
                     return "Left";
                 }
