@@ -38,7 +38,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
       // low limit of 10 and a requested high of 5 gives 10.
       var posValue = value;
       if (OwnerObject.LowLimit.HasValue) {
-        var lowLimit = (double)OwnerObject.LowLimit.Value;
+        var lowLimit = OwnerObject.LowLimit.Value;
         // If either side is NaN, the value passes through unclamped, because every comparison with
         // NaN is false.
         if (double.IsNaN(posValue) || double.IsNaN(lowLimit)) {
@@ -61,7 +61,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
       // a high limit of 100 and a requested low of 120 gives 100.
       var posValue = value;
       if (OwnerObject.HighLimit.HasValue) {
-        var highLimit = (double)OwnerObject.HighLimit.Value;
+        var highLimit = OwnerObject.HighLimit.Value;
         if (double.IsNaN(posValue) || double.IsNaN(highLimit)) {
           return posValue;
         }
