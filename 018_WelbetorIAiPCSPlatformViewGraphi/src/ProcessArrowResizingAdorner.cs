@@ -204,8 +204,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             if (matrixTransform != null)
             {
                 this.tentativeCanvas.RenderTransform = matrixTransform.Clone();
-                double left = (double)Canvas.GetLeft(elementAdorned);
-                double top = (double)Canvas.GetTop(elementAdorned);
+                double left = Canvas.GetLeft(elementAdorned);
+                double top = Canvas.GetTop(elementAdorned);
                 // The origin is relative, so the left/top ratios to the canvas size make the
                 // cloned transform pivot at the element's top-left corner, as it does on the
                 // element. For example, left 200 on a 1000-wide canvas gives 0.2.
