@@ -245,8 +245,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 cursorType = ThumbCursorTransformHelper.ReassignVerticalThumbCursor(this.elementAdorned);
             }
 
-            (visualCollection[0] as Thumb).Cursor = cursorType;
-            (visualCollection[1] as Thumb).Cursor = cursorType;
+            (visualCollection[thumbStartingIndex] as Thumb).Cursor = cursorType;
+            (visualCollection[thumbStartingIndex + 1] as Thumb).Cursor = cursorType;
 
             return transform;
         }
