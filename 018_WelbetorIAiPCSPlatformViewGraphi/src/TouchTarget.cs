@@ -103,7 +103,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
 
             // Read once per process in the static constructor. Changing the setting later has no
             // effect until restart. Only the value 1 turns it on.
-            alwaysUseWin32 = (int)ConfigurationManager.GetvalueByKey("TouchTarget_AlwaysUseWin32RegKey", (int)0) == (int)1;
+            alwaysUseWin32 = (int)ConfigurationManager.GetvalueByKey("TouchTarget_AlwaysUseWin32RegKey", 0) == 1;
         }
 
         /// <summary>
@@ -547,7 +547,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                         // clears isTrackingMouseEvent and the next move arms it again.
                         TrackMouseEventStruct tme = new TrackMouseEventStruct()
                         {
-                            cbSize = (uint)Convert.ToUInt32(Marshal.SizeOf(typeof(TrackMouseEventStruct))),
+                            cbSize = Convert.ToUInt32(Marshal.SizeOf(typeof(TrackMouseEventStruct))),
                             dwFlags = (uint)TME_LEAVE,
                             dwHoverTime = 0,
                             hwndTrack = hwnd
