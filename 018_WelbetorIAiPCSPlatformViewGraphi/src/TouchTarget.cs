@@ -65,7 +65,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         /// </summary>
         static TouchTarget()
         {
-            FrameworkPropertyMetadata metadata = new FrameworkPropertyMetadata(
+            FrameworkPropertyMetadata borderStyleMetadata = new FrameworkPropertyMetadata(
                 LineStyle.Solid,
                 FrameworkPropertyMetadataOptions.AffectsMeasure |
                 FrameworkPropertyMetadataOptions.AffectsArrange |
@@ -73,33 +73,33 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 BorderStylePropertyChangedCallback
                 );
 
-            BorderStyleProperty = DependencyProperty.Register("BorderStyle", typeof(LineStyle), typeof(TouchTarget), metadata);
+            BorderStyleProperty = DependencyProperty.Register("BorderStyle", typeof(LineStyle), typeof(TouchTarget), borderStyleMetadata);
 
-            FrameworkPropertyMetadata metadata2 = new FrameworkPropertyMetadata(new Thickness(1),
-                                                                                new PropertyChangedCallback(BorderThicknessPropertyChangedCallback));
-            Control.BorderThicknessProperty.OverrideMetadata(typeof(TouchTarget), metadata2);
+            FrameworkPropertyMetadata borderThicknessMetadata = new FrameworkPropertyMetadata(new Thickness(1),
+                                                                                              new PropertyChangedCallback(BorderThicknessPropertyChangedCallback));
+            Control.BorderThicknessProperty.OverrideMetadata(typeof(TouchTarget), borderThicknessMetadata);
 
-            FrameworkPropertyMetadata metadata3 = new FrameworkPropertyMetadata(
+            FrameworkPropertyMetadata widthMetadata = new FrameworkPropertyMetadata(
                                                                         Constants.DefaultTouchTargetWidth,
                                                                         new PropertyChangedCallback(WidthPropertyChangedCallback),
                                                                         new CoerceValueCallback(TouchTargetCoerceWidth));
-            FrameworkElement.WidthProperty.OverrideMetadata(typeof(TouchTarget), metadata3);
+            FrameworkElement.WidthProperty.OverrideMetadata(typeof(TouchTarget), widthMetadata);
 
-            FrameworkPropertyMetadata metadata4 = new FrameworkPropertyMetadata(
+            FrameworkPropertyMetadata heightMetadata = new FrameworkPropertyMetadata(
                                                                         Constants.DefaultTouchTargetHeight,
                                                                         new PropertyChangedCallback(HeightPropertyChangedCallback),
                                                                         new CoerceValueCallback(TouchTargetCoerceHeight));
-            FrameworkElement.HeightProperty.OverrideMetadata(typeof(TouchTarget), metadata4);
+            FrameworkElement.HeightProperty.OverrideMetadata(typeof(TouchTarget), heightMetadata);
 
-            FrameworkPropertyMetadata metadata5 = new FrameworkPropertyMetadata(
+            FrameworkPropertyMetadata borderBrushMetadata = new FrameworkPropertyMetadata(
                 Constants.DefaultBrushStroke,
                 BorderBrushPropertyChangedCallback);
-            Control.BorderBrushProperty.OverrideMetadata(typeof(TouchTarget), metadata5);
+            Control.BorderBrushProperty.OverrideMetadata(typeof(TouchTarget), borderBrushMetadata);
 
-            FrameworkPropertyMetadata metadata6 = new FrameworkPropertyMetadata(IsInDesignModePropertyChangedCallback);
+            FrameworkPropertyMetadata designModeMetadata = new FrameworkPropertyMetadata(IsInDesignModePropertyChangedCallback);
             // A change of design mode rebuilds the child visuals, because design and run time use
             // different elements.
-            DesignerProperties.IsInDesignModeProperty.OverrideMetadata(typeof(TouchTarget), metadata6);
+            DesignerProperties.IsInDesignModeProperty.OverrideMetadata(typeof(TouchTarget), designModeMetadata);
 
             // Read once per process in the static constructor. Changing the setting later has no
             // effect until restart. Only the value 1 turns it on.
