@@ -1196,9 +1196,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         /// Matrix values from a rotation are rarely exact, for example cos 90° is about 6e-17. So a
         /// tolerance comparison is used instead of ==.
         /// </summary>
-        private bool AreEqual(double num1, double num2)
+        private bool AreEqual(double firstValue, double secondValue)
         {
-            return (PrecisionHelper.IsFirstNumEqualToSecondNum(num1, num2) == EqualityResult.Equal);
+            return (PrecisionHelper.IsFirstNumEqualToSecondNum(firstValue, secondValue) == EqualityResult.Equal);
         }
 
         /// <summary>
