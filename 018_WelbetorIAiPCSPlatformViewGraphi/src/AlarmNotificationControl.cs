@@ -1709,19 +1709,19 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         /// <param name="value">The value.</param>
         /// <param name="locationRatio">The location ratio.</param>
         /// <param name="size">The size.</param>
-        /// <param name="value1">The value1.</param>
-        /// <param name="value2">The value2.</param>
+        /// <param name="startBorderThickness">The left or top border thickness.</param>
+        /// <param name="endBorderThickness">The right or bottom border thickness.</param>
         /// <param name="property">The property.</param>
         /// <returns></returns>
         private static object CoerceLocationHelper(bool sizeChanged, object value, ref double locationRatio, double size,
-                                                   double value1, double value2, string property)
+                                                   double startBorderThickness, double endBorderThickness, string property)
         {
             // The value is unboxed as double, which relies on the location properties being
             // registered with type Double.
             var loc = (double) value;
             // The inner extent excludes both borders and is floored at 0, so borders thicker than
             // the control never produce a negative range.
-            var max = Math.Max(0, size - value1 - value2);
+            var max = Math.Max(0, size - startBorderThickness - endBorderThickness);
             // When a resize or border change drives this coercion, the incoming value is ignored
             // and the location is rebuilt from the stored ratio. This keeps the part at the same
             // fraction of the inner size. For example, with Height 300 and top plus bottom borders
