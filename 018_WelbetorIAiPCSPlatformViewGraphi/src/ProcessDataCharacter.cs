@@ -177,7 +177,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         /// </summary>
         public object Value
         {
-            get { return (object)this.GetValue(ValueProperty); }
+            get { return this.GetValue(ValueProperty); }
             set { this.SetValue(ValueProperty, value); }
         }
 
