@@ -330,10 +330,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                         int i = 0;
                         foreach (var newItem in newCollection)
                         {
-                            var item = newItem as PushButton;
                             control.AssignSoftKeyPushButtonPosition(
                                 control,
-                                item,
+                                newItem,
                                 i);
                             i++;
                         }
