@@ -1222,7 +1222,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     // The snapshot is read in step with the collection. It assumes the snapshot
                     // has one entry per button, in the same order.
                     unresolvedTextEnumerator.MoveNext();
-                    string text = (string)unresolvedTextEnumerator.Current;
+                    string text = unresolvedTextEnumerator.Current;
 
                     if (!string.IsNullOrEmpty(text))
                     {
