@@ -2007,14 +2007,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 this.drawingArea.Fill = thumbBackgroundColor;
                 // Index 2 is the first drawing-area thumb. Cursors are reassigned from the
                 // control, so the resize cursors keep matching the thumb directions.
-                ThumbCursorTransformHelper.ReassignThumbCursors(ref this.visualCollection, 2, (UIElement)this.elementAdorned);
+                ThumbCursorTransformHelper.ReassignThumbCursors(ref this.visualCollection, 2, this.elementAdorned);
             }
 
             if (this.legendArea != null)
             {
                 this.legendArea.Fill = thumbBackgroundColor;
                 // The legend's thumbs start one past the legend area.
-                ThumbCursorTransformHelper.ReassignThumbCursors(ref this.visualCollection, GetCurrentLegendIndex() + 1, (UIElement)this.elementAdorned);
+                ThumbCursorTransformHelper.ReassignThumbCursors(ref this.visualCollection, GetCurrentLegendIndex() + 1, this.elementAdorned);
             }
 
             if (this.titleArea != null)
