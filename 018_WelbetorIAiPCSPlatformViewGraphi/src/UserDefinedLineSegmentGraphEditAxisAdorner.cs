@@ -115,7 +115,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 titleArea.MouseLeftButtonUp += new MouseButtonEventHandler(UDLSTitleArea_MouseLeftButtonUp);
             }
 
-            ((INotifyComponentChange)designerSurface).ComponentChanged += new ComponentChangedEventHandler(this.DesignerSurface_ComponentChanged);
+            designerSurface.ComponentChanged += new ComponentChangedEventHandler(this.DesignerSurface_ComponentChanged);
         }
 
         static UserDefinedLineSegmentGraphEditAxisAdorner()
@@ -276,7 +276,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             }
             tentativeAxis = null;
 
-            ((INotifyComponentChange)designerSurface).ComponentChanged -= new ComponentChangedEventHandler(this.DesignerSurface_ComponentChanged);
+            designerSurface.ComponentChanged -= new ComponentChangedEventHandler(this.DesignerSurface_ComponentChanged);
         }
 
         #region UserDefinedLineSegmentGraph Implementation
