@@ -1294,11 +1294,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 return base.ArrangeOverride(finalSize);
             }
 
-            int axisIndex = AxisStartingIndex;
             // Recolours every axis and thumb on each arrange to match the panel background. It
             // assumes visualCollection holds exactly one triple per stored axis from slot 10.
             int axisCount = GetAxisInformationCollectionProperty().Count;
-            int currentIndex = axisIndex;
+            int currentIndex = AxisStartingIndex;
             Brush stroke = ColorHelper.GetComponentEditingColor(parentPanel.Background);
             Brush thumbForeground = ColorHelper.GetAdornerThumbColor(parentPanel.Background);
             for (int count = 0; count < axisCount; count++)
