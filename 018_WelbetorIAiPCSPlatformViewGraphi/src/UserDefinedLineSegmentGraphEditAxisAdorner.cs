@@ -235,11 +235,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 this.thumbPointCollection.Insert(indexToInsert, startPoint);
                 this.visualCollection.Insert(indexToInsert, newAxisLine);
 
-                this.thumbPointCollection.Insert(indexToInsert + 1, new Point(startPoint.X - HalfAxisAdornerSize, startPoint.Y - HalfAxisAdornerSize));
-                this.visualCollection.Insert(indexToInsert + 1, startPointThumb);
+                this.thumbPointCollection.Insert(indexToInsert + StartPointIndexOffset, new Point(startPoint.X - HalfAxisAdornerSize, startPoint.Y - HalfAxisAdornerSize));
+                this.visualCollection.Insert(indexToInsert + StartPointIndexOffset, startPointThumb);
 
-                this.thumbPointCollection.Insert(indexToInsert + 2, new Point(endPoint.X - HalfAxisAdornerSize, endPoint.Y - HalfAxisAdornerSize));
-                this.visualCollection.Insert(indexToInsert + 2, endPointThumb);
+                this.thumbPointCollection.Insert(indexToInsert + EndPointIndexOffset, new Point(endPoint.X - HalfAxisAdornerSize, endPoint.Y - HalfAxisAdornerSize));
+                this.visualCollection.Insert(indexToInsert + EndPointIndexOffset, endPointThumb);
             }
         }
 
@@ -1048,11 +1048,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         /// </summary>
         private void DeleteVisualElement(int currentAxisIndex)
         {
-            visualCollection.RemoveAt(currentAxisIndex + 2);
-            visualCollection.RemoveAt(currentAxisIndex + 1);
+            visualCollection.RemoveAt(currentAxisIndex + EndPointIndexOffset);
+            visualCollection.RemoveAt(currentAxisIndex + StartPointIndexOffset);
             visualCollection.RemoveAt(currentAxisIndex);
-            this.thumbPointCollection.RemoveAt(currentAxisIndex + 2);
-            this.thumbPointCollection.RemoveAt(currentAxisIndex + 1);
+            this.thumbPointCollection.RemoveAt(currentAxisIndex + EndPointIndexOffset);
+            this.thumbPointCollection.RemoveAt(currentAxisIndex + StartPointIndexOffset);
             this.thumbPointCollection.RemoveAt(currentAxisIndex);
         }
 
@@ -1173,7 +1173,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
         {
             PointCollection axisPoints = new PointCollection();
             axisPoints.Add(new Point(thumbPointCollection[axisIndex].X - leftMostPosition - borderThickness, thumbPointCollection[axisIndex].Y - topMostPosition - borderThickness));
-            axisPoints.Add(new Point(thumbPointCollection[axisIndex + EndPointIndexOffset].X + HalfAxisAdornerSize - leftMostPosition - borderThickness, thumbPointCollection[axisIndex + 2].Y + HalfAxisAdornerSize - topMostPosition - borderThickness));
+            axisPoints.Add(new Point(thumbPointCollection[axisIndex + EndPointIndexOffset].X + HalfAxisAdornerSize - leftMostPosition - borderThickness, thumbPointCollection[axisIndex + EndPointIndexOffset].Y + HalfAxisAdornerSize - topMostPosition - borderThickness));
 
             return axisPoints;
         }
