@@ -308,7 +308,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Design.Adorners {
             // and falls at the element's top-left.
             MatrixTransform transform = this.elementAdorned.RenderTransform as MatrixTransform;
             if (transform != null) {
-                this.tentativeCanvas.RenderTransform = (Transform)transform.Clone();
+                this.tentativeCanvas.RenderTransform = transform.Clone();
                 this.tentativeCanvas.RenderTransformOrigin = new Point(Canvas.GetLeft(this.elementAdorned) / this.tentativeCanvas.Width, Canvas.GetTop(this.elementAdorned) / this.tentativeCanvas.Height);
             }
             
