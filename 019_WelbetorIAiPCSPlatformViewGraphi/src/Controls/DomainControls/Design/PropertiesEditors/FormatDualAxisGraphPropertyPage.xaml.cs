@@ -270,8 +270,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 // The component's runtime type must expose exactly one public method of this name.
                 // It takes the axis name and the text, in that order.
                 MethodInfo mi = graphType.GetMethod(addAxisLabelmethod);
-                object[] obj = { axisType, tbLabelText.Text };
-                mi.Invoke(Component, obj);                
+                object[] parameters = { axisType, tbLabelText.Text };
+                mi.Invoke(Component, parameters);                
                 // Expects the list box to hold the new entry when the call returns. Selecting it
                 // raises AxisLabelSelectedChanged, which sets currentIndex and the text box.
                 lboxAxisLabels.SelectedIndex = lboxAxisLabels.Items.Count-1;
@@ -297,10 +297,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                 {
                     MethodInfo mi = graphType.GetMethod(updateAxisLabelmethod);
                     // The update method takes the index first, then the axis name and the text.
-                    object[] obj = { currentIndex, axisType, tbLabelText.Text };
+                    object[] parameters = { currentIndex, axisType, tbLabelText.Text };
                     AxisLabelsInformation axisLabelsInfo = (AxisLabelsInformation)GetProperty(axisType);
-                    mi.Invoke(Component, obj);
-                    lboxAxisLabels.SelectedIndex = (int)obj[0];
+                    mi.Invoke(Component, parameters);
+                    lboxAxisLabels.SelectedIndex = (int)parameters[0];
                 }
             }
         }
@@ -310,8 +310,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             if (currentIndex != -1)
             {
                 MethodInfo mi = graphType.GetMethod(deleteAxisLabelmethod);
-                object[] obj = { currentIndex, axisType };
-                mi.Invoke(Component, obj);
+                object[] parameters = { currentIndex, axisType };
+                mi.Invoke(Component, parameters);
                 // Stepping back keeps the index in range after removing the last item. For
                 // example, with 3 labels, deleting index 2 leaves 1, while deleting index 0 keeps
                 // 0.
