@@ -313,25 +313,25 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
         private void GetCommandSources(object source, FunctionLinkControl functionLinkControl, ICollection<ICommandSource> foundCommandSources)
         {
             ICollection collection = functionLinkControl.GetCommandSources(source);
-            foreach (object obj2 in collection)
+            foreach (object entry in collection)
             {
-                ICommandSource item = obj2 as ICommandSource;
+                ICommandSource item = entry as ICommandSource;
                 if (item != null)
                 {
                     foundCommandSources.Add(item);
                 }
                 else
                 {
-                    if (obj2 is ICollection)
+                    if (entry is ICollection)
                     {
-                        foreach (object obj3 in obj2 as ICollection)
+                        foreach (object nestedEntry in entry as ICollection)
                         {
-                            this.GetCommandSources(obj3, functionLinkControl, foundCommandSources);
+                            this.GetCommandSources(nestedEntry, functionLinkControl, foundCommandSources);
                         }
                     }
-                    else if (FunctionLinkHelper.GetCommandSourcePathAttribute(obj2) != null)
+                    else if (FunctionLinkHelper.GetCommandSourcePathAttribute(entry) != null)
                     {
-                        this.GetCommandSources(obj2, functionLinkControl, foundCommandSources);
+                        this.GetCommandSources(entry, functionLinkControl, foundCommandSources);
                     }
                 }
             }
