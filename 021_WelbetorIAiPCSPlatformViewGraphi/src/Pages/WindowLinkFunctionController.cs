@@ -286,10 +286,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
                 }
                 if (eachSource.CommandParameter == null && !this.IsFoundSuppressFunctionLinkTab(eachSource))
                 {
-                    string GetFunctionLinkDefaultProvider_Instance = GetFunctionLinkDefaultProvider(functionLinkControl);
+                    string defaultProvider = GetFunctionLinkDefaultProvider(functionLinkControl);
 
                     #region for the provider of UI
-                    IFunctionDesignProvider providerUI = functionLinkControl.GetFunctionUI(GetFunctionLinkDefaultProvider_Instance);                    
+                    IFunctionDesignProvider providerUI = functionLinkControl.GetFunctionUI(defaultProvider);                    
                     #endregion
 
                     if (providerUI != null)
@@ -298,7 +298,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
                       
                         providerUI.SetFunctionAndParameterString(string.Empty);
                         Logger.Instance.Debug(string.Format("Saving default function link for {0} instance.", source.ToString()));
-                        functionLinkControl.SaveCommandInformation(eachSource, GetFunctionLinkDefaultProvider_Instance);
+                        functionLinkControl.SaveCommandInformation(eachSource, defaultProvider);
 
                         providerUI.SetFunctionAndParameterString(previousFunction);
                     }
