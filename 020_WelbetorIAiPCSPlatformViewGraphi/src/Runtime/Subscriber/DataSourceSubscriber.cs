@@ -3331,32 +3331,32 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
 
             lock (repository.UpdateActionBuffer)
             {
-                //val = element; val2 is Key (original position)
+                //target = element; bufferedAction is Key (original position)
                 Dictionary<string, UpdateAction> changeValues = null;
-                object val = element;
-                UpdateAction val2 = null;
+                object target = element;
+                UpdateAction bufferedAction = null;
                 //target is sub element if not null (DrawingObject)
                 if (firstSubElementObj != null)
                 {
-                    val = firstSubElementObj;
+                    target = firstSubElementObj;
                 }
                 //Check the change values in the buffer
-                if (repository.UpdateActionBuffer.TryGetValue(val, out changeValues) && changeValues.TryGetValue(firstActualPropertyName, out val2))
+                if (repository.UpdateActionBuffer.TryGetValue(target, out changeValues) && changeValues.TryGetValue(firstActualPropertyName, out bufferedAction))
                 {
-                    firstValue = val2.Value;
+                    firstValue = bufferedAction.Value;
                 }
                 changeValues = null;
-                val = element;
-                val2 = null;
+                target = element;
+                bufferedAction = null;
                 //target is sub element if not null (DrawingObject)
                 if (secondSubElementObj != null)
                 {
-                    val = secondSubElementObj;
+                    target = secondSubElementObj;
                 }
                 //Check the change values in the buffer
-                if (repository.UpdateActionBuffer.TryGetValue(val, out changeValues) && changeValues.TryGetValue(secondActualPropertyName, out val2))
+                if (repository.UpdateActionBuffer.TryGetValue(target, out changeValues) && changeValues.TryGetValue(secondActualPropertyName, out bufferedAction))
                 {
-                    secondValue = val2.Value;
+                    secondValue = bufferedAction.Value;
                 }
             }
 
@@ -3368,17 +3368,17 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
                 {
                     Dictionary<string, object> changeValues = null;
                     //target is element (outside of DrawingObject) or sub element if not null (DrawingObject)                    
-                    object val = element;
-                    object val2 = null;
+                    object target = element;
+                    object currentValue = null;
                     //target is sub element if not null (DrawingObject)
                     if (firstSubElementObj != null)
                     {
-                        val = firstSubElementObj;
+                        target = firstSubElementObj;
                     }
                     //Check the current values
-                    if (repository.CurrentPropertyValue.TryGetValue(val, out changeValues) && changeValues.TryGetValue(firstActualPropertyName, out val2))
+                    if (repository.CurrentPropertyValue.TryGetValue(target, out changeValues) && changeValues.TryGetValue(firstActualPropertyName, out currentValue))
                     {
-                        firstValue = val2;
+                        firstValue = currentValue;
                     }
                 }
             }
@@ -3389,17 +3389,17 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Runtime.Subscriber
                 {
                     Dictionary<string, object> changeValues = null;
                     //target is element (outside of DrawingObject) or sub element if not null (DrawingObject)                    
-                    object val = element;
-                    object val2 = null;
+                    object target = element;
+                    object currentValue = null;
                     //target is sub element if not null (DrawingObject)
                     if (secondSubElementObj != null)
                     {
-                        val = secondSubElementObj;
+                        target = secondSubElementObj;
                     }
                     //Check the current values
-                    if (repository.CurrentPropertyValue.TryGetValue(val, out changeValues) && changeValues.TryGetValue(secondActualPropertyName, out val2))
+                    if (repository.CurrentPropertyValue.TryGetValue(target, out changeValues) && changeValues.TryGetValue(secondActualPropertyName, out currentValue))
                     {
-                        secondValue = val2;
+                        secondValue = currentValue;
                     }
                 }
             }
