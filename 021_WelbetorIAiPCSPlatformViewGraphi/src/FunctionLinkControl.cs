@@ -1468,7 +1468,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control
         {
             if (source is Panel)
             {               
-                if (!(DesignerHelper.IsRoot(source))) //Fix for TFS #45569
+                if (!(DesignerHelper.IsRoot(source)))
                 {                    
                     Logger.Instance.Info("FunctionLink component does not supprt child Panels for command source search.");
                     return;                    
