@@ -1154,7 +1154,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                 int type = node.Type;
 
                 //Literal Value Return.
-                if (type == 28 || type == 35)
+                if (type == DataLinkExpressionParser.IPCSDLCTAG || type == DataLinkExpressionParser.ALMATTRIBUTE)
                 {
                     retVal = false;
                 }
