@@ -1491,7 +1491,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control
                         DependencyObject componentDependency = subComponent as DependencyObject;
                         if (componentDependency != null)
                         {
-                            SetCommandSourceContainer(componentDependency, (object)source);
+                            SetCommandSourceContainer(componentDependency, source);
                         }
                         GetReplaceableCommandSources(subComponent, foundCommandSources);
                     }
