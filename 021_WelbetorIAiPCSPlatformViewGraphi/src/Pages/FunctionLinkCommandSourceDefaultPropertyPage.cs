@@ -97,7 +97,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
         /// </summary>
         internal object CommandParameterTarget
         {
-            get { return (object)this.GetValue(CommandParameterTargetProperty); }
+            get { return this.GetValue(CommandParameterTargetProperty); }
             set { this.SetValue(CommandParameterTargetProperty, value); }
         }
 
