@@ -1011,7 +1011,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Expressions
             // a special case of {DI} == true or less && {DIBS} == 0
             if (diLeftValue != null && diLeftValue.DataValue != null && value != null)
             {
-                diLeftItemID = string.Concat((object)diLeftValue.ItemID);
+                diLeftItemID = string.Concat(diLeftValue.ItemID);
                 if (!string.IsNullOrEmpty(diLeftItemID) && dataRepository.DataItemBitStatusExpressionList.ContainsKey(diLeftItemID))
                 {
                     dataItemExpression = DoEqualityComparison(binaryEqualityOperator, diLeftValue.DataValue, diLeftValue.DataType, value, valueType);
@@ -1065,7 +1065,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Expressions
 
             if (diLeftValue != null && diLeftValue.DataValue != null)
             {
-                diLeftItemID = string.Concat((object)diLeftValue.ItemID);
+                diLeftItemID = string.Concat(diLeftValue.ItemID);
                 leftItemValue = diLeftValue.DataValue;
                 leftItemType = diLeftValue.DataType;
             }
