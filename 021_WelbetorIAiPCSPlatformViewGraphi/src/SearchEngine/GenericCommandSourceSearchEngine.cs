@@ -32,7 +32,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.SearchEngi
                 PropertyDescriptorCollection pdc = System.ComponentModel.TypeDescriptor.GetProperties(component);
                 // The lookup is case-sensitive, so the attribute's path must match the property
                 // name exactly; a path that names no property yields an empty result.
-                PropertyDescriptor pd = pdc.Find(((CommandSourcePathAttribute)attributeOfCommandSourcePathInfo).CommandSourcePropertyPath, false);
+                PropertyDescriptor pd = pdc.Find(attributeOfCommandSourcePathInfo.CommandSourcePropertyPath, false);
 
                 if (pd != null)
                 {
