@@ -1285,10 +1285,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control
                  if (designProviderDO!=null)
                     {
                         GraphicFileCommandSource cmdpropertppage = GetPropertyPageComponent(designProviderDO) as GraphicFileCommandSource;
-                        GraphicFileCommandSource propCmdSrc = component as GraphicFileCommandSource;
                         // The provider's string is restored when its property page shows another
                         // window link, compared by position.
-                        if (cmdpropertppage != null && propCmdSrc.Position != cmdpropertppage.Position)
+                        if (cmdpropertppage != null && component.Position != cmdpropertppage.Position)
                             designProvider.SetFunctionAndParameterString(oldDesignProviderString);
 
                     }                
