@@ -721,7 +721,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink {
                     try
                     {
                         var parseResult = parser.expression();
-                        tree = (CommonTree)parseResult.Tree;
+                        tree = parseResult.Tree;
                         this.repository.UniqueTreeList.Add(expression, tree);
                     }
                     catch (RecognitionException recException)
@@ -2111,7 +2111,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink {
                     propertyName = (action as Set).AttributeName;
                 }
 
-                action.IsUsingPropertyPath = ((iElement as IUsePropertyPath).IsSupportedPropertyPath(propertyName));
+                action.IsUsingPropertyPath = (iElement.IsSupportedPropertyPath(propertyName));
             }
         }
 
