@@ -822,7 +822,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
             if (element is IRequireDataLinkAPI)
             {
                 (element as IRequireDataLinkAPI).DataLinkComponent =
-                    (IDataLink)to;
+                    to;
             }
 
             Logger.WriteDebugBuildOnly("PropertyPageCommon::ChangeDataLinkComponent - Exit");
@@ -1147,7 +1147,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
             {
                 //The Parser checks for the grammer and not for the GN.
                 //Only a non literal value that includes a GN must be true.
-                Antlr.Runtime.Tree.CommonTree node = parser.expression().Tree as Antlr.Runtime.Tree.CommonTree;
+                Antlr.Runtime.Tree.CommonTree node = parser.expression().Tree;
                 // The root node type decides the result: the two token types checked below count
                 // as a single literal, and any other root type counts as an expression. If the
                 // parse fails with a RecognitionException, the result stays false.
