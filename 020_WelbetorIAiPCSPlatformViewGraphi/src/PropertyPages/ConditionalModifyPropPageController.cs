@@ -121,7 +121,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.PropertyPages
                 {
                     // The clone is returned so that callers cannot change the template that later
                     // conditions are copied from.
-                    return ((ActionType)alternateTransparentAction).Clone() as Set;
+                    return alternateTransparentAction.Clone() as Set;
                 }
                 return null;
             }
