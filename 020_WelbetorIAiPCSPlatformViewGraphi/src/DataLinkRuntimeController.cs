@@ -1474,7 +1474,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
             }
 
             var function = DataLinkStaticHelper.GetFunctionContent(tree.Text);
-            string tag = function;
 
             if (isBlinking)
             {
@@ -1503,7 +1502,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
                 }
             }
 
-            this.AddToAssociatedDataItemList(element, tag);
+            this.AddToAssociatedDataItemList(element, function);
 
             withDataItem = true;
         }
