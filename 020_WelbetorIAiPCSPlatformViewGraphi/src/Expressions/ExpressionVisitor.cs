@@ -154,8 +154,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Expressions
             // The data type and error code are saved because the inner parameter visit overwrites
             // them; both are restored afterwards so nested calls do not leak their mode to the
             // caller.
-            ExpressionDataType temp = expressionDataType;
-            EvaluationErrorCode tempErrorCode = errorCode;
+            ExpressionDataType savedDataType = expressionDataType;
+            EvaluationErrorCode savedErrorCode = errorCode;
             switch (expression.Type)
             {
                 case FunctionCallExpressionType.Data:
@@ -191,7 +191,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Expressions
             {
                 expression.Parameters[0].Accept(this);
                 // set the expression datatype back once result is evaluated
-                expressionDataType = temp;
+                expressionDataType = savedDataType;
 
                 if (expression.Type == FunctionCallExpressionType.iPCSDLCData)
                 {
@@ -222,11 +222,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Expressions
                     }
                 }
                 // set the error code to none for blinking status
-                if ((temp == ExpressionDataType.BlinkingStatus) && 
+                if ((savedDataType == ExpressionDataType.BlinkingStatus) && 
                     expression.Type != FunctionCallExpressionType.iPCS_DLC_WINDOW 
                     && expression.Type != FunctionCallExpressionType.iPCS_DLC_TAG)
                 {
-                    errorCode = tempErrorCode;
+                    errorCode = savedErrorCode;
                 }
             }
             Logger.Instance.Debug("ExpressionVisitor : Visit(FunctionCallExpression expression) - Exit");
