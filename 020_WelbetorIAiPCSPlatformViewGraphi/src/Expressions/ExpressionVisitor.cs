@@ -882,8 +882,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.Expressions
                 // interpreted, so the whole And/Or becomes null.
                 if (leftAndOrExpression != null)
                 {
-                    object rightItemTemp = DoSpecialCaseForAndOrOperation(rightItem, rightItemType);
-                    rightItem = rightItemTemp;
+                    rightItem = DoSpecialCaseForAndOrOperation(rightItem, rightItemType);
                 }
                 else
                 {
