@@ -1795,11 +1795,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
                     default:
                         if (getFirstTagOnly)
                         {
-                            var tmp = this.GetFirstTag(tree) as string;
-                            if (tmp != null)
+                            var firstTag = this.GetFirstTag(tree) as string;
+                            if (firstTag != null)
                             {
-                                StoreDataItemComponentList(tree, element, tmp, expressionTree, originalExpression, isConditionalExpression);
-                                PopulateBlinkingStatusTable(addToInitData, tmp);
+                                StoreDataItemComponentList(tree, element, firstTag, expressionTree, originalExpression, isConditionalExpression);
+                                PopulateBlinkingStatusTable(addToInitData, firstTag);
                                 result = true;
                             }
                         }
