@@ -1878,15 +1878,15 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.DataLink
                                                                                          || tree.Type == DataLinkExpressionParser.VALUEATTRIBUTEEX
                                                                                          || isStrGN)))
                 {
-                    var str = item;
+                    var bitStatusItem = item;
                     if (isStrGN)
                     {
-                        str = constStr;
+                        bitStatusItem = constStr;
                     }
 
                     lock (repository.DataItemBitStatusExpressionList)
                     {
-                        repository.AddBitStatusExpression(str, element, expressionTree);
+                        repository.AddBitStatusExpression(bitStatusItem, element, expressionTree);
                     }
                 }
             }
