@@ -1301,9 +1301,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control
         /// </summary>
         private void OnReplacingICommandSource(ICommandSource component, IList<string> parameters)
         {
-            string expression = string.Empty;
-            expression = parameters[0];
-            RegisterCommandCondition(component, expression);
+            RegisterCommandCondition(component, parameters[0]);
 
             FunctionLinkControlCommandParameter commandParameter = component.CommandParameter as FunctionLinkControlCommandParameter;
             if (commandParameter != null && !string.IsNullOrEmpty(commandParameter.Provider))
