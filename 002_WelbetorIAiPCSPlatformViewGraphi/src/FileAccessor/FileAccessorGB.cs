@@ -211,7 +211,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
                     {
                         writer.Write(fileEntry.HeaderStream, fileEntry.XAMLStream, iFileObject.MainCanvas, true); // save xaml file
 
-                        //[PROD_CQ00007370] UWP-LP: Bar Graph Image Not displayed
                         if (writer is FileWriterGB)
                         {
                             // A ".lpx" file, compared without regard to case, skips the
@@ -269,7 +268,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
                             }
                             else
                             {
-                                //[PROD_CQ00007370] UWP-LP: Bar Graph Image Not displayed
                                 FileWriterGB.CreateBAML(fileEntry.XAMLStream.Name);
                                 // A null check is needed on this path only. Without the custom
                                 // write, the list may never have been filled.
