@@ -653,7 +653,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
             {
                 // The limit of 200 is the same as in IsPathTooLong and applies to the path without
                 // its extension.
-                string errMsg = string.Format(Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.Resources.PATH_TOO_LONG, 200);
+                string errMsg = string.Format(Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.Resources.PATH_TOO_LONG, Constants.QualifiedPathLength);
                 throw new FileAccessorArgumentException(errMsg);
             }
         }
@@ -679,7 +679,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
                 if (fileName.Substring(0, "~".Length).Equals("~"))
                     return false;
 
-                return pathWithoutExtension.Length > 200;
+                return pathWithoutExtension.Length > Constants.QualifiedPathLength;
             }
             catch (PathTooLongException)
             {
@@ -866,14 +866,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
 
                 try
                 {
-                    buffer = new Byte[768];
+                    buffer = new Byte[Constants.HDRLENGTH];
 
                     reader = new BinaryReader(dstHdrStream);
                     reader.BaseStream.Seek(0, SeekOrigin.Begin);
                     // The whole buffer is replaced by what ReadBytes returns. A destination header
                     // shorter than 768 bytes gives a shorter array, and CopyTo below then throws
                     // ArgumentException.
-                    buffer = reader.ReadBytes(768);
+                    buffer = reader.ReadBytes(Constants.HDRLENGTH);
 
                     reader = new BinaryReader(srcHdrStream);
                     foreach (KeyValuePair<ushort, ushort> POSITION in this.importAddrList)
