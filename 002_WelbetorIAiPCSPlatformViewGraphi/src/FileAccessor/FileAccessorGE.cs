@@ -300,7 +300,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
 
             if (IsPathTooLong(path))
             {
-                string message = string.Format(Resources.PATH_TOO_LONG, 200);
+                string message = string.Format(Resources.PATH_TOO_LONG, Constants.QualifiedPathLength);
                 throw new FileAccessorArgumentException(message);
             }
         }
@@ -322,7 +322,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
                 // ArgumentOutOfRangeException, which is not caught here.
                 if (fileName.Substring(0, "~".Length).Equals("~")) return false;
 
-                if (temporaryPath.Length > 200)
+                if (temporaryPath.Length > Constants.QualifiedPathLength)
                 {
                     return true;
                 }
