@@ -487,7 +487,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileSystem
             byte[] buffer = null;
             if (hdrStream.Length == 0)
             {
-                buffer = new byte[768];
+                buffer = new byte[Constants.HDRLENGTH];
 
                 short buildNumber = 1;
                 short iPCSVersionNumber = 8;
