@@ -100,7 +100,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileWriter
         /// </summary>
         protected void CreateHeader(HeaderInfo headerInfo)
         {
-            byte[] buffer = new byte[768];
+            byte[] buffer = new byte[Constants.HDRLENGTH];
             uint timestamp = (uint)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0)).TotalSeconds;
             BitConverter.GetBytes((uint)0x00003000).CopyTo(buffer, 0x0c);
             BitConverter.GetBytes(timestamp).CopyTo(buffer, 0x30);
