@@ -207,10 +207,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileSystem
             // CreateFiles IS FileSystemRights.AddFile
             // FileSystemRights.ChangePermissions and FileSystemRights.TakeOwnership cannot be achieved thru file operations
             // here we hardcode the read-write set.
-            FileSystemRights FileAccess = FileSystemRights.WriteData | FileSystemRights.AppendData | FileSystemRights.DeleteSubdirectoriesAndFiles | FileSystemRights.Delete;
+            FileSystemRights writeRights = FileSystemRights.WriteData | FileSystemRights.AppendData | FileSystemRights.DeleteSubdirectoriesAndFiles | FileSystemRights.Delete;
             foreach (FileSystemAccessRule rule in acl)
             {
-                if (principal.IsInRole(rule.IdentityReference.Value) && (rule.FileSystemRights & FileAccess) == FileAccess && rule.AccessControlType == AccessControlType.Deny)
+                if (principal.IsInRole(rule.IdentityReference.Value) && (rule.FileSystemRights & writeRights) == writeRights && rule.AccessControlType == AccessControlType.Deny)
                 {
                     bGenericWrite = false;
                     break;
