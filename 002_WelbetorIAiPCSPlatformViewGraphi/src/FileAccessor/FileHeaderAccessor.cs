@@ -175,8 +175,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
         {
             // Code page 0 selects the system default ANSI code page. Reads and writes must use the
             // same one to round-trip.
-            Encoding encoding = Encoding.GetEncoding(0);
-            return encoding;
+            return Encoding.GetEncoding(0);
         }
 
         public static void SetWindowType(Stream headerStream, WindowType type)
@@ -260,7 +259,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
 
         public static string GetLinkPartComment(string path)
         {
-            int END_ADDR2 = END_ADDR;
+            int endAddr = END_ADDR;
             string comment = string.Empty;
             FileStream fileStream = null;
             Byte[] byteComment = null;
@@ -276,14 +275,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
                 if (File.Exists(path))
                 {
                     fileStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                    Int64 length = (Int64)(fileStream.Length);
+                    Int64 length = fileStream.Length;
                     // A file shorter than END_ADDR is read only up to its end. For example, a
                     // 0x300-byte file gives 0x300 - 0x248 = 184 bytes instead of 256.
                     if (END_ADDR > length)
                     {
-                        END_ADDR2 = (int)Math.Max(length, (Int64)START_ADDR);
+                        endAddr = (int)Math.Max(length, (Int64)START_ADDR);
                     }
-                    int readLen = END_ADDR2 - START_ADDR;
+                    int readLen = endAddr - START_ADDR;
                     byteComment = new Byte[readLen];
                     fileStream.Seek(START_ADDR, SeekOrigin.Begin);
                     // The count returned by Read is not checked. Any bytes not filled stay zero,
