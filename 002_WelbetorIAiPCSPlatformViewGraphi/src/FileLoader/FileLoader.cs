@@ -52,7 +52,6 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileLoader
             // paths are skipped below.
             List<Char> charErrorDetectionList = new List<Char>(Path.GetInvalidFileNameChars());
 
-            //Change for PITS no. 041633, 042110. Handled NULL
             if (string.IsNullOrEmpty(filename))
             {
                 // Null or empty counts as invalid, so callers need no separate null check.
