@@ -29,15 +29,15 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileLoader
             fStream.Seek(BOF, SeekOrigin.Begin);
             if (fStream != null)
             {
-                System.Windows.Markup.ParserContext fcn = new System.Windows.Markup.ParserContext();
+                System.Windows.Markup.ParserContext parserContext = new System.Windows.Markup.ParserContext();
                 string dirPath = Path.GetDirectoryName(fStream.Name);
                 //to resolve "c:asda.xaml" style URI
                 if (!dirPath.EndsWith("\\"))
                 {
                     dirPath += "\\";
                 }
-                fcn.BaseUri = new Uri(dirPath);
-                return System.Windows.Markup.XamlReader.Load(fStream, fcn);
+                parserContext.BaseUri = new Uri(dirPath);
+                return System.Windows.Markup.XamlReader.Load(fStream, parserContext);
             }
 
             return System.Windows.Markup.XamlReader.Load(fStream);
@@ -56,15 +56,15 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileLoader
                 return null;
             }
             stream.Seek(BOF, SeekOrigin.Begin);
-            System.Windows.Markup.ParserContext fcn = new System.Windows.Markup.ParserContext();
+            System.Windows.Markup.ParserContext parserContext = new System.Windows.Markup.ParserContext();
 
             //to resolve "c:asda.xaml" style URI
             if (!filePath.EndsWith("\\"))
             {
                 filePath += "\\";
             }
-            fcn.BaseUri = new Uri(filePath);
-            return System.Windows.Markup.XamlReader.Load(stream, fcn);
+            parserContext.BaseUri = new Uri(filePath);
+            return System.Windows.Markup.XamlReader.Load(stream, parserContext);
         }
     }
 }
