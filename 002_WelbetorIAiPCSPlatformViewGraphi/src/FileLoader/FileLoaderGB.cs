@@ -58,28 +58,28 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileLoader
 
         internal static void LoadFile(FileStream fs, ref IFileObject fileObj)
         {
-            Object mye = null;
+            Object content = null;
             MemoryStream memoryStream = null;
             // calling file revision code 
-            EngineCreatorFactory eg = new EngineCreatorFactory();
-            IEngine engine = eg.GetEngine(EngineType.SVGEngine);
+            EngineCreatorFactory engineFactory = new EngineCreatorFactory();
+            IEngine engine = engineFactory.GetEngine(EngineType.SVGEngine);
             GrUpdateResult grUpdateResult = engine.RevisionUp(fs, out memoryStream);
             if (memoryStream != null)
             {
                 try
                 {
-                    mye = LoadFile(memoryStream, Path.GetDirectoryName(fs.Name));
+                    content = LoadFile(memoryStream, Path.GetDirectoryName(fs.Name));
                 }
                 finally
                 {
                     memoryStream.Close();
                 }
-                mye = RetrieveCanvas(mye);
+                content = RetrieveCanvas(content);
                 StreamEntry se = fileObj as StreamEntry;
                 if (se != null)
                 {
                     se.FileUpdateResult = grUpdateResult;
-                    se.MainCanvas = (Canvas)mye;
+                    se.MainCanvas = (Canvas)content;
                 }
             }//end if
         }
