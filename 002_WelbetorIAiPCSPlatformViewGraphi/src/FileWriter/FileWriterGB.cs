@@ -249,7 +249,7 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.Common.GraphicContentUpdate;
             //create the main.baml file 
             string bamlPath = Path.ChangeExtension(xamlFileName, Constants.bamlExt);
 
-            FileStream xamlStream = null;
+            FileStream bamlStream = null;
             //save the file attributes and restore after complete build
             FileAttributes attribute = FileAttributes.Normal;
             try
@@ -257,10 +257,9 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.Common.GraphicContentUpdate;
                 // The attributes being reset and restored belong to the xaml file, not the .baml
                 // file that is created.
                 attribute = FileSystemHelper.SetFileAttributesNormal(xamlFileName);
-                xamlStream = new FileStream(bamlPath, FileMode.Create, FileAccess.ReadWrite);
-                BuildEngineType buildEngineType = BuildEngineType.LIGHTWEIGHT;
-                BAMLBuildEngine buildEngine = BAMLBuildEngine.Instance(buildEngineType);
-                buildEngine.Save(xamlFileName, xamlStream);
+                bamlStream = new FileStream(bamlPath, FileMode.Create, FileAccess.ReadWrite);
+                BAMLBuildEngine buildEngine = BAMLBuildEngine.Instance(BuildEngineType.LIGHTWEIGHT);
+                buildEngine.Save(xamlFileName, bamlStream);
             }
             catch (IOException ex)
             {
@@ -271,11 +270,11 @@ using Welbetor.IA.iPCS.Platform.View.Graphic.Common.GraphicContentUpdate;
             }
             finally
             {
-                if (xamlStream != null)
+                if (bamlStream != null)
                 {
-                    xamlStream.Flush();
-                    xamlStream.Close();
-                    xamlStream.Dispose();
+                    bamlStream.Flush();
+                    bamlStream.Close();
+                    bamlStream.Dispose();
                 }
                 //restore old attribute back
                 FileSystemHelper.RestoreFileAttributes(xamlFileName, attribute);
