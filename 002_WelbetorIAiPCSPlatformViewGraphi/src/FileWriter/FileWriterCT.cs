@@ -259,12 +259,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileWriter
             {
                 //save the file attributes and restore after complete build
                 FileAttributes attribute = FileSystemHelper.SetFileAttributesNormal(outputMainBamlPath);
-                FileStream xamlStream = new FileStream(outputMainBamlPath, FileMode.Create, FileAccess.ReadWrite);
+                FileStream bamlStream = new FileStream(outputMainBamlPath, FileMode.Create, FileAccess.ReadWrite);
                 BAMLBuildEngine buildEngine = BAMLBuildEngine.Instance(BuildEngineType.LIGHTWEIGHT);
-                buildEngine.Save(xamlFile.Name, xamlStream);
-                xamlStream.Flush();
-                xamlStream.Close();
-                xamlStream.Dispose();
+                buildEngine.Save(xamlFile.Name, bamlStream);
+                bamlStream.Flush();
+                bamlStream.Close();
+                bamlStream.Dispose();
                 //restore old attribute back
                 FileSystemHelper.RestoreFileAttributes(outputMainBamlPath, attribute);
             }
