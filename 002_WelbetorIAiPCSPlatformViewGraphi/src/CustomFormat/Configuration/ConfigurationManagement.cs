@@ -123,7 +123,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat
                             // after it are never checked.
                             if (string.Compare(serviceSetsName, tmpServices.Name, true) == 0)
                             {
-                                services = tmpServices as Services;
+                                services = tmpServices;
                                 break;
                             }
                         }
@@ -132,15 +132,15 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat
 
                 if (services != null)
                 {
-                    System.Collections.IEnumerator servicesEnum1 = services.GetEnumerator();
-                    if (servicesEnum1 != null)
+                    System.Collections.IEnumerator serviceEnum = services.GetEnumerator();
+                    if (serviceEnum != null)
                     {
-                        servicesEnum1.Reset();
-                        while (servicesEnum1.MoveNext())
+                        serviceEnum.Reset();
+                        while (serviceEnum.MoveNext())
                         {
                             // An element that is not a CustomIOService is added as null, and later
                             // reading its type name would fail.
-                            resultList.Add(servicesEnum1.Current as CustomIOService);
+                            resultList.Add(serviceEnum.Current as CustomIOService);
                         }
                     }
 
