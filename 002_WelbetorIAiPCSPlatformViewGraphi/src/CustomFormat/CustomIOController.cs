@@ -68,8 +68,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat
         /// <summary>
         /// Read the binary contents into canvas object.
         /// </summary>
-        /// <param name="strEntry">File Entry Contains all necessary object/information</param>
-        internal static void Read(StreamEntry strEntry)
+        /// <param name="streamEntry">File Entry Contains all necessary object/information</param>
+        internal static void Read(StreamEntry streamEntry)
         {
             // Read Context
             if (loadService == null)
@@ -82,11 +82,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat
 
             // Only the folder is taken from FullPath; the streams themselves come from the already
             // locked entry.
-            string graphicsSubDir = FileSystemHelper.GetGraphicFileSubDir(strEntry.FullPath);
+            string graphicsSubDir = FileSystemHelper.GetGraphicFileSubDir(streamEntry.FullPath);
 
-            readContext.Main = strEntry.LockBinStreams.MainStream;
-            readContext.DataLinkStream = strEntry.LockBinStreams.DataLinkStream;
-            readContext.GenericNameStream = strEntry.LockBinStreams.GenericNameStream;
+            readContext.Main = streamEntry.LockBinStreams.MainStream;
+            readContext.DataLinkStream = streamEntry.LockBinStreams.DataLinkStream;
+            readContext.GenericNameStream = streamEntry.LockBinStreams.GenericNameStream;
             //Ensure path ends with folder delimeter
             if (!graphicsSubDir.EndsWith("\\"))
             {
@@ -105,23 +105,23 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat
             {
                 // Any failure in the chain is wrapped with the drawing name, the file name without
                 // its extension, so callers see one exception type.
-                throw new FileAccessorException(string.Format(Resources.BINARY_LOAD_FAIL, Path.GetFileNameWithoutExtension(strEntry.FullPath)), e); ;
+                throw new FileAccessorException(string.Format(Resources.BINARY_LOAD_FAIL, Path.GetFileNameWithoutExtension(streamEntry.FullPath)), e); ;
             }
 
             //Update File entry
-            strEntry.MainCanvas = readContext.Root;
+            streamEntry.MainCanvas = readContext.Root;
             // The entry is updated only after a successful load; on failure it keeps its earlier
             // values.
-            strEntry.DataLink = readContext.DataLink;
-            strEntry.GenericName = readContext.GenericName;
+            streamEntry.DataLink = readContext.DataLink;
+            streamEntry.GenericName = readContext.GenericName;
         }
 
 
         /// <summary>
         /// Write the canvas object into the binary streams.
         /// </summary>
-        /// <param name="strEntry">File Entry Contains all necessary object/information</param>
-        internal static void Write(StreamEntry strEntry)
+        /// <param name="streamEntry">File Entry Contains all necessary object/information</param>
+        internal static void Write(StreamEntry streamEntry)
         {
             // Write Context
             if (saveService == null)
@@ -134,14 +134,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat
             CustomIOWriteContext writeContext = new CustomIOWriteContext();
 
             //Set Root
-            writeContext.Root = strEntry.MainCanvas;
+            writeContext.Root = streamEntry.MainCanvas;
 
             //Set Streams
-            writeContext.Main = strEntry.LockBinStreams.MainStream;
+            writeContext.Main = streamEntry.LockBinStreams.MainStream;
 
-            writeContext.DatalinkStream = strEntry.LockBinStreams.DataLinkStream;
+            writeContext.DatalinkStream = streamEntry.LockBinStreams.DataLinkStream;
 
-            writeContext.GenericNameStream = strEntry.LockBinStreams.GenericNameStream;
+            writeContext.GenericNameStream = streamEntry.LockBinStreams.GenericNameStream;
 
             // The persistency mode is changed only while the chain runs and is restored on
             // dispose, even when the wrapped exception is thrown.
@@ -154,7 +154,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.CustomFormat
                 }
                 catch (System.Exception e)
                 {
-                    throw new FileAccessorException(string.Format(Resources.BINARY_FAILURE, strEntry.FullPath), e);
+                    throw new FileAccessorException(string.Format(Resources.BINARY_FAILURE, streamEntry.FullPath), e);
                 }
             }
         }
