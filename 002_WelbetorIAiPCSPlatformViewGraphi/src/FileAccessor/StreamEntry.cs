@@ -60,32 +60,32 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Common.Persistency.FileAccessor
 
         public void Dispose(bool IsRemove)
         {
-            string hdrTemp = string.Empty;
-            string xamlTemp = string.Empty;
+            string hdrPath = string.Empty;
+            string xamlPath = string.Empty;
 
             if (this.xamlStream != null)
             {
-                xamlTemp = this.xamlStream.Name;
+                xamlPath = this.xamlStream.Name;
                 this.xamlStream.Close();
                 this.xamlStream.Dispose();
                 xamlStream = null;
                 if (IsRemove)
                 {
-                    FileSystemHelper.FileDelete(xamlTemp);
+                    FileSystemHelper.FileDelete(xamlPath);
                 }
             }
 
             if (this.hdrStream != null)
             {
-                hdrTemp = this.hdrStream.Name;
+                hdrPath = this.hdrStream.Name;
                 this.hdrStream.Close();
                 this.hdrStream.Dispose();
                 this.hdrStream = null;
                 if (IsRemove)
                 {
-                    FileSystemHelper.FileDelete(hdrTemp);
+                    FileSystemHelper.FileDelete(hdrPath);
 
-                    string xamlDir = FileSystemHelper.GetGraphicFileSubDir(hdrTemp);
+                    string xamlDir = FileSystemHelper.GetGraphicFileSubDir(hdrPath);
 
                     noOfHits = 1;
 	                if (Directory.Exists(xamlDir))
