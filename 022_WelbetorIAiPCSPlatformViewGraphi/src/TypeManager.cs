@@ -163,7 +163,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
         /// <summary>
         /// ロック用オブジェクト
         /// </summary>
-        private static readonly object lockObject1 = new object();
+        private static readonly object knownTypeCacheLock = new object();
 
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
         /// <summary>
         /// ロック用オブジェクト
         /// </summary>
-        private static readonly object lockObject2 = new object();
+        private static readonly object ctorCacheLock = new object();
 
         /// <summary>
         /// ユーザー定義クラスのインスタンスを発行する。 
@@ -224,7 +224,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
         public static KnownType GetKnownType(Type type)
         {
             KnownType result = KnownType.NONE;
-            lock (lockObject1)
+            lock (knownTypeCacheLock)
             if (knownTypeCache.ContainsKey(type))
             {
                 result = knownTypeCache[type];
@@ -232,7 +232,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             else
             {
                 result = GetInternalKnownType(type);
-                lock (lockObject1)
+                lock (knownTypeCacheLock)
                 {
                     if (!knownTypeCache.ContainsKey(type))
                     {
@@ -269,14 +269,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
         public static Ctor CreateConstructor(Type objectType)
         {
             Ctor result = null;
-            lock (lockObject2)
+            lock (ctorCacheLock)
             if (ctorCache.ContainsKey(objectType))
             {
                 result = ctorCache[objectType];
             }
             else
             {
-                lock (lockObject2)
+                lock (ctorCacheLock)
                 {
                     ConstructorInfo info = objectType.GetConstructor(new Type[0]);
                     //指定したTypeのConstructorInfoに基づいてDynamicMethodを作成する
