@@ -120,7 +120,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
                 tblTypes[(ushort)KnownType.WELBETOR_GENERICNAME_GNBINDING] = typeof(Welbetor.IA.iPCS.Platform.View.Graphic.GenericName.GNBinding);
                 tblTypes[(ushort)KnownType.WELBETOR_GENERICNAME_GNBINDINGLIST] = typeof(Welbetor.IA.iPCS.Platform.View.Graphic.GenericName.Common.GNBindingList);
 
-                #region G4L-02790 appand
+                #region Appended types
 
                 tblTypes[(ushort)KnownType.MICROSOFT_MEDIA_RECTANGLE_GEOMETRY] = typeof(System.Windows.Media.RectangleGeometry);
                 tblTypes[(ushort)KnownType.WELBETOR_DATALINK_ADVANCEDATALINK] = typeof(Welbetor.IA.iPCS.Platform.View.Graphic.DataLink.DataModel.AdvanceDataLink);
