@@ -20,7 +20,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             customTypes = new int[BUCKET_SIZE * bucketCount];
 
             // The first custom object id is 32768; ids below are left for other uses.
-            nextObjectIdCounter = 32767 + 1;
+            nextObjectIdCounter = TypeManager.KNOWNTYPE_UPPER + 1;
         }
 
         public bool ContainsCustomType(int valueId, out ushort objectTypeId)
@@ -30,7 +30,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
                 if (customTypes[i] == valueId)
                 {
                     // Index 0 maps to 32768, index 5 to 32773.
-                    objectTypeId = (ushort)(i + 32767 + 1);
+                    objectTypeId = (ushort)(i + TypeManager.KNOWNTYPE_UPPER + 1);
                     return true;
                 }
             }
@@ -49,7 +49,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             nextObjectIdCounter++;
 
             // Id 32768 gives offset 0, id 32900 gives offset 132.
-            ushort offset = (ushort)(currentObjectIdCounter - 32767 - 1);
+            ushort offset = (ushort)(currentObjectIdCounter - TypeManager.KNOWNTYPE_UPPER - 1);
 
             // Grows by one bucket of 128 entries when the next offset falls past the current
             // array.
@@ -81,7 +81,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
         /// </summary>
         public int GetCustomTypeName(ushort objectId)
         {
-            return customTypes[objectId - 32767 - 1];
+            return customTypes[objectId - TypeManager.KNOWNTYPE_UPPER - 1];
         }
 
         public void Read(BinaryReader reader)
@@ -100,7 +100,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             // grows it.
             customTypes = new int[entryCount];
             bucketCount = (int)(entryCount / BUCKET_SIZE);
-            nextObjectIdCounter = (ushort)(32767 + 1 + entryCount);
+            nextObjectIdCounter = (ushort)(TypeManager.KNOWNTYPE_UPPER + 1 + entryCount);
 
             for (int i = 0; i < entryCount; i++)
             {
