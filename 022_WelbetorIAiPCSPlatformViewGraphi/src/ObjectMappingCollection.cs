@@ -23,15 +23,15 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             
             for (int idx = 0; idx < objCount; idx++)
             {
-                var propMap = new ObjectMapping(propertyMapping);
+                var objectMapping = new ObjectMapping(propertyMapping);
                 if (propertyMapping != null)
                 {
                     // Children share the parent property's mediator, which must be set before
                     // Read, since Read uses it at once.
-                    propMap.Mediator = propertyMapping.Mediator;
+                    objectMapping.Mediator = propertyMapping.Mediator;
                 }
-                propMap.Read(reader);
-                internalList.Add(propMap);
+                objectMapping.Read(reader);
+                internalList.Add(objectMapping);
 			}
 		}
 	}
