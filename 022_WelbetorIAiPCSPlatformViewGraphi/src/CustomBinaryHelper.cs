@@ -27,8 +27,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
 
         public static object Load(Stream inStream)
         {
-            object returnObject = SerializerManager.LoadInstance(inStream);
-			return returnObject;
+            return SerializerManager.LoadInstance(inStream);
         }
 
 		
@@ -40,8 +39,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
         /// <returns></returns>
         public static object Load(Stream inStream, Uri baseUri)
         {
-            object returnObject = SerializerManager.LoadInstance(inStream, baseUri);			
-			return returnObject;
+            return SerializerManager.LoadInstance(inStream, baseUri);
         }
     }
 }
