@@ -171,8 +171,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             readStrings.Add(null);
             for (int i = 1; i <= internalStringCounter; i++)
             {
-                string indexedString = reader.ReadString();
-                readStrings.Add(new StringTableValue { Value = indexedString });
+                readStrings.Add(new StringTableValue { Value = reader.ReadString() });
             }
             currentBuckets = readStrings.Count / BUCKET_SIZE + 1;
             masterString = new StringTableValue[currentBuckets * BUCKET_SIZE];
