@@ -33,9 +33,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
                 cacheManager.Mediator = persistent;
                 cacheManager.InitializeCustomTypeCache(customTypeCache);
 
-                object rootObject = this.CreateInternalObject(persistent.Root, cacheManager);
-
-                return rootObject;
+                return this.CreateInternalObject(persistent.Root, cacheManager);
             }
         }
 
@@ -106,10 +104,10 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
                 
             }
 
-            IUriContext parserContext = returnObject as IUriContext;
-            if (parserContext != null && BaseUri != null)
+            IUriContext uriContext = returnObject as IUriContext;
+            if (uriContext != null && BaseUri != null)
             {
-                parserContext.BaseUri = BaseUri;
+                uriContext.BaseUri = BaseUri;
             }
 
             if (initialize != null)
