@@ -18,7 +18,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
                 return false;
             }
 
-            if (object.ReferenceEquals((object)this, obj))
+            if (object.ReferenceEquals(this, obj))
             {
                 return true;
             }
