@@ -214,20 +214,20 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
         public static NodeDisplayStatus operator &(NodeDisplayStatus para1, NodeDisplayStatus para2)
         {
             // Both operands must be non-null, since each one is dereferenced.
-            uint num1 = para1.GetNumerableValue();
-            uint num2 = para2.GetNumerableValue();
+            uint leftValue = para1.GetNumerableValue();
+            uint rightValue = para2.GetNumerableValue();
 
             // The product is zero when either side is None, so None always yields the other side.
             // Across phases, a copy of the first operand is returned unchanged. Otherwise the
             // higher rank wins, e.g. SearchRunning & SearchComplete gives SearchRunning, and a tie
             // returns a copy of the second operand.
-            if ((num1 * num2 != 0) && ((num1 ^ num2) & 0xffff0000) > 0)
+            if ((leftValue * rightValue != 0) && ((leftValue ^ rightValue) & 0xffff0000) > 0)
             {
                 Logger.SetLog(LogType.LOG, 0, "NodeDisplayStatus", "Type of compare value is disagreement.");
 
                 return (NodeDisplayStatus)para1.Clone();
             }
-            else if (num1 > num2)
+            else if (leftValue > rightValue)
             {
                 return (NodeDisplayStatus)para1.Clone();
             }
@@ -252,12 +252,12 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
 
             if (target != null)
             {
-                uint num1 = this.GetNumerableValue();
-                uint num2 = target.GetNumerableValue();
+                uint thisValue = this.GetNumerableValue();
+                uint targetValue = target.GetNumerableValue();
 
                 // Statuses from different phases count as unordered and return Int32.MaxValue, as
                 // do null and non-NodeDisplayStatus objects.
-                if ((num1 * num2 != 0) && ((num1 ^ num2) & 0xffff0000) > 0)
+                if ((thisValue * targetValue != 0) && ((thisValue ^ targetValue) & 0xffff0000) > 0)
                 {
                     Logger.SetLog(LogType.LOG, 0, "NodeDisplayStatus", "Type of compare value is disagreement.");
 
@@ -268,7 +268,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                     // The unsigned difference wraps, and the cast restores its sign because every
                     // value is below 2^31. For example, 0x00020003 - 0x00020004 wraps to
                     // 0xFFFFFFFF, which becomes -1.
-                    return (int)(num1 - num2);
+                    return (int)(thisValue - targetValue);
                 }
             }
 
