@@ -1490,16 +1490,16 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                 else
                 {
                     // 操作タグのEDA存在と項目をCheckする
-                    int tmp = -1;
-                    tmp = this.CheckOperandTagItem(tagName, oneOperationTagBaseInfo.stationName, oneOperationTagBaseInfo.instName, operandInfo);
-                    if (tmp == 0)
+                    int existInEDA = -1;
+                    existInEDA = this.CheckOperandTagItem(tagName, oneOperationTagBaseInfo.stationName, oneOperationTagBaseInfo.instName, operandInfo);
+                    if (existInEDA == 0)
                     {
                         // 操作アイテムがない
                         message = string.Format(LocalizableResource.xC0050006, operandInfo.dataItem, tagName, oneTranCondOperandGenName);
                         this.AddOneProcedureCheckResultTableRecord(unitTag, default(TagGenericName), oneTranCondInfo, "0xC0050006", Misc.ERR_TYPE_ERROR, message, ref checkResultTable);
                     }
 
-                    if (tmp == 1)
+                    if (existInEDA == 1)
                     {
                         // 操作アイテムはアレイ要素数が不整合
                         message = string.Format(LocalizableResource.xC0050007, operandInfo.dataItem, tagName, oneTranCondOperandGenName);
