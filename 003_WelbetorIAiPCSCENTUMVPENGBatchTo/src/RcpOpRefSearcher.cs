@@ -83,7 +83,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                 // clearing the result flag, so a recipe that does not use the operation is not
                 // treated as an error.
                 UnitRcpProcedure unitRcpProcedureObj =
-                    (UnitRcpProcedure)AnalyserManager.GetInstatnce().GetObject(AnalyserType.UnitRcpProcedure, (Object)unitRcpInfo.unitRcpPath, String.Empty, null);
+                    (UnitRcpProcedure)AnalyserManager.GetInstatnce().GetObject(AnalyserType.UnitRcpProcedure, unitRcpInfo.unitRcpPath, String.Empty, null);
                 if ((null != unitRcpProcedureObj) && unitRcpProcedureObj.GetSpecifiedRcpOpStepInfo(keyName, ref stepInfoList))
                 {
                     // Delete duplicated step information to improve efficency
@@ -372,7 +372,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             rcpHeaderPath = unitRecipePath.Substring(0, unitRecipePath.LastIndexOf(Path.DirectorySeparatorChar) + 1) + Misc.NAME_RECIPE_HEADER;
 
             // Get recipe header analyser object
-            recipeHeader = (RecipeHeader)AnalyserManager.GetInstatnce().GetObject(AnalyserType.RecipeHeader, (Object)rcpHeaderPath, String.Empty, null);
+            recipeHeader = (RecipeHeader)AnalyserManager.GetInstatnce().GetObject(AnalyserType.RecipeHeader, rcpHeaderPath, String.Empty, null);
             if (null == recipeHeader)
             {
                 errStr = String.Format("Fail to get the analyser object of recipe header {0}.", rcpHeaderPath);
