@@ -50,7 +50,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             // The tag table info is passed to the analyser; a null analyser result is turned into
             // an exception so that no key is left without its tag object.
             this.unitInstTagObj = (UnitInstTag)AnalyserManager.GetInstatnce().GetObject(AnalyserType.UnitInstTag,
-                                    (Object)this.fullPath, String.Empty, tagTblInfo);
+                                    this.fullPath, String.Empty, tagTblInfo);
             if (null == this.unitInstTagObj)
             {
                 String errStr = "Key object(" + this.fullPath + ") made error: Can not make Unit Instrument Tag object correctly.";
