@@ -225,15 +225,14 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
         {
             KnownType result = KnownType.NONE;
             lock (knownTypeCacheLock)
-            if (knownTypeCache.ContainsKey(type))
             {
-                result = knownTypeCache[type];
-            }
-            else
-            {
-                result = GetInternalKnownType(type);
-                lock (knownTypeCacheLock)
+                if (knownTypeCache.ContainsKey(type))
                 {
+                    result = knownTypeCache[type];
+                }
+                else
+                {
+                    result = GetInternalKnownType(type);
                     if (!knownTypeCache.ContainsKey(type))
                     {
                         knownTypeCache.Add(type, result);
@@ -270,13 +269,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
         {
             Ctor result = null;
             lock (ctorCacheLock)
-            if (ctorCache.ContainsKey(objectType))
             {
-                result = ctorCache[objectType];
-            }
-            else
-            {
-                lock (ctorCacheLock)
+                if (ctorCache.ContainsKey(objectType))
+                {
+                    result = ctorCache[objectType];
+                }
+                else
                 {
                     ConstructorInfo info = objectType.GetConstructor(new Type[0]);
                     //指定したTypeのConstructorInfoに基づいてDynamicMethodを作成する
@@ -300,8 +298,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
                     {
                         result = ctorCache[objectType];
                     }
-                }
 
+                }
             }
             return result;
         }
