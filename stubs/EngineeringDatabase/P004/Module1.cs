@@ -1,6 +1,6 @@
 // Stand-in for the native engineering libraries that part 004 calls as static members of its
-// Module1 (C++/CLI global functions): operator delete, the lock release (sn) and the ATL lock
-// handle copy/destroy (si, td), forwarding to the state kept in the EngineeringDatabase classes.
+// Module1 (C++/CLI global functions): operator delete, the lock release
+// (CBKEEdaLock_Unlock) and the ATL lock handle copy/destroy (si, td), forwarding to the state kept in the EngineeringDatabase classes.
 using ATL;
 using EngineeringDatabase;
 
@@ -14,7 +14,7 @@ namespace CENTUMVP.ENG.UTY.HISCVLIB
         }
 
         /// <summary>Releases a lock; NotLocked when it holds none.</summary>
-        public static uint sn(CBKEEdaLock* self)
+        public static uint CBKEEdaLock_Unlock(CBKEEdaLock* self)
         {
             return NativeObjects.State<ProjectLocks>(self).Unlock();
         }

@@ -33,7 +33,7 @@ namespace CENTUMVP.ENG.UTY.HISCVLIB
             {
                 // Lock C is released before lock A; if C fails, its code is returned and A stays
                 // held.
-                ret = CENTUMVP.ENG.UTY.HISCVLIB.Module1.sn(m_projectLockC);
+                ret = CENTUMVP.ENG.UTY.HISCVLIB.Module1.CBKEEdaLock_Unlock(m_projectLockC);
 
                 if (ret != 0u)
                 {
@@ -41,7 +41,7 @@ namespace CENTUMVP.ENG.UTY.HISCVLIB
                 }
                 else
                 {
-                    ret = CENTUMVP.ENG.UTY.HISCVLIB.Module1.sn(m_projectLockA);
+                    ret = CENTUMVP.ENG.UTY.HISCVLIB.Module1.CBKEEdaLock_Unlock(m_projectLockA);
 
                     if (ret != 0u)
                     {
