@@ -16,7 +16,7 @@ namespace ATL
         [SpecialName]
         public static unsafe void AssignFrom(LockHandle* p, LockHandle* s)
         {
-            CENTUMVP.ENG.UTY.HISCVLIB.Module1.si(p, s);
+            CENTUMVP.ENG.UTY.HISCVLIB.Module1.LockHandle_Assign(p, s);
         }
 
         /// <summary>
@@ -25,7 +25,7 @@ namespace ATL
         [SpecialName]
         public static unsafe void Destroy(LockHandle* p)
         {
-            CENTUMVP.ENG.UTY.HISCVLIB.Module1.td(p);
+            CENTUMVP.ENG.UTY.HISCVLIB.Module1.LockHandle_Destructor(p);
         }
     }
 }

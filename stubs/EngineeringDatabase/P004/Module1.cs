@@ -1,6 +1,7 @@
 // Stand-in for the native engineering libraries that part 004 calls as static members of its
 // Module1 (C++/CLI global functions): operator delete, the lock release
-// (CBKEEdaLock_Unlock) and the ATL lock handle copy/destroy (si, td), forwarding to the state kept in the EngineeringDatabase classes.
+// (CBKEEdaLock_Unlock) and the ATL lock handle copy/destroy (LockHandle_Assign,
+// LockHandle_Destructor), forwarding to the state kept in the EngineeringDatabase classes.
 using ATL;
 using EngineeringDatabase;
 
@@ -20,13 +21,13 @@ namespace CENTUMVP.ENG.UTY.HISCVLIB
         }
 
         /// <summary>Copies the handle s into p.</summary>
-        public static void si(LockHandle* p, LockHandle* s)
+        public static void LockHandle_Assign(LockHandle* p, LockHandle* s)
         {
             *(int*)p = *(int*)s;
         }
 
         /// <summary>Clears the handle.</summary>
-        public static void td(LockHandle* p)
+        public static void LockHandle_Destructor(LockHandle* p)
         {
             *(int*)p = 0;
         }
