@@ -123,7 +123,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             // routine serves unit, FCS and tag files. This holds only while that type is reachable
             // at the same address with no pointer adjustment. Each flag is narrowed to a 1 or 0
             // byte for the native TRUE/FALSE.
-            uint result = Module1.art((CBKEEdaRDBFile*)edaRefCom, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
+            uint result = Module1.CBKEEdaRDBFile_DbOpen((CBKEEdaRDBFile*)edaRefCom, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
             Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
@@ -144,7 +144,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
 
             // Passing 0 for read-only leaves the current read-only setting as it is rather than
             // forcing read-write, as the parameter notes state.
-            uint result = Module1.art((CBKEEdaRDBFile*)edaRefCom, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, (byte)0);
+            uint result = Module1.CBKEEdaRDBFile_DbOpen((CBKEEdaRDBFile*)edaRefCom, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, (byte)0);
             Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
@@ -162,7 +162,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             }
 
             // Both flags are 0, so neither the exclusive state nor the read-only state is changed.
-            uint result = Module1.art((CBKEEdaRDBFile*)edaRefCom, (sbyte*)csaPcszName.ToPointer(), (byte)0, (byte)0);
+            uint result = Module1.CBKEEdaRDBFile_DbOpen((CBKEEdaRDBFile*)edaRefCom, (sbyte*)csaPcszName.ToPointer(), (byte)0, (byte)0);
             Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
@@ -185,7 +185,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             // Calling this while a transaction is already started completes normally and does
             // nothing. A read request also starts a transaction implicitly, so this call is not
             // required before reading.
-            uint result = Module1.ars((CBKEEdaRDBFile *)edaRefCom);
+            uint result = Module1.CBKEEdaRDBFile_BeginTrans((CBKEEdaRDBFile *)edaRefCom);
             return result;
         }
         /// <summary>
@@ -320,7 +320,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         {
             // Only an exact 1 counts as open. Any other value, including other nonzero ones,
             // yields false.
-            bool result = Module1.arl((CBKEEdaRDBFile *)edaRefCom) == 1;
+            bool result = Module1.CBKEEdaRDBFile_IsOpen((CBKEEdaRDBFile *)edaRefCom) == 1;
             return result;
         }
         /// <summary>
@@ -466,7 +466,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
 
             // As in the unit wrapper, the cast to CBKEEdaRDBFile lets the shared open routine take
             // this object. Each flag becomes a 1 or 0 byte.
-            uint result = Module1.art((CBKEEdaRDBFile*)edaFcsRef, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
+            uint result = Module1.CBKEEdaRDBFile_DbOpen((CBKEEdaRDBFile*)edaFcsRef, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
             Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
@@ -486,7 +486,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             }
 
             // A 0 read-only flag keeps the current read-only state.
-            uint result = Module1.art((CBKEEdaRDBFile*)edaFcsRef, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, (byte)0);
+            uint result = Module1.CBKEEdaRDBFile_DbOpen((CBKEEdaRDBFile*)edaFcsRef, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, (byte)0);
             Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
@@ -503,7 +503,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 csaPcszName = Marshal.StringToHGlobalAnsi(pcszName);
             }
 
-            uint result = Module1.art((CBKEEdaRDBFile*)edaFcsRef, (sbyte*)csaPcszName.ToPointer(), (byte)0, (byte)0);
+            uint result = Module1.CBKEEdaRDBFile_DbOpen((CBKEEdaRDBFile*)edaFcsRef, (sbyte*)csaPcszName.ToPointer(), (byte)0, (byte)0);
             Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
@@ -523,7 +523,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// <returns>処理コード</returns>
         public unsafe uint BeginTrans()
         {
-            uint result = Module1.ars((CBKEEdaRDBFile *)edaFcsRef);
+            uint result = Module1.CBKEEdaRDBFile_BeginTrans((CBKEEdaRDBFile *)edaFcsRef);
             return result;
         }
         /// <summary>
@@ -627,7 +627,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         public unsafe bool IsOpen()
         {
             // Only a return of exactly 1 reports the database as open.
-            bool result = Module1.arl((CBKEEdaRDBFile *)edaFcsRef) == 1;
+            bool result = Module1.CBKEEdaRDBFile_IsOpen((CBKEEdaRDBFile *)edaFcsRef) == 1;
             return result;
         }
         /// <summary>
@@ -767,7 +767,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
 
             // The cast to CBKEEdaRDBFile shares the open routine with the other wrappers. A null
             // path becomes a null pointer.
-            uint result = Module1.art((CBKEEdaRDBFile*)edaTagRef, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
+            uint result = Module1.CBKEEdaRDBFile_DbOpen((CBKEEdaRDBFile*)edaTagRef, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
             Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
@@ -787,7 +787,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             }
 
             // bReadOnly is sent as 0, which leaves the current read-only state unchanged.
-            uint result = Module1.art((CBKEEdaRDBFile*)edaTagRef, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, (byte)0);
+            uint result = Module1.CBKEEdaRDBFile_DbOpen((CBKEEdaRDBFile*)edaTagRef, (sbyte*)csaPcszName.ToPointer(), bExclusive ? (byte)1 : (byte)0, (byte)0);
             Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
@@ -804,7 +804,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 csaPcszName = Marshal.StringToHGlobalAnsi(pcszName);
             }
 
-            uint result = Module1.art((CBKEEdaRDBFile*)edaTagRef, (sbyte*)csaPcszName.ToPointer(), (byte)0, (byte)0);
+            uint result = Module1.CBKEEdaRDBFile_DbOpen((CBKEEdaRDBFile*)edaTagRef, (sbyte*)csaPcszName.ToPointer(), (byte)0, (byte)0);
             Marshal.FreeHGlobal(csaPcszName);
             return result;
         }
@@ -824,7 +824,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// <returns>処理コード</returns>
         public unsafe uint BeginTrans()
         {
-            uint result = Module1.ars((CBKEEdaRDBFile *)edaTagRef);
+            uint result = Module1.CBKEEdaRDBFile_BeginTrans((CBKEEdaRDBFile *)edaTagRef);
             return result;
         }
         /// <summary>
@@ -934,7 +934,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         public unsafe bool IsOpen()
         {
             // Only an exact 1 counts as open; any other result reads as false.
-            bool result = Module1.arl((CBKEEdaRDBFile *)edaTagRef) == 1;
+            bool result = Module1.CBKEEdaRDBFile_IsOpen((CBKEEdaRDBFile *)edaTagRef) == 1;
             return result;
         }
         /// <summary>

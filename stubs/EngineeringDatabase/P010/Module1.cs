@@ -61,17 +61,17 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper
         }
 
         // Database file base shared by the three reference objects: open, begin, open check.
-        public static uint art(CBKEEdaRDBFile* self, sbyte* pcszName, byte bExclusive, byte bReadOnly)
+        public static uint CBKEEdaRDBFile_DbOpen(CBKEEdaRDBFile* self, sbyte* pcszName, byte bExclusive, byte bReadOnly)
         {
             return Rdb(self).Open(AnsiText.Read(pcszName), bExclusive != 0, bReadOnly != 0);
         }
 
-        public static uint ars(CBKEEdaRDBFile* self)
+        public static uint CBKEEdaRDBFile_BeginTrans(CBKEEdaRDBFile* self)
         {
             return Rdb(self).BeginTrans();
         }
 
-        public static int arl(CBKEEdaRDBFile* self)
+        public static int CBKEEdaRDBFile_IsOpen(CBKEEdaRDBFile* self)
         {
             return Rdb(self).IsOpen ? 1 : 0;
         }
