@@ -44,7 +44,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                         // If allocation yields null, the constructor is skipped and the field
                         // stays null. Every later call then hands a null object pointer to the
                         // native routines.
-                        created = Module1.aru(memory);
+                        created = Module1.CBKEEdaRefCom_Constructor(memory);
                     }
                     constructed = true;
                 }
@@ -202,7 +202,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         {
             // The table routines take the wrapper's own type directly, without the CBKEEdaRDBFile
             // cast that DbOpen, BeginTrans and IsOpen use.
-            uint result = Module1.arr(edaRefCom, bDenyWrite ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
+            uint result = Module1.CBKEEdaRefCom_LabelTblOpen(edaRefCom, bDenyWrite ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
             return result;
         }
         /// <summary>
@@ -215,7 +215,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         public unsafe uint LabelTblOpen([MarshalAs(UnmanagedType.U1)] bool bDenyWrite)
         {
             // Omitting bReadOnly sends 0, which means "leave unchanged", not "open writable".
-            uint result = Module1.arr(edaRefCom, bDenyWrite ? (byte)1 : (byte)0, (byte)0);
+            uint result = Module1.CBKEEdaRefCom_LabelTblOpen(edaRefCom, bDenyWrite ? (byte)1 : (byte)0, (byte)0);
             return result;
         }
         /// <summary>
@@ -224,7 +224,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// <returns>処理コード</returns>
         public unsafe uint LabelTblOpen()
         {
-            uint result = Module1.arr(edaRefCom, (byte)0, (byte)0);
+            uint result = Module1.CBKEEdaRefCom_LabelTblOpen(edaRefCom, (byte)0, (byte)0);
             return result;
         }
 
@@ -240,7 +240,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// <returns>処理コード</returns>
         public unsafe uint UnitTblOpen([MarshalAs(UnmanagedType.U1)] bool bDenyWrite, [MarshalAs(UnmanagedType.U1)] bool bReadOnly)
         {
-            uint result = Module1.arq(edaRefCom, bDenyWrite ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
+            uint result = Module1.CBKEEdaRefCom_UnitTblOpen(edaRefCom, bDenyWrite ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
             return result;
         }
         /// <summary>
@@ -252,7 +252,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// <returns>処理コード</returns>
         public unsafe uint UnitTblOpen([MarshalAs(UnmanagedType.U1)] bool bDenyWrite)
         {
-            uint result = Module1.arq(edaRefCom, bDenyWrite ? (byte)1 : (byte)0, (byte)0);
+            uint result = Module1.CBKEEdaRefCom_UnitTblOpen(edaRefCom, bDenyWrite ? (byte)1 : (byte)0, (byte)0);
             return result;
         }
         /// <summary>
@@ -261,7 +261,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// <returns>処理コード</returns>
         public unsafe uint UnitTblOpen()
         {
-            uint result = Module1.arq(edaRefCom, (byte)0, (byte)0);
+            uint result = Module1.CBKEEdaRefCom_UnitTblOpen(edaRefCom, (byte)0, (byte)0);
             return result;
         }
         /// <summary>
@@ -270,7 +270,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// <returns>処理コード</returns>
         public unsafe uint LabelTblClose()
         {
-            uint result = Module1.arp(edaRefCom);
+            uint result = Module1.CBKEEdaRefCom_LabelTblClose(edaRefCom);
             return result;
         }
         /// <summary>
@@ -279,7 +279,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// <returns>処理コード</returns>
         public unsafe uint UnitTblClose()
         {
-            uint result = Module1.aro(edaRefCom);
+            uint result = Module1.CBKEEdaRefCom_UnitTblClose(edaRefCom);
             return result;
         }
         /// <summary>
@@ -291,7 +291,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         {
             // Commit and rollback go through routines specific to this wrapper type. Open, begin
             // and the open check share routines through the CBKEEdaRDBFile cast.
-            uint result = Module1.arn(edaRefCom);
+            uint result = Module1.CBKEEdaRefCom_CommitTrans(edaRefCom);
             return result;
         }
         /// <summary>
@@ -308,7 +308,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         {
             // With no transaction started this completes normally without doing anything.
             // Otherwise all work recorded for the client is discarded.
-            uint result = Module1.arm(edaRefCom);
+            uint result = Module1.CBKEEdaRefCom_Rollback(edaRefCom);
             return result;
         }
         /// <summary>
@@ -330,7 +330,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         {
             // No status reaches the caller, unlike the other operations, which return a processing
             // code.
-            Module1.ark(edaRefCom);
+            Module1.CBKEEdaRefCom_DbClose(edaRefCom);
         }
 
         /// <summary>

@@ -20,42 +20,42 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper
         }
 
         // Unit (common) file reference: constructor, tables, transaction, close.
-        public static CBKEEdaRefCom* aru(CBKEEdaRefCom* self)
+        public static CBKEEdaRefCom* CBKEEdaRefCom_Constructor(CBKEEdaRefCom* self)
         {
             return self;
         }
 
-        public static uint arr(CBKEEdaRefCom* self, byte bDenyWrite, byte bReadOnly)
+        public static uint CBKEEdaRefCom_LabelTblOpen(CBKEEdaRefCom* self, byte bDenyWrite, byte bReadOnly)
         {
             return Rdb(self).OpenTable("LABEL", bDenyWrite != 0, bReadOnly != 0);
         }
 
-        public static uint arq(CBKEEdaRefCom* self, byte bDenyWrite, byte bReadOnly)
+        public static uint CBKEEdaRefCom_UnitTblOpen(CBKEEdaRefCom* self, byte bDenyWrite, byte bReadOnly)
         {
             return Rdb(self).OpenTable("UNIT", bDenyWrite != 0, bReadOnly != 0);
         }
 
-        public static uint arp(CBKEEdaRefCom* self)
+        public static uint CBKEEdaRefCom_LabelTblClose(CBKEEdaRefCom* self)
         {
             return Rdb(self).CloseTable("LABEL");
         }
 
-        public static uint aro(CBKEEdaRefCom* self)
+        public static uint CBKEEdaRefCom_UnitTblClose(CBKEEdaRefCom* self)
         {
             return Rdb(self).CloseTable("UNIT");
         }
 
-        public static uint arn(CBKEEdaRefCom* self)
+        public static uint CBKEEdaRefCom_CommitTrans(CBKEEdaRefCom* self)
         {
             return Rdb(self).Commit();
         }
 
-        public static uint arm(CBKEEdaRefCom* self)
+        public static uint CBKEEdaRefCom_Rollback(CBKEEdaRefCom* self)
         {
             return Rdb(self).Rollback();
         }
 
-        public static void ark(CBKEEdaRefCom* self)
+        public static void CBKEEdaRefCom_DbClose(CBKEEdaRefCom* self)
         {
             Rdb(self).Close();
         }
