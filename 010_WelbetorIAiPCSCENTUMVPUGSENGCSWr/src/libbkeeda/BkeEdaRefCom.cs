@@ -401,7 +401,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 {
                     if (memory != null)
                     {
-                        created = Module1.asg(memory);
+                        created = Module1.CBKEEdaRefFCS_Constructor(memory);
                     }
                     constructed = true;
                 }
@@ -540,7 +540,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         {
             // Element tables are opened through this wrapper's own routine, with no base-type
             // cast.
-            uint result = Module1.asf(edaFcsRef, bDenyWrite ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
+            uint result = Module1.CBKEEdaRefFCS_ElemTblOpen(edaFcsRef, bDenyWrite ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
             return result;
         }
         /// <summary>
@@ -552,7 +552,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// <returns>処理コード</returns>
         public unsafe uint ElemTblOpen([MarshalAs(UnmanagedType.U1)] bool bDenyWrite)
         {
-            uint result = Module1.asf(edaFcsRef, bDenyWrite ? (byte)1 : (byte)0, (byte)0);
+            uint result = Module1.CBKEEdaRefFCS_ElemTblOpen(edaFcsRef, bDenyWrite ? (byte)1 : (byte)0, (byte)0);
             return result;
         }
         /// <summary>
@@ -561,7 +561,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// <returns>処理コード</returns>
         public unsafe uint ElemTblOpen()
         {
-            uint result = Module1.asf(edaFcsRef, (byte)0, (byte)0);
+            uint result = Module1.CBKEEdaRefFCS_ElemTblOpen(edaFcsRef, (byte)0, (byte)0);
             return result;
         }
         /// <summary>
@@ -579,7 +579,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
 
             // A null element name reaches native code as a null pointer. The element record and
             // every per-parameter subtable record for that name are removed together.
-            uint result = Module1.asc(edaFcsRef, (sbyte*)csaPcszElemName.ToPointer());
+            uint result = Module1.CBKEEdaRefFCS_ElemTblDel(edaFcsRef, (sbyte*)csaPcszElemName.ToPointer());
             Marshal.FreeHGlobal(csaPcszElemName);
             return result;
         }
@@ -589,7 +589,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// <returns>処理コード</returns>
         public unsafe uint ElemTblClose()
         {
-            uint result = Module1.asa(edaFcsRef);
+            uint result = Module1.CBKEEdaRefFCS_ElemTblClose(edaFcsRef);
             return result;
         }
         /// <summary>
@@ -601,7 +601,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         {
             // Commit is specific to the FCS wrapper, while BeginTrans shares its routine with the
             // other wrappers.
-            uint result = Module1.arz(edaFcsRef);
+            uint result = Module1.CBKEEdaRefFCS_CommitTrans(edaFcsRef);
             return result;
         }
         /// <summary>
@@ -616,7 +616,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// <returns>処理コード</returns>
         public unsafe uint Rollback()
         {
-            uint result = Module1.ary(edaFcsRef);
+            uint result = Module1.CBKEEdaRefFCS_Rollback(edaFcsRef);
             return result;
         }
         /// <summary>
@@ -635,7 +635,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// </summary>
         public unsafe void DbClose()
         {
-            Module1.arx(edaFcsRef);
+            Module1.CBKEEdaRefFCS_DbClose(edaFcsRef);
         }
 
         /// <summary>

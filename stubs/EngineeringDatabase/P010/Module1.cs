@@ -77,37 +77,37 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper
         }
 
         // FCS file reference: element table.
-        public static CBKEEdaRefFCS* asg(CBKEEdaRefFCS* self)
+        public static CBKEEdaRefFCS* CBKEEdaRefFCS_Constructor(CBKEEdaRefFCS* self)
         {
             return self;
         }
 
-        public static uint asf(CBKEEdaRefFCS* self, byte bDenyWrite, byte bReadOnly)
+        public static uint CBKEEdaRefFCS_ElemTblOpen(CBKEEdaRefFCS* self, byte bDenyWrite, byte bReadOnly)
         {
             return Rdb(self).OpenTable("ELEMENT", bDenyWrite != 0, bReadOnly != 0);
         }
 
-        public static uint asc(CBKEEdaRefFCS* self, sbyte* pcszElemName)
+        public static uint CBKEEdaRefFCS_ElemTblDel(CBKEEdaRefFCS* self, sbyte* pcszElemName)
         {
             return Rdb(self).Delete("ELEMENT", AnsiText.Read(pcszElemName));
         }
 
-        public static uint asa(CBKEEdaRefFCS* self)
+        public static uint CBKEEdaRefFCS_ElemTblClose(CBKEEdaRefFCS* self)
         {
             return Rdb(self).CloseTable("ELEMENT");
         }
 
-        public static uint arz(CBKEEdaRefFCS* self)
+        public static uint CBKEEdaRefFCS_CommitTrans(CBKEEdaRefFCS* self)
         {
             return Rdb(self).Commit();
         }
 
-        public static uint ary(CBKEEdaRefFCS* self)
+        public static uint CBKEEdaRefFCS_Rollback(CBKEEdaRefFCS* self)
         {
             return Rdb(self).Rollback();
         }
 
-        public static void arx(CBKEEdaRefFCS* self)
+        public static void CBKEEdaRefFCS_DbClose(CBKEEdaRefFCS* self)
         {
             Rdb(self).Close();
         }
