@@ -703,7 +703,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
                 {
                     if (memory != null)
                     {
-                        created = Module1.asq(memory);
+                        created = Module1.CBKEEdaRefTag_Constructor(memory);
                     }
                     constructed = true;
                 }
@@ -840,7 +840,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         public unsafe uint TagTblOpen([MarshalAs(UnmanagedType.U1)] bool bDenyWrite, [MarshalAs(UnmanagedType.U1)] bool bReadOnly)
         {
             // TAG tables are opened through this wrapper's own routine, with no base-type cast.
-            uint result = Module1.asp(edaTagRef, bDenyWrite ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
+            uint result = Module1.CBKEEdaRefTag_TagTblOpen(edaTagRef, bDenyWrite ? (byte)1 : (byte)0, bReadOnly ? (byte)1 : (byte)0);
             return result;
         }
         /// <summary>
@@ -852,7 +852,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// <returns>処理コード</returns>
         public unsafe uint TagTblOpen([MarshalAs(UnmanagedType.U1)] bool bDenyWrite)
         {
-            uint result = Module1.asp(edaTagRef, bDenyWrite ? (byte)1 : (byte)0, (byte)0);
+            uint result = Module1.CBKEEdaRefTag_TagTblOpen(edaTagRef, bDenyWrite ? (byte)1 : (byte)0, (byte)0);
             return result;
         }
         /// <summary>
@@ -861,7 +861,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// <returns>処理コード</returns>
         public unsafe uint TagTblOpen()
         {
-            uint result = Module1.asp(edaTagRef, (byte)0, (byte)0);
+            uint result = Module1.CBKEEdaRefTag_TagTblOpen(edaTagRef, (byte)0, (byte)0);
             return result;
         }
         /// <summary>
@@ -886,7 +886,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             // Each name is converted independently, so either one can reach native code as a null
             // pointer while the other is a string. The station name and tag name together select
             // which records are deleted.
-            uint result = Module1.asm(edaTagRef, (sbyte*)csaPcszStationName.ToPointer(), (sbyte*)csaPcszTagName.ToPointer());
+            uint result = Module1.CBKEEdaRefTag_TagTblDel(edaTagRef, (sbyte*)csaPcszStationName.ToPointer(), (sbyte*)csaPcszTagName.ToPointer());
             Marshal.FreeHGlobal(csaPcszStationName);
             Marshal.FreeHGlobal(csaPcszTagName);
             return result;
@@ -897,7 +897,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// <returns>処理コード</returns>
         public unsafe uint TagTblClose()
         {
-            uint result = Module1.ask(edaTagRef);
+            uint result = Module1.CBKEEdaRefTag_TagTblClose(edaTagRef);
             return result;
         }
         /// <summary>
@@ -908,7 +908,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         public unsafe uint CommitTrans()
         {
             // Commit and rollback use routines specific to this wrapper type.
-            uint result = Module1.asj(edaTagRef);
+            uint result = Module1.CBKEEdaRefTag_CommitTrans(edaTagRef);
             return result;
         }
         /// <summary>
@@ -923,7 +923,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// <returns>処理コード</returns>
         public unsafe uint Rollback()
         {
-            uint result = Module1.asi(edaTagRef);
+            uint result = Module1.CBKEEdaRefTag_Rollback(edaTagRef);
             return result;
         }
         /// <summary>
@@ -943,7 +943,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         public unsafe void DbClose()
         {
             // The close status, if any, is not passed back to the caller.
-            Module1.ash(edaTagRef);
+            Module1.CBKEEdaRefTag_DbClose(edaTagRef);
         }
 
         /// <summary>

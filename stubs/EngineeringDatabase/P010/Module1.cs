@@ -113,37 +113,37 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper
         }
 
         // Tag file reference: tag table.
-        public static CBKEEdaRefTag* asq(CBKEEdaRefTag* self)
+        public static CBKEEdaRefTag* CBKEEdaRefTag_Constructor(CBKEEdaRefTag* self)
         {
             return self;
         }
 
-        public static uint asp(CBKEEdaRefTag* self, byte bDenyWrite, byte bReadOnly)
+        public static uint CBKEEdaRefTag_TagTblOpen(CBKEEdaRefTag* self, byte bDenyWrite, byte bReadOnly)
         {
             return Rdb(self).OpenTable("TAG", bDenyWrite != 0, bReadOnly != 0);
         }
 
-        public static uint asm(CBKEEdaRefTag* self, sbyte* pcszStationName, sbyte* pcszTagName)
+        public static uint CBKEEdaRefTag_TagTblDel(CBKEEdaRefTag* self, sbyte* pcszStationName, sbyte* pcszTagName)
         {
             return Rdb(self).Delete("TAG", AnsiText.Read(pcszStationName), AnsiText.Read(pcszTagName));
         }
 
-        public static uint ask(CBKEEdaRefTag* self)
+        public static uint CBKEEdaRefTag_TagTblClose(CBKEEdaRefTag* self)
         {
             return Rdb(self).CloseTable("TAG");
         }
 
-        public static uint asj(CBKEEdaRefTag* self)
+        public static uint CBKEEdaRefTag_CommitTrans(CBKEEdaRefTag* self)
         {
             return Rdb(self).Commit();
         }
 
-        public static uint asi(CBKEEdaRefTag* self)
+        public static uint CBKEEdaRefTag_Rollback(CBKEEdaRefTag* self)
         {
             return Rdb(self).Rollback();
         }
 
-        public static void ash(CBKEEdaRefTag* self)
+        public static void CBKEEdaRefTag_DbClose(CBKEEdaRefTag* self)
         {
             Rdb(self).Close();
         }
