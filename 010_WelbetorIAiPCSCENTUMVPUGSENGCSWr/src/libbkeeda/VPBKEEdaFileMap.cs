@@ -40,7 +40,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
 
         public unsafe uint CheckInitialized([MarshalAs(UnmanagedType.U1)] bool bInitalized)
         {
-            return Module1.apz(this.edaFileMap, bInitalized ? 1 : 0);
+            return Module1.CBKEEdaFileMap_CheckInitialized(this.edaFileMap, bInitalized ? 1 : 0);
         }
 
         /// <summary>
@@ -48,12 +48,12 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// </summary>
         public unsafe uint CheckInitialized()
         {
-            return Module1.apz(this.edaFileMap, 1);
+            return Module1.CBKEEdaFileMap_CheckInitialized(this.edaFileMap, 1);
         }
 
         public unsafe IntPtr GetMapAddress()
         {
-            return new IntPtr((void*)Module1.apy(this.edaFileMap));
+            return new IntPtr((void*)Module1.CBKEEdaFileMap_GetMapAddress(this.edaFileMap));
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// </summary>
         public unsafe IntPtr ConvFileAddr(IntPtr pvMapAddr)
         {
-            return new IntPtr(Module1.apx(this.edaFileMap, (void*)pvMapAddr));
+            return new IntPtr(Module1.CBKEEdaFileMap_ConvFileAddr(this.edaFileMap, (void*)pvMapAddr));
         }
 
         /// <summary>
@@ -70,22 +70,22 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
         /// </summary>
         public unsafe uint AddModifyList(IntPtr nOffset, uint nSize)
         {
-            return Module1.apw(this.edaFileMap, (void*)nOffset, nSize);
+            return Module1.CBKEEdaFileMap_AddModifyList(this.edaFileMap, (void*)nOffset, nSize);
         }
 
         public unsafe uint CommitAll()
         {
-            return Module1.apv(this.edaFileMap);
+            return Module1.CBKEEdaFileMap_CommitAll(this.edaFileMap);
         }
 
         public unsafe uint Rollback()
         {
-            return Module1.apu(this.edaFileMap);
+            return Module1.CBKEEdaFileMap_Rollback(this.edaFileMap);
         }
 
         public unsafe void Close()
         {
-            Module1.apt(this.edaFileMap);
+            Module1.CBKEEdaFileMap_Close(this.edaFileMap);
         }
 
         /// <summary>

@@ -149,37 +149,37 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper
         }
 
         // File map.
-        public static uint apz(CBKEEdaFileMap* self, int bInitialized)
+        public static uint CBKEEdaFileMap_CheckInitialized(CBKEEdaFileMap* self, int bInitialized)
         {
             return Map(self).CheckInitialized(self, bInitialized != 0);
         }
 
-        public static byte* apy(CBKEEdaFileMap* self)
+        public static byte* CBKEEdaFileMap_GetMapAddress(CBKEEdaFileMap* self)
         {
             return Map(self).Address;
         }
 
-        public static void* apx(CBKEEdaFileMap* self, void* pvMapAddr)
+        public static void* CBKEEdaFileMap_ConvFileAddr(CBKEEdaFileMap* self, void* pvMapAddr)
         {
             return Map(self).ConvFileAddr(pvMapAddr);
         }
 
-        public static uint apw(CBKEEdaFileMap* self, void* nOffset, uint nSize)
+        public static uint CBKEEdaFileMap_AddModifyList(CBKEEdaFileMap* self, void* nOffset, uint nSize)
         {
             return Map(self).AddModifyList(nOffset, nSize);
         }
 
-        public static uint apv(CBKEEdaFileMap* self)
+        public static uint CBKEEdaFileMap_CommitAll(CBKEEdaFileMap* self)
         {
             return Map(self).CommitAll();
         }
 
-        public static uint apu(CBKEEdaFileMap* self)
+        public static uint CBKEEdaFileMap_Rollback(CBKEEdaFileMap* self)
         {
             return Map(self).Rollback();
         }
 
-        public static void apt(CBKEEdaFileMap* self)
+        public static void CBKEEdaFileMap_Close(CBKEEdaFileMap* self)
         {
             Map(self).Close(self);
         }
