@@ -31,7 +31,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEBigSysDAL
                 {
                     if (ptr != null)
                     {
-                        this.bkeBigSysObj = Module1.apm(ptr);
+                        this.bkeBigSysObj = Module1.CBKEBigSysObj_Constructor(ptr);
                         constructed = true;
                     }
                     else

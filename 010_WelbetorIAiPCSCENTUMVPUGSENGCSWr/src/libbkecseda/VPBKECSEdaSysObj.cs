@@ -30,7 +30,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkecseda
                 {
                     if (ptr != null)
                     {
-                        bkeCSEdaSysObj = Module1.aps(ptr);
+                        bkeCSEdaSysObj = Module1.CBKECSEdaSysObj_Constructor(ptr);
                         constructed = true;
                     }
                     else

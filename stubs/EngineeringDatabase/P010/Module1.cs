@@ -185,12 +185,12 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper
         }
 
         // Large-system and CS system objects: constructors.
-        public static CBKEBigSysObj* apm(CBKEBigSysObj* self)
+        public static CBKEBigSysObj* CBKEBigSysObj_Constructor(CBKEBigSysObj* self)
         {
             return self;
         }
 
-        public static CBKECSEdaSysObj* aps(CBKECSEdaSysObj* self)
+        public static CBKECSEdaSysObj* CBKECSEdaSysObj_Constructor(CBKECSEdaSysObj* self)
         {
             return self;
         }
