@@ -23,7 +23,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkeeda
             {
                 project = Marshal.StringToHGlobalAnsi(pszProject);
             }
-            uint result = Module1.atv(filePath, (sbyte*)project.ToPointer());
+            uint result = Module1.CBKEFilePath_InitProject(filePath, (sbyte*)project.ToPointer());
             Marshal.FreeHGlobal(project);
             return result;
         }

@@ -196,7 +196,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper
         }
 
         // Path resolver.
-        public static uint atv(CBKEFilePath* self, sbyte* pszProject)
+        public static uint CBKEFilePath_InitProject(CBKEFilePath* self, sbyte* pszProject)
         {
             return NativeObjects.State<PathResolver>(self).InitProject(AnsiText.Read(pszProject));
         }
