@@ -52,9 +52,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
             }
             // Narrowing cast keeps only the low 16 bits, so 70000 becomes 4464.
             programID = (ushort)u32ProgramID;
-            fdaResult = Module1.atf(fdaHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer(), (sbyte*)Result.ToPointer(), (sbyte*)comment.ToPointer(), bSetUserName ? 1 : 0);
+            fdaResult = Module1.CBKEFDAHistLog_SetData(fdaHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer(), (sbyte*)Result.ToPointer(), (sbyte*)comment.ToPointer(), bSetUserName ? 1 : 0);
             // The change log is written after the FDA log whatever the FDA result was.
-            chgResult = Module1.ate(chgHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer());
+            chgResult = Module1.CBKECHGHistLog_SetData(chgHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer());
             Marshal.FreeHGlobal(programName);
             Marshal.FreeHGlobal(Operand);
             Marshal.FreeHGlobal(Result);
@@ -112,8 +112,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
                 comment = Marshal.StringToHGlobalAnsi(pcszComment);
             }
             programID = (ushort)u32ProgramID;
-            fdaResult = Module1.atf(fdaHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer(), (sbyte*)Result.ToPointer(), (sbyte*)comment.ToPointer(), 1);
-            chgResult = Module1.ate(chgHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer());
+            fdaResult = Module1.CBKEFDAHistLog_SetData(fdaHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer(), (sbyte*)Result.ToPointer(), (sbyte*)comment.ToPointer(), 1);
+            chgResult = Module1.CBKECHGHistLog_SetData(chgHistLog, u32OperationID, programID, (sbyte*)programName.ToPointer(), (sbyte*)Operand.ToPointer());
             Marshal.FreeHGlobal(programName);
             Marshal.FreeHGlobal(Operand);
             Marshal.FreeHGlobal(Result);

@@ -219,12 +219,12 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper
         }
 
         // Audit trail and change history.
-        public static uint atf(CBKEFDAHistLog* self, uint u32OperationID, ushort programID, sbyte* programName, sbyte* operand, sbyte* result, sbyte* comment, int bSetUserName)
+        public static uint CBKEFDAHistLog_SetData(CBKEFDAHistLog* self, uint u32OperationID, ushort programID, sbyte* programName, sbyte* operand, sbyte* result, sbyte* comment, int bSetUserName)
         {
             return NativeObjects.State<HistRecord>(self).Set(u32OperationID, programID, AnsiText.Read(programName), AnsiText.Read(operand), AnsiText.Read(result), AnsiText.Read(comment), bSetUserName != 0);
         }
 
-        public static uint ate(CBKECHGHistLog* self, uint u32OperationID, ushort programID, sbyte* programName, sbyte* operand)
+        public static uint CBKECHGHistLog_SetData(CBKECHGHistLog* self, uint u32OperationID, ushort programID, sbyte* programName, sbyte* operand)
         {
             return NativeObjects.State<ChangeRecord>(self).Set(u32OperationID, programID, AnsiText.Read(programName), AnsiText.Read(operand), null, null, false);
         }
