@@ -44,10 +44,10 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
             {
                 Path = Marshal.StringToHGlobalAnsi(pcszPath);
             }
-            fdaResult = Module1.atb(nFunctionType, (sbyte*)project.ToPointer(), (sbyte*)station.ToPointer(), nMsgOut, HistLog.GetHistLog(), (sbyte*)Path.ToPointer());
+            fdaResult = Module1.CBKEFDADBAccess_PutLogAndFile(nFunctionType, (sbyte*)project.ToPointer(), (sbyte*)station.ToPointer(), nMsgOut, HistLog.GetHistLog(), (sbyte*)Path.ToPointer());
             // The change-history call runs after the FDA call regardless of its result. Here the
             // path comes before the log pointer.
-            chgResult = Module1.ata(nFunctionType, (sbyte*)project.ToPointer(), (sbyte*)station.ToPointer(), nMsgOut, (sbyte*)Path.ToPointer(), HistLog.GetCHGHistLog());
+            chgResult = Module1.CBKECHGHISTSVRAccess_PutLogAndFile(nFunctionType, (sbyte*)project.ToPointer(), (sbyte*)station.ToPointer(), nMsgOut, (sbyte*)Path.ToPointer(), HistLog.GetCHGHistLog());
             Marshal.FreeHGlobal(project);
             Marshal.FreeHGlobal(station);
             Marshal.FreeHGlobal(Path);
@@ -88,7 +88,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
             {
                 path = Marshal.StringToHGlobalAnsi(pcszPath);
             }
-            uint result = Module1.asx(nFunctionType, (ushort)u32ProgramID, u32OperationID, nMsgOut, (sbyte*)project.ToPointer(), (sbyte*)station.ToPointer(), (sbyte*)path.ToPointer());
+            uint result = Module1.CBKEFDADBAccess_CheckAccessPermission(nFunctionType, (ushort)u32ProgramID, u32OperationID, nMsgOut, (sbyte*)project.ToPointer(), (sbyte*)station.ToPointer(), (sbyte*)path.ToPointer());
             Marshal.FreeHGlobal(project);
             Marshal.FreeHGlobal(station);
             Marshal.FreeHGlobal(path);
@@ -100,7 +100,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEFDAHistDB
         /// </summary>
         public static void DisConnect()
         {
-            Module1.asw();
+            Module1.CBKECHGHISTSVRAccess_DisconnectSvr();
         }
 
         private void Destroy()

@@ -229,23 +229,23 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper
             return NativeObjects.State<ChangeRecord>(self).Set(u32OperationID, programID, AnsiText.Read(programName), AnsiText.Read(operand), null, null, false);
         }
 
-        public static uint atb(uint nFunctionType, sbyte* project, sbyte* station, uint nMsgOut, CBKEFDAHistLog* histLog, sbyte* path)
+        public static uint CBKEFDADBAccess_PutLogAndFile(uint nFunctionType, sbyte* project, sbyte* station, uint nMsgOut, CBKEFDAHistLog* histLog, sbyte* path)
         {
             return HistoryLog.PutAudit(nFunctionType, AnsiText.Read(project), AnsiText.Read(station), NativeObjects.State<HistRecord>(histLog), AnsiText.Read(path));
         }
 
-        public static uint ata(uint nFunctionType, sbyte* project, sbyte* station, uint nMsgOut, sbyte* path, CBKECHGHistLog* histLog)
+        public static uint CBKECHGHISTSVRAccess_PutLogAndFile(uint nFunctionType, sbyte* project, sbyte* station, uint nMsgOut, sbyte* path, CBKECHGHistLog* histLog)
         {
             return HistoryLog.PutChange(nFunctionType, AnsiText.Read(project), AnsiText.Read(station), AnsiText.Read(path), NativeObjects.State<ChangeRecord>(histLog));
         }
 
-        public static uint asx(uint nFunctionType, ushort programID, uint u32OperationID, uint nMsgOut, sbyte* project, sbyte* station, sbyte* path)
+        public static uint CBKEFDADBAccess_CheckAccessPermission(uint nFunctionType, ushort programID, uint u32OperationID, uint nMsgOut, sbyte* project, sbyte* station, sbyte* path)
         {
             return AccessControl.CheckAccessPermission(programID, u32OperationID, AnsiText.Read(project));
         }
 
         /// <summary>Disconnects from the history server; the stand-in keeps no connection.</summary>
-        public static void asw()
+        public static void CBKECHGHISTSVRAccess_DisconnectSvr()
         {
         }
 
