@@ -1,7 +1,7 @@
 // Stand-in for the native engineering libraries that part 010 calls as static members of its
 // Module1 (C++/CLI global functions): operator new/delete, the constructors and members of the
 // unit/FCS/tag reference objects, file map, path resolver, audit-trail and change-history log and
-// resource libraries. The short names are the ones the wrappers call; each forwards to the state
+// resource libraries. The names are the ones the wrappers call; each forwards to the state
 // kept in the EngineeringDatabase classes (stubs/EngineeringDatabase/Common).
 using EngineeringDatabase;
 
