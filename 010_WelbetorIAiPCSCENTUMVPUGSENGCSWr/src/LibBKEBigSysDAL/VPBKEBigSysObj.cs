@@ -24,8 +24,9 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.LibBKEBigSysDAL
             if (this.bkeBigSysObj == null)
             {
                 CBKEBigSysObj* ptr = (CBKEBigSysObj*)Module1.@new(72u);
-                // This stays false only if apm throws. The finally then deletes the 72-byte block
-                // with the size it was allocated with, so no half-built block is left behind.
+                // This stays false only if CBKEBigSysObj_Constructor throws. The finally then
+                // deletes the 72-byte block with the size it was allocated with, so no half-built
+                // block is left behind.
                 bool constructed = false;
                 try
                 {

@@ -23,8 +23,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.UGS.ENG.CSWrapper.libbkecseda
             if (bkeCSEdaSysObj == null)
             {
                 CBKECSEdaSysObj* ptr = (CBKECSEdaSysObj*)Module1.@new(44u);
-                // This is set only once aps returns. If aps throws, the finally deletes the
-                // 44-byte block with the size it was allocated with.
+                // This is set only once CBKECSEdaSysObj_Constructor returns. If it throws, the
+                // finally deletes the 44-byte block with the size it was allocated with.
                 bool constructed = false;
                 try
                 {
