@@ -11,13 +11,13 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
             if (m_pBKEEdaProjectLock != null)
             {
                 Module1.CBKEEdaLock_Destructor(m_pBKEEdaProjectLock);
-                Module1.bmo(m_pBKEEdaProjectLock);
+                Module1.OperatorDelete(m_pBKEEdaProjectLock);
                 m_pBKEEdaProjectLock = null;
             }
             if (m_pBKEEdaBackupLock != null)
             {
                 Module1.CBKEEdaLock_Destructor(m_pBKEEdaBackupLock);
-                Module1.bmo(m_pBKEEdaBackupLock);
+                Module1.OperatorDelete(m_pBKEEdaBackupLock);
                 m_pBKEEdaBackupLock = null;
             }
         }

@@ -40,7 +40,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
                 {
                     if (!constructed)
                     {
-                        Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)&Module1.bmo, (void*)memory);
+                        Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)&Module1.OperatorDelete, (void*)memory);
                     }
                 }
                 m_pBKEEdaProjectLock = instance;
@@ -66,7 +66,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
                 {
                     if (!constructed)
                     {
-                        Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)&Module1.bmo, (void*)memory);
+                        Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)&Module1.OperatorDelete, (void*)memory);
                     }
                 }
                 m_pBKEEdaBackupLock = instance;

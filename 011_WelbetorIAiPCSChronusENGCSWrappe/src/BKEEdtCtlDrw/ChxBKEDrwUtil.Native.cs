@@ -12,7 +12,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.BKEEdtCtlDrw
             if (ptr != null)
             {
                 Module1.CBKEDrwUtil_Destructor(ptr);
-                Module1.bmo(ptr);
+                Module1.OperatorDelete(ptr);
                 this.drwUtil = null;
             }
         }

@@ -36,7 +36,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
                 {
                     if (!constructed)
                     {
-                        Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)&Module1.bmo, (void*)memory);
+                        Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)&Module1.OperatorDelete, (void*)memory);
                     }
                 }
                 edaFileMap = instance;

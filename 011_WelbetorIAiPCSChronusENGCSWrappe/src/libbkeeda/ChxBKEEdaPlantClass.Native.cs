@@ -12,7 +12,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
             if (ptr != null)
             {
                 Module1.CBKEEdaPlantClass_Destructor(ptr);
-                Module1.bmo(ptr);
+                Module1.OperatorDelete(ptr);
                 this.edaPlantClass = null;
             }
         }

@@ -37,7 +37,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
                 {
                     if (!constructed)
                     {
-                        Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)&Module1.bmo, (void*)memory);
+                        Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)&Module1.OperatorDelete, (void*)memory);
                     }
                 }
                 edaPlantClass = instance;

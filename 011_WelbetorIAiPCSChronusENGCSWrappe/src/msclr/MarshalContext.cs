@@ -74,7 +74,7 @@ namespace msclr
             private unsafe void ReleasePointer()
             {
                 // The pointer is handed to native code for release.
-                Module1.cug(this._ptr);
+                Module1.OperatorDeleteArray(this._ptr);
             }
 
             /// <summary>
@@ -85,7 +85,7 @@ namespace msclr
             protected virtual unsafe void Dispose(bool disposing)
             {
                 if (disposing)
-                {   Module1.cug(this._ptr);   }
+                {   Module1.OperatorDeleteArray(this._ptr);   }
                 else
                 {   this.ReleasePointer();   }
             }

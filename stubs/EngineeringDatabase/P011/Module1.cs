@@ -29,11 +29,6 @@ internal unsafe partial class Module1
         NativeObjects.Free(block);
     }
 
-    public static void bmo(void* block)
-    {
-        NativeObjects.Free(block);
-    }
-
     /// <summary>Runs the deleter on a block whose constructor threw.</summary>
     public static void ___CxxCallUnwindDelDtor(delegate*<void*, void> deleter, void* block)
     {
@@ -65,7 +60,7 @@ internal unsafe partial class Module1
         *(int*)value = 0;
     }
 
-    public static void cug(sbyte* text)
+    public static void OperatorDeleteArray(sbyte* text)
     {
         Marshal.FreeHGlobal((IntPtr)text);
     }
