@@ -7,7 +7,7 @@ namespace msclr
 	namespace interop
 	{
 		/// <summary>
-		/// Holds one native byte buffer and passes it to Module1.sy on Dispose.
+		/// Holds one native byte buffer and passes it to Module1.OperatorDeleteArray on Dispose.
 		/// </summary>
 		internal class UnmanagedBuffer : context_node_base, IDisposable
 		{
@@ -15,11 +15,11 @@ namespace msclr
 
 			private unsafe void FreeBuffer()
 			{
-				Module1.sy((void*)this._ptr);
+				Module1.OperatorDeleteArray((void*)this._ptr);
 			}
 
 			/// <summary>
-			/// Both dispose paths hand the same pointer to Module1.sy. _ptr is not reset
+			/// Both dispose paths hand the same pointer to Module1.OperatorDeleteArray. _ptr is not reset
 			/// afterwards, so the instance must be disposed only once.
 			/// </summary>
 			[HandleProcessCorruptedStateExceptions]
@@ -27,7 +27,7 @@ namespace msclr
 			{
 				if (disposing)
 				{
-					Module1.sy((void*)this._ptr);
+					Module1.OperatorDeleteArray((void*)this._ptr);
 				}
 				else
 				{

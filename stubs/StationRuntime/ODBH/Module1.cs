@@ -1,7 +1,8 @@
 // Stand-in for the operator station's native runtime as part 001 (ODBH wrapper) calls it through
-// Module1: the native heap (sized new/delete, the unsized free "sy"); the station log and error
-// codes are in ../StationLog.cs. The real runtime can't be had here. The heap keeps every live
-// block with its size, so a free of a block it never gave out, or with another size, is caught.
+// Module1: the native heap (sized new/delete, the unsized free "OperatorDeleteArray"); the station
+// log and error codes are in ../StationLog.cs. The real runtime can't be had here. The heap keeps
+// every live block with its size, so a free of a block it never gave out, or with another size,
+// is caught.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -50,7 +51,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Unsized free of a block from the native heap; a null block is ignored.</summary>
-    internal static void sy(void* block)
+    internal static void OperatorDeleteArray(void* block)
     {
         if (block == null)
         {

@@ -16,8 +16,8 @@ internal static unsafe partial class Module1
     /// <summary>
     /// OdTrTagDef: the definitions of the plant's project whose tag is the given one and, for a
     /// group number other than 0, whose group is that one; from the start-th match on, at most
-    /// max of them (0: all), into a new block of the native heap the caller frees with sy; 0
-    /// (count may be 0).
+    /// max of them (0: all), into a new block of the native heap the caller frees with
+    /// OperatorDeleteArray; 0 (count may be 0).
     /// </summary>
     internal static uint OdTrTagDef(byte* plantName, byte* tagName, int start, int max, int groupNo, _OdtTrTagDef** definitions, int* count)
     {

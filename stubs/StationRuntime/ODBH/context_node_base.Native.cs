@@ -14,7 +14,7 @@ namespace msclr
 
             protected static unsafe void Delete(void* block)
             {
-                Module1.sy(block);
+                Module1.OperatorDeleteArray(block);
             }
         }
     }

@@ -37,7 +37,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.Wrapper.ODBH
                 }
                 finally
                 {
-                    Module1.sy(definitions);
+                    Module1.OperatorDeleteArray(definitions);
                 }
             }
             return 0;
