@@ -16,11 +16,11 @@ namespace ATL
 		/// </summary>
 		public static unsafe void Assign(NativeValue* target, NativeValue* source)
 		{
-			Module1.cui(target, source);
+			Module1.NativeValue_Assign(target, source);
 		}
 		public static unsafe void Destroy(NativeValue* value)
 		{
-			Module1.ctz(value);
+			Module1.NativeValue_Destroy(value);
 		}
 	}
 }

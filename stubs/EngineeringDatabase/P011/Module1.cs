@@ -50,12 +50,12 @@ internal unsafe partial class Module1
         return text->m_pszData;
     }
 
-    public static void cui(ATL.NativeValue* target, ATL.NativeValue* source)
+    public static void NativeValue_Assign(ATL.NativeValue* target, ATL.NativeValue* source)
     {
         *target = *source;
     }
 
-    public static void ctz(ATL.NativeValue* value)
+    public static void NativeValue_Destroy(ATL.NativeValue* value)
     {
         *(int*)value = 0;
     }
