@@ -25,7 +25,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
                 {
                     if (memory != null)
                     {
-                        instance = Module1.cwi(memory);
+                        instance = Module1.CBKEEdaPlantClass_Constructor(memory);
                     }
                     else
                     {
@@ -56,14 +56,14 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
             {
                 nativeProject = Marshal.StringToHGlobalAnsi(pcszProject);
             }
-            uint result = Module1.cwh(edaPlantClass, (sbyte*)(void*)nativeProject, nMode);
+            uint result = Module1.CBKEEdaPlantClass_Open(edaPlantClass, (sbyte*)(void*)nativeProject, nMode);
             Marshal.FreeHGlobal(nativeProject);
             return result;
         }
 
         public unsafe uint Close()
         {
-            return Module1.cwg(edaPlantClass);
+            return Module1.CBKEEdaPlantClass_Close(edaPlantClass);
         }
 
         [HandleProcessCorruptedStateExceptions]

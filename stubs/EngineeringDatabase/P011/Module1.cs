@@ -126,17 +126,17 @@ internal unsafe partial class Module1
     }
 
     // Plant hierarchy.
-    public static CBKEEdaPlantClass* cwi(CBKEEdaPlantClass* self)
+    public static CBKEEdaPlantClass* CBKEEdaPlantClass_Constructor(CBKEEdaPlantClass* self)
     {
         return self;
     }
 
-    public static uint cwh(CBKEEdaPlantClass* self, sbyte* pcszProject, uint nMode)
+    public static uint CBKEEdaPlantClass_Open(CBKEEdaPlantClass* self, sbyte* pcszProject, uint nMode)
     {
         return NativeObjects.State<PlantHierarchy>(self).Open(AnsiText.Read(pcszProject));
     }
 
-    public static uint cwg(CBKEEdaPlantClass* self)
+    public static uint CBKEEdaPlantClass_Close(CBKEEdaPlantClass* self)
     {
         return NativeObjects.State<PlantHierarchy>(self).Close();
     }
