@@ -24,7 +24,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
                 {
                     if (memory != null)
                     {
-                        instance = Module1.cvy(memory);
+                        instance = Module1.CBKEEdaFileMap_Constructor(memory);
                     }
                     else
                     {
@@ -45,7 +45,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
 
         public unsafe uint CheckInitialized([MarshalAs(UnmanagedType.U1)]bool bInitalized)
         {
-            return Module1.cvw(edaFileMap, bInitalized ? 1 : 0);
+            return Module1.CBKEEdaFileMap_CheckInitialized(edaFileMap, bInitalized ? 1 : 0);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
         /// </summary>
         public unsafe uint CheckInitialized()
         {
-            return Module1.cvw(edaFileMap, 1);
+            return Module1.CBKEEdaFileMap_CheckInitialized(edaFileMap, 1);
         }
 
         /// <summary>
@@ -89,22 +89,22 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.libbkeeda
         /// </summary>
         public unsafe uint AddModifyList(IntPtr nOffset, uint nSize)
         {
-            return Module1.cvv(edaFileMap, nOffset.ToPointer(), nSize);
+            return Module1.CBKEEdaFileMap_AddModifyList(edaFileMap, nOffset.ToPointer(), nSize);
         }
 
         public unsafe uint CommitAll()
         {
-            return Module1.cvu(edaFileMap);
+            return Module1.CBKEEdaFileMap_CommitAll(edaFileMap);
         }
 
         public unsafe uint Rollback()
         {
-            return Module1.cvt(edaFileMap);
+            return Module1.CBKEEdaFileMap_Rollback(edaFileMap);
         }
 
         public unsafe void Close()
         {
-            Module1.cvs(edaFileMap);
+            Module1.CBKEEdaFileMap_Close(edaFileMap);
         }
 
         [HandleProcessCorruptedStateExceptions]

@@ -147,32 +147,32 @@ internal unsafe partial class Module1
     }
 
     // File map.
-    public static CBKEEdaFileMap* cvy(CBKEEdaFileMap* self)
+    public static CBKEEdaFileMap* CBKEEdaFileMap_Constructor(CBKEEdaFileMap* self)
     {
         return self;
     }
 
-    public static uint cvw(CBKEEdaFileMap* self, int bInitialized)
+    public static uint CBKEEdaFileMap_CheckInitialized(CBKEEdaFileMap* self, int bInitialized)
     {
         return NativeObjects.State<FileMap>(self).CheckInitialized(self, bInitialized != 0);
     }
 
-    public static uint cvv(CBKEEdaFileMap* self, void* nOffset, uint nSize)
+    public static uint CBKEEdaFileMap_AddModifyList(CBKEEdaFileMap* self, void* nOffset, uint nSize)
     {
         return NativeObjects.State<FileMap>(self).AddModifyList(nOffset, nSize);
     }
 
-    public static uint cvu(CBKEEdaFileMap* self)
+    public static uint CBKEEdaFileMap_CommitAll(CBKEEdaFileMap* self)
     {
         return NativeObjects.State<FileMap>(self).CommitAll();
     }
 
-    public static uint cvt(CBKEEdaFileMap* self)
+    public static uint CBKEEdaFileMap_Rollback(CBKEEdaFileMap* self)
     {
         return NativeObjects.State<FileMap>(self).Rollback();
     }
 
-    public static void cvs(CBKEEdaFileMap* self)
+    public static void CBKEEdaFileMap_Close(CBKEEdaFileMap* self)
     {
         NativeObjects.State<FileMap>(self).Close(self);
     }
