@@ -28,7 +28,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
                 {
                     if (memory != null)
                     {
-                        instance = Module1.cvl(memory);
+                        instance = Module1.CBKEEdaLock_Constructor(memory);
                     }
                     else
                     {
@@ -54,7 +54,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
                 {
                     if (memory != null)
                     {
-                        instance = Module1.cvl(memory);
+                        instance = Module1.CBKEEdaLock_Constructor(memory);
                     }
                     else
                     {
@@ -83,8 +83,8 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
             uint result;
             try
             {
-                result = Module1.cvi(m_pBKEEdaProjectLock);
-                result = Module1.cvi(m_pBKEEdaBackupLock);
+                result = Module1.CBKEEdaLock_Unlock(m_pBKEEdaProjectLock);
+                result = Module1.CBKEEdaLock_Unlock(m_pBKEEdaBackupLock);
             }
             catch (Exception)
             {

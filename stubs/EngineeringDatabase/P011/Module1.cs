@@ -189,14 +189,14 @@ internal unsafe partial class Module1
     /// Constructs a lock. Its one caller, ChxBKECHGLock, constructs its project lock and then its
     /// backup lock, so the locks are named PROJECT and BACKUP in turn.
     /// </summary>
-    public static CBKEEdaLock* cvl(CBKEEdaLock* self)
+    public static CBKEEdaLock* CBKEEdaLock_Constructor(CBKEEdaLock* self)
     {
         NativeObjects.State<ProjectLocks>(self).Name = backupLockNext ? "BACKUP" : "PROJECT";
         backupLockNext = !backupLockNext;
         return self;
     }
 
-    public static uint cvi(CBKEEdaLock* self)
+    public static uint CBKEEdaLock_Unlock(CBKEEdaLock* self)
     {
         return NativeObjects.State<ProjectLocks>(self).Unlock();
     }
