@@ -25,7 +25,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper.BKEEdtCtlDrw
                 {
                     if (memory != null)
                     {
-                        instance = Module1.cvr(memory);
+                        instance = Module1.CBKEDrwUtil_Constructor(memory);
                     }
                     else
                     {

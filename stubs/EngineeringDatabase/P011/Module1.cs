@@ -206,7 +206,7 @@ internal unsafe partial class Module1
     }
 
     // Control drawing utility.
-    public static CBKEDrwUtil* cvr(CBKEDrwUtil* self)
+    public static CBKEDrwUtil* CBKEDrwUtil_Constructor(CBKEDrwUtil* self)
     {
         return self;
     }
