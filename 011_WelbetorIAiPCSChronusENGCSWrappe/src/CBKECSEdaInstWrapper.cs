@@ -23,7 +23,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
             {
                 if (memory != null)
                 {
-                    instance = Module1.cub(memory);
+                    instance = Module1.CBKECSEdaInstAll_Constructor(memory);
                 }
                 else
                 {
@@ -42,15 +42,15 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
         }
 
         /// <summary>
-        /// Calls cua before delete, and nulls the field afterwards, so a second call frees nothing
-        /// twice.
+        /// Calls CBKECSEdaInstAll_Destructor before delete, and nulls the field afterwards, so a
+        /// second call frees nothing twice.
         /// </summary>
         private unsafe void ReleaseInstance()
         {
             CBKECSEdaInstAll* instance = m_pBKECSEdaInstAll;
             if (instance != null)
             {
-                Module1.cua(instance);
+                Module1.CBKECSEdaInstAll_Destructor(instance);
                 Module1.delete((void*)instance, 308u);
                 m_pBKECSEdaInstAll = null;
             }

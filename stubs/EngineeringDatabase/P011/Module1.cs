@@ -216,12 +216,12 @@ internal unsafe partial class Module1
     }
 
     // Instrument definitions.
-    public static CBKECSEdaInstAll* cub(CBKECSEdaInstAll* self)
+    public static CBKECSEdaInstAll* CBKECSEdaInstAll_Constructor(CBKECSEdaInstAll* self)
     {
         return self;
     }
 
-    public static void cua(CBKECSEdaInstAll* self)
+    public static void CBKECSEdaInstAll_Destructor(CBKECSEdaInstAll* self)
     {
     }
 
