@@ -10,7 +10,7 @@ namespace Welbetor.IA.iPCS.ChronusENG.CSWrapper
 		/// </summary>
 		public static void DisconnectSvr()
 		{
-			Module1.cuw();
+			Module1.CBKECHGHISTSVRAccess_DisconnectSvr();
 		}
 	}
 }

@@ -232,7 +232,7 @@ internal unsafe partial class Module1
 
     // Change history.
     /// <summary>Disconnects from the history server; the stand-in keeps no connection.</summary>
-    public static void cuw()
+    public static void CBKECHGHISTSVRAccess_DisconnectSvr()
     {
     }
 
