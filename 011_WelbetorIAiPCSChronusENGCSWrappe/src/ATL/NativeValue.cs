@@ -20,7 +20,7 @@ namespace ATL
 		}
 		public static unsafe void Destroy(NativeValue* value)
 		{
-			Module1.NativeValue_Destroy(value);
+			Module1.NativeValue_Destructor(value);
 		}
 	}
 }

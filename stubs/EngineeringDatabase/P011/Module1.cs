@@ -55,7 +55,7 @@ internal unsafe partial class Module1
         *target = *source;
     }
 
-    public static void NativeValue_Destroy(ATL.NativeValue* value)
+    public static void NativeValue_Destructor(ATL.NativeValue* value)
     {
         *(int*)value = 0;
     }
