@@ -3,7 +3,7 @@
 // new/delete and the unwind helper, the reference, file map, plant hierarchy, lock, path,
 // certification, function-block, FCS database, project attribute, drawing schema, matrix and
 // instrument objects, forwarding to the state kept in the EngineeringDatabase classes
-// (stubs/EngineeringDatabase/Common). The short names are the ones the wrappers call.
+// (stubs/EngineeringDatabase/Common). The names are the ones the wrappers call.
 // CBKEFDACertifyManage_IsLogonSystemView takes four inputs it does not use (function type,
 // program ID, program name, operation): it answers whether the current user is listed in the
 // current project's LOGON.tsv.
