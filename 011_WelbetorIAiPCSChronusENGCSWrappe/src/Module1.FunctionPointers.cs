@@ -12,7 +12,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static unsafe delegate*<void*> ResolveFunctionPointer(delegate*<void*> methodToken)
 	{
-		ModuleHandle module = ctr();
+		ModuleHandle module = GetThisModuleHandle();
 		// The pointer value is really a method token, so it is cast to int and resolved against
 		// the module.
 		RuntimeMethodHandle method = module.ResolveMethodHandle((int)methodToken);
