@@ -196,11 +196,13 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
             Wrapper.CBKEEdaLockWrapper edaLockObj = new Wrapper.CBKEEdaLockWrapper();
             String messageBuf = String.Empty;
             // The engineering project lock is taken before anything else. Every later failure path
-            // must release it before returning.
+            // must release it before returning, and every failure path closes the exporter that
+            // StartActionThread opened for this run.
             if (edaLockObj.LockProject(keySource.EngProjectName, null, CommonValue.MSGNO_ERR_NONE, CommonValue.MSGNO_ERR_NONE, ref messageBuf) != Misc.SUCCEED)
             {                
                 this.ProvokeAppendMessageUpdate("Project database lock failed!");
                 Logger.SetLog(LogType.WARNING, CommonValue.MSGNO_ERR_NONE, GetType().Name, "SystemView lock failed!");
+                this.CloseExporter();
                 return;
             }
             // レシピプロジェクトのロック(Optional)
@@ -216,6 +218,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                     edaLockObj.Unlock();
                     this.ProvokeAppendMessageUpdate("Project database lock failed!");
                     Logger.SetLog(LogType.WARNING, CommonValue.MSGNO_ERR_NONE, GetType().Name, "RecipeView lock failed!");
+                    this.CloseExporter();
                     return;
                 }
             }
@@ -234,6 +237,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary
                 }
                 this.ProvokeAppendMessageUpdate("Open project database failed!");
                 Logger.SetLog(LogType.WARNING, CommonValue.MSGNO_ERR_NONE, GetType().Name, "Open Ref Database failed!");
+                this.CloseExporter();
                 return;
             }
 

@@ -2,8 +2,11 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 using Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReference;
+using Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary;
+using Welbetor.IA.iPCS.CENTUMVP.ENG.Batch.Tool.CrossReferenceLibrary.Wrapper;
 using Xunit;
 
 namespace Welbetor.Tests.CrossReference
@@ -119,6 +122,67 @@ namespace Welbetor.Tests.CrossReference
             {
                 File.WriteAllText(uf01, source);
                 File.Delete(uf03);
+            }
+        }
+
+        [Fact]
+        public void Export_AfterARunRefusedByTheProjectLock_WritesOnTheNextRun()
+        {
+            string output = project.NewFolder();
+            ArgsParser args = new ArgsParser(new[] { "-SPN", CrossReferenceProject.Name, "-SP", project.ProjectPath, "-S", "-E", output });
+            using (CrossReferenceDocument document = new CrossReferenceDocument(args))
+            using (AutoResetEvent refused = new AutoResetEvent(false))
+            using (AutoResetEvent started = new AutoResetEvent(false))
+            using (AutoResetEvent ended = new AutoResetEvent(false))
+            {
+                StringWriter messages = new StringWriter();
+                document.AttachDisplayUpdateEventHandler(EventType.AppendMessageType, delegate(object sender, EventArgs e)
+                {
+                    string message = ((AppendMessageEventArgs)e).NewMessage;
+                    lock (messages)
+                    {
+                        messages.WriteLine(message);
+                    }
+                    if (message.EndsWith("Project database lock failed!"))
+                    {
+                        refused.Set();
+                    }
+                });
+                document.AttachDisplayUpdateEventHandler(EventType.RunStatusChangedType, delegate(object sender, EventArgs e)
+                {
+                    RunStatus status = ((RunStatusChangedEventArgs)e).RunStatus;
+                    if (status == RunStatus.Start)
+                    {
+                        started.Set();
+                    }
+                    else if (status == RunStatus.End)
+                    {
+                        ended.Set();
+                    }
+                });
+
+                // Another holder of the project lock makes the first run stop before its work.
+                CBKEEdaLockWrapper otherHolder = new CBKEEdaLockWrapper();
+                string message = string.Empty;
+                otherHolder.LockProject(CrossReferenceProject.Name, null, 0, 0, ref message);
+                try
+                {
+                    document.StartAction();
+                    Assert.True(refused.WaitOne(TimeSpan.FromSeconds(30)), "The locked run did not stop.");
+                }
+                finally
+                {
+                    otherHolder.Unlock();
+                }
+
+                // The refused run's thread may still be ending; a start is ignored until it has.
+                for (int attempt = 0; attempt < 100 && !started.WaitOne(100); attempt++)
+                {
+                    document.StartAction();
+                }
+                Assert.True(ended.WaitOne(TimeSpan.FromSeconds(60)), "The second run did not end.");
+                Assert.DoesNotContain("Failed to create export file", messages.ToString());
+                Assert.Contains("\"Matrix\",\"MX01\"", Csv(output, "Reference Search Key List"));
             }
         }
 
