@@ -930,9 +930,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
                     val = mid - oldMid;
 
                     // The exact equality test skips a component whose centre is already one step
-                    // from the running centre. Example: top 0, bottom 90 and four components give
+                    // after the running centre. Example: top 0, bottom 90 and four components give
                     // per 30; a centre at 25 moves by +5.
-                    if (Math.Abs(val) != per) // If the two components are not already are not in between the previous and the last, then only position
+                    if (val != per) // If the two components are not already are not in between the previous and the last, then only position
                     {
                         // position the component
                         val = per - val;
@@ -1002,7 +1002,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Builder.Designer.Core
                     val = mid - oldMid;
 
                     // If the two components are not already are not in between the previous and the last, then only position
-                    if (Math.Abs(val) != per) 
+                    if (val != per) 
                     {
                         // position the component
                         val = per - val;
