@@ -124,21 +124,22 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters
 
             // For Left and Right, arrowWidth runs along X and arrowHeight along Y. The Up and Down
             // builders draw with X spanning arrowHeight and Y spanning arrowWidth, so that size
-            // runs along the pointing axis in every direction. Any value not listed here falls to
-            // the horizontal sizing.
+            // runs along the pointing axis in every direction. The container takes the same sides,
+            // so it encloses the drawn path. Any value not listed here falls to the horizontal
+            // sizing.
             switch (arrowDirection)
             {
                 case Direction.Up:
                 case Direction.Down:
-                    info.ArrowContainerWidth = this.arrowWidth;
-                    info.ArrowContainerHeight = this.arrowHeight;
+                    info.ArrowContainerWidth = this.arrowHeight;
+                    info.ArrowContainerHeight = this.arrowWidth;
                     break;
 
                 case Direction.Left:
                 case Direction.Right:
                 default:
-                    info.ArrowContainerWidth = this.arrowHeight;
-                    info.ArrowContainerHeight = this.arrowWidth;
+                    info.ArrowContainerWidth = this.arrowWidth;
+                    info.ArrowContainerHeight = this.arrowHeight;
                     break;
             }
 
@@ -161,9 +162,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Converters
 
                 if (customArrowImage != null && customArrowImage.ImageSource != null)
                 {
-                    // The image source's string form must be an absolute URI for this constructor,
-                    // otherwise System.Uri throws UriFormatException.
-                    Uri img = new System.Uri(customArrowImage.ImageSource.ToString());
+                    // The image source's string form may be relative, or not name a file at all for
+                    // an image loaded from a stream; such a source finds no local file.
+                    Uri img = new System.Uri(customArrowImage.ImageSource.ToString(), UriKind.RelativeOrAbsolute);
                     if (ValidateHelper.IsLocalFileFound(img))
                     {
                         // Once the real image is used, the border stroke is turned off so that

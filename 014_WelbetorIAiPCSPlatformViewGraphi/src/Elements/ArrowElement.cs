@@ -54,11 +54,11 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Elements
                 return;
             }
 
-            // The converter takes the arrow's width across its direction and its height along
-            // it, so a horizontal arrow swaps the element's extents.
+            // The converter takes the arrow's width along its direction and its height across
+            // it, so a vertical arrow swaps the element's extents.
             bool vertical = this.ArrowDirection == Direction.Up || this.ArrowDirection == Direction.Down;
-            double arrowWidth = vertical ? this.ActualWidth : this.ActualHeight;
-            double arrowHeight = vertical ? this.ActualHeight : this.ActualWidth;
+            double arrowWidth = vertical ? this.ActualHeight : this.ActualWidth;
+            double arrowHeight = vertical ? this.ActualWidth : this.ActualHeight;
 
             ArrowElementInfo info = arrowElementInfoConverter.Convert(
                 this.ArrowDirection, arrowWidth, arrowHeight, this.Type, this.CustomArrowImage, this.Foreground);

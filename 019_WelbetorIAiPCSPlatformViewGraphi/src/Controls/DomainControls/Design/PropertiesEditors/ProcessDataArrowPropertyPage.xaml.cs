@@ -217,11 +217,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
             Microsoft.Win32.OpenFileDialog fileDialog = new Microsoft.Win32.OpenFileDialog();
             fileDialog.Filter = PropertiesEditorBase.directoryFilter;
             fileDialog.InitialDirectory = PropertiesEditorBase.initialDirectory;
-            // If an image is already set, the dialog opens at that image's file with the all-files
-            // filter, so the current file stays visible.
-            if (customImage != null && customImage.ImageSource != null)
+            // If an image is already set from a file, the dialog opens at that image's file with
+            // the all-files filter, so the current file stays visible.
+            Uri customImageUri;
+            if (customImage != null && customImage.ImageSource != null
+                && Uri.TryCreate(customImage.ImageSource.ToString(), UriKind.Absolute, out customImageUri))
             {
-                Uri customImageUri = new Uri(customImage.ImageSource.ToString());
                 FileInfo customImageFile = new FileInfo(customImageUri.LocalPath);
 
                 fileDialog.InitialDirectory = customImageUri.LocalPath;
