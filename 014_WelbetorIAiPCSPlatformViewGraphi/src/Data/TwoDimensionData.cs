@@ -138,13 +138,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Data
 
             // Need to recreate the data definition objects since they may be shared
             // Unlikely, but they may cause oddities in rendering
+            // Setting them hooks the clone's own handler up to them (OnDataPropertyChangedCallback).
             clone.DataDefinitionX = DataDefinitionX.Clone() as DataDefinition;
             clone.DataDefinitionY = DataDefinitionY.Clone() as DataDefinition;
-            // Hook up the event since the data definitions had to be recreated
-            // ReSharper disable once AssignNullToNotNullAttribute
-            clone.DataDefinitionX.PropertyChanged += dataChangedHandler.Invoke;
-            // ReSharper disable once AssignNullToNotNullAttribute
-            clone.DataDefinitionY.PropertyChanged += dataChangedHandler.Invoke;
 
             return clone;
         }
