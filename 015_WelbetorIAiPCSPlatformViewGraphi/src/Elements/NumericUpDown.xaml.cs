@@ -2,6 +2,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elemen
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
@@ -20,8 +21,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elemen
 
         /// <summary>
         /// Set when a typed or stepped value fails parsing, the integer rule or the range check;
-        /// while set, losing keyboard focus pulls focus back to this control. It is only ever set
-        /// to true here.
+        /// while set, losing keyboard focus pulls focus back to this control. A typed value that
+        /// passes both checks clears it.
         /// </summary>
         public bool inError;
         
@@ -82,7 +83,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elemen
             // left by tabbing or clicking away.
             if (inError)
             {
-                (e.Source as NumericUpDown).Focus();
+                this.SetFocus();
             }
         }
 
@@ -316,6 +317,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elemen
             // Compares against the value as the text box showed it (two decimals), so
             // re-committing a displayed rounded value doesn't raise TextChanged.
             double temp=Math.Round(Value, 2);
+            // Restored when the entered value fails a check, so a rejected value is not kept.
+            double previous = Value;
 
             if (IsNumber(t.Text))
             {
@@ -323,11 +326,13 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elemen
                 {
 
                     // Assigning Value updates the text box through OnValueChanged, and that
-                    // display is rounded to two decimals.
-                    Value = Convert.ToDouble(t.Text);  //automatically send to settings as double.
+                    // display is rounded to two decimals. IsNumber accepts only a dot as the
+                    // decimal separator, so the text is parsed in the invariant culture.
+                    Value = Convert.ToDouble(t.Text, CultureInfo.InvariantCulture);  //automatically send to settings as double.
                     if (!AllowDecimals)
                         IsInteger();
                     IsInRange();
+                    inError = false;
                     // TextChanged is raised only when the value really changed and passed both
                     // checks.
                     if (!temp.Equals(Value) && TextChanged != null)
@@ -345,6 +350,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elemen
                     }
                     e.Handled = true;
                     inError = true;
+                    Value = previous;
                     this.SetFocus();
 
                 }
