@@ -232,20 +232,18 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Proper
                         DrawingGroup drawinggroup = (DrawingGroup)drawingbrush.Drawing;
                         // The group's first child must be a GeometryDrawing, or this cast throws.
                         GeometryDrawing geoDrawing = (GeometryDrawing)drawinggroup.Children[0];
+                        SetSelectedItem(brush, lbxGradients);
 
                         if (geoDrawing.Brush.GetType().Equals(typeof(LinearGradientBrush)))
                         {
                             this.colors = this.GetDrawingBrushColors(brush);
                             this.cvsGradientSample.Background = brush;
-                            // This reads the selection from before SetSelectedItem below updates
-                            // it.
+                            // This reads the selection SetSelectedItem above made for this brush.
                             if (this.lbxGradients.SelectedIndex != PathGradientToggleItemIndex)
                                 isReverse = true;
                         }
                         else if (this.colors[0].Color == Colors.Black && colors[1].Color == Colors.White)
                         { isReverse = true; }
-
-                        SetSelectedItem(brush, lbxGradients);
                     }
                     else
                     {
