@@ -363,7 +363,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     this.tbxEngineeringUnit.IsEnabled = false;
                     this.engineeringUnitLengthValue.IsEnabled = false;
                     this.chkEngineerUnitVisible.IsEnabled = false;
-                    this.cboxDateFormat.IsEnabled = false;
+                    this.cboxTimeFormat.IsEnabled = false;
                     this.decimalPlacesValue.IsEnabled = false;
                     this.chkLeadingZeros.IsEnabled = false;
                     this.chkTrailingZeros.IsEnabled = false;
@@ -374,7 +374,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Controls.DomainContr
                     this.tbxEngineeringUnit.IsEnabled = false;
                     this.engineeringUnitLengthValue.IsEnabled = false;
                     this.chkEngineerUnitVisible.IsEnabled = false;
-                    this.cboxTimeFormat.IsEnabled = false;
+                    this.cboxDateFormat.IsEnabled = false;
                     this.decimalPlacesValue.IsEnabled = false;
                     this.chkLeadingZeros.IsEnabled = false;
                     this.chkTrailingZeros.IsEnabled = false;
