@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Markup;
 using System.Windows.Markup.Primitives;
 
@@ -61,8 +62,17 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             ProcessAttached(propertyMapping, property);
 
             // The value is kept only as text, so reading it back relies on converting the string
-            // to the property's type.
-            propertyMapping.Value = property.StringValue;
+            // to the property's type. Where the markup property cannot read its value, the value
+            // read through the descriptor is written in its type converter's invariant form.
+            object value = GetPropertyValue(markupObject, property);
+            try
+            {
+                propertyMapping.Value = property.StringValue;
+            }
+            catch (Exception)
+            {
+                propertyMapping.Value = TypeDescriptor.GetConverter(value).ConvertToInvariantString(value);
+            }
             propertyMapping.IsComposite = false;
             propertyMapping.IsKey = property.IsKey;
             propertyMapping.IsValue = false;
@@ -71,12 +81,12 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.PersistencyExtension.CustomBina
             propertyMapping.EnumTypeString = string.Empty;
             propertyMapping.IsSurrogate = false;
 
-            propertyMapping.IsNull = property.Value == null || property.Value is NullExtension;
+            propertyMapping.IsNull = value == null || value is NullExtension;
             // NaN and the infinities get their own flags, so the reader does not have to parse
             // them from the string.
-            propertyMapping.IsNan = IsValueNAN(property.Value);
-            propertyMapping.IsNegativeInfinity = IsValueNegativeInfinity(property.Value);
-            propertyMapping.IsPositiveInfinity = IsValuePositiveInfinity(property.Value);
+            propertyMapping.IsNan = IsValueNAN(value);
+            propertyMapping.IsNegativeInfinity = IsValueNegativeInfinity(value);
+            propertyMapping.IsPositiveInfinity = IsValuePositiveInfinity(value);
 
             // The type is left empty because a simple value takes its type from the property name
             // when it is read back.
