@@ -361,9 +361,9 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.Components.Common.Design.Elemen
                 try
                 {
                     // Text that fails IsNumber is parsed here only to produce the parse error
-                    // message. If it parses anyway, such as "1,5" in some cultures, Value is left
-                    // unchanged and no error is shown.
-                    Convert.ToDouble(t.Text);
+                    // message. Digits alone always pass IsNumber, so this parse fails for any such
+                    // text, such as "1,5", and the text is not taken.
+                    double.Parse(t.Text, NumberStyles.None, CultureInfo.InvariantCulture);
 
                 }
                 catch (Exception ex)

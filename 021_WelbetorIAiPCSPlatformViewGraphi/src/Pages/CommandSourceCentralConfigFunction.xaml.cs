@@ -493,8 +493,8 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
                 }
 
                 // A collection value gives one child per element, sorted by position, but only
-                // when the attribute names a position path. Any other value becomes a single
-                // child.
+                // when the attribute names a position path. Any other value that is set becomes a
+                // single child.
                 object cloneValue = controller.CommandSourceClone;
                 if (cloneValue is System.Collections.ICollection)
                 {
@@ -514,7 +514,7 @@ namespace Welbetor.IA.iPCS.Platform.View.Graphic.FunctionLink.Control.Pages
                         }
                     }
                 }
-                else
+                else if (cloneValue != null)
                 {
                     string result = cloneValue.GetType().Name;
                     if (cloneValue is DependencyObject)
